@@ -1,0 +1,130 @@
+using System.Reflection.Emit;
+using System.Runtime.CompilerServices;
+using Magic;
+using clojure.lang;
+
+public class RemainingCardsIterator : AFunction
+{
+	internal static Keyword IdKeyword;
+
+	internal static Var ChunkFn;
+
+	internal static Var ChunkRestFn;
+
+	internal static Var IntFn;
+
+	internal static Var UncheckedIncFn;
+
+	internal static Var NotFn;
+
+	internal static Var ChunkBufferFn;
+
+	internal static Var RestFn;
+
+	internal static Var LessThanFn;
+
+	internal static Var IsChunkedSeqFn;
+
+	internal static Var SeqFn;
+
+	internal static Var ChunkConsFn;
+
+	internal static Var CountFn;
+
+	internal static Var ChunkAppendFn;
+
+	internal static Var ChunkFirstFn;
+
+	internal static Var FirstFn;
+
+	internal static Var ConsFn;
+
+	internal object SourceSeq;
+
+	internal object IdSet;
+
+	internal object IterFn;
+
+	static RemainingCardsIterator()
+	{
+		IdKeyword = Keyword.intern((string)null, "id");
+		ChunkFn = RT.var("clojure.core", "chunk");
+		ChunkRestFn = RT.var("clojure.core", "chunk-rest");
+		IntFn = RT.var("clojure.core", "int");
+		UncheckedIncFn = RT.var("clojure.core", "unchecked-inc");
+		NotFn = RT.var("clojure.core", "not");
+		ChunkBufferFn = RT.var("clojure.core", "chunk-buffer");
+		RestFn = RT.var("clojure.core", "rest");
+		LessThanFn = RT.var("clojure.core", "<");
+		IsChunkedSeqFn = RT.var("clojure.core", "chunked-seq?");
+		SeqFn = RT.var("clojure.core", "seq");
+		ChunkConsFn = RT.var("clojure.core", "chunk-cons");
+		CountFn = RT.var("clojure.core", "count");
+		ChunkAppendFn = RT.var("clojure.core", "chunk-append");
+		ChunkFirstFn = RT.var("clojure.core", "chunk-first");
+		FirstFn = RT.var("clojure.core", "first");
+		ConsFn = RT.var("clojure.core", "cons");
+	}
+
+	public RemainingCardsIterator()
+	{
+	}
+
+	public override object invoke()
+	{
+		object obj = this.SourceSeq;
+		while (true)
+		{
+			// Re-seq the remaining input on each pass; a null seq means nothing is left, so the
+			// lazy result ends here.
+			ISeq arg = (ISeq)((IFn)RemainingCardsIterator.SeqFn.getRawRoot()).invoke(obj);
+			if (arg == null)
+			{
+				return null;
+			}
+			ISeq iseq = arg;
+			object obj2 = ((IFn)RemainingCardsIterator.IsChunkedSeqFn.getRawRoot()).invoke(iseq);
+			if (!RT.booleanCast(obj2))
+			{
+				object x = ((IFn)RemainingCardsIterator.FirstFn.getRawRoot()).invoke(iseq);
+				// A card is dropped when the id set, called as a function, returns a truthy value
+				// for the card's :id. A card with no :id looks up nil, so it is kept unless nil is
+				// in the set.
+				object obj3 = ((IFn)this.IdSet).invoke(((IFn)RemainingCardsIterator.IdKeyword).invoke(x));
+				if (RT.booleanCast(obj3))
+				{
+					// Skip excluded cards in place rather than recursing, so a long run of removed
+					// cards does not deepen the stack.
+					obj = (ISeq)((IFn)RemainingCardsIterator.RestFn.getRawRoot()).invoke(iseq);
+					continue;
+				}
+				// The first kept card is consed onto a lazy tail; IterFn builds the next LazySeq,
+				// so the rest is only filtered when it is consumed.
+				return ((IFn)RemainingCardsIterator.ConsFn.getRawRoot()).invoke(x, ((IFn)this.IterFn).invoke((ISeq)((IFn)RemainingCardsIterator.RestFn.getRawRoot()).invoke(iseq)));
+			}
+			// Chunked input is filtered a whole chunk at a time. The buffer is sized to the full
+			// chunk, and appending only the kept cards leaves it shorter, e.g. 32 cards with 3
+			// excluded yields a 29-card chunk.
+			IChunk chunk = (IChunk)((IFn)RemainingCardsIterator.ChunkFirstFn.getRawRoot()).invoke(iseq);
+			int num = RT.count(chunk);
+			ChunkBuffer chunkBuffer = (ChunkBuffer)((IFn)RemainingCardsIterator.ChunkBufferFn.getRawRoot()).invoke(num);
+			for (int i = 0; i < num; i++)
+			{
+				object obj5 = ((Indexed)chunk).nth(i);
+				object obj6 = ((IFn)this.IdSet).invoke(((IFn)RemainingCardsIterator.IdKeyword).invoke(obj5));
+				if (!RT.booleanCast(obj6))
+				{
+					((IFn)RemainingCardsIterator.ChunkAppendFn.getRawRoot()).invoke(chunkBuffer, obj5);
+				}
+			}
+			// An empty chunk can still be consed here; the lazy tail continues with the chunks
+			// after this one.
+			return ((IFn)RemainingCardsIterator.ChunkConsFn.getRawRoot()).invoke((IChunk)((IFn)RemainingCardsIterator.ChunkFn.getRawRoot()).invoke(chunkBuffer), ((IFn)this.IterFn).invoke((ISeq)((IFn)RemainingCardsIterator.ChunkRestFn.getRawRoot()).invoke(iseq)));
+		}
+	}
+
+	public override bool HasArity(int arity)
+	{
+		return arity == 0 && true;
+	}
+}

@@ -1,0 +1,48 @@
+using clojure.lang;
+
+/// <summary>
+/// Two-argument function that reduces with the onmap -add function, starting from the onmap empty
+/// value and ranking by compare-num.
+/// </summary>
+public class NumMapReducer : AFunction
+{
+    internal static Keyword StartLineKey;
+    internal static Keyword SourceSpanKey;
+    internal static Keyword EndColumnKey;
+    internal static Keyword ColumnKey;
+    internal static Keyword LineKey;
+    internal static Keyword EndLineKey;
+    internal static Keyword StartColumnKey;
+    internal static Var ReduceVar;
+    internal static Var AddVar;
+    internal static Var CompareNumFn;
+    internal static Var EmptyVar;
+
+    static NumMapReducer()
+    {
+        // Source-position keywords, likely attached as metadata to the generated form; they do not
+        // affect ranking.
+        StartLineKey = Keyword.intern((string)null, "start-line");
+        SourceSpanKey = Keyword.intern((string)null, "source-span");
+        EndColumnKey = Keyword.intern((string)null, "end-column");
+        ColumnKey = Keyword.intern((string)null, "column");
+        LineKey = Keyword.intern((string)null, "line");
+        EndLineKey = Keyword.intern((string)null, "end-line");
+        StartColumnKey = Keyword.intern((string)null, "start-column");
+        ReduceVar = RT.var("clojure.core", "reduce");
+        AddVar = RT.var("norsavel.poker-utils.combination.onmap", "-add");
+        CompareNumFn = RT.var("norsavel.big-two.combination.rank", "compare-num");
+        EmptyVar = RT.var("norsavel.poker-utils.combination.onmap", "empty");
+    }
+
+    public NumMapReducer()
+    {
+    }
+
+    public override bool HasArity(int n)
+    {
+        if (n != 2)
+            return false;
+        return true;
+    }
+}

@@ -1,0 +1,768 @@
+using System.Collections;
+using clojure.lang;
+using Symbol = clojure.lang.Symbol;
+using Var = clojure.lang.Var;
+
+public class OnManagedFunction : clojure.lang.AFunction
+{
+    internal static Keyword GameIdKey;
+    internal static Keyword SyncDataKey;
+    internal static Keyword FromEffectKey;
+    internal static Keyword ManagedKey;
+    internal static Var SeqVar;
+    internal static Var SeqPredicateVar;
+    internal static Var UpdateEffectVar;
+    internal static Var GetInVar;
+    static OnManagedFunction()
+    {
+        GameIdKey = Keyword.intern((string) null, "game-id");
+        SyncDataKey = Keyword.intern((string) null, "sync-data");
+        FromEffectKey = Keyword.intern((string) null, "from-effect");
+        ManagedKey = Keyword.intern((string) null, "managed");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
+        UpdateEffectVar = RT.var("nornerio.card-game", "update-effect");
+        GetInVar = RT.var("clojure.core", "get-in");
+    }
+
+    public OnManagedFunction()
+    {
+    }
+
+    /// <summary>
+    /// Takes the context plus a map, or a key/value seq, carrying :sync-data and :from-effect. It
+    /// returns whatever update-effect returns.
+    /// </summary>
+    public override object invoke(object ctx, object p__4354)
+    {
+        object f;
+        object a;
+        object obj;
+        object obj2;
+        object obj3;
+        object obj4;
+        object obj5;
+        object obj7;
+        f = p__4354;
+        a = ((IFn) SeqPredicateVar.getRawRoot()).invoke((object) f);
+        // A seq argument (keyword arguments passed as key/value pairs) is turned into a hash map
+        // so the lookups below work the same as for a map argument. Any other value, including
+        // null, passes through unchanged, and RT.get on null yields null.
+        obj = ((a is bool) ? ((bool) a) : (a != null)) ? (object) PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke((object) (ISeq) f)) : f;
+        obj2 = RT.get(obj, (object) SyncDataKey);
+        obj3 = RT.get(obj, (object) FromEffectKey);
+        // The path starts with the symbol &? and then :managed. get-in treats &? as an ordinary
+        // key, so the payload must hold that symbol as a key for a value to come back. Otherwise
+        // obj4 is null.
+        obj4 = ((IFn) GetInVar.getRawRoot()).invoke(obj2, (object) RT.vector(new object[] {
+            Symbol.intern((string) null, "&?"),
+            ManagedKey
+        }));
+        // The keyword is called as a function, so a missing or null from-effect yields a null game
+        // id rather than throwing.
+        obj5 = ((IFn) GameIdKey).invoke(obj3);
+        // Passes :managed, the game id and the managed data through to update-effect. The return
+        // value of update-effect is returned unchanged.
+        obj7 = ((IFn) UpdateEffectVar.getRawRoot()).invoke(ctx, (object) ManagedKey, obj5, obj4);
+        return obj7;
+    }
+
+    public override bool HasArity(int f)
+    {
+        // Only the two-argument form (ctx, payload) is supported.
+        if (f != 2)
+        {
+            return false;
+        }
+        return true;
+    }
+}
+namespace a
+{
+    public static class card_game_expr_36
+    {
+        public static void eval()
+        {
+            Var var10000;
+            (var10000 = RT.var("nornerio.card-game", "on-managed")).bindRoot((object) new OnManagedFunction());
+            var10000.setMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+                Keyword.intern((string) null, "arglists"),
+                PersistentList.create((IList) new object[] {
+                    RT.vector(new object[] {
+                        Symbol.intern((string) null, "ctx"),
+                        RT.mapUniqueKeys(new object[] {
+                            Keyword.intern((string) null, "keys"),
+                            RT.vector(new object[] {
+                                Symbol.intern((string) null, "sync-data"),
+                                Symbol.intern((string) null, "from-effect")
+                            })
+                        })
+                    })
+                }),
+                Keyword.intern((string) null, "source-span"),
+                RT.mapUniqueKeys(new object[] {
+                    Keyword.intern((string) null, "start-line"),
+                    263,
+                    Keyword.intern((string) null, "start-column"),
+                    2,
+                    Keyword.intern((string) null, "end-line"),
+                    267,
+                    Keyword.intern((string) null, "end-column"),
+                    48
+                }),
+                Keyword.intern((string) null, "column"),
+                2,
+                Keyword.intern((string) null, "line"),
+                263,
+                Keyword.intern((string) null, "file"),
+                "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/card-game-master/src/nornerio/card_game.clj"
+            }));
+        }
+    }
+}
+
+public class SyncResultHandler : clojure.lang.AFunction
+{
+    internal static Keyword SyncResultKey;
+    internal static Var SeqVar;
+    internal static Var SeqPredicateVar;
+    /// <summary>
+    /// Set by WrapSyncSuccFunction right after construction. Invoking before it is set fails on the
+    /// cast to IFn.
+    /// </summary>
+    internal object Callback;
+    static SyncResultHandler()
+    {
+        SyncResultKey = Keyword.intern((string) null, "sync-result");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
+    }
+
+    public SyncResultHandler()
+    {
+    }
+
+    /// <summary>
+    /// Calls Callback with the same ctx and the normalised payload only when :sync-result is
+    /// truthy. When it is absent, null or false, the callback is skipped and null is returned.
+    /// </summary>
+    public override object invoke(object ctx, object p__4373)
+    {
+        object obj;
+        object a;
+        object obj2;
+        object obj3;
+        object @if;
+        object aS;
+        obj = p__4373;
+        a = ((IFn) SeqPredicateVar.getRawRoot()).invoke((object) obj);
+        // Seq payloads are normalised to a hash map the same way as in OnManagedFunction, and it
+        // is that map, not the raw seq, that is passed to Callback.
+        obj2 = ((a is bool) ? ((bool) a) : (a != null)) ? (object) PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke((object) (ISeq) obj)) : obj;
+        obj3 = obj2;
+        @if = RT.get(obj2, (object) SyncResultKey);
+        aS = @if;
+        return ((aS is bool) ? ((bool) aS) : (aS != null)) ? (object) ((IFn) Callback).invoke(ctx, obj3) : null;
+    }
+
+    public override bool HasArity(int obj)
+    {
+        if (obj != 2)
+        {
+            return false;
+        }
+        return true;
+    }
+}
+public class WrapSyncSuccFunction : clojure.lang.AFunction, Magic.Function<IObj, object>
+{
+    internal static Keyword StartLineKey;
+    internal static Keyword SourceSpanKey;
+    internal static Keyword EndColumnKey;
+    internal static Keyword ColumnKey;
+    internal static Keyword SyncResultKey;
+    internal static Keyword LineKey;
+    internal static Keyword EndLineKey;
+    internal static Keyword StartColumnKey;
+    internal static Var SeqVar;
+    internal static Var SeqPredicateVar;
+    static WrapSyncSuccFunction()
+    {
+        StartLineKey = Keyword.intern((string) null, "start-line");
+        SourceSpanKey = Keyword.intern((string) null, "source-span");
+        EndColumnKey = Keyword.intern((string) null, "end-column");
+        ColumnKey = Keyword.intern((string) null, "column");
+        SyncResultKey = Keyword.intern((string) null, "sync-result");
+        LineKey = Keyword.intern((string) null, "line");
+        EndLineKey = Keyword.intern((string) null, "end-line");
+        StartColumnKey = Keyword.intern((string) null, "start-column");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
+    }
+
+    public WrapSyncSuccFunction()
+    {
+    }
+
+    /// <summary>
+    /// Wraps f in a fresh SyncResultHandler on every call. Handlers produced from different
+    /// functions never share state.
+    /// </summary>
+    public override IObj invokeTyped(object f)
+    {
+        SyncResultHandler f2;
+        (f2 = new SyncResultHandler()).Callback = f;
+        // withMeta returns a copy carrying this metadata, and that copy keeps the Callback field.
+        return ((IObj) f2).withMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+            LineKey,
+            273,
+            ColumnKey,
+            4,
+            SourceSpanKey,
+            RT.mapUniqueKeys(new object[] {
+                StartLineKey,
+                273,
+                StartColumnKey,
+                4,
+                EndLineKey,
+                275,
+                EndColumnKey,
+                27
+            })
+        }));
+    }
+
+    public override object invoke(object f)
+    {
+        return invokeTyped(f);
+    }
+
+    public override bool HasArity(int obj)
+    {
+        if (obj != 1)
+        {
+            return false;
+        }
+        return true;
+    }
+}
+namespace a
+{
+    public static class card_game_expr_37
+    {
+        public static void eval()
+        {
+            Var var10000;
+            (var10000 = RT.var("nornerio.card-game", "wrap-sync-succ")).bindRoot((object) new WrapSyncSuccFunction());
+            var10000.setMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+                Keyword.intern((string) null, "arglists"),
+                PersistentList.create((IList) new object[] {
+                    RT.vector(new object[]
+                    {
+                        Symbol.intern((string) null, "f")
+                    })
+                }),
+                Keyword.intern((string) null, "source-span"),
+                RT.mapUniqueKeys(new object[] {
+                    Keyword.intern((string) null, "start-line"),
+                    271,
+                    Keyword.intern((string) null, "start-column"),
+                    2,
+                    Keyword.intern((string) null, "end-line"),
+                    275,
+                    Keyword.intern((string) null, "end-column"),
+                    28
+                }),
+                Keyword.intern((string) null, "column"),
+                2,
+                Keyword.intern((string) null, "line"),
+                271,
+                Keyword.intern((string) null, "file"),
+                "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/card-game-master/src/nornerio/card_game.clj"
+            }));
+        }
+    }
+}
+
+public class GameLookup : clojure.lang.AFunction
+{
+    internal static Keyword GameKey;
+    /// <summary>
+    /// Expected to be invocable with the :game keyword. A map or a keyword-lookup function both
+    /// work.
+    /// </summary>
+    internal object GameSource;
+    static GameLookup()
+    {
+        GameKey = Keyword.intern((string) null, "game");
+    }
+
+    public GameLookup() { }
+
+    /// <summary>
+    /// The :game value is fetched from GameSource on each call and then indexed by the given id. An
+    /// unknown id, or a null :game, yields null.
+    /// </summary>
+    public override object invoke(object f) { return (RT.get(((IFn) GameSource).invoke((object) GameKey), f)); }
+
+    public override bool HasArity(int obj) { if (obj != 1){ return false; } return true; }
+}
+public class GameByIdFunction : clojure.lang.AFunction, Magic.Function<IObj, object, object>
+{
+    internal static Keyword DbKvKey;
+    internal static Keyword StartLineKey;
+    internal static Keyword SourceSpanKey;
+    internal static Keyword GameKey;
+    internal static Keyword EndColumnKey;
+    internal static Keyword ColumnKey;
+    internal static Keyword LineKey;
+    internal static Keyword EndLineKey;
+    internal static Keyword StartColumnKey;
+    static GameByIdFunction()
+    {
+        DbKvKey = Keyword.intern((string) null, "db-kv");
+        StartLineKey = Keyword.intern((string) null, "start-line");
+        SourceSpanKey = Keyword.intern((string) null, "source-span");
+        GameKey = Keyword.intern((string) null, "game");
+        EndColumnKey = Keyword.intern((string) null, "end-column");
+        ColumnKey = Keyword.intern((string) null, "column");
+        LineKey = Keyword.intern((string) null, "line");
+        EndLineKey = Keyword.intern((string) null, "end-line");
+        StartColumnKey = Keyword.intern((string) null, "start-column");
+    }
+
+    public GameByIdFunction()
+    {
+    }
+
+    /// <summary>
+    /// Builds a lookup over the :db-kv entry of fmk4397. The second argument is accepted to satisfy
+    /// the two-argument arity but is never read.
+    /// </summary>
+    public override IObj invokeTyped(object fmk4397, object f)
+    {
+        object obj;
+        GameLookup f2;
+        obj = RT.get(fmk4397, (object) DbKvKey);
+        (f2 = new GameLookup()).GameSource = obj;
+        return ((IObj) f2).withMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+            LineKey,
+            280,
+            ColumnKey,
+            18,
+            SourceSpanKey,
+            RT.mapUniqueKeys(new object[] {
+                StartLineKey,
+                280,
+                StartColumnKey,
+                18,
+                EndLineKey,
+                280,
+                EndColumnKey,
+                59
+            })
+        }));
+    }
+
+    public override object invoke (object fmk4397, object f)
+    {
+        return invokeTyped(fmk4397, f);
+    }
+
+    public override bool HasArity(int obj)
+    {
+        if (obj != 2)
+        {
+            return false;
+        }
+        return true;
+    }
+}
+/// <summary>
+/// Gives the dependency vector for the cached game lookup: only :db-kv is pulled from the system.
+/// So the cache key changes only when :db-kv changes.
+/// </summary>
+public class DbKvSource : clojure.lang.AFunction
+{
+    internal static Keyword DbKvKey;
+    internal static Var SeqVar;
+    internal static Var SeqPredicateVar;
+    static DbKvSource()
+    {
+        DbKvKey = Keyword.intern((string) null, "db-kv");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
+    }
+
+    public DbKvSource()
+    {
+    }
+
+    public override APersistentVector invokeTyped(object p__4400)
+    {
+        object f;
+        object a;
+        object obj;
+        object obj2;
+        f = p__4400;
+        a = ((IFn) SeqPredicateVar.getRawRoot()).invoke((object) f);
+        obj = ((a is bool) ? ((bool) a) : (a != null)) ? (object) PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke((object) (ISeq) f)) : f;
+        obj2 = RT.get(obj, (object) DbKvKey);
+        // The one-element vector lines up positionally with what the cache wrapper compares to
+        // decide whether to rebuild.
+        return (APersistentVector) RT.vector(new object[] {
+            obj2
+        });
+    }
+
+    public override object invoke(object p__4400)
+    {
+        return invokeTyped(p__4400);
+    }
+
+    public override bool HasArity(int obj)
+    {
+        if (obj != 1)
+        {
+            return false;
+        }
+        return true;
+    }
+}
+public class ServerUrlResolver : clojure.lang.AFunction
+{
+    internal static Keyword InGameKey;
+    internal static Keyword ServerUrlKey;
+    internal static Keyword QueueSuccKey;
+    internal static Keyword GameStartKey;
+    static ServerUrlResolver()
+    {
+        InGameKey = Keyword.intern((string) null, "in-game");
+        ServerUrlKey = Keyword.intern((string) null, "server-url");
+        QueueSuccKey = Keyword.intern((string) null, "queue-succ");
+        GameStartKey = Keyword.intern((string) null, "game-start");
+    }
+
+    public ServerUrlResolver()
+    {
+    }
+
+    /// <summary>
+    /// The server URL is taken from the first stage that has a truthy value, in order :game-start,
+    /// :queue-succ, :in-game. For example, if :game-start has no :server-url but :queue-succ has
+    /// one, the :queue-succ value wins. A value of false counts as missing and falls through, and
+    /// null comes back when no stage has one.
+    /// </summary>
+    public override object invoke(object game)
+    {
+        object f;
+        object mda;
+        f = ((IFn) ServerUrlKey).invoke((object) ((IFn) GameStartKey).invoke(game));
+        object obj3;
+        object obj2;
+        if (!((obj2 = (f)) is bool ? (bool) obj2 : !(obj2 == null)))
+        {
+            mda = ((IFn) ServerUrlKey).invoke((object) ((IFn) QueueSuccKey).invoke(game));
+            object obj;
+            obj3 = ((obj = (mda)) is bool ? (bool) obj : !(obj == null)) ? (object) mda : (object) ((IFn) ServerUrlKey).invoke((object) ((IFn) InGameKey).invoke(game));
+        }
+        else
+        {
+            obj3 = f;
+        }
+        return obj3;
+    }
+
+    public override bool HasArity(int obj)
+    {
+        if (obj != 1)
+        {
+            return false;
+        }
+        return true;
+    }
+}
+public class UsernamesResolver : clojure.lang.AFunction
+{
+    internal static Keyword UsernamesKey;
+    internal static Keyword InGameKey;
+    internal static Keyword QueueSuccKey;
+    internal static Keyword GameStartKey;
+    static UsernamesResolver()
+    {
+        UsernamesKey = Keyword.intern((string) null, "usernames");
+        InGameKey = Keyword.intern((string) null, "in-game");
+        QueueSuccKey = Keyword.intern((string) null, "queue-succ");
+        GameStartKey = Keyword.intern((string) null, "game-start");
+    }
+
+    public UsernamesResolver()
+    {
+    }
+
+    /// <summary>
+    /// Uses the same fallback order as ServerUrlResolver (:game-start, then :queue-succ, then
+    /// :in-game), applied to :usernames.
+    /// </summary>
+    public override object invoke(object game)
+    {
+        object f;
+        object mda;
+        f = ((IFn) UsernamesKey).invoke((object) ((IFn) GameStartKey).invoke(game));
+        object obj3;
+        object obj2;
+        if (!((obj2 = (f)) is bool ? (bool) obj2 : !(obj2 == null)))
+        {
+            mda = ((IFn) UsernamesKey).invoke((object) ((IFn) QueueSuccKey).invoke(game));
+            object obj;
+            obj3 = ((obj = (mda)) is bool ? (bool) obj : !(obj == null)) ? (object) mda : (object) ((IFn) UsernamesKey).invoke((object) ((IFn) InGameKey).invoke(game));
+        }
+        else
+        {
+            obj3 = f;
+        }
+        return obj3;
+    }
+
+    public override bool HasArity(int obj)
+    {
+        if (obj != 1)
+        {
+            return false;
+        }
+        return true;
+    }
+}
+public class FieldIdResolver : clojure.lang.AFunction
+{
+    internal static Keyword InGameKey;
+    internal static Keyword QueueSuccKey;
+    internal static Keyword FieldIdKey;
+    internal static Keyword GameStartKey;
+    static FieldIdResolver()
+    {
+        InGameKey = Keyword.intern((string) null, "in-game");
+        QueueSuccKey = Keyword.intern((string) null, "queue-succ");
+        FieldIdKey = Keyword.intern((string) null, "field-id");
+        GameStartKey = Keyword.intern((string) null, "game-start");
+    }
+
+    public FieldIdResolver()
+    {
+    }
+
+    /// <summary>
+    /// Uses the same stage fallback order, applied to :field-id. A truthy id from an earlier stage
+    /// hides any later one.
+    /// </summary>
+    public override object invoke(object game)
+    {
+        object f;
+        object mda;
+        f = ((IFn) FieldIdKey).invoke((object) ((IFn) GameStartKey).invoke(game));
+        object obj3;
+        object obj2;
+        if (!((obj2 = (f)) is bool ? (bool) obj2 : !(obj2 == null)))
+        {
+            mda = ((IFn) FieldIdKey).invoke((object) ((IFn) QueueSuccKey).invoke(game));
+            object obj;
+            obj3 = ((obj = (mda)) is bool ? (bool) obj : !(obj == null)) ? (object) mda : (object) ((IFn) FieldIdKey).invoke((object) ((IFn) InGameKey).invoke(game));
+        }
+        else
+        {
+            obj3 = f;
+        }
+        return obj3;
+    }
+
+    public override bool HasArity(int obj)
+    {
+        if (obj != 1)
+        {
+            return false;
+        }
+        return true;
+    }
+}
+public class GameTypeResolver : clojure.lang.AFunction
+{
+    internal static Keyword InGameKey;
+    internal static Keyword GameTypeKey;
+    internal static Keyword QueueSuccKey;
+    internal static Keyword GameStartKey;
+    static GameTypeResolver()
+    {
+        InGameKey = Keyword.intern((string) null, "in-game");
+        GameTypeKey = Keyword.intern((string) null, "game-type");
+        QueueSuccKey = Keyword.intern((string) null, "queue-succ");
+        GameStartKey = Keyword.intern((string) null, "game-start");
+    }
+
+    public GameTypeResolver()
+    {
+    }
+
+    /// <summary>
+    /// Uses the same stage fallback order, applied to :game-type.
+    /// </summary>
+    public override object invoke(object game)
+    {
+        object f;
+        object mda;
+        f = ((IFn) GameTypeKey).invoke((object) ((IFn) GameStartKey).invoke(game));
+        object obj3;
+        object obj2;
+        if (!((obj2 = (f)) is bool ? (bool) obj2 : !(obj2 == null)))
+        {
+            mda = ((IFn) GameTypeKey).invoke((object) ((IFn) QueueSuccKey).invoke(game));
+            object obj;
+            obj3 = ((obj = (mda)) is bool ? (bool) obj : !(obj == null)) ? (object) mda : (object) ((IFn) GameTypeKey).invoke((object) ((IFn) InGameKey).invoke(game));
+        }
+        else
+        {
+            obj3 = f;
+        }
+        return obj3;
+    }
+
+    public override bool HasArity(int obj)
+    {
+        if (obj != 1)
+        {
+            return false;
+        }
+        return true;
+    }
+}
+namespace a
+{
+    public static class card_game_expr_38
+    {
+        public static void eval()
+        {
+            Var var10000;
+            (var10000 = RT.var("nornerio.card-game", "system-map")).bindRoot((object) RT.mapUniqueKeys(new object[] {
+                Keyword.intern("card-game", "f-game-by-id"),
+                ((IFn) RT.var("robertluo.fun-map.wrapper", "cache-wrapper").getRawRoot()).invoke(
+                    (object) ((IFn) RT.var("robertluo.fun-map.wrapper", "trace-wrapper").getRawRoot()).invoke(
+                        (object) ((IFn) RT.var("robertluo.fun-map.wrapper", "fun-wrapper").getRawRoot()).invoke((object) new GameByIdFunction()),
+                        (object) null),
+                    (object) new DbKvSource()),
+                Keyword.intern("card-game", "f-server-url"),
+                ((IObj) new ServerUrlResolver()).withMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+                    Keyword.intern((string) null, "line"),
+                    283,
+                    Keyword.intern((string) null, "column"),
+                    5,
+                    Keyword.intern((string) null, "source-span"),
+                    RT.mapUniqueKeys(new object[] {
+                        Keyword.intern((string) null, "start-line"),
+                        283,
+                        Keyword.intern((string) null, "start-column"),
+                        5,
+                        Keyword.intern((string) null, "end-line"),
+                        285,
+                        Keyword.intern((string) null, "end-column"),
+                        51
+                    })
+                })),
+                Keyword.intern("card-game", "f-game-players"),
+                ((IObj) new UsernamesResolver()).withMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+                    Keyword.intern((string) null, "line"),
+                    288,
+                    Keyword.intern((string) null, "column"),
+                    5,
+                    Keyword.intern((string) null, "source-span"),
+                    RT.mapUniqueKeys(new object[] {
+                        Keyword.intern((string) null, "start-line"),
+                        288,
+                        Keyword.intern((string) null, "start-column"),
+                        5,
+                        Keyword.intern((string) null, "end-line"),
+                        290,
+                        Keyword.intern((string) null, "end-column"),
+                        50
+                    })
+                })),
+                Keyword.intern("card-game", "f-field-id"),
+                ((IObj) new FieldIdResolver()).withMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+                    Keyword.intern((string) null, "line"),
+                    293,
+                    Keyword.intern((string) null, "column"),
+                    5,
+                    Keyword.intern((string) null, "source-span"),
+                    RT.mapUniqueKeys(new object[] {
+                        Keyword.intern((string) null, "start-line"),
+                        293,
+                        Keyword.intern((string) null, "start-column"),
+                        5,
+                        Keyword.intern((string) null, "end-line"),
+                        295,
+                        Keyword.intern((string) null, "end-column"),
+                        49
+                    })
+                })),
+                Keyword.intern("card-game", "f-game-type"),
+                ((IObj) new GameTypeResolver()).withMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+                    Keyword.intern((string) null, "line"),
+                    298,
+                    Keyword.intern((string) null, "column"),
+                    5,
+                    Keyword.intern((string) null, "source-span"),
+                    RT.mapUniqueKeys(new object[] {
+                        Keyword.intern((string) null, "start-line"),
+                        298,
+                        Keyword.intern((string) null, "start-column"),
+                        5,
+                        Keyword.intern((string) null, "end-line"),
+                        300,
+                        Keyword.intern((string) null, "end-column"),
+                        50
+                    })
+                })),
+                Keyword.intern((string) null, "event-fns"),
+                RT.mapUniqueKeys(new object[] {
+                    Keyword.intern("event-id", "advance-game"),
+                    RT.var("nornerio.card-game", "advance-game").getRawRoot(),
+                    Keyword.intern("op-id", "register-game-events"),
+                    ((IFn) RT.var("nornerio.card-game", "wrap-sync-succ").getRawRoot()).invoke((object) RT.var("nornerio.card-game", "on-game-events").getRawRoot()),
+                    Keyword.intern("op-id", "ready"),
+                    RT.var("nornerio.card-game", "on-ready").getRawRoot(),
+                    Keyword.intern("op-id", "in-games"),
+                    ((IFn) RT.var("nornerio.card-game", "wrap-sync-succ").getRawRoot()).invoke((object) RT.var("nornerio.card-game", "on-in-games").getRawRoot()),
+                    Keyword.intern("op-id", "advance-game"),
+                    ((IFn) RT.var("nornerio.card-game", "wrap-sync-succ").getRawRoot()).invoke((object) RT.var("nornerio.card-game", "on-advance-game").getRawRoot()),
+                    Keyword.intern("op-id", "start-multi-queue"),
+                    RT.var("nornerio.card-game", "on-invalid-queue").getRawRoot(),
+                    Keyword.intern("op-id", "game-ops"),
+                    RT.var("nornerio.card-game", "on-game-ops").getRawRoot(),
+                    Keyword.intern("op-id", "game-money-changes"),
+                    ((IFn) RT.var("nornerio.card-game", "wrap-sync-succ").getRawRoot()).invoke((object) RT.var("nornerio.card-game", "on-game-money-changes").getRawRoot()),
+                    Keyword.intern("op-id", "managed"),
+                    ((IFn) RT.var("nornerio.card-game", "wrap-sync-succ").getRawRoot()).invoke((object) RT.var("nornerio.card-game", "on-managed").getRawRoot()),
+                    Keyword.intern("op-id", "game-latest"),
+                    RT.var("nornerio.card-game", "on-game-latest").getRawRoot()
+                })
+            }));
+            var10000.setMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+                Keyword.intern((string) null, "source-span"),
+                RT.mapUniqueKeys(new object[] {
+                    Keyword.intern((string) null, "start-line"),
+                    277,
+                    Keyword.intern((string) null, "start-column"),
+                    2,
+                    Keyword.intern((string) null, "end-line"),
+                    312,
+                    Keyword.intern((string) null, "end-column"),
+                    81
+                }),
+                Keyword.intern((string) null, "column"),
+                2,
+                Keyword.intern((string) null, "line"),
+                277,
+                Keyword.intern((string) null, "file"),
+                "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/card-game-master/src/nornerio/card_game.clj"
+            }));
+        }
+    }
+}

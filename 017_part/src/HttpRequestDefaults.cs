@@ -1,0 +1,52 @@
+/// <summary>
+/// Holds the interned keywords and the seq, seq? and merge vars used for default request settings
+/// such as method post, string response and edn content type and accept headers.
+/// </summary>
+public class HttpRequestDefaults : clojure.lang.AFunction
+{
+    internal static clojure.lang.Keyword SseKeyword;
+    internal static clojure.lang.Keyword ApiKeyword;
+    internal static clojure.lang.Keyword MethodKeyword;
+    internal static clojure.lang.Keyword AsKeyword;
+    internal static clojure.lang.Keyword StringKeyword;
+    internal static clojure.lang.Keyword ContentTypeKeyword;
+    internal static clojure.lang.Keyword HttpKeyword;
+    internal static clojure.lang.Keyword PostKeyword;
+    internal static clojure.lang.Keyword NetworkKeyword;
+    internal static clojure.lang.Keyword EdnKeyword;
+    internal static clojure.lang.Keyword AcceptKeyword;
+    internal static clojure.lang.Var SeqVar;
+    internal static clojure.lang.Var IsSeqVar;
+    internal static clojure.lang.Var MergeVar;
+    static HttpRequestDefaults()
+    {
+        SseKeyword = clojure.lang.Keyword.intern(null, "sse");
+        ApiKeyword = clojure.lang.Keyword.intern(null, "api");
+        MethodKeyword = clojure.lang.Keyword.intern(null, "method");
+        AsKeyword = clojure.lang.Keyword.intern(null, "as");
+        StringKeyword = clojure.lang.Keyword.intern(null, "string");
+        ContentTypeKeyword = clojure.lang.Keyword.intern(null, "content-type");
+        HttpKeyword = clojure.lang.Keyword.intern(null, "http");
+        PostKeyword = clojure.lang.Keyword.intern(null, "post");
+        NetworkKeyword = clojure.lang.Keyword.intern(null, "network");
+        EdnKeyword = clojure.lang.Keyword.intern("application", "edn");
+        AcceptKeyword = clojure.lang.Keyword.intern(null, "accept");
+        SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+        IsSeqVar = clojure.lang.RT.var("clojure.core", "seq?");
+        MergeVar = clojure.lang.RT.var("clojure.core", "merge");
+    }
+    public HttpRequestDefaults()
+    {
+    }
+    /// <summary>
+    /// Only a single argument is accepted; any other arity reports false.
+    /// </summary>
+    public override bool HasArity(int arity)
+    {
+        if (arity != 1)
+        {
+            return false;
+        }
+        return true;
+    }
+}

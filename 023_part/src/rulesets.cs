@@ -1,0 +1,176 @@
+using clojure.lang;
+using System.Security.Permissions;
+
+/// <summary>
+/// Runs the namespace's top-level forms in a fixed order; later forms can refer to vars the earlier
+/// ones define, so reordering the calls can leave those vars unbound.
+/// </summary>
+public static class RulesetBootstrap
+{
+    public static void Initialize()
+    {
+        a.gd_expr_0.eval();
+        a.gd.rulesets_expr_0.eval();
+        a.gd.rulesets_expr_1.eval();
+        a.gd.rulesets_expr_2.eval();
+        a.gd.rulesets_expr_3.eval();
+    }
+}
+
+public class NamespaceLoader : AFunction
+{
+    internal static Var RequireVar;
+
+    internal static Var ReferVar;
+
+    static NamespaceLoader()
+    {
+        // RT.var only interns or looks up the var; it does not load clojure.core, and the value is
+        // read when the function runs.
+        NamespaceLoader.RequireVar = RT.var("clojure.core", "require");
+        NamespaceLoader.ReferVar = RT.var("clojure.core", "refer");
+    }
+
+    public NamespaceLoader()
+    {
+    }
+
+    public override bool HasArity(int arity)
+    {
+        // Only the zero-argument call is reported as supported; every other count reports false.
+        if (arity != 0)
+        {
+            return false;
+        }
+        return true;
+    }
+}
+
+public class RefUpdater : AFunction
+{
+    internal static Var ConjVar;
+
+    internal static Var CommuteVar;
+
+    internal static Var DerefVar;
+
+    static RefUpdater()
+    {
+        RefUpdater.ConjVar = RT.var("clojure.core", "conj");
+        RefUpdater.CommuteVar = RT.var("clojure.core", "commute");
+        RefUpdater.DerefVar = RT.var("clojure.core", "deref");
+    }
+
+    public RefUpdater()
+    {
+    }
+
+    public override bool HasArity(int arity)
+    {
+        if (arity != 0)
+        {
+            return false;
+        }
+        return true;
+    }
+}
+
+/// <summary>
+/// Builds a campaign setup from one options map, filling gaps from default-rules and
+/// default-legal-level-nums.
+/// </summary>
+public class CampaignSetupFunction : AFunction
+{
+    internal static Keyword CustomStrCardsKey;
+
+    internal static Keyword CampsLevelKey;
+
+    internal static Keyword DeckKey;
+
+    internal static Keyword LegalLevelNumsKey;
+
+    internal static Keyword RandLevelKey;
+
+    internal static Keyword CurrCampKey;
+
+    internal static Keyword TwoKey;
+
+    internal static Keyword RandCardIdKey;
+
+    internal static Keyword FlopKey;
+
+    internal static Keyword ProgressKey;
+
+    internal static Keyword LevelCardNumKey;
+
+    internal static Var StrToCardsVar;
+
+    internal static Var NotVar;
+
+    internal static Var SeqVar;
+
+    internal static Var AllDecksVar;
+
+    internal static Var DefaultLegalLevelNumsVar;
+
+    internal static Var IsSeqVar;
+
+    internal static Var ShuffleVar;
+
+    internal static Var StrVar;
+
+    internal static Var DefaultRulesVar;
+
+    internal static Var GetInVar;
+
+    internal static Var MergeVar;
+
+    internal static Var FirstVar;
+
+    static CampaignSetupFunction()
+    {
+        CampaignSetupFunction.CustomStrCardsKey = Keyword.intern(null, "custom-str-cards");
+        CampaignSetupFunction.CampsLevelKey = Keyword.intern(null, "camps-level");
+        CampaignSetupFunction.DeckKey = Keyword.intern(null, "deck");
+        CampaignSetupFunction.LegalLevelNumsKey = Keyword.intern(null, "legal-level-nums");
+        CampaignSetupFunction.RandLevelKey = Keyword.intern(null, "rand-level?");
+        CampaignSetupFunction.CurrCampKey = Keyword.intern(null, "curr-camp");
+        // Interned as the keyword :2, not the number 2, so a lookup with an integer key will not
+        // match it.
+        CampaignSetupFunction.TwoKey = Keyword.intern(null, "2");
+        CampaignSetupFunction.RandCardIdKey = Keyword.intern(null, "rand-card-id?");
+        CampaignSetupFunction.FlopKey = Keyword.intern(null, "flop?");
+        CampaignSetupFunction.ProgressKey = Keyword.intern(null, "progress");
+        CampaignSetupFunction.LevelCardNumKey = Keyword.intern(null, "level-card-num");
+        // These vars live in norsavel.poker-utils.card, which has to be loaded before the function
+        // runs, or dereferencing them fails on an unbound var.
+        CampaignSetupFunction.StrToCardsVar = RT.var("norsavel.poker-utils.card", "str->cards");
+        CampaignSetupFunction.NotVar = RT.var("clojure.core", "not");
+        CampaignSetupFunction.SeqVar = RT.var("clojure.core", "seq");
+        CampaignSetupFunction.AllDecksVar = RT.var("norsavel.poker-utils.card", "all-decks");
+        // Resolved by name in nornerio.gd.rulesets, so Initialize has to have run first for these
+        // defaults to be bound.
+        CampaignSetupFunction.DefaultLegalLevelNumsVar = RT.var("nornerio.gd.rulesets", "default-legal-level-nums");
+        CampaignSetupFunction.IsSeqVar = RT.var("clojure.core", "seq?");
+        CampaignSetupFunction.ShuffleVar = RT.var("clojure.core", "shuffle");
+        CampaignSetupFunction.StrVar = RT.var("clojure.core", "str");
+        CampaignSetupFunction.DefaultRulesVar = RT.var("nornerio.gd.rulesets", "default-rules");
+        CampaignSetupFunction.GetInVar = RT.var("clojure.core", "get-in");
+        CampaignSetupFunction.MergeVar = RT.var("clojure.core", "merge");
+        CampaignSetupFunction.FirstVar = RT.var("clojure.core", "first");
+    }
+
+    public CampaignSetupFunction()
+    {
+    }
+
+    public override bool HasArity(int arity)
+    {
+        // Exactly one argument, the options map, is accepted; zero or two arguments report false.
+        if (arity != 1)
+        {
+            return false;
+        }
+        return true;
+    }
+}
