@@ -42,7 +42,7 @@ namespace Nornerio.Bamboo.EDN
 		/// Example: "MyField_Name" becomes "my-field--name"; the underscore becomes a dash and a
 		/// dash is inserted at each lower-to-upper boundary.
 		/// </summary>
-		public static string ToEdnStyleString(string str)
+		public static string ToEdnStyleString(this string str)
 		{
 			var        name   = str.Replace("_", "-");
 			for (int i = 1; i < name.Length; i++)

@@ -42,6 +42,14 @@ namespace Nornerio.Bamboo.UniReport
 			return _reporters;
 		}
 
+		/// <summary>
+		/// Counts one occurrence of the metric.
+		/// </summary>
+		public void Report(IEnumerable<string> hierarchyMetric)
+		{
+			Report(hierarchyMetric, 1);
+		}
+
 		public void Report(IEnumerable<string> hierarchyMetric, float value)
 		{
 			_reporters.ForEach(r => {

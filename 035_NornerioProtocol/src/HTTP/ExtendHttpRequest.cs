@@ -6,7 +6,7 @@ namespace Nornerio.Protocol.HTTP
     /// HttpRequest is immutable, so each Reset method returns a copy with one field replaced and
     /// all other fields kept.
     /// </summary>
-    public static class ExtendHttpRequest
+    public static class HttpRequestExtensions
     {
         /// <summary>
         /// Replaces every header, including Authorization, so callers must pass all the headers

@@ -5,7 +5,7 @@ namespace Nornerio.Protocol.HTTP
     /// </summary>
     public enum NetworkError
     {
-        ConnectTimeout,
-        RequestTimeout
+        BadNetwork,
+        TimeOut
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using Nornerio.Protocol.HTTP;
-using Robertluo.Edn;
+using Robertluo; using static Robertluo.Edn;
 
 namespace Nornerio.Protocol.PullAPI
 {

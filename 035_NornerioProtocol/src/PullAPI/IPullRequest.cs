@@ -1,5 +1,5 @@
 using System;
-using Robertluo.Edn;
+using Robertluo; using static Robertluo.Edn;
 using Nornerio.Protocol.HTTP;
 
 namespace Nornerio.Protocol.PullAPI

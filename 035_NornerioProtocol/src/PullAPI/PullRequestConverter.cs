@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using Nornerio.Protocol.HTTP;
-using Robertluo.Edn;
+using Robertluo; using static Robertluo.Edn;
 
 namespace Nornerio.Protocol.PullAPI
 {

@@ -1,7 +1,7 @@
 using System;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.Protocol.HTTP;
-using Robertluo.Edn;
+using Robertluo; using static Robertluo.Edn;
 
 namespace Nornerio.Protocol.API.Prop
 {

@@ -2,7 +2,7 @@ using System;
 using Nornerio.CoreData.Prop;
 using Nornerio.Protocol.HTTP;
 using Nornerio.Protocol.ResponseProtocol;
-using Robertluo.Edn;
+using Robertluo; using static Robertluo.Edn;
 
 namespace Nornerio.Protocol.API.Prop
 {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.Protocol.PullAPI;
-using Robertluo.Edn;
+using Robertluo; using static Robertluo.Edn;
 
 namespace Nornerio.Protocol.API.Prop
 {

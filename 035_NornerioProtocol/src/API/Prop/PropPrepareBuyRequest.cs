@@ -3,7 +3,7 @@ using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.SystemContext;
 using Nornerio.Protocol.HTTP;
 using Nornerio.Protocol.ResponseProtocol;
-using Robertluo.Edn;
+using Robertluo; using static Robertluo.Edn;
 
 namespace Nornerio.Protocol.API.Prop
 {

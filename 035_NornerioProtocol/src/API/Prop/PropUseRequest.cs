@@ -6,7 +6,7 @@ using Nornerio.CoreData.SystemContext;
 using Nornerio.Protocol.HTTP;
 using Nornerio.Protocol.PullAPI;
 using Nornerio.Protocol.ResponseProtocol;
-using Robertluo.Edn;
+using Robertluo; using static Robertluo.Edn;
 
 namespace Nornerio.Protocol.API.Prop
 {

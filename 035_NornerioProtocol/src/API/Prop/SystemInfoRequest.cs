@@ -4,7 +4,7 @@ using Nornerio.CoreData.Pattern.Comm;
 using Nornerio.Protocol.HTTP;
 using Nornerio.Protocol.PullAPI;
 using Nornerio.Protocol.ResponseProtocol;
-using Robertluo.Edn;
+using Robertluo; using static Robertluo.Edn;
 using Nornerio.CoreData.Pattern;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.Protocol.PullAPI.Processor;
@@ -21,7 +21,7 @@ namespace Nornerio.Protocol.API.Prop
                                  EVector pull,
                                  string token,
                                  AcceptType acceptType)
-            : base(uri, Kw("system", "info"), null, pull, token, acceptType)
+            : base(uri, Kw("system", "info") as EKeyword, null, pull, token, acceptType)
         { }
     }
 }

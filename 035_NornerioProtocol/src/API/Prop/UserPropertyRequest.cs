@@ -5,7 +5,7 @@ using Nornerio.Protocol.HTTP;
 using Nornerio.Protocol.PullAPI;
 using Nornerio.Protocol.PullAPI.Processor;
 using Nornerio.Protocol.ResponseProtocol;
-using Robertluo.Edn;
+using Robertluo; using static Robertluo.Edn;
 
 namespace Nornerio.Protocol.API.Prop
 {
@@ -26,7 +26,7 @@ namespace Nornerio.Protocol.API.Prop
                                    AcceptType acceptType)
             : base(
             uri,
-            Kw("user", "property"),
+            Kw("user", "property") as EKeyword,
             MapOf(
                 new[]
                     {

@@ -1,7 +1,7 @@
 using System;
 using Nornerio.Protocol.HTTP;
 using Nornerio.Protocol.ResponseProtocol;
-using Robertluo.Edn;
+using Robertluo; using static Robertluo.Edn;
 using Nornerio.Protocol.PullAPI;
 using System.Linq;
 using Nornerio.Protocol.PullAPI.Service;
@@ -31,7 +31,7 @@ namespace Nornerio.Protocol.API.Prop
                                          AcceptType acceptType)
             : base(
             uri,
-            Kw("user", "update-property"),
+            Kw("user", "update-property") as EKeyword,
             MapOf(new[]
                 {
                     new Tuple<Edn, Edn>(Kw("user", "name"), Edn.NewEString(username)),

@@ -7,10 +7,10 @@ using Keyword = clojure.lang.Keyword;
 namespace Nornerio.CoreData.Pattern.Clojure
 {
     [Serializable]
-    public class ClojureMapper
+    public static class ClojureMapper
     {
 
-        public static T MapTo<T> (object cljObj)
+        public static T MapTo<T> (this object cljObj)
         {
             return LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<T> (
                     Mapper.mapWithType(cljObj, typeof(T), ClosureFactory.ArgumentExceptionHandler.Instance)

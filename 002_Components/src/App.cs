@@ -1,0 +1,17 @@
+using Nornerio.Bamboo.Debug;
+using Nornerio.Bamboo.PubSub;
+using Nornerio.Bamboo.UniReport;
+
+/// <summary>
+/// The app's services, built by Common.AppController when the program starts and read by the parts
+/// through this class.
+/// </summary>
+public static class App
+{
+    /// <summary>App-wide topics: actions, hyperlinks, game and network events.</summary>
+    public static PubSub Topics;
+    /// <summary>View models on their way to the views that show them.</summary>
+    public static PubSub viewModelPubsub;
+    public static UniReport uniReport;
+    public static Logger logger;
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace GameBase
+{
+    public static class SysImport
+    {
+        /// <summary>
+        /// Joins the items' texts with the separator.
+        /// </summary>
+        public static string printArray<T>(IEnumerable<T> array, string separator)
+        {
+            return string.Join(separator, array);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Nornerio.CoreData.Pattern;
+
+namespace Nornerio.CoreData.Authorization
+{
+    /// <summary>
+    /// Each kind of token login posts to the path named by its bind name.
+    /// </summary>
+    public enum TokenRequestType
+    {
+        [CommField("lin-quick")] LinQuick
+    }
+}

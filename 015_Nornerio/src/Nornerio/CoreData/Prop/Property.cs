@@ -1,0 +1,9 @@
+namespace Nornerio.CoreData.Prop
+{
+    /// <summary>
+    /// An item owned by a user, as the property server returns it.
+    /// </summary>
+    public class Property
+    {
+    }
+}

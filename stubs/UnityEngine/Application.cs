@@ -1,0 +1,21 @@
+// Stand-in for UnityEngine: the running application.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, LinuxPlayer = 13, LinuxEditor = 16 }
+
+    public static class Application
+    {
+        public static bool isPlaying => true;
+        public static bool isEditor => false;
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static string version => "0.0.0";
+        public static int targetFrameRate { get; set; } = -1;
+        public static string persistentDataPath { get; } = Path.Combine(Path.GetTempPath(), "IntegratedClient");
+        public static string temporaryCachePath => Path.GetTempPath();
+        public static event Action quitting;
+        public static void Quit() => quitting?.Invoke();
+    }
+}
