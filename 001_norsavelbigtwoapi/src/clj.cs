@@ -657,7 +657,7 @@ public sealed class StateLookupThunk : IObj, ILookupThunk {
 public class BTGameConstructor : AFunction, Function<global::norsavel.big_two_api.BTGame, object, object> {
     public BTGameConstructor() {}
 
-    public override global::norsavel.big_two_api.BTGame invokeTyped(
+    public global::norsavel.big_two_api.BTGame invokeTyped(
         object state, 
         object properties) {
         return new global::norsavel.big_two_api.BTGame(state, properties);
@@ -691,7 +691,7 @@ public class BTGameFromMap : AFunction, Function<global::norsavel.big_two_api.BT
     }
     public BTGameFromMap() {}
 
-    public override global::norsavel.big_two_api.BTGame invokeTyped(
+    public global::norsavel.big_two_api.BTGame invokeTyped(
         object m) {
         // Inputs that are not already map-like are poured into an empty array map first, so create
         // always receives an IPersistentMap. Each element of such an input must be a map entry or

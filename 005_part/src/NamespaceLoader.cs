@@ -4,18 +4,18 @@ using clojure.lang;
 /// Takes no arguments; HasArity admits only zero, and it only resolves require and refer for
 /// loading the namespace.
 /// </summary>
-public class NamespaceLoader : AFunction
+public class RankNamespaceLoader : AFunction
 {
     internal static Var RequireVar;
     internal static Var ReferVar;
 
-    static NamespaceLoader()
+    static RankNamespaceLoader()
     {
         RequireVar = RT.var("clojure.core", "require");
         ReferVar = RT.var("clojure.core", "refer");
     }
 
-    public NamespaceLoader()
+    public RankNamespaceLoader()
     {
     }
 

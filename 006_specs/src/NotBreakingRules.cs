@@ -18,7 +18,7 @@ public class NotBreakingRules : clojure.lang.AFunction, Function<bool, object> {
 	public NotBreakingRules() {
 	}
 
-	public override bool invokeTyped(object ranked) {
+	public bool invokeTyped(object ranked) {
 		var x1 = ((IFn)BreakRulesVar.getRawRoot()).invoke(state, ranked);
 		// Any value that is not false or nil from -break-rules? counts as breaking the rules, the
 		// same truthiness Clojure uses.

@@ -47,7 +47,7 @@ public class CountDispatch : clojure.lang.AFunction, Magic.Function<IObj, object
     {
     }
 
-    public override IObj invokeTyped(object properties)
+    public IObj invokeTyped(object properties)
     {
         // Properties may arrive as a seq of alternating keys and values instead of a map. Such a
         // seq is turned into a hash map; anything else is used as it is. Example: (:target 5)

@@ -5,19 +5,19 @@ using System;
 /// clojure.core.protocols, clojure.walk, the game protocol (referring setup-game), and the
 /// meta-game utils (datafy) and score (mk-score) namespaces.
 /// </summary>
-public class NamespaceLoader : clojure.lang.AFunction
+public class MetaGameNamespaceLoader : clojure.lang.AFunction
 {
     internal static clojure.lang.Var RequireVar;
     internal static clojure.lang.Var ReferVar;
 
 
-    static NamespaceLoader()
+    static MetaGameNamespaceLoader()
     {
         RequireVar = clojure.lang.RT.var("clojure.core", "require");
         ReferVar = clojure.lang.RT.var("clojure.core", "refer");
     }
 
-    public NamespaceLoader()
+    public MetaGameNamespaceLoader()
     {
     }
 

@@ -48,7 +48,7 @@ public class ScoreDispatch : AFunction, Function<IObj, object>
     {
     }
 
-    public override IObj invokeTyped(object properties)
+    public IObj invokeTyped(object properties)
     {
         // A keyword-argument seq is turned into a map first; a map is used as it is. Example:
         // (:target 100) becomes {:target 100}.

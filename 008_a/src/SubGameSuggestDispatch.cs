@@ -53,7 +53,7 @@ public class SubGameSuggestDispatch : clojure.lang.AFunction, Function<clojure.l
     /// properties is never read, so no :target or other option changes this rule. Any map or seq
     /// gives the same check.
     /// </summary>
-    public override clojure.lang.IObj invokeTyped(object properties)
+    public clojure.lang.IObj invokeTyped(object properties)
     {
         // The metadata only records a source position and does not change the predicate's result.
         return ((clojure.lang.IObj)(Object) 

@@ -22,7 +22,7 @@ public class SortedOnmapFactory : AFunction, Function<OnmapDefault, object>
 	/// Takes exactly one argument, which is both the target of the partial and, through it, the
 	/// first argument of every -sorted call.
 	/// </summary>
-	public override OnmapDefault invokeTyped(object om)
+	public OnmapDefault invokeTyped(object om)
 	{
 		// Binds the sorting function to this instance first, then starts with an empty sorted map
 		// and an empty array map. OnmapDefault only receives these three values.
@@ -220,7 +220,7 @@ public class AtLeastPredicate : AFunction, Function<bool, object>
 {
 	internal object LowerBound;
 
-	public override bool invokeTyped(object a)
+	public bool invokeTyped(object a)
 	{
 		// Numbers.lte(LowerBound, a) means the bound itself passes. With LowerBound 2, a count of
 		// 2 is kept and a count of 1 is dropped.
@@ -325,7 +325,7 @@ public class SplitOnmapByCount : AFunction, Function<APersistentVector, object>
 		MinusFn = RT.var("norsavel.poker-utils.combination.onmap", "minus");
 	}
 
-	public override APersistentVector invokeTyped(object num)
+	public APersistentVector invokeTyped(object num)
 	{
 		// Builds a map with the same shape as Onmap that holds num exactly Count times; repeat
 		// gives Count copies. With Count 3 and num 7, three -add calls each add one 7.

@@ -208,7 +208,7 @@ public class WrapSyncSuccFunction : clojure.lang.AFunction, Magic.Function<IObj,
     /// Wraps f in a fresh SyncResultHandler on every call. Handlers produced from different
     /// functions never share state.
     /// </summary>
-    public override IObj invokeTyped(object f)
+    public IObj invokeTyped(object f)
     {
         SyncResultHandler f2;
         (f2 = new SyncResultHandler()).Callback = f;
@@ -339,7 +339,7 @@ public class GameByIdFunction : clojure.lang.AFunction, Magic.Function<IObj, obj
     /// Builds a lookup over the :db-kv entry of fmk4397. The second argument is accepted to satisfy
     /// the two-argument arity but is never read.
     /// </summary>
-    public override IObj invokeTyped(object fmk4397, object f)
+    public IObj invokeTyped(object fmk4397, object f)
     {
         object obj;
         GameLookup f2;
@@ -398,7 +398,7 @@ public class DbKvSource : clojure.lang.AFunction
     {
     }
 
-    public override APersistentVector invokeTyped(object p__4400)
+    public APersistentVector invokeTyped(object p__4400)
     {
         object f;
         object a;

@@ -2,7 +2,7 @@ using System;
 
 using clojure.lang;
 
-public static class Bootstrap {
+public static class HyperlinkOpenerBootstrap {
     public static void Initialize() {
         // Order matters: the namespace must be entered and registered before the two handlers are
         // added to open-hyperlink.

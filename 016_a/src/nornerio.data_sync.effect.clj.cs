@@ -336,7 +336,7 @@ public class SyncConnExtractor : clojure.lang.AFunction
     {
     }
 
-    public override clojure.lang.APersistentVector invokeTyped(object effect)
+    public clojure.lang.APersistentVector invokeTyped(object effect)
     {
         object p = effect;
         // A seq argument, as from keyword-argument destructuring, is turned into a map first; an
@@ -379,7 +379,7 @@ public class AssocInTxBuilder : clojure.lang.AFunction
     {
     }
 
-    public override clojure.lang.APersistentVector invokeTyped(object v, object path)
+    public clojure.lang.APersistentVector invokeTyped(object v, object path)
     {
         return (clojure.lang.APersistentVector) RT.vector((object) (clojure.lang.APersistentVector) RT.vector((object) AssocInKeyword, (object) path, (object) v));
     }
@@ -648,7 +648,7 @@ public class PairWithApplied : clojure.lang.AFunction
     {
     }
 
-    public override clojure.lang.APersistentVector invokeTyped(object p)
+    public clojure.lang.APersistentVector invokeTyped(object p)
     {
         return (clojure.lang.APersistentVector) RT.vector((object) p, (object) ((clojure.lang.IFn) ApplyVar.getRawRoot()).invoke(Callee, p));
     }

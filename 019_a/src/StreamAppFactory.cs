@@ -33,7 +33,7 @@ public class StreamAppFactory : clojure.lang.AFunction
     {
     }
 
-    public override APersistentMap invokeTyped()
+    public APersistentMap invokeTyped()
     {
         // The shared agent starts with a nil state until the first record is published.
         var agent = ((clojure.lang.IFn)MakeAgentVar.getRawRoot()).invoke(null);

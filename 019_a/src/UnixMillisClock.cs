@@ -14,7 +14,7 @@ public class UnixMillisClock : clojure.lang.AFunction, Magic.Function<long>
     {
     }
 
-    public override long invokeTyped()
+    public long invokeTyped()
     {
         // The epoch's kind is unspecified, but only its tick count is used, so it lines up with
         // UtcNow.

@@ -17,21 +17,21 @@ public static class RulesetBootstrap
     }
 }
 
-public class NamespaceLoader : AFunction
+public class RulesetsNamespaceLoader : AFunction
 {
     internal static Var RequireVar;
 
     internal static Var ReferVar;
 
-    static NamespaceLoader()
+    static RulesetsNamespaceLoader()
     {
         // RT.var only interns or looks up the var; it does not load clojure.core, and the value is
         // read when the function runs.
-        NamespaceLoader.RequireVar = RT.var("clojure.core", "require");
-        NamespaceLoader.ReferVar = RT.var("clojure.core", "refer");
+        RulesetsNamespaceLoader.RequireVar = RT.var("clojure.core", "require");
+        RulesetsNamespaceLoader.ReferVar = RT.var("clojure.core", "refer");
     }
 
-    public NamespaceLoader()
+    public RulesetsNamespaceLoader()
     {
     }
 
@@ -46,7 +46,7 @@ public class NamespaceLoader : AFunction
     }
 }
 
-public class RefUpdater : AFunction
+public class RulesetsRefUpdater : AFunction
 {
     internal static Var ConjVar;
 
@@ -54,14 +54,14 @@ public class RefUpdater : AFunction
 
     internal static Var DerefVar;
 
-    static RefUpdater()
+    static RulesetsRefUpdater()
     {
-        RefUpdater.ConjVar = RT.var("clojure.core", "conj");
-        RefUpdater.CommuteVar = RT.var("clojure.core", "commute");
-        RefUpdater.DerefVar = RT.var("clojure.core", "deref");
+        RulesetsRefUpdater.ConjVar = RT.var("clojure.core", "conj");
+        RulesetsRefUpdater.CommuteVar = RT.var("clojure.core", "commute");
+        RulesetsRefUpdater.DerefVar = RT.var("clojure.core", "deref");
     }
 
-    public RefUpdater()
+    public RulesetsRefUpdater()
     {
     }
 

@@ -12,12 +12,12 @@ public static class ClientStartup
     }
 }
 
-public class NamespaceLoader : AFunction
+public class IntegratedClientNamespaceLoader : AFunction
 {
     internal static Var RequireVar;
     internal static Var ReferVar;
 
-    public NamespaceLoader()
+    public IntegratedClientNamespaceLoader()
     {
     }
 
@@ -25,7 +25,7 @@ public class NamespaceLoader : AFunction
     /// Vars are looked up once per type; RT.var interns them, so lookup succeeds even before the
     /// target namespace defines a root.
     /// </summary>
-    static NamespaceLoader()
+    static IntegratedClientNamespaceLoader()
     {
         RequireVar = RT.var("clojure.core", "require");
         ReferVar = RT.var("clojure.core", "refer");
@@ -42,13 +42,13 @@ public class NamespaceLoader : AFunction
     }
 }
 
-public class LoadedLibsRegistrar : AFunction
+public class IntegratedClientLoadedLibsRegistrar : AFunction
 {
     internal static Var ConjVar;
     internal static Var CommuteVar;
     internal static Var DerefVar;
 
-    static LoadedLibsRegistrar()
+    static IntegratedClientLoadedLibsRegistrar()
     {
         ConjVar = RT.var("clojure.core","conj");
         CommuteVar = RT.var("clojure.core","commute");
@@ -56,7 +56,7 @@ public class LoadedLibsRegistrar : AFunction
 
     }
 
-    public LoadedLibsRegistrar()
+    public IntegratedClientLoadedLibsRegistrar()
     {
     }
 
@@ -93,7 +93,7 @@ public static class core_expr_27
         ((IFn)(RT.var("clojure.core","in-ns").getRawRoot()))
             .invoke(Symbol.intern(null,
                 "nornerio.integrated-client"));
-        ((IFn)(new NamespaceLoader())).invoke();
+        ((IFn)(new IntegratedClientNamespaceLoader())).invoke();
 
         // The symbol comparison guards against recording clojure.core in *loaded-libs*; for this
         // namespace the names differ, so registration always runs.
@@ -103,7 +103,7 @@ public static class core_expr_27
             //(dosync (commute (deref clojure.core/*loaded-libs*) conj (quote nornerio.integrated-client)))
             LockingTransaction.runInTransaction(
                 (IFn)
-                new LoadedLibsRegistrar());
+                new IntegratedClientLoadedLibsRegistrar());
         }
     }
 }

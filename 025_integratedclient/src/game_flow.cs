@@ -53,7 +53,7 @@ public class ExtractDbKv : clojure.lang.AFunction {
     }
     public ExtractDbKv() {
     }
-    public override clojure.lang.APersistentVector invokeTyped(object arg) {
+    public clojure.lang.APersistentVector invokeTyped(object arg) {
         object input;
         input = arg;
         object isSeq;
@@ -127,7 +127,7 @@ public class ExtractDbKvWrapped : clojure.lang.AFunction {
     }
     public ExtractDbKvWrapped() {
     }
-    public override clojure.lang.APersistentVector invokeTyped(object arg) {
+    public clojure.lang.APersistentVector invokeTyped(object arg) {
         object input;
         input = arg;
         object isSeq;
@@ -200,7 +200,7 @@ public class ExtractShowingGameAndType : clojure.lang.AFunction {
     }
     public ExtractShowingGameAndType() {
     }
-    public override clojure.lang.APersistentVector invokeTyped(object arg) {
+    public clojure.lang.APersistentVector invokeTyped(object arg) {
         object input;
         input = arg;
         object isSeq;
@@ -268,7 +268,7 @@ public class ExtractDbKvOnly : clojure.lang.AFunction {
     }
     public ExtractDbKvOnly() {
     }
-    public override clojure.lang.APersistentVector invokeTyped(object arg) {
+    public clojure.lang.APersistentVector invokeTyped(object arg) {
         object input;
         input = arg;
         object isSeq;
@@ -340,7 +340,7 @@ public class ExtractShowingGameAndServerUrl : clojure.lang.AFunction {
     }
     public ExtractShowingGameAndServerUrl() {
     }
-    public override clojure.lang.APersistentVector invokeTyped(object arg) {
+    public clojure.lang.APersistentVector invokeTyped(object arg) {
         object input;
         input = arg;
         object isSeq;
@@ -412,7 +412,7 @@ public class ExtractDbKvFromSeq : clojure.lang.AFunction {
     }
     public ExtractDbKvFromSeq() {
     }
-    public override clojure.lang.APersistentVector invokeTyped(object arg) {
+    public clojure.lang.APersistentVector invokeTyped(object arg) {
         object input;
         input = arg;
         object isSeq;
@@ -478,7 +478,7 @@ public class ExtractDbKvValue : clojure.lang.AFunction {
     }
     public ExtractDbKvValue() {
     }
-    public override clojure.lang.APersistentVector invokeTyped(object arg) {
+    public clojure.lang.APersistentVector invokeTyped(object arg) {
         object input;
         input = arg;
         object isSeq;

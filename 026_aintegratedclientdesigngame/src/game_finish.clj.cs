@@ -2,7 +2,7 @@ using clojure.lang;
 using System.Collections;
 using System;
 
-public static class Bootstrap
+public static class GameFinishBootstrap
 {
   /// <summary>
   /// Order matters. The namespace is set up first, then the two multimethods are defined before
@@ -67,14 +67,14 @@ public class CoreReferFunction
   }
 }
 
-public class LoadedLibsRegistrar
+public class GameFinishLoadedLibsRegistrar
   : AFunction
 {
   internal static Var ConjVar;
   internal static Var CommuteVar;
   internal static Var DerefVar;
 
-  static LoadedLibsRegistrar()
+  static GameFinishLoadedLibsRegistrar()
   {
     ConjVar = RT.var("clojure.core", "conj");
     CommuteVar = RT.var("clojure.core", "commute");
@@ -120,7 +120,7 @@ namespace a.integrated_client.design.game
       {
         // commute is only allowed inside a transaction, hence runInTransaction. Adding this
         // namespace to *loaded-libs* marks it as loaded for later requires.
-        LockingTransaction.runInTransaction((IFn)new LoadedLibsRegistrar());
+        LockingTransaction.runInTransaction((IFn)new GameFinishLoadedLibsRegistrar());
 
         obj = null;
       }
@@ -267,7 +267,7 @@ public class GameResultTimelineMethod
   /// Builds the timeline for the :gd game type. The finish perform sorts at 1000 and runs 4000 ms
   /// when doubled or 2500 ms otherwise. Its one trigger turns the 3D text result view on.
   /// </summary>
-  public override APersistentVector invokeTyped(object input)
+  public APersistentVector invokeTyped(object input)
   {
     object design = input;
 
@@ -369,7 +369,7 @@ public class OnNewGameFinishDoneMethod
   /// Counterpart of the timeline trigger. It targets the same bridge view id with active false,
   /// which hides the banner the timeline showed. The design argument is not read.
   /// </summary>
-  public override APersistentMap invokeTyped(object design)
+  public APersistentMap invokeTyped(object design)
   {
     return
       (APersistentMap)RT.mapUniqueKeys(new object[] {
@@ -487,7 +487,7 @@ public class PairWithRank
     NthVar = RT.var("clojure.core", "nth");
   }
 
-  public override APersistentVector invokeTyped(object rank, object pair)
+  public APersistentVector invokeTyped(object rank, object pair)
   {
     object entry = pair;
 
@@ -551,7 +551,7 @@ public class NegateSecond
 public class PositionScorePair
   : AFunction
 {
-  public override APersistentVector invokeTyped(object pos, object score)
+  public APersistentVector invokeTyped(object pos, object score)
   {
     return (APersistentVector)RT.vector(new object[] { pos, score });
   }
@@ -732,7 +732,7 @@ public class RankedResultMapper
   /// Maps a [pos score] pair to [pos final-entry rank-entry]. Both entries are looked up with score
   /// as the index.
   /// </summary>
-  public override APersistentVector invokeTyped(object pair)
+  public APersistentVector invokeTyped(object pair)
   {
     object entry = pair;
 

@@ -42,20 +42,20 @@ public class FunMapLoader : clojure.lang.AFunction {
         return false;
     }
 }
-public class LoadedLibsRegistrar : clojure.lang.AFunction {
+public class PositionLoadedLibsRegistrar : clojure.lang.AFunction {
     internal static clojure.lang.Var ConjVar;
     internal static clojure.lang.Var CommuteVar;
     internal static clojure.lang.Var DerefVar;
-    static LoadedLibsRegistrar() {
+    static PositionLoadedLibsRegistrar() {
         ConjVar = ((clojure.lang.Var)(object)clojure.lang.RT.var("clojure.core", "conj"));
         CommuteVar = ((clojure.lang.Var)(object)clojure.lang.RT.var("clojure.core", "commute"));
         DerefVar = ((clojure.lang.Var)(object)clojure.lang.RT.var("clojure.core", "deref"));
     }
-    public LoadedLibsRegistrar() : base() {
+    public PositionLoadedLibsRegistrar() : base() {
     }
     public override object invoke() {
         // The namespace symbol is added to *loaded-libs* with commute, which requires a running
-        // transaction; that is why LoadedLibsRegistrar is invoked through runInTransaction.
+        // transaction; that is why PositionLoadedLibsRegistrar is invoked through runInTransaction.
         return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), (object)clojure.lang.Symbol.intern((string)null, "nornerio.integrated-client.design.game.position"));
     }
     public override bool HasArity(int arity) {
@@ -73,7 +73,7 @@ namespace a.integrated_client {
             // clojure.core is never recorded as a loaded lib; only other namespaces are
             // registered.
             if (!(clojure.lang.Symbol.intern((string)null, "nornerio.integrated-client.design.game.position").Equals((object)clojure.lang.Symbol.intern((string)null, "clojure.core")))) {
-                clojure.lang.LockingTransaction.runInTransaction((clojure.lang.IFn)(new LoadedLibsRegistrar()));
+                clojure.lang.LockingTransaction.runInTransaction((clojure.lang.IFn)(new PositionLoadedLibsRegistrar()));
             }
         }
     }

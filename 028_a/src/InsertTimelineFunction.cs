@@ -38,7 +38,7 @@ public class InsertTimelineFunction : clojure.lang.AFunction
 	{
 	}
 
-	public override clojure.lang.APersistentMap invokeTyped(object context, object request)
+	public clojure.lang.APersistentMap invokeTyped(object context, object request)
 	{
 		object contextIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(context);
 		// Context and request may arrive as seqs of key/value pairs; both are normalised to maps

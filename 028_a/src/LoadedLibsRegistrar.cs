@@ -1,7 +1,7 @@
 /// <summary>
 /// Adds this namespace to the loaded-libs set so a later require does not load it again.
 /// </summary>
-public class LoadedLibsRegistrar : clojure.lang.AFunction
+public class PerformCoreLoadedLibsRegistrar : clojure.lang.AFunction
 {
 	internal static clojure.lang.Var ConjVar;
 
@@ -9,14 +9,14 @@ public class LoadedLibsRegistrar : clojure.lang.AFunction
 
 	internal static clojure.lang.Var DerefVar;
 
-	static LoadedLibsRegistrar()
+	static PerformCoreLoadedLibsRegistrar()
 	{
 		ConjVar = clojure.lang.RT.var("clojure.core", "conj");
 		CommuteVar = clojure.lang.RT.var("clojure.core", "commute");
 		DerefVar = clojure.lang.RT.var("clojure.core", "deref");
 	}
 
-	public LoadedLibsRegistrar()
+	public PerformCoreLoadedLibsRegistrar()
 	{
 	}
 

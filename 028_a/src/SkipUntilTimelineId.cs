@@ -19,7 +19,7 @@ public class SkipUntilTimelineId : clojure.lang.AFunction, Magic.Function<bool, 
 	{
 	}
 
-	public override bool invokeTyped(object timeline)
+	public bool invokeTyped(object timeline)
 	{
 		object notEqual = ((clojure.lang.IFn)NotEqualVar.getRawRoot()).invoke(TimelineId, ((clojure.lang.IFn)TimelineIdKeyword).invoke(timeline));
 		// Clojure truthiness: only null and false count as false.

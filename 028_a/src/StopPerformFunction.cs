@@ -32,7 +32,7 @@ public class StopPerformFunction : clojure.lang.AFunction
 	/// <summary>
 	/// The context is not read; only perform-id from the request matters.
 	/// </summary>
-	public override clojure.lang.APersistentMap invokeTyped(object context, object request)
+	public clojure.lang.APersistentMap invokeTyped(object context, object request)
 	{
 		object requestIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(request);
 		object requestMap = (requestIsSeq is bool ? (bool)requestIsSeq : requestIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)request)) : request;

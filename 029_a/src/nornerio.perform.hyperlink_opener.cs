@@ -27,16 +27,16 @@ public static class HyperlinkBootstrap
 /// Zero-argument function that stands in for the namespace's require and refer step. It caches the
 /// clojure.core require and refer vars once per type load.
 /// </summary>
-public class NamespaceLoader : AFunction
+public class PerformHyperlinkOpenerNamespaceLoader : AFunction
 {
 	internal static Var RequireVar;
 	internal static Var ReferVar;
-	static NamespaceLoader()
+	static PerformHyperlinkOpenerNamespaceLoader()
 	{
 		RequireVar = RT.var("clojure.core", "require");
 		ReferVar = RT.var("clojure.core", "refer");
 	}
-	public NamespaceLoader()
+	public PerformHyperlinkOpenerNamespaceLoader()
 	: base()
 	{
 	}
@@ -49,18 +49,18 @@ public class NamespaceLoader : AFunction
 		return true;
 	}
 }
-public class LoadedLibsRegistrar : AFunction
+public class PerformHyperlinkOpenerLoadedLibsRegistrar : AFunction
 {
 	internal static Var ConjVar;
 	internal static Var CommuteVar;
 	internal static Var DerefVar;
-	static LoadedLibsRegistrar()
+	static PerformHyperlinkOpenerLoadedLibsRegistrar()
 	{
 		ConjVar = RT.var("clojure.core", "conj");
 		CommuteVar = RT.var("clojure.core", "commute");
 		DerefVar = RT.var("clojure.core", "deref");
 	}
-	public LoadedLibsRegistrar()
+	public PerformHyperlinkOpenerLoadedLibsRegistrar()
 	: base()
 	{
 	}
@@ -92,7 +92,7 @@ namespace a
 		{
 			((IFn)(RT.var("clojure.core", "in-ns").getRawRoot())).invoke(Symbol.intern((System.String)null, "nornerio.perform.hyperlink-opener")
 			    );
-			((IFn)new NamespaceLoader()).invoke();
+			((IFn)new PerformHyperlinkOpenerNamespaceLoader()).invoke();
 			// Registering in *loaded-libs* is skipped only when the namespace being loaded is
 			// clojure.core itself. With this fixed symbol the comparison is always false, so
 			// registration always runs.
@@ -101,7 +101,7 @@ namespace a
 			{
 				// commute needs a running STM transaction. Calling the registrar outside
 				// runInTransaction would throw.
-				LockingTransaction.runInTransaction((IFn)new LoadedLibsRegistrar());
+				LockingTransaction.runInTransaction((IFn)new PerformHyperlinkOpenerLoadedLibsRegistrar());
 			}
 		}
 	}

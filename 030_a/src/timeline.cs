@@ -146,7 +146,7 @@ public class HyperlinkEventFn : AFunction
     /// Wraps a single hyperlink in an open-hyperlink event. The link is stored as given, including
     /// nil.
     /// </summary>
-    public override APersistentMap invokeTyped(object link)
+    public APersistentMap invokeTyped(object link)
     {
         return (APersistentMap)
             RT.mapUniqueKeys
@@ -240,7 +240,7 @@ public class TimelineEventBuilderFn : AFunction
     /// Turns one trigger into a :event-id/start-timer event. idx is the trigger's position; trigger
     /// may be a map or a key/value seq, and should carry :start-offset and :hyperlinks.
     /// </summary>
-    public override APersistentMap invokeTyped(object idx, object trigger)
+    public APersistentMap invokeTyped(object idx, object trigger)
     {
         // A seq argument is read as alternating keys and values and made into a map, the same way
         // keyword arguments are destructured. Any other value, including nil, is used as given,
@@ -382,7 +382,7 @@ public class StartTimelineFn : AFunction
     /// function and args must carry :timeline with :timeline-id. Returns a map of one :db-tx step
     /// that stores the started timeline under [:timeline id], plus the timer events to schedule.
     /// </summary>
-    public override APersistentMap invokeTyped(object context, object args)
+    public APersistentMap invokeTyped(object context, object args)
     {
         object contextMap =
             RT.booleanCast(((IFn)IsSeqFn.getRawRoot()).invoke(context))
@@ -555,7 +555,7 @@ public class StopTimerEventFn : AFunction
     /// Makes a stop-timer event for one timer id, which must equal the id used when the timer was
     /// started to cancel it.
     /// </summary>
-    public override APersistentMap invokeTyped(object id)
+    public APersistentMap invokeTyped(object id)
     {
         return (APersistentMap)
             RT.mapUniqueKeys
@@ -848,7 +848,7 @@ public class DbKvVectorFn : AFunction
     /// deps may be a map or a key/value seq. The result is always a one-element vector, holding nil
     /// when :db-kv is absent.
     /// </summary>
-    public override APersistentVector invokeTyped(object deps)
+    public APersistentVector invokeTyped(object deps)
     {
         object depsMap =
             RT.booleanCast(((IFn)IsSeqFn.getRawRoot()).invoke(deps))

@@ -16,18 +16,18 @@ public static class TimerBootstrap
     }
 }
 
-public class FunMapLoader : AFunction
+public class TimerFunMapLoader : AFunction
 {
     internal static Var RequireVar;
     internal static Var ReferVar;
 
-    static FunMapLoader()
+    static TimerFunMapLoader()
     {
         RequireVar = RT.var("clojure.core", "require");
         ReferVar = RT.var("clojure.core", "refer");
     }
 
-    public FunMapLoader() { }
+    public TimerFunMapLoader() { }
 
     /// <summary>
     /// in-ns leaves the new namespace without clojure.core mappings. clojure.core is referred first
@@ -92,7 +92,7 @@ namespace a
         public static void eval()
         {
             ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.perform.timer"));
-            ((IFn)new FunMapLoader()).invoke();
+            ((IFn)new TimerFunMapLoader()).invoke();
             // Registration goes through a transaction because commute only works inside one.
             // Namespace clojure.core is never added to the loaded libs.
             if (!Symbol.intern(null, "nornerio.perform.timer").Equals(Symbol.intern(null, "clojure.core"))) LockingTransaction.runInTransaction((IFn)new TimerLibRegistrar());
@@ -228,7 +228,7 @@ public class HyperlinkTimerUpdate : AFunction
     /// timer's :events and :hyperlink are passed on unchanged, so merge-with concat can join them
     /// with other fired timers.
     /// </summary>
-    public override APersistentMap invokeTyped(object timerArg)
+    public APersistentMap invokeTyped(object timerArg)
     {
         object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(timerArg);
         // Keyword-args callers may pass the timer as a seq of key/value pairs; it is rebuilt as a

@@ -29,7 +29,7 @@ public GuidGenerator() {
 /// Every call gives a new random GUID; the typed path avoids boxing, and the untyped invoke boxes
 /// it.
 /// </summary>
-public override System.Guid invokeTyped() {
+public System.Guid invokeTyped() {
     return System.Guid.NewGuid();
 }
 public override object invoke() {

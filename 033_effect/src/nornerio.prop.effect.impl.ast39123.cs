@@ -23,7 +23,7 @@ public class ItemsTransform : clojure.lang.AFunction
     internal static Var SeqVar;
     internal static Var SeqPredicateVar;
 
-    public override APersistentMap invokeTyped(object k, object v, object p__39124, object p__39125)
+    public APersistentMap invokeTyped(object k, object v, object p__39124, object p__39125)
     {
         object m = p__39124;
         

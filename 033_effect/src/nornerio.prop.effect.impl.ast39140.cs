@@ -18,7 +18,7 @@ public class TxTypeClassifier : clojure.lang.AFunction
     internal static Keyword UserKey;
     internal static Keyword ElseKey;
 
-    public override Keyword invokeTyped(object tx)
+    public Keyword invokeTyped(object tx)
     {
         // The keyword is invoked as a lookup; a null or non-map tx yields null and so classifies
         // as an entity.

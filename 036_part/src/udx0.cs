@@ -3,14 +3,14 @@ using clojure.lang;
 /// <summary>
 /// Holds the require and refer vars used when the namespace is loaded; it takes no arguments.
 /// </summary>
-public class NamespaceLoader : clojure.lang.AFunction {
+public class SyncGameNamespaceLoader : clojure.lang.AFunction {
     internal static clojure.lang.Var RequireVar;
     internal static clojure.lang.Var ReferVar;
-    static NamespaceLoader() {
+    static SyncGameNamespaceLoader() {
         RequireVar = clojure.lang.RT.var("clojure.core", "require");
         ReferVar = clojure.lang.RT.var("clojure.core", "refer");
     }
-    public NamespaceLoader() {
+    public SyncGameNamespaceLoader() {
     }
     /// <summary>
     /// Reports arity zero only, so callers probing arities see that no arguments are accepted.
@@ -26,16 +26,16 @@ public class NamespaceLoader : clojure.lang.AFunction {
 /// Holds conj, commute and deref for a zero-argument update of a ref; commute lets concurrent
 /// transactions apply the change without retrying on conflict.
 /// </summary>
-public class RefUpdater : clojure.lang.AFunction {
+public class SyncGameRefUpdater : clojure.lang.AFunction {
     internal static clojure.lang.Var ConjVar;
     internal static clojure.lang.Var CommuteVar;
     internal static clojure.lang.Var DerefVar;
-    static RefUpdater() {
+    static SyncGameRefUpdater() {
         ConjVar = clojure.lang.RT.var("clojure.core", "conj");
         CommuteVar = clojure.lang.RT.var("clojure.core", "commute");
         DerefVar = clojure.lang.RT.var("clojure.core", "deref");
     }
-    public RefUpdater() {
+    public SyncGameRefUpdater() {
     }
     public override bool HasArity(int x) {
         if (x != 0) {
@@ -554,7 +554,7 @@ public class SnAtLeastPredicate : clojure.lang.AFunction, Magic.Function<bool, o
     }
     public SnAtLeastPredicate() {
     }
-    public override bool invokeTyped(object x) {
+    public bool invokeTyped(object x) {
         // Numbers.gte throws on a nil sn, so every operation must carry a numeric :sn.
         return clojure.lang.Numbers.gte((object)((clojure.lang.IFn)(object)SnKey).invoke(x), SnThreshold);
     }

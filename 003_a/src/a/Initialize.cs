@@ -220,7 +220,7 @@ public class GdGameFactory: clojure.@lang.AFunction, Function<global::nornerio.g
   {
   }
 
-  public override global::nornerio.gd_api.GdGame invokeTyped(object state, object properties)
+  public global::nornerio.gd_api.GdGame invokeTyped(object state, object properties)
   {
     return  new global::nornerio.gd_api.GdGame((object) state, (object) properties);
   }
@@ -251,7 +251,7 @@ public class GdGameFromMap: clojure.@lang.AFunction, Function<global::nornerio.g
   {
   }
 
-  public override global::nornerio.gd_api.GdGame invokeTyped(object map)
+  public global::nornerio.gd_api.GdGame invokeTyped(object map)
   {
     // A value that is not already a map, such as a sequence of entries, is poured into an empty
     // array map first so that create always receives an IPersistentMap.

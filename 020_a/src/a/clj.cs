@@ -203,7 +203,7 @@ public class CombiGrouper : AFunction
     /// Reducing step for LargerMoveRetainer. It returns a new accumulator and never changes the one
     /// passed in.
     /// </summary>
-    public override APersistentVector invokeTyped(object obj, object obj1)
+    public APersistentVector invokeTyped(object obj, object obj1)
     {
         // The accumulator is a vector of the pairs seen so far and the moves kept so far. nth with
         // a nil default yields nil for a missing slot instead of throwing.

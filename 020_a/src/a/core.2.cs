@@ -227,7 +227,7 @@ public class NextPlayActsFunction : AFunction
 	{
 	}
 	// methods
-	public override APersistentMap invokeTyped(object rules, object players, object onTurn, object pos)
+	public APersistentMap invokeTyped(object rules, object players, object onTurn, object pos)
 	{
 		// When play-turn-win? is true the turn is over and its last player leads next; otherwise
 		// play simply moves on.

@@ -207,7 +207,7 @@ public class RoundResultBuilder : clojure.lang.AFunction {
     /// give the same answer for the same pos. Winners get win-order 0 and losers 1, for example
     /// {:round-role :winner, :win-order 0, :finish-order (nth finishOrder pos)}.
     /// </summary>
-    public override clojure.lang.APersistentMap invokeTyped(Object pos) {
+    public clojure.lang.APersistentMap invokeTyped(Object pos) {
         // nth without a default throws when pos is outside finishOrder, so every seat passed in
         // must have a finish entry.
         return (clojure.lang.APersistentMap)(Object)clojure.lang.RT.mapUniqueKeys(new Object[]{RoundRoleKeyword, (clojure.lang.RT.booleanCast(((clojure.lang.IFn)winnerPredicate).invoke(pos)) ? WinnerKeyword : LoserKeyword), WinOrderKeyword, (Object)(clojure.lang.RT.booleanCast(((clojure.lang.IFn)winnerPredicate).invoke(pos)) ? 0L : 1L), FinishOrderKeyword, ((clojure.lang.IFn)(Object)NthVar.getRawRoot()).invoke(finishOrder, pos)});
@@ -360,7 +360,7 @@ public class CardsCounter : clojure.lang.AFunction, Magic.Function<int, object> 
     /// <summary>
     /// RT.count of nil is 0, so a player without :cards counts as holding no cards.
     /// </summary>
-    public override int invokeTyped(Object player) {
+    public int invokeTyped(Object player) {
         return clojure.lang.RT.count(((clojure.lang.IFn)(Object)CardsKeyword).invoke(player));
     }
 
@@ -382,7 +382,7 @@ public class GameStateFactory : clojure.lang.AFunction, Magic.Function<nornerio.
     /// <summary>
     /// Arguments are positional and must follow the order rules, players, on-turn, next-acts, end?.
     /// </summary>
-    public override nornerio.gd.GdGameState invokeTyped(Object rules, Object players, Object onTurn, Object nextActs, Object isEnded) {
+    public nornerio.gd.GdGameState invokeTyped(Object rules, Object players, Object onTurn, Object nextActs, Object isEnded) {
         return new nornerio.gd.GdGameState(rules, players, onTurn, nextActs, isEnded);
     }
 
@@ -409,7 +409,7 @@ public class GameStateMapFactory : clojure.lang.AFunction, Magic.Function<norner
     /// A value that is already a map goes straight to create. Anything else, such as a seq of
     /// key/value pairs, is first poured into an empty array map with into.
     /// </summary>
-    public override nornerio.gd.GdGameState invokeTyped(Object source) {
+    public nornerio.gd.GdGameState invokeTyped(Object source) {
         return nornerio.gd.GdGameState.create((clojure.lang.IPersistentMap)(source is clojure.lang.MapEquivalence ? source : ((clojure.lang.IFn)(Object)IntoVar.getRawRoot()).invoke(clojure.lang.PersistentArrayMap.EMPTY, source)));
     }
 
@@ -544,7 +544,7 @@ public class NotJokerPredicate : clojure.lang.AFunction, Magic.Function<bool, ob
     /// <summary>
     /// Jokers are recognised only by :suit equal to :j. A card without :suit counts as not a joker.
     /// </summary>
-    public override bool invokeTyped(Object card) {
+    public bool invokeTyped(Object card) {
         return clojure.lang.RT.booleanCast(((clojure.lang.IFn)(Object)NotEqualsVar.getRawRoot()).invoke(JokerSuit, ((clojure.lang.IFn)(Object)SuitKeyword).invoke(card)));
     }
 
@@ -573,7 +573,7 @@ public class NegatedPredicate : clojure.lang.AFunction, Magic.Function<bool, obj
     /// <summary>
     /// predicate is called on the card, so it must be callable, for example a set of cards.
     /// </summary>
-    public override bool invokeTyped(Object card) {
+    public bool invokeTyped(Object card) {
         return !clojure.lang.RT.booleanCast(((clojure.lang.IFn)predicate).invoke(card));
     }
 

@@ -384,7 +384,7 @@ public class PossibleMoves : clojure.lang.RestFn {
   public PossibleMoves() {
   }
 
-  public override object invokeTyped(object state, object pos, clojure.lang.ISeq options) {
+  public object invokeTyped(object state, object pos, clojure.lang.ISeq options) {
     object optionsValue = options;
     // nth with a default of nil makes both flags optional. With no extra arguments, both are nil
     // and act-available-moves receives nil for each.

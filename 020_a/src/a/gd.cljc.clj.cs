@@ -183,7 +183,7 @@ public class NextActsAfterShowHandCardsFn : clojure.lang.AFunction {
         AssocInVar = clojure.lang.RT.var("clojure.core", "assoc-in");
     }
     public NextActsAfterShowHandCardsFn() {}
-    public override clojure.lang.APersistentMap invokeTyped(object stateArg, object moveArg) {
+    public clojure.lang.APersistentMap invokeTyped(object stateArg, object moveArg) {
         object stateIsSeq = ((clojure.lang.IFn)(SeqPredVar.getRawRoot())).invoke(stateArg);
         object state = ClojureTruth.IsTruthy(stateIsSeq) ? clojure.lang.PersistentHashMap.create(((clojure.lang.ISeq)(((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke((clojure.lang.ISeq)stateArg)))) : stateArg;
         object rules = clojure.lang.RT.get(state, RulesKey);
@@ -255,7 +255,7 @@ public class NotMatchingIdPredicate : clojure.lang.AFunction, Magic.Function<boo
     /// A card without an :id looks up nil in the set, so it is kept unless the set itself holds
     /// nil.
     /// </summary>
-    public override bool invokeTyped(object card) {
+    public bool invokeTyped(object card) {
         object matched = ((clojure.lang.IFn)(Selector)).invoke(((clojure.lang.IFn)(IdKey)).invoke(card));
         return !ClojureTruth.IsTruthy(matched);
     }

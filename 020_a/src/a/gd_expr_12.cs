@@ -16,7 +16,7 @@ public class CardWithStrength : clojure.lang.AFunction {
     }
     public CardWithStrength() {
     }
-    public override clojure.lang.APersistentVector invokeTyped(object card) {
+    public clojure.lang.APersistentVector invokeTyped(object card) {
         // Strength is taken by scoring the card as a one-card :single combination under the
         // current level, so the level card ranks by its level value, not its face value. The
         // result pair [card point] is what the caller groups and sorts on.
@@ -38,7 +38,7 @@ public class NegatedPredicate2 : clojure.lang.AFunction ,Magic.Function<bool,obj
     }
     public NegatedPredicate2() {
     }
-    public override bool invokeTyped(object i) {
+    public bool invokeTyped(object i) {
         object rawAs=((IFn)this.Inner).invoke(i);
         object other_arg=rawAs;
         // Clojure truthiness: only nil and false count as false, so any other value returned by
@@ -168,7 +168,7 @@ public class PointAtMost : clojure.lang.AFunction ,Magic.Function<bool,object> {
     }
     public PointAtMost() {
     }
-    public override bool invokeTyped(object i) {
+    public bool invokeTyped(object i) {
         // Numbers.lte needs numeric operands; a card whose :num maps to nil under num->point would
         // throw here instead of being skipped.
         return Numbers.lte(((IFn)NumToPointVar.getRawRoot()).invoke(((IFn)NumKey).invoke(i)),this.Threshold);
@@ -191,7 +191,7 @@ public class PointNotEqual : clojure.lang.AFunction ,Magic.Function<bool,object>
     }
     public PointNotEqual() {
     }
-    public override bool invokeTyped(object i) {
+    public bool invokeTyped(object i) {
         // Compares the level number against the card's raw :num, not its point, so level-card-num
         // must be stored in the same form as card :num values.
         object rawAs=((IFn)NotEqualVar.getRawRoot()).invoke(this.Expected,((IFn)NumKey).invoke(i));

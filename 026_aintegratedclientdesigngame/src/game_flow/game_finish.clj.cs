@@ -87,7 +87,7 @@ public class GameBalanceTimelines : AFunction
     LastVar = RT.var("clojure.core", "last");
   }
 
-  public override APersistentVector invokeTyped(object argument)
+  public APersistentVector invokeTyped(object argument)
   {
     object input = argument;
     object inputIsSeq = ((IFn) IsSeqVar.getRawRoot()).invoke(input);

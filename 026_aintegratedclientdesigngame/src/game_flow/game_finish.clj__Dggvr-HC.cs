@@ -78,7 +78,7 @@ public class GameResultTimeline : AFunction {
     public GameResultTimeline () {
     }
 
-        public override APersistentVector invokeTyped(object argument) {
+        public APersistentVector invokeTyped(object argument) {
                                                                                 object _ = argument;
                                                                                 object isSeqArg = ((IFn) IsSeqVar.getRawRoot()).invoke(_);
 
@@ -180,7 +180,7 @@ public class FirstElementTriple : AFunction {
         /// 1] becomes [3 0 0], and nil or an empty entry becomes [nil 0 0] because nth is given a
         /// default.
         /// </summary>
-        public override APersistentVector invokeTyped(object entry) {
+        public APersistentVector invokeTyped(object entry) {
                                                                                 object line = ((IFn) NthVar.getRawRoot()).invoke(entry, (object) 0L, (object) null);
 
                                                                                 return (APersistentVector) RT.vector(new object[] {
@@ -248,7 +248,7 @@ public class NewGameFinishTimeline : AFunction {
     public NewGameFinishTimeline () {
     }
 
-        public override APersistentMap invokeTyped(object argument) {
+        public APersistentMap invokeTyped(object argument) {
                                                                                 object _ = argument;
                                                                                 object isSeqArg = ((IFn) IsSeqVar.getRawRoot()).invoke(_);
 
@@ -543,7 +543,7 @@ public class KeyValuePairMapper : AFunction {
     public KeyValuePairMapper () {
     }
 
-        public override APersistentVector invokeTyped(object entry) {
+        public APersistentVector invokeTyped(object entry) {
                                                                                 object _ = entry;
                                                                                 object sort_index = ((IFn) NthVar.getRawRoot()).invoke(_, (object) 0L, (object) null);
 

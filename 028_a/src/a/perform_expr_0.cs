@@ -14,7 +14,7 @@ namespace a
 			// registration always runs.
 			if (!clojure.lang.Symbol.intern((string)null, "nornerio.perform.core").Equals(clojure.lang.Symbol.intern((string)null, "clojure.core")))
 			{
-				clojure.lang.LockingTransaction.runInTransaction((clojure.lang.IFn)new LoadedLibsRegistrar());
+				clojure.lang.LockingTransaction.runInTransaction((clojure.lang.IFn)new PerformCoreLoadedLibsRegistrar());
 			}
 		}
 	}

@@ -17,7 +17,7 @@ public class TimelinesSelector : clojure.lang.AFunction
 	{
 	}
 
-	public override clojure.lang.APersistentVector invokeTyped(object p__14397)
+	public clojure.lang.APersistentVector invokeTyped(object p__14397)
 	{
 		object arg = p__14397;
 		// Clojure truthiness: only nil and false count as false, so a non-bool result is tested

@@ -263,13 +263,13 @@ namespace nornerio.gd_api
         case 0:
           if (((object) k) == ((object) PropertiesKey))
           {
-            return  new PropertiesLookupThunk(gclass);
+            return  new GdGamePropertiesLookupThunk(gclass);
           }
           break;
         case 1:
           if (((object) k) == ((object) StateKey))
           {
-            return  new StateLookupThunk(gclass);
+            return  new GdGameStateLookupThunk(gclass);
           }
           break;
       }
@@ -577,16 +577,16 @@ namespace nornerio.gd_api
 /// Lookup thunk for :properties. It returns itself when the target's class differs from the one it
 /// was built for, which tells the caller to take the slow path.
 /// </summary>
-public sealed class PropertiesLookupThunk: clojure.@lang.IObj, clojure.@lang.ILookupThunk
+public sealed class GdGamePropertiesLookupThunk: clojure.@lang.IObj, clojure.@lang.ILookupThunk
 {
   private readonly object gclass;
   private readonly clojure.@lang.IPersistentMap __v;
 
-  public PropertiesLookupThunk(object gclass)
+  public GdGamePropertiesLookupThunk(object gclass)
   {
     this.gclass = gclass;
   }
-  public PropertiesLookupThunk(clojure.@lang.IPersistentMap __meta, object gclass) : this(gclass)
+  public GdGamePropertiesLookupThunk(clojure.@lang.IPersistentMap __meta, object gclass) : this(gclass)
   {
     this.__v = __meta;
   }
@@ -598,7 +598,7 @@ public sealed class PropertiesLookupThunk: clojure.@lang.IObj, clojure.@lang.ILo
 
   public clojure.@lang.IObj withMeta(clojure.@lang.IPersistentMap __meta)
   {
-    return  new PropertiesLookupThunk(__meta, gclass);
+    return  new GdGamePropertiesLookupThunk(__meta, gclass);
   }
 
   public clojure.@lang.IPersistentMap meta()
@@ -611,16 +611,16 @@ public sealed class PropertiesLookupThunk: clojure.@lang.IObj, clojure.@lang.ILo
 /// Lookup thunk for :state. Like the :properties thunk, it returns itself on a class mismatch so
 /// that the caller repeats the lookup the ordinary way.
 /// </summary>
-public sealed class StateLookupThunk: clojure.@lang.IObj, clojure.@lang.ILookupThunk
+public sealed class GdGameStateLookupThunk: clojure.@lang.IObj, clojure.@lang.ILookupThunk
 {
   private readonly object gclass;
   private readonly clojure.@lang.IPersistentMap __v;
 
-  public StateLookupThunk(object gclass)
+  public GdGameStateLookupThunk(object gclass)
   {
     this.gclass = gclass;
   }
-  public StateLookupThunk(clojure.@lang.IPersistentMap __meta, object gclass) : this(gclass)
+  public GdGameStateLookupThunk(clojure.@lang.IPersistentMap __meta, object gclass) : this(gclass)
   {
     this.__v = __meta;
   }
@@ -632,7 +632,7 @@ public sealed class StateLookupThunk: clojure.@lang.IObj, clojure.@lang.ILookupT
 
   public clojure.@lang.IObj withMeta(clojure.@lang.IPersistentMap __meta)
   {
-    return  new StateLookupThunk(__meta, gclass);
+    return  new GdGameStateLookupThunk(__meta, gclass);
   }
 
   public clojure.@lang.IPersistentMap meta()

@@ -90,7 +90,7 @@ public class WinnerFirstSetupSource : Clojure.AFunction, Function<Clojure.IObj, 
     /// ending at line 73, column 26). The metadata only records a source location. It does not
     /// change what the returned function computes, and player_prog is not used here.
     /// </summary>
-    public override Clojure.IObj invokeTyped(object player_prog) {
+    public Clojure.IObj invokeTyped(object player_prog) {
         return ((Clojure.IObj)(new StartPosSetup()).withMeta((Clojure.APersistentMap)(Clojure.RT.mapUniqueKeys(LineKey, 70, ColumnKey, 4, SourceSpanKey, (Clojure.APersistentMap)(Clojure.RT.mapUniqueKeys(StartLineKey, 70, StartColumnKey, 4, EndLineKey, 73, EndColumnKey, 26))))));
     }
 
@@ -206,7 +206,7 @@ public class ProgressUpgradeSetupSource : Clojure.AFunction, Function<Clojure.IO
     /// Each call wraps a new ProgressUpgradeSetup in metadata spanning line 80, column 4 to line
     /// 84, column 81. player_prog is not used when building it.
     /// </summary>
-    public override Clojure.IObj invokeTyped(object player_prog) {
+    public Clojure.IObj invokeTyped(object player_prog) {
         return ((Clojure.IObj)(new ProgressUpgradeSetup()).withMeta((Clojure.APersistentMap)(Clojure.RT.mapUniqueKeys(LineKey, 80, ColumnKey, 4, SourceSpanKey, (Clojure.APersistentMap)(Clojure.RT.mapUniqueKeys(StartLineKey, 80, StartColumnKey, 4, EndLineKey, 84, EndColumnKey, 81))))));
     }
 
@@ -281,7 +281,7 @@ public class PropertiesSetupSource : Clojure.AFunction, Function<Clojure.IObj, o
     /// Each call returns a new PropertiesSetup with metadata spanning line 89, column 4 to line 90,
     /// column 56.
     /// </summary>
-    public override Clojure.IObj invokeTyped(object player_prog) {
+    public Clojure.IObj invokeTyped(object player_prog) {
         return ((Clojure.IObj)(new PropertiesSetup()).withMeta((Clojure.APersistentMap)(Clojure.RT.mapUniqueKeys(LineKey, 89, ColumnKey, 4, SourceSpanKey, (Clojure.APersistentMap)(Clojure.RT.mapUniqueKeys(StartLineKey, 89, StartColumnKey, 4, EndLineKey, 90, EndColumnKey, 56))))));
     }
 

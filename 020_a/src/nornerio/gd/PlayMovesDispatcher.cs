@@ -53,7 +53,7 @@ namespace nornerio.gd
     /// The optional arguments are robot at index 0 and match at index 1. Missing values default to
     /// nil, which selects the non-robot, combination-based path.
     /// </summary>
-    public override  object invokeTyped(object state, object pos, object i, ISeq rest)
+    public object invokeTyped(object state, object pos, object i, ISeq rest)
     {
       object m = state;
       object mP = ((IFn)(object)IsSeqFn.getRawRoot()).invoke(m);

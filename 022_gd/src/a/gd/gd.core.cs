@@ -29,7 +29,7 @@ public class DealSeatMapper : AFunction {
 	/// step returns a new pair of the same shape, so the order of requests decides which deck card
 	/// each one claims.
 	/// </summary>
-	public override APersistentVector invokeTyped(object acc_state, object c) {
+	public APersistentVector invokeTyped(object acc_state, object c) {
 		object acc = acc_state;
 		object assigned_cards = ((IFn) (/* (deref) */NthVar.getRawRoot())).invoke(acc, (/* (num) */0L), null);
 		object remain_deck = ((IFn) (/* (deref) */NthVar.getRawRoot())).invoke(acc, (/* (num) */1L), null);
@@ -157,7 +157,7 @@ public class SeatCardUpdater : AFunction {
 	/// Reducer step over seat indexes. Each seat draws from the deck the previous seat left, so
 	/// lower seats win when two seats ask for the same card.
 	/// </summary>
-	public override APersistentVector invokeTyped(object acc_state, object pos) {
+	public APersistentVector invokeTyped(object acc_state, object pos) {
 		object acc = acc_state;
 		object assigned_cards = ((IFn) (/* (deref) */NthVar.getRawRoot())).invoke(acc, (/* (num) */0L), null);
 		object remain_deck = ((IFn) (/* (deref) */NthVar.getRawRoot())).invoke(acc, (/* (num) */1L), null);
@@ -203,7 +203,7 @@ public class CardTakeStep : AFunction {
 	/// Reducer step over [seat cards] map entries: requested cards first, then the top of the deck
 	/// up to the share.
 	/// </summary>
-	public override APersistentVector invokeTyped(object acc_state, object seat_entry) {
+	public APersistentVector invokeTyped(object acc_state, object seat_entry) {
 		object acc = acc_state;
 		object assigned_cards = ((IFn) (/* (deref) */NthVar.getRawRoot())).invoke(acc, (/* (num) */0L), null);
 		object remain_deck = ((IFn) (/* (deref) */NthVar.getRawRoot())).invoke(acc, (/* (num) */1L), null);

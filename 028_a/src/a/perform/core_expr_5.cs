@@ -26,7 +26,7 @@ namespace a.perform
     /// Builds the cache key for performs as a one-element vector holding db-kv; a missing entry
     /// gives a vector holding null.
     /// </summary>
-    public override APersistentVector invokeTyped(object funMap)
+    public APersistentVector invokeTyped(object funMap)
     {
       object isSeq = ((IFn)(SeqPredicateVar.getRawRoot())).invoke(funMap);
       
@@ -100,7 +100,7 @@ namespace a.perform
     /// Cache key for the perform-id-&gt;timelines entry: a one-element vector of the current
     /// performs value.
     /// </summary>
-    public override APersistentVector invokeTyped(object funMap)
+    public APersistentVector invokeTyped(object funMap)
     {
       object isSeq = ((IFn)(SeqPredicateVar.getRawRoot())).invoke(funMap);
       

@@ -286,7 +286,7 @@ public partial class GDCombination: Associative, Combination, IObj, IPersistentM
 			break;
 		case 5:
 			if (k == (object)GDCombination.KeyCards)
-				return new CardsLookupThunk(gclass);
+				return new GdCombinationCardsLookupThunk(gclass);
 			break;
 		}
 		return (ILookupThunk) null;
@@ -593,16 +593,16 @@ public sealed class StrengthLookupThunk: IObj, ILookupThunk {
 }
 
 
-public sealed class CardsLookupThunk: IObj, ILookupThunk {
+public sealed class GdCombinationCardsLookupThunk: IObj, ILookupThunk {
 
 	readonly object gclass;
 	readonly IPersistentMap metadata;
 
-	public CardsLookupThunk(object gclass) {
+	public GdCombinationCardsLookupThunk(object gclass) {
 		this.gclass = gclass;
 	}
 
-	public CardsLookupThunk(IPersistentMap metadata, object gclass): this(gclass) {
+	public GdCombinationCardsLookupThunk(IPersistentMap metadata, object gclass): this(gclass) {
 		this.metadata = metadata;
 	}
 
@@ -614,7 +614,7 @@ public sealed class CardsLookupThunk: IObj, ILookupThunk {
 	}
 
 	public IObj withMeta(IPersistentMap meta) {
-		return (IObj) new CardsLookupThunk(meta, gclass);
+		return (IObj) new GdCombinationCardsLookupThunk(meta, gclass);
 	}
 
 	public IPersistentMap meta() {
@@ -650,17 +650,17 @@ public class PositionalFactory: AFunction, Magic.Function<nornerio.gd.combinatio
 }
 
 
-public class MapFactory: AFunction, Magic.Function<nornerio.gd.combination.GDCombination, object> {
+public class GdCombinationMapFactory: AFunction, Magic.Function<nornerio.gd.combination.GDCombination, object> {
 
 	internal static Var VarInto;
 
 	internal static Var VarInstanceQ;
-	static MapFactory() {
+	static GdCombinationMapFactory() {
 		VarInto = RT.var("clojure.core", "into");
 		VarInstanceQ = RT.var("clojure.core", "instance?");
 	}
 
-	public MapFactory() {
+	public GdCombinationMapFactory() {
 	}
 
 	public GDCombination invokeTyped(object m) {
@@ -698,7 +698,7 @@ public static class combination_expr_3 {
 		positionalVar.bindRoot(new PositionalFactory());
 		positionalVar.setMeta((IPersistentMap)((APersistentMap) RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create((IList)(new object[]{(APersistentVector) RT.vector(Symbol.intern(null, "type"), Symbol.intern(null, "cards"), Symbol.intern(null, "as-cards"), Symbol.intern(null, "replace"), Symbol.intern(null, "strength"))})), Keyword.intern(null, "doc"), "Positional factory function for class nornerio.gd.combination.GDCombination.", Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd/combination.cljc")));
 		Var mapVar = RT.var("nornerio.gd.combination", "map->GDCombination");
-		mapVar.bindRoot(new MapFactory());
+		mapVar.bindRoot(new GdCombinationMapFactory());
 		mapVar.setMeta((IPersistentMap)((APersistentMap) RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create((IList)(new object[]{(APersistentVector) RT.vector(Symbol.intern(null, "m__23527__auto__"))})), Keyword.intern(null, "doc"), "Factory function for class nornerio.gd.combination.GDCombination, taking a map of keywords to field values.", Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd/combination.cljc")));
 	}
 }

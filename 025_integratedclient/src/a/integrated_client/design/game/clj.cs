@@ -37,7 +37,7 @@ public class ViewGameEndFn : clojure.lang.AFunction
     /// <summary>
     /// Starts settlement from the context; the second argument is ignored.
     /// </summary>
-    public override clojure.lang.APersistentMap invokeTyped(System.Object context, System.Object unused)
+    public clojure.lang.APersistentMap invokeTyped(System.Object context, System.Object unused)
     {
         // Emits one perform hyperlink whose perform-id is new-game-finish and whose timelines are
         // the game result timelines. The perform-stop handlers key on this same id, so changing it
@@ -295,7 +295,7 @@ public class NewGameShowFinishFn : clojure.lang.AFunction
     /// <summary>
     /// Only the event data is used; the first argument is ignored.
     /// </summary>
-    public override clojure.lang.APersistentMap invokeTyped(System.Object unused, System.Object eventData)
+    public clojure.lang.APersistentMap invokeTyped(System.Object unused, System.Object eventData)
     {
         System.Object data = eventData;
         System.Object isSeq = ((clojure.lang.IFn)IsSeqFn.getRawRoot()).invoke(data);

@@ -285,7 +285,7 @@ public class GameAdvanceOperation : AFunction
         SeqPredicateVar = RT.var("clojure.core", "seq?");
     }
 
-    public override APersistentVector invokeTyped(object step, object sn)
+    public APersistentVector invokeTyped(object step, object sn)
     {
         // nth with a nil default makes a short or nil step yield a nil previous state and nil ops
         // rather than throwing. This lets the first step start from nothing.
