@@ -31,6 +31,14 @@ public class AssocFinalRulePoints : AFunction
     {
     }
     /// <summary>
+    /// Sets :final of the score to the points of the final rule {:type type :opts opts}, given the
+    /// score and the rounds summary.
+    /// </summary>
+    public override object invoke(object score, object summaryRounds)
+    {
+        return ((IFn)AssocVar.getRawRoot()).invoke(score, FinalKeyword, ((IFn)FinalRulePointsVar.getRawRoot()).invoke(RT.mapUniqueKeys(TypeKeyword, type, OptsKeyword, opts), score, summaryRounds));
+    }
+    /// <summary>
     /// Callable only with two arguments; any other arity is rejected by the runtime.
     /// </summary>
     public override bool HasArity(int param0)
@@ -105,6 +113,7 @@ public class RecordIndependenceRounds : AFunction
     internal static Var AssocInVar;
     internal static Var LastVar;
     internal static Var UpdateInVar;
+    internal static Var VecVar;
     static RecordIndependenceRounds()
     {
         IndependenceKeyword = RT.keyword((string)null, "independence");
@@ -117,9 +126,21 @@ public class RecordIndependenceRounds : AFunction
         AssocInVar = RT.var("clojure.core", "assoc-in");
         LastVar = RT.var("clojure.core", "last");
         UpdateInVar = RT.var("clojure.core", "update-in");
+        VecVar = RT.var("clojure.core", "vec");
     }
     public RecordIndependenceRounds()
     {
+    }
+    public override object invoke(object score, object subGameScore)
+    {
+        object records = RecordsKeyword.invoke(RoundsKeyword.invoke(IndependenceKeyword.invoke(score)));
+        // An entry is added when the finished rounds under [:rounds :records] have caught up with
+        // the entries, that is on the first move of a round; later moves of the round replace it.
+        if (RT.count(records) == RT.count(RecordsKeyword.invoke(RoundsKeyword.invoke(score))))
+        {
+            return ((IFn)AssocInVar.getRawRoot()).invoke(score, RT.vector(IndependenceKeyword, RoundsKeyword, RecordsKeyword), ((IFn)ConjVar.getRawRoot()).invoke(((IFn)VecVar.getRawRoot()).invoke(records), subGameScore));
+        }
+        return ((IFn)AssocInVar.getRawRoot()).invoke(score, RT.vector(IndependenceKeyword, RoundsKeyword, RecordsKeyword, RT.count(records) - 1), subGameScore);
     }
     public override bool HasArity(int param0)
     {

@@ -195,6 +195,17 @@ namespace norsavel.meta_game.core
             return ((IPersistentMap)((IFn)RT.var("clojure.core", "imap-cons")).invoke(this, entry));
         }
 
+        public IPersistentMap without(object key)
+        {
+            // Dropping a field leaves a plain map that keeps the metadata; dropping an extra key
+            // keeps the record, with nil extra entries once none is left.
+            if (RT.booleanCast(((IFn)ContainsVar.getRawRoot()).invoke(RT.set(SubGameKey, PropertiesKey, HistoryKey), key)))
+            {
+                return (IPersistentMap)((IFn)DissocVar.getRawRoot()).invoke(((IFn)WithMetaVar.getRawRoot()).invoke(((IFn)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, this), __meta), key);
+            }
+            return new MetaGame(SubGame, properties, history, __meta, ((IFn)NotEmptyVar.getRawRoot()).invoke(((IFn)DissocVar.getRawRoot()).invoke(__extmap, key)));
+        }
+
         public object _possible_moves(object _player_pos)
         {
             object possibleMoves;
