@@ -10,6 +10,8 @@ public static class NamespaceInitializers
     public static void Register()
     {
         // Rules engines and the game protocol.
+        Add("norsavel.game-protocols.game", GameProtocolsInitializer.Initialize);
+        Add("norsavel.poker-utils.card", PokerUtilsCardInitializer.Initialize);
 
         // Meta-game.
 
