@@ -380,6 +380,11 @@ public class OnmapMetadataKeys : clojure.lang.AFunction {
     }
 
     /// <summary>
+    /// Any 5 nums of the onmap, all different.
+    /// </summary>
+    public override object invoke(object om) => ((IFn)Filter.getRawRoot()).invoke(new AllSameNumberCheck(), ((IFn)AnyN.getRawRoot()).invoke(om, 5L));
+
+    /// <summary>
     /// Like every function in this file, this reports only the one-argument arity as supported.
     /// </summary>
     public override bool HasArity(int f) {

@@ -74,6 +74,11 @@ public class SuitPairApplier : AFunction
         return ((IFn)f).invoke(((IFn)((object)(SuitKey))).invoke(card1), ((IFn)((object)(SuitKey))).invoke(card2));
     }
     
+    public override object invoke(object card1, object card2)
+    {
+        return ((IFn)RankCompareVar.getRawRoot()).invoke(((IFn)((object)(SuitKey))).invoke(card1), ((IFn)((object)(SuitKey))).invoke(card2), RankSuitMapPokerVar.getRawRoot());
+    }
+
     public override bool HasArity(int arity)
     {
         return (arity == 2 || arity == 3);
@@ -460,6 +465,15 @@ public class CardGroupBuilder : AFunction
         CountVar = RT.var("clojure.core", "count");
     }
 
+    /// <summary>
+    /// Every set of n cards of one num, e.g. the pairs when n is 2.
+    /// </summary>
+    public override object invoke(object n, object cards)
+    {
+        object groups = ((IFn)ValsVar.getRawRoot()).invoke(((IFn)ReduceVar.getRawRoot()).invoke(new AddCardByNum(), PersistentArrayMap.EMPTY, cards));
+        return ((IFn)MapcatVar.getRawRoot()).invoke(new AnyNVector { AnyCount = n }, ((IFn)FilterVar.getRawRoot()).invoke(new CountAtLeastPredicate { MinCount = n }, groups));
+    }
+
     public override bool HasArity(int arity)
     {
         return (arity == 2);
@@ -699,6 +713,11 @@ public class CardFieldMapper : AFunction
         MapVar = RT.var("clojure.core", "map");
     }
 
+    public override object invoke(object x)
+    {
+        return ((IFn)MapVar.getRawRoot()).invoke(new ConjToAccumulator { Accumulator = x }, coll);
+    }
+
     public override bool HasArity(int arity)
     {
         return (arity == 1);
@@ -758,6 +777,14 @@ public class MapcatCardFields : AFunction
         ConjVar = RT.var("clojure.core", "conj");
         MapcatVar = RT.var("clojure.core", "mapcat");
         MapVar = RT.var("clojure.core", "map");
+    }
+
+    /// <summary>
+    /// One step of a cartesian product: each vector of acc extended by each element of coll.
+    /// </summary>
+    public override object invoke(object acc, object coll)
+    {
+        return ((IFn)MapcatVar.getRawRoot()).invoke(new CardFieldMapper { coll = coll }, acc);
     }
 
     public override bool HasArity(int arity)
@@ -829,6 +856,15 @@ public class ReduceSecondValues : AFunction
         ReduceVar = RT.var("clojure.core", "reduce");
         MapVar = RT.var("clojure.core", "map");
         SecondVar = RT.var("clojure.core", "second");
+    }
+
+    /// <summary>
+    /// The vectors taking one element from the second of each group, e.g. one card of each num of a
+    /// straight's [num cards] groups.
+    /// </summary>
+    public override object invoke(object groups)
+    {
+        return ((IFn)ReduceVar.getRawRoot()).invoke(new MapcatCardFields(), RT.vector(PersistentVector.EMPTY), ((IFn)MapVar.getRawRoot()).invoke(SecondVar.getRawRoot(), groups));
     }
 
     public override bool HasArity(int arity)
@@ -1108,6 +1144,17 @@ public class SortPartitionedRanks : AFunction
         PartitionVar = RT.var("clojure.core", "partition");
     }
 
+    /// <summary>
+    /// straights-n: every n cards of n consecutive nums in poker order. The ace groups are also put
+    /// in front, so with ace-low? the ace may start a straight (A 2 3 4 5).
+    /// </summary>
+    public override object invoke(object n, object cards, object aceLow)
+    {
+        object groups = ((IFn)SortByVar.getRawRoot()).invoke(FirstVar.getRawRoot(), new PokerNumOrder(), ((IFn)ReduceVar.getRawRoot()).invoke(new TallyCardByNum(), PersistentArrayMap.EMPTY, cards));
+        object windows = ((IFn)PartitionVar.getRawRoot()).invoke(n, 1L, ((IFn)ConcatVar.getRawRoot()).invoke(((IFn)FilterVar.getRawRoot()).invoke(new MatchesFirstKey(), groups), groups));
+        return ((IFn)MapcatVar.getRawRoot()).invoke(new ReduceSecondValues(), ((IFn)FilterVar.getRawRoot()).invoke(new StraightRankCalculator { Count = n, Fallback = aceLow }, windows));
+    }
+
     public override bool HasArity(int arity)
     {
         return (arity == 3);
@@ -1285,6 +1332,15 @@ public class CountRanksReversed : AFunction
         UpdateVar = RT.var("clojure.core", "update");
         MapVar = RT.var("clojure.core", "map");
         ReverseVar = RT.var("clojure.core", "reverse");
+    }
+
+    /// <summary>
+    /// flushes: every 5 cards of one suit.
+    /// </summary>
+    public override object invoke(object cards)
+    {
+        object groups = ((IFn)ValsVar.getRawRoot()).invoke(((IFn)ReduceVar.getRawRoot()).invoke(new TallyCardBySuit(), PersistentArrayMap.EMPTY, cards));
+        return ((IFn)MapcatVar.getRawRoot()).invoke(new AnyFiveVector(), ((IFn)MapVar.getRawRoot()).invoke(ReverseVar.getRawRoot(), groups));
     }
 
     public override bool HasArity(int arity)

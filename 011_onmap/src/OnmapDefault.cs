@@ -398,6 +398,14 @@ public class ExpandNumsCombiner : AFunction
 		MinusFn = RT.var("norsavel.poker-utils.combination.onmap", "minus");
 	}
 
+	/// <summary>
+	/// split-on: for each num occurring at least n times, [n of that num, the rest of om].
+	/// </summary>
+	public override object invoke(object om, object n)
+	{
+		return ((IFn)MapFn.getRawRoot()).invoke(new SplitOnmapByCount { Onmap = om, Count = n }, ((IFn)NumsMoreFn.getRawRoot()).invoke(om, n));
+	}
+
 	public override bool HasArity(int a)
 	{
 			if (a != 2)
@@ -468,6 +476,20 @@ public class SeqStepFunction : AFunction
 		NthFn = RT.var("clojure.core", "nth");
 		FirstFn = RT.var("clojure.core", "first");
 		ConsFn = RT.var("clojure.core", "cons");
+	}
+
+	/// <summary>
+	/// The any-of step: from the state [acc coll], the states that take one more element of coll
+	/// (each with the elements after it still available). nil when coll is empty.
+	/// </summary>
+	public override object invoke(object state)
+	{
+		ISeq coll = (ISeq)((IFn)SeqFn.getRawRoot()).invoke(((IFn)NthFn.getRawRoot()).invoke(state, 1L));
+		if (coll == null)
+		{
+			return null;
+		}
+		return new LazySeq(new LazyStepSequence { Acc = ((IFn)NthFn.getRawRoot()).invoke(state, 0L), Item = ((IFn)FirstFn.getRawRoot()).invoke(coll), Rest = (ISeq)((IFn)NextFn.getRawRoot()).invoke(coll), step = this });
 	}
 
 	public override bool HasArity(int a)
@@ -802,6 +824,14 @@ public class SplitAndCombine : AFunction
 		AnyNFn = RT.var("norsavel.poker-utils.combination.onmap", "any-n");
 	}
 
+	/// <summary>
+	/// n-any-m: n of one num plus any m other nums.
+	/// </summary>
+	public override object invoke(object om, object n, object m)
+	{
+		return ((IFn)MapcatFn.getRawRoot()).invoke(new PlusAnyNSequences { Onmap = m }, ((IFn)SplitOnFn.getRawRoot()).invoke(om, n));
+	}
+
 	public override bool HasArity(int a)
 	{
 			if (a != 3)
@@ -938,6 +968,14 @@ public class SetCombineSplit : AFunction
 		FirstFn = RT.var("clojure.core", "first");
 	}
 
+	/// <summary>
+	/// n-m: n of one num plus m of another num, each onmap once.
+	/// </summary>
+	public override object invoke(object om, object n, object m)
+	{
+		return ((IFn)VecFn.getRawRoot()).invoke(((IFn)SetFn.getRawRoot()).invoke(((IFn)MapcatFn.getRawRoot()).invoke(new PlusSplitOnSequences { Onmap = m }, ((IFn)SplitOnFn.getRawRoot()).invoke(om, n))));
+	}
+
 	public override bool HasArity(int a)
 	{
 			if (a != 3)
@@ -1062,6 +1100,14 @@ public class NAnyMSplitCombine : AFunction
 		MapFn = RT.var("clojure.core", "map");
 		NthFn = RT.var("clojure.core", "nth");
 		SplitOnFn = RT.var("norsavel.poker-utils.combination.onmap", "split-on");
+	}
+
+	/// <summary>
+	/// n-m-any-p: n of one num, m of another num and any p other nums.
+	/// </summary>
+	public override object invoke(object om, object n, object m, object p)
+	{
+		return ((IFn)MapcatFn.getRawRoot()).invoke(new NAnyMPlusSequences { Onmap = m, Pool = p }, ((IFn)SplitOnFn.getRawRoot()).invoke(om, n));
 	}
 
 	public override bool HasArity(int a)

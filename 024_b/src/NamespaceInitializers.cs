@@ -12,6 +12,9 @@ public static class NamespaceInitializers
         // Rules engines and the game protocol.
         Add("norsavel.game-protocols.game", GameProtocolsInitializer.Initialize);
         Add("norsavel.poker-utils.card", PokerUtilsCardInitializer.Initialize);
+        Add("norsavel.poker-utils.combination.onmap", OnmapInitializer.Initialize);
+        Add("norsavel.poker-utils.combination.rank", PokerRankInitializer.Initialize);
+        Add("norsavel.poker-utils.combination", PokerCombinationInitializer.Initialize);
 
         // Meta-game.
 
