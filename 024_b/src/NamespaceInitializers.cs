@@ -10,6 +10,11 @@ public static class NamespaceInitializers
     public static void Register()
     {
         // Rules engines and the game protocol.
+        Add("norsavel.game-protocols.game", GameProtocolsInitializer.Initialize);
+        Add("norsavel.poker-utils.card", PokerUtilsCardInitializer.Initialize);
+        Add("norsavel.poker-utils.combination.onmap", OnmapInitializer.Initialize);
+        Add("norsavel.poker-utils.combination.rank", PokerRankInitializer.Initialize);
+        Add("norsavel.poker-utils.combination", PokerCombinationInitializer.Initialize);
 
         // Meta-game.
 
