@@ -35,6 +35,20 @@ public class RulesetsNamespaceLoader : AFunction
     {
     }
 
+    public override object invoke()
+    {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try
+        {
+            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+            return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "norsavel.poker-utils.card"), Keyword.intern(null, "as"), Symbol.intern(null, "card")));
+        }
+        finally
+        {
+            Var.popThreadBindings();
+        }
+    }
+
     public override bool HasArity(int arity)
     {
         // Only the zero-argument call is reported as supported; every other count reports false.
@@ -63,6 +77,11 @@ public class RulesetsRefUpdater : AFunction
 
     public RulesetsRefUpdater()
     {
+    }
+
+    public override object invoke()
+    {
+        return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "nornerio.gd.rulesets"));
     }
 
     public override bool HasArity(int arity)
@@ -162,6 +181,33 @@ public class CampaignSetupFunction : AFunction
 
     public CampaignSetupFunction()
     {
+    }
+
+    /// <summary>
+    /// Rules for one hand: default-rules, then the first-hand flop flag, then the given options,
+    /// then the computed :legal-level-nums, :deck, :curr-camp and :level-card-num. The deck comes
+    /// from :custom-str-cards when given, else from :deck, else two fresh decks. The level is the
+    /// given :level-card-num, a random legal level with :rand-level?, or the current camp's level
+    /// in :progress (:2 on the first hand).
+    /// </summary>
+    public override object invoke(object opts)
+    {
+        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(opts);
+        object optsMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)opts)) : opts;
+        object progress = RT.get(optsMap, ProgressKey);
+        object firstHand = ((IFn)NotVar.getRawRoot()).invoke(((IFn)SeqVar.getRawRoot()).invoke(progress));
+        object rules = ((IFn)MergeVar.getRawRoot()).invoke(DefaultRulesVar.getRawRoot(), RT.mapUniqueKeys(FlopKey, firstHand), optsMap);
+        object customStrCards = RT.get(rules, CustomStrCardsKey);
+        object legalLevelNums = RT.get(rules, LegalLevelNumsKey) ?? DefaultLegalLevelNumsVar.getRawRoot();
+        object currCamp = RT.get(progress, CurrCampKey);
+        object deck = ((IFn)SeqVar.getRawRoot()).invoke(customStrCards) != null
+            ? ((IFn)StrToCardsVar.getRawRoot()).invoke(((IFn)StrVar.getRawRoot()).invoke(customStrCards))
+            : (((IFn)SeqVar.getRawRoot()).invoke(RT.get(rules, DeckKey)) != null ? RT.get(rules, DeckKey) : ((IFn)AllDecksVar.getRawRoot()).invoke(2L, RT.get(rules, RandCardIdKey)));
+        object levelCardNum = RT.get(rules, LevelCardNumKey)
+            ?? (RT.booleanCast(RT.get(rules, RandLevelKey))
+                ? ((IFn)FirstVar.getRawRoot()).invoke(((IFn)ShuffleVar.getRawRoot()).invoke(legalLevelNums))
+                : ((IFn)GetInVar.getRawRoot()).invoke(progress, RT.vector(CampsLevelKey, currCamp), TwoKey));
+        return ((IFn)MergeVar.getRawRoot()).invoke(rules, RT.mapUniqueKeys(LegalLevelNumsKey, legalLevelNums, DeckKey, deck, CurrCampKey, currCamp, LevelCardNumKey, levelCardNum));
     }
 
     public override bool HasArity(int arity)

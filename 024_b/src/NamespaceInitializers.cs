@@ -10,6 +10,12 @@ public static class NamespaceInitializers
     public static void Register()
     {
         // Rules engines and the game protocol.
+        Add("nornerio.gd.rulesets", RulesetBootstrap.Initialize);
+        Add("nornerio.gd.combination.strength", StrengthBootstrap.Initialize);
+        Add("nornerio.gd.combination", CombinationBootstrap.Initialize);
+        Add("nornerio.gd.core", GdCoreBootstrap.Initialize);
+        Add("nornerio.gd.score", GdScoreBootstrap.Initialize);
+        Add("nornerio.gd", GdBootstrap.Initialize);
 
         // Meta-game.
 

@@ -28,7 +28,7 @@ namespace nornerio.gd
       object p = ((IFn)(object)EqualFn.getRawRoot()).invoke((object)PlayKey, (object)((IFn)(object)ActKey).invoke(i));
       // not-empty returns nil on an empty or nil card list, so a play with no cards does not count
       // as the last play.
-      return (object)((bool)(p is bool ? (bool)p : p != null)) ? (object)((IFn)(object)NotEmptyFn.getRawRoot()).invoke((object)((IFn)(object)CardsKey).invoke(i)) : p;
+      return ((bool)(p is bool ? (bool)p : p != null)) ? (object)((IFn)(object)NotEmptyFn.getRawRoot()).invoke((object)((IFn)(object)CardsKey).invoke(i)) : p;
     }
 
     public override bool HasArity(int i)

@@ -26,7 +26,7 @@ namespace nornerio.gd
     {
       object isPass = ((IFn)(object)EqualFn.getRawRoot()).invoke((object)PassKey, (object)((IFn)(object)CombiTypeFn.getRawRoot()).invoke(i));
       // :pass is checked first, so -higher? is never called with a pass combination.
-      return (object)((bool)(isPass is bool ? (bool)isPass : isPass != null)) ? isPass : (object)((IFn)(object)HigherPredicate.getRawRoot()).invoke(i, this.ComparedCombi);
+      return ((bool)(isPass is bool ? (bool)isPass : isPass != null)) ? isPass : (object)((IFn)(object)HigherPredicate.getRawRoot()).invoke(i, this.ComparedCombi);
     }
 
     public override bool HasArity(int i)

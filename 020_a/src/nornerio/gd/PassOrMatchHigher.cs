@@ -28,7 +28,7 @@ namespace nornerio.gd
       // The type is read from :combi-type here, while the combination path calls -type instead,
       // because match maps store their type under that key.
       object isPass = ((IFn)(object)EqualFn.getRawRoot()).invoke((object)PassKey, (object)((IFn)(object)CombiTypeKey).invoke(i));
-      return (object)((bool)(isPass is bool ? (bool)isPass : isPass != null)) ? isPass : (object)((IFn)(object)MatchHigherPredicate.getRawRoot()).invoke(i, this.Candidate, this.LevelCardNum);
+      return ((bool)(isPass is bool ? (bool)isPass : isPass != null)) ? isPass : (object)((IFn)(object)MatchHigherPredicate.getRawRoot()).invoke(i, this.Candidate, this.LevelCardNum);
     }
 
     public override bool HasArity(int i)

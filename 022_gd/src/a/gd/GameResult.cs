@@ -126,7 +126,7 @@ public class GameResultFunction : AFunction
         // progressOf(winCamp) reads the winning team's current standing.
         GameProgress progressFn = new GameProgress();
         progressFn.progress = progress;
-        progressFn.levelCardNum = levelCardNum;
+        progressFn.DefaultLevel = levelCardNum;
         IFn progressOf = (IFn)((IObj)progressFn).withMeta((IPersistentMap)RT.mapUniqueKeys(new object[] {
             LineKeyword, 198,
             ColumnKeyword, 28,

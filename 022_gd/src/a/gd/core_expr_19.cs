@@ -28,6 +28,12 @@ public DoubleDownCheck() {
 }
 #endregion
 #region <Methods>
+public override Object invoke(Object finishOrders, Object winCamp) {
+// The winners' places as a set: places 0 and 1 mean the winners finished first and second.
+ElementAtFn placeOf = new ElementAtFn();
+placeOf.Collection = finishOrders;
+return ((IFn)EqualsVar.getRawRoot()).invoke(PersistentHashSet.create(0L, 1L), ((IFn)SetVar.getRawRoot()).invoke(((IFn)MapVar.getRawRoot()).invoke(placeOf, winCamp)));
+}
 public override bool HasArity(int c) {
 if (c != 2) {
 return false;
