@@ -202,7 +202,15 @@ public class CampaignSetupFunction : AFunction
         object currCamp = RT.get(progress, CurrCampKey);
         object deck = ((IFn)SeqVar.getRawRoot()).invoke(customStrCards) != null
             ? ((IFn)StrToCardsVar.getRawRoot()).invoke(((IFn)StrVar.getRawRoot()).invoke(customStrCards))
-            : (((IFn)SeqVar.getRawRoot()).invoke(RT.get(rules, DeckKey)) != null ? RT.get(rules, DeckKey) : ((IFn)AllDecksVar.getRawRoot()).invoke(2L, RT.get(rules, RandCardIdKey)));
+            : (((IFn)SeqVar.getRawRoot()).invoke(RT.get(rules, DeckKey)) != null ? RT.get(rules, DeckKey) : ((IFn)AllDecksVar.getRawRoot()).invoke(2L));
+        if (RT.booleanCast(RT.get(rules, RandCardIdKey)))
+        {
+            // The card ids are dealt out again at random, so an id tells nothing about its card.
+            object[] cards = RT.seqToArray(RT.seq(deck));
+            ISeq ids = RT.seq(((IFn)ShuffleVar.getRawRoot()).invoke(PersistentVector.create(System.Array.ConvertAll(cards, c => RT.get(c, Keyword.intern(null, "id"))))));
+            for (int i = 0; i < cards.Length; i++, ids = ids.next()) cards[i] = RT.assoc(cards[i], Keyword.intern(null, "id"), ids.first());
+            deck = PersistentVector.create(cards);
+        }
         object levelCardNum = RT.get(rules, LevelCardNumKey)
             ?? (RT.booleanCast(RT.get(rules, RandLevelKey))
                 ? ((IFn)FirstVar.getRawRoot()).invoke(((IFn)ShuffleVar.getRawRoot()).invoke(legalLevelNums))

@@ -18,6 +18,7 @@ public static class NamespaceInitializers
         Add("nornerio.gd.core", GdCoreBootstrap.Initialize);
         Add("nornerio.gd.score", GdScoreBootstrap.Initialize);
         Add("nornerio.gd", GdBootstrap.Initialize);
+        Add("nornerio.gd-api", Bootstrap.Initialize);
 
         // Meta-game.
 

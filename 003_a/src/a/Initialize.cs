@@ -35,6 +35,20 @@ public class RequireAndRefer: clojure.@lang.AFunction
   {
   }
 
+  public override object invoke()
+  {
+    clojure.@lang.Var.pushThreadBindings(clojure.@lang.PersistentArrayMap.EMPTY);
+    try
+    {
+      ((clojure.@lang.IFn) ReferVar.getRawRoot()).invoke(clojure.@lang.Symbol.intern(null, "clojure.core"));
+      return ((clojure.@lang.IFn) RequireVar.getRawRoot()).invoke(clojure.@lang.RT.vector(clojure.@lang.Symbol.intern(null, "nornerio.gd"), clojure.@lang.Keyword.intern(null, "as"), clojure.@lang.Symbol.intern(null, "gd")), clojure.@lang.RT.vector(clojure.@lang.Symbol.intern(null, "norsavel.game-protocols.game"), clojure.@lang.Keyword.intern(null, "as"), clojure.@lang.Symbol.intern(null, "game")));
+    }
+    finally
+    {
+      clojure.@lang.Var.popThreadBindings();
+    }
+  }
+
   public override bool HasArity(int fn)
   {
     if (fn != 0)
@@ -56,6 +70,11 @@ public class TransactionOps: clojure.@lang.AFunction
 
   public TransactionOps()
   {
+  }
+
+  public override object invoke()
+  {
+    return ((clojure.@lang.IFn) CommuteVar.getRawRoot()).invoke(((clojure.@lang.IFn) DerefVar.getRawRoot()).invoke(clojure.@lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.@lang.Symbol.intern(null, "nornerio.gd-api"));
   }
 
   public override bool HasArity(int fn)
@@ -81,6 +100,16 @@ public class CombiStatsMerger: clojure.@lang.AFunction
 
   public CombiStatsMerger()
   {
+  }
+
+  /// <summary>
+  /// The map form of a keyword combination type; connected pairs and connected triples also carry
+  /// their 6 cards.
+  /// </summary>
+  public override object invoke(object combiType)
+  {
+    object cardsCount = (combiType == (object) ConnectedPairsKey || combiType == (object) ConnectedTriplesKey) ? clojure.@lang.RT.mapUniqueKeys(CardsCountKey, 6L) : null;
+    return ((clojure.@lang.IFn) MergeVar.getRawRoot()).invoke(clojure.@lang.RT.mapUniqueKeys(CombiTypeKey, combiType), cardsCount);
   }
 
   public override bool HasArity(int fn)

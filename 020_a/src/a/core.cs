@@ -679,6 +679,18 @@ public class CombiTypeTemplate : clojure.lang.AFunction {
 
     public CombiTypeTemplate() {
     }
+    /// <summary>
+    /// One combination as the client lists it: its type in map form (connected pairs and triples
+    /// also carry their 6 cards), its cards and its wild-card replace map.
+    /// </summary>
+    public override Object invoke(Object combi) {
+        Object isSeq = ((clojure.lang.IFn)(Object)SeqPVar.getRawRoot()).invoke(combi);
+        Object m = clojure.lang.RT.booleanCast(isSeq) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(Object)SeqVar.getRawRoot()).invoke(combi)) : combi;
+        Object type = clojure.lang.RT.get(m, TypeKeyword);
+        Object cardsCount = (type == (Object)ConnectedPairsKeyword || type == (Object)ConnectedTriplesKeyword) ? clojure.lang.RT.mapUniqueKeys(CardsCountKeyword, 6L) : null;
+        Object combiType = ((clojure.lang.IFn)(Object)MergeVar.getRawRoot()).invoke(clojure.lang.RT.mapUniqueKeys(CombiTypeKeyword, type), cardsCount);
+        return clojure.lang.RT.mapUniqueKeys(CombiTypeKeyword, combiType, CardsKeyword, clojure.lang.RT.get(m, CardsKeyword), ReplaceKeyword, clojure.lang.RT.get(m, ReplaceKeyword));
+    }
 
     public override bool HasArity(int n) {
         if (n != 1) {

@@ -11,29 +11,37 @@ namespace IntegratedClient.Tests.Guandan
         readonly ITestOutputHelper o;
         public Scratch(ITestOutputHelper o) { this.o = o; }
         static Keyword K(string n) => Keyword.intern(null, n);
-        static int id;
-        static object C(string s) => RT.mapUniqueKeys(K("id"), (long)(id++), K("suit"), K(s.Substring(0, 1)), K("num"), K(s.Substring(1)));
-        static object Cards(string s) => PersistentVector.create(s.Split(' ').Select(C).ToArray());
         static IFn V(string ns, string n) => (IFn)RT.var(ns, n).getRawRoot();
 
         [Fact]
         public void Run()
         {
             NamespaceInitializers.Register();
-            RT.var("clojure.core", "require").invoke(Symbol.intern("nornerio.gd.combination"));
-            var types = RT.vector(K("pass"), K("single"), K("pair"), K("triple"), K("full-house"), K("straight"), K("connected-pairs"), K("connected-triples"), K("bomb"), K("straight-flush"), K("king-bomb"));
-            var rules = RT.mapUniqueKeys(K("level-card-num"), K("7"), K("legal-combi-types"), types);
-            foreach (var s in new[] { "s3 d4 c5 h6 s7", "h7 s3 s4 s5 s6", "s7 s7", "h7 h7", "h7 s5", "s3 s3 d4 d4 c5 c5", "sa sa s2 s2 d3 d3", "sk sk hk sa ca da", "s9 s9 s9 d8 d8", "s9 s9 s9 s9 h7", "jb jb jr jr", "jr", "s3 s5", "h7 h7 s5 s5 s5 s5" })
+            RT.var("clojure.core", "require").invoke(Symbol.intern("nornerio.gd-api"));
+            object progress = null;
+            var acts = new System.Collections.Generic.Dictionary<string,int>();
+            for (int g = 0; g < 12; g++)
             {
-                var combis = V("nornerio.gd.combination", "cards->combis").invoke(rules, Cards(s));
-                o.WriteLine(s + " => " + string.Join(" | ", ((System.Collections.IEnumerable)combis).Cast<object>().Select(c => RT.printString(K("type").invoke(c)) + RT.printString(K("strength").invoke(c)) + RT.printString(K("replace").invoke(c)))));
+                var game = V("norsavel.game-protocols.game", "setup-game").invoke(RT.mapUniqueKeys(K("type"), K("gd"), K("rules"), RT.mapUniqueKeys(K("progress"), progress, K("fast-robot?"), g % 3 == 0)));
+                int step = 0;
+                for (; step < 3000 && !RT.booleanCast(V("norsavel.game-protocols.game", "-end?").invoke(game)); step++)
+                {
+                    var nextActs = V("norsavel.game-protocols.game", "-next-acts").invoke(game);
+                    var pos = RT.first(RT.first(RT.seq(nextActs)));
+                    var move = V("norsavel.game-protocols.game", "-robot-move").invoke(game, pos, null);
+                    var a = K("act").invoke(move).ToString() + (K("combi-type").invoke(move) is object ct ? RT.printString(K("combi-type").invoke(ct)) : "");
+                    acts[a] = acts.TryGetValue(a, out int c) ? c + 1 : 1;
+                    if (g < 2 && step < 12) o.WriteLine(RT.printString(move).Substring(0, Math.Min(300, RT.printString(move).Length)));
+                    game = V("norsavel.game-protocols.game", "-advance").invoke(game, move);
+                    V("norsavel.game-protocols.game", "-on-turn-moves").invoke(game);
+                    V("norsavel.game-protocols.game", "-possible-moves").invoke(game, RT.first(RT.first(RT.seq(V("norsavel.game-protocols.game", "-next-acts").invoke(game)))));
+                }
+                var summary = V("norsavel.game-protocols.game", "-summary").invoke(game);
+                var fin = K("final").invoke(summary);
+                o.WriteLine(g + " steps " + step + " " + RT.printString(RT.dissoc(fin, K("players"))));
+                progress = K("next-progress").invoke(K("upgrade").invoke(fin));
             }
-            var hand = Cards("s3 s3 d4 h5 c6 s7 h7 s8 s9 st jb jr sa da");
-            var found = (System.Collections.IEnumerable)V("nornerio.gd.combination", "find-combis").invoke(rules, hand, types);
-            o.WriteLine("find-combis: " + found.Cast<object>().Count());
-            var matches = (System.Collections.IEnumerable)V("nornerio.gd.combination", "find-combi-matches").invoke(rules, hand);
-            foreach (var m in matches.Cast<object>().Take(10)) o.WriteLine(RT.printString(m));
-            o.WriteLine(RT.printString(V("nornerio.gd.combination", "sort-cards").invoke(hand, false, K("7"))));
+            foreach (var kv in acts.OrderBy(x => x.Key)) o.WriteLine(kv.Key + " " + kv.Value);
         }
     }
 }

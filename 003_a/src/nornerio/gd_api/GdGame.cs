@@ -115,9 +115,10 @@ namespace nornerio.gd_api
       return  new nornerio.gd_api.GdGame((object) state, (object) properties, (object) null, (object) clojure.@lang.RT.seqOrElse(((object) __map)));
     }
 
-    public object get_Item(object k)
+    public object this[object k]
     {
-      return ((clojure.@lang.ILookup) this).valAt(k);
+      get { return ((clojure.@lang.ILookup) this).valAt(k); }
+      set { throw new global::System.NotSupportedException(); }
     }
 
     clojure.@lang.IPersistentMap clojure.@lang.IPersistentMap.cons(object o)
@@ -178,9 +179,9 @@ namespace nornerio.gd_api
       return ((clojure.@lang.IFn) OrderByStrengthVar.getRawRoot()).invoke(state, combi_types);
     }
 
-    public bool get_IsFixedSize()
+    public bool IsFixedSize
     {
-      return true;
+      get { return true; }
     }
 
     public object _next_acts()
@@ -193,9 +194,9 @@ namespace nornerio.gd_api
       throw new global::System.NotSupportedException();
     }
 
-    public object get_SyncRoot()
+    public object SyncRoot
     {
-      return this;
+      get { return this; }
     }
 
     public clojure.@lang.IObj withMeta(clojure.@lang.IPersistentMap __meta)
@@ -203,9 +204,9 @@ namespace nornerio.gd_api
       return (clojure.@lang.IObj) (new nornerio.gd_api.GdGame(this.state, this.properties, __meta, this.__extmap, this.__hash, this.__hasheq));
     }
 
-    public System.Collections.ICollection get_Keys()
+    public System.Collections.ICollection Keys
     {
-      return (System.Collections.ICollection) ((clojure.@lang.IFn) SetVar.getRawRoot()).invoke(((clojure.@lang.IFn) KeysVar.getRawRoot()).invoke(this));
+      get { return (System.Collections.ICollection) ((clojure.@lang.IFn) SetVar.getRawRoot()).invoke(((clojure.@lang.IFn) KeysVar.getRawRoot()).invoke(this)); }
     }
 
     /// <summary>
@@ -329,9 +330,9 @@ namespace nornerio.gd_api
       return ((clojure.@lang.IFn) CardsVar.getRawRoot()).invoke(state, player);
     }
 
-    public bool get_IsReadOnly()
+    public bool IsReadOnly
     {
-      return true;
+      get { return true; }
     }
 
     public bool Contains(object k)
@@ -339,14 +340,9 @@ namespace nornerio.gd_api
       return ((clojure.@lang.Associative) this).containsKey(k);
     }
 
-    public int get_Count()
+    public int Count
     {
-      return ((clojure.@lang.IPersistentMap) this).count();
-    }
-
-    public void set_Item(object key, object value)
-    {
-      throw new global::System.NotSupportedException();
+      get { return ((clojure.@lang.IPersistentMap) this).count(); }
     }
 
     public object _on_turn_moves()
@@ -556,9 +552,9 @@ namespace nornerio.gd_api
     /// <summary>
     /// Reports true because the record is immutable, so nothing has to be locked.
     /// </summary>
-    public bool get_IsSynchronized()
+    public bool IsSynchronized
     {
-      return true;
+      get { return true; }
     }
 
     public void CopyTo(global::System.Array array, int index)
@@ -566,9 +562,9 @@ namespace nornerio.gd_api
       throw new global::System.InvalidOperationException();
     }
 
-    public System.Collections.ICollection get_Values()
+    public System.Collections.ICollection Values
     {
-      return (System.Collections.ICollection) ((clojure.@lang.IFn) SetVar.getRawRoot()).invoke(((clojure.@lang.IFn) ValsVar.getRawRoot()).invoke(this));
+      get { return (System.Collections.ICollection) ((clojure.@lang.IFn) SetVar.getRawRoot()).invoke(((clojure.@lang.IFn) ValsVar.getRawRoot()).invoke(this)); }
     }
   }
 }
