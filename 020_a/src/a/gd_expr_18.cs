@@ -67,8 +67,7 @@ internal static class GdMoves
         for (ISeq s = RT.seq(CampsKey.invoke(rules)); s != null; s = s.next())
         {
             var camp = (IPersistentSet)s.first();
-            if (!camp.contains(pos)) continue;
-            for (ISeq p = RT.seq(camp.disjoin(pos)); p != null; p = p.next()) return p.first();
+            if (camp.contains(pos)) return RT.first(camp.disjoin(pos));
         }
         return null;
     }
