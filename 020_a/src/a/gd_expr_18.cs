@@ -272,7 +272,7 @@ public class RepayTributeMoves : GdActMoves
 }
 
 /// <summary>
-/// The hint of the cards left after the seat's latest play.
+/// The hint of the cards left after the seat's latest play (a pass included).
 /// </summary>
 public class HintCardsCountMoves : GdActMoves
 {
@@ -283,7 +283,9 @@ public class HintCardsCountMoves : GdActMoves
 
     internal override object Moves(object state, object pos, object act)
     {
-        object played = GdMoves.CardsKey.invoke(((IFn)TurnLastPlayVar.getRawRoot()).invoke(GdMoves.OnTurnKey.invoke(state)));
+        object played = null;
+        for (ISeq s = RT.seq(GdMoves.OnTurnKey.invoke(state)); s != null; s = s.next())
+            if (GdMoves.ActKey.invoke(s.first()) == (object)GdMoves.PlayKey && Util.equiv(GdMoves.PosKey.invoke(s.first()), pos)) played = GdMoves.CardsKey.invoke(s.first());
         object hint = ((IFn)HintCardsCountVar.getRawRoot()).invoke(played, GdMoves.Hand(state, pos), HintCountKey.invoke(GdMoves.RulesKey.invoke(state)));
         return RT.vector(((IFn)GdMoves.MergeVar.getRawRoot()).invoke(GdMoves.Move(HintCardsCountKey, pos), hint));
     }
