@@ -15,6 +15,13 @@ public static class NamespaceInitializers
         Add("norsavel.poker-utils.combination.onmap", OnmapInitializer.Initialize);
         Add("norsavel.poker-utils.combination.rank", PokerRankInitializer.Initialize);
         Add("norsavel.poker-utils.combination", PokerCombinationInitializer.Initialize);
+        Add("nornerio.gd.rulesets", RulesetBootstrap.Initialize);
+        Add("nornerio.gd.combination.strength", StrengthBootstrap.Initialize);
+        Add("nornerio.gd.combination", CombinationBootstrap.Initialize);
+        Add("nornerio.gd.core", GdCoreBootstrap.Initialize);
+        Add("nornerio.gd.score", GdScoreBootstrap.Initialize);
+        Add("nornerio.gd", GdBootstrap.Initialize);
+        Add("nornerio.gd-api", Bootstrap.Initialize);
 
         // Meta-game.
 
