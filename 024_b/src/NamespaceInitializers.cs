@@ -24,6 +24,9 @@ public static class NamespaceInitializers
         Add("nornerio.gd-api", Bootstrap.Initialize);
 
         // Meta-game.
+        Add("norsavel.meta-game.utils", MetaGameUtilsBootstrap.Initialize);
+        Add("norsavel.meta-game.score.core", ScoreCoreBootstrap.Initialize);
+        Add("norsavel.meta-game.core", GameBootstrap.Initialize);
 
         // Client, perform and data-sync.
     }
