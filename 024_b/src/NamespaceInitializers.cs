@@ -14,6 +14,9 @@ public static class NamespaceInitializers
         // Meta-game.
 
         // Client, perform and data-sync.
+        Add("nornerio.perform.core", Startup.Initialize);
+        Add("nornerio.perform.timeline", TimelineLoader.Initialize);
+        Add("nornerio.integrated-client.design.game.game-flow.game-finish", GameFinishBootstrap.Initialize);
     }
 
     static void Add(string ns, Action initializer) => RT.NamespaceInitializers[ns] = initializer;
