@@ -158,7 +158,7 @@ namespace clojure.lang
         public static PersistentVector create(ISeq items)
         {
             var l = new ArrayList();
-            for (ISeq s = items; s != null; s = s.next()) l.Add(s.first());
+            for (ISeq s = RT.seq(items); s != null; s = s.next()) l.Add(s.first());
             return Adopt(l.ToArray());
         }
 
