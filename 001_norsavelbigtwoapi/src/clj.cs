@@ -23,6 +23,20 @@ public class NamespaceLoader : AFunction {
         ReferVar = RT.var("clojure.core", "refer");
     }
     public NamespaceLoader() {}
+    public override object invoke() {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try {
+            ((IFn) ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+            return ((IFn) RequireVar.getRawRoot()).invoke(
+                RT.vector(Symbol.intern(null, "clojure.walk"), Keyword.intern(null, "as"), Symbol.intern(null, "walk")),
+                RT.vector(Symbol.intern(null, "norsavel.game-protocols.game"), Keyword.intern(null, "as"), Symbol.intern(null, "game")),
+                RT.vector(Symbol.intern(null, "norsavel.big-two"), Keyword.intern(null, "as"), Symbol.intern(null, "big-two")),
+                RT.vector(Symbol.intern(null, "norsavel.big-two.utils"), Keyword.intern(null, "refer"), RT.vector(Symbol.intern(null, "datafy"))));
+        } finally {
+            Var.popThreadBindings();
+        }
+    }
+
     public override bool HasArity(int n) {
         switch (n) {
         case 0:
@@ -42,6 +56,13 @@ public class RefUpdater : AFunction {
         DerefVar = RT.var("clojure.core", "deref");
     }
     public RefUpdater() {}
+    /// <summary>
+    /// Records norsavel.big-two-api in *loaded-libs*; runs inside a transaction.
+    /// </summary>
+    public override object invoke() {
+        return ((IFn) CommuteVar.getRawRoot()).invoke(((IFn) DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "norsavel.big-two-api"));
+    }
+
     public override bool HasArity(int n) {
         switch (n) {
         case 0:
@@ -52,7 +73,7 @@ public class RefUpdater : AFunction {
     }
 }
 namespace norsavel.big_two_api {
-    public class BTGame : Associative, IObj, IPersistentMap, global::clojure.lang.ILookup, IPersistentCollection, IDictionary, Datafiable, global::norsavel.game_protocols.game.Game, IRecord, IHashEq, IKeywordLookup, Counted {
+    public partial class BTGame : Associative, IObj, IPersistentMap, global::clojure.lang.ILookup, IPersistentCollection, IDictionary, Datafiable, global::norsavel.game_protocols.game.Game, IRecord, IHashEq, IKeywordLookup, Counted {
         public readonly object state;
         public readonly object properties;
         public readonly object __meta;
@@ -197,8 +218,9 @@ namespace norsavel.big_two_api {
             return new BTGame(__state, __properties, null, RT.seqOrElse(__extmap), 0, 0);
         }
 
-        public object get_Item(object __key) {
-            return valAt(__key);
+        public object this[object __key] {
+            get { return valAt(__key); }
+            set { throw new NotSupportedException(); }
         }
 
         IPersistentMap IPersistentMap.cons(object entry) {
@@ -241,16 +263,16 @@ namespace norsavel.big_two_api {
         /// Writes through IDictionary always throw, so the record reports itself as fixed-size and
         /// read-only.
         /// </summary>
-        public bool get_IsFixedSize() {
-            return true;
+        public bool IsFixedSize {
+            get { return true; }
         }
 
         public void Add(object key, object val) {
             throw new NotSupportedException();
         }
 
-        public object get_SyncRoot() {
-            return this;
+        public object SyncRoot {
+            get { return this; }
         }
 
         /// <summary>
@@ -265,8 +287,8 @@ namespace norsavel.big_two_api {
         /// Keys and values are returned as Clojure sets, so duplicate values collapse. For example,
         /// two extension keys holding the same value show up as one entry in Values.
         /// </summary>
-        public ICollection get_Keys() {
-            return (ICollection) ((IFn) SetVar.getRawRoot()).invoke((object) ((IFn) KeysVar.getRawRoot()).invoke((object) this));
+        public ICollection Keys {
+            get => (ICollection) ((IFn) SetVar.getRawRoot()).invoke((object) ((IFn) KeysVar.getRawRoot()).invoke((object) this));
         }
 
         public object _hand_of(object ps) {
@@ -378,8 +400,8 @@ namespace norsavel.big_two_api {
             return ((IFn) CardsVar.getRawRoot()).invoke(state, pos);
         }
 
-        public bool get_IsReadOnly() {
-            return true;
+        public bool IsReadOnly {
+            get { return true; }
         }
 
         public object _plays_from(object ps) {
@@ -390,12 +412,8 @@ namespace norsavel.big_two_api {
             return ((Associative) this).containsKey(k);
         }
 
-        public int get_Count() {
-            return ((IPersistentMap) this).count();
-        }
-
-        public void set_Item(object key, object val) {
-            throw new NotSupportedException();
+        public int Count {
+            get { return ((IPersistentMap) this).count(); }
         }
 
         public object _on_turn_moves() {
@@ -583,16 +601,16 @@ namespace norsavel.big_two_api {
             return ((IFn) OnTurnVar.getRawRoot()).invoke(state);
         }
 
-        public bool get_IsSynchronized() {
-            return true;
+        public bool IsSynchronized {
+            get { return true; }
         }
 
         public void CopyTo(Array array, int index) {
             throw new InvalidOperationException();
         }
 
-        public ICollection get_Values() {
-            return (ICollection) ((IFn) SetVar.getRawRoot()).invoke((object) ((IFn) ValsVar.getRawRoot()).invoke((object) this));
+        public ICollection Values {
+            get => (ICollection) ((IFn) SetVar.getRawRoot()).invoke((object) ((IFn) ValsVar.getRawRoot()).invoke((object) this));
         }
     }
 }

@@ -19,6 +19,22 @@ public class RankNamespaceLoader : AFunction
     {
     }
 
+    public override object invoke()
+    {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try
+        {
+            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+            return ((IFn)RequireVar.getRawRoot()).invoke(
+                RT.vector(Symbol.intern(null, "norsavel.poker-utils.combination.onmap"), Keyword.intern(null, "as"), Symbol.intern(null, "om")),
+                RT.vector(Symbol.intern(null, "norsavel.poker-utils.combination.rank"), Keyword.intern(null, "as"), Symbol.intern(null, "rank")));
+        }
+        finally
+        {
+            Var.popThreadBindings();
+        }
+    }
+
     public override bool HasArity(int n)
     {
         if (n != 0)

@@ -39,6 +39,14 @@ public class NumMapReducer : AFunction
     {
     }
 
+    /// <summary>
+    /// nums->onmap: the onmap of nums, ordered by compare-num under num-map.
+    /// </summary>
+    public override object invoke(object nums, object numMap)
+    {
+        return ((IFn)ReduceVar.getRawRoot()).invoke(AddVar.getRawRoot(), ((IFn)EmptyVar.getRawRoot()).invoke(new BoundNumComparer { ExtraArg = numMap }), nums);
+    }
+
     public override bool HasArity(int n)
     {
         if (n != 2)

@@ -16,6 +16,8 @@ public class OnmapCombinationBuilder : AFunction
     internal static Var OnmapOfVar;
     internal static Var EqualsVar;
     internal static Var RankDefaultVar;
+    internal static Var NumMap2BestVar = RT.var("norsavel.big-two.combination.rank", "num-map-2-best");
+    internal static Var NumMapALowVar = RT.var("norsavel.big-two.combination.rank", "num-map-a-low");
 
     static OnmapCombinationBuilder()
     {
@@ -35,6 +37,17 @@ public class OnmapCombinationBuilder : AFunction
 
     public OnmapCombinationBuilder()
     {
+    }
+
+    /// <summary>
+    /// num-rank: the rank of an onmap of nums in Big Two order (rank-default under num-map-2-best).
+    /// A straight or straight flush A 2 3 4 5 ranks by its 5, below every other straight.
+    /// </summary>
+    public override object invoke(object combiType, object om)
+    {
+        bool straight = RT.booleanCast(((IFn)EqualsVar.getRawRoot()).invoke(combiType, StraightKey)) || RT.booleanCast(((IFn)EqualsVar.getRawRoot()).invoke(combiType, StraightFlushKey));
+        bool wheel = straight && RT.booleanCast(((IFn)EqualsVar.getRawRoot()).invoke(om, ((IFn)OnmapOfVar.getRawRoot()).invoke(RT.vector(AceKey, TwoKey, ThreeKey, FourKey, FiveKey))));
+        return ((IFn)RankDefaultVar.getRawRoot()).invoke(om, wheel ? NumMapALowVar.getRawRoot() : NumMap2BestVar.getRawRoot());
     }
 
     public override bool HasArity(int n)

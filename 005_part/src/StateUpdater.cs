@@ -21,6 +21,14 @@ public class StateUpdater : AFunction
     {
     }
 
+    /// <summary>
+    /// Records norsavel.big-two.combination.rank in *loaded-libs*; runs inside a transaction.
+    /// </summary>
+    public override object invoke()
+    {
+        return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "norsavel.big-two.combination.rank"));
+    }
+
     public override bool HasArity(int n)
     {
         if (n != 0)

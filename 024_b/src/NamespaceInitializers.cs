@@ -15,6 +15,13 @@ public static class NamespaceInitializers
         Add("norsavel.poker-utils.combination.onmap", OnmapInitializer.Initialize);
         Add("norsavel.poker-utils.combination.rank", PokerRankInitializer.Initialize);
         Add("norsavel.poker-utils.combination", PokerCombinationInitializer.Initialize);
+        Add("norsavel.big-two.combination.rank", CombinationRuleLoader.Initialize);
+        Add("norsavel.big-two.combination.type", BTCombinationTypeInitializer.Initialize);
+        Add("norsavel.big-two.utils", BigTwoUtilsInitializer.Initialize);
+        Add("norsavel.big-two.combination", BTCombinationInitializer.Initialize);
+        Add("norsavel.big-two.state", BTGameStateInitializer.Initialize);
+        Add("norsavel.big-two", BigTwoInitializer.Initialize);
+        Add("norsavel.big-two-api", ApiInitializer.Initialize);
 
         // Meta-game.
 

@@ -13,7 +13,7 @@ namespace norsavel.big_two.combination
 	/// __extmap. Every change returns a new instance, and the setters and mutators of IDictionary
 	/// throw.
 	/// </summary>
-	public class BTCombination : Associative, Combination, IObj, IPersistentMap, Hand, ILookup, IPersistentCollection, IDictionary, Datafiable, IRecord, IHashEq, IKeywordLookup, Counted
+	public partial class BTCombination : Associative, Combination, IObj, IPersistentMap, Hand, ILookup, IPersistentCollection, IDictionary, Datafiable, IRecord, IHashEq, IKeywordLookup, Counted
 	{
 		public readonly object TypesDef;
 
@@ -484,7 +484,7 @@ namespace norsavel.big_two.combination
 		/// <summary>
 		/// Like strength, the rank is computed against the type resolved for this hand.
 		/// </summary>
-		public object Rank()
+		public object _rank()
 		{
 			object obj = ((IFn)TypeFn.getRawRoot()).invoke(this);
 			return ((IFn)RankFn.getRawRoot()).invoke(this, obj);
