@@ -37,6 +37,20 @@ public class CardsPlayedGenerator : clojure.lang.AFunction {
 	public CardsPlayedGenerator() {
 	}
 
+	/// <summary>
+	/// The cards of one of pos's possible plays that breaks no rule, chosen at random; no cards
+	/// (a pass) when there is none.
+	/// </summary>
+	public override object invoke(object state, object pos) {
+		IPersistentVector moves = PersistentVector.EMPTY;
+		object plays = ((IFn)PossiblePlaysVar.getRawRoot()).invoke(((IFn)HandOfVar.getRawRoot()).invoke(state, pos), ((IFn)OnTableVar.getRawRoot()).invoke(state));
+		for (ISeq s = RT.seq(plays); s != null; s = s.next()) {
+			moves = moves.cons(RT.mapUniqueKeys(Keyword.intern(null, "pos"), pos, CardsKey, CardsKey.invoke(s.first())));
+		}
+		object legal = ((IFn)VecVar.getRawRoot()).invoke(((IFn)FilterVar.getRawRoot()).invoke(new NotBreakingRules { state = state }, moves));
+		return ((IFn)SpecReturnVar.getRawRoot()).invoke(((IFn)SeqVar.getRawRoot()).invoke(legal) == null ? PersistentVector.EMPTY : CardsKey.invoke(((IFn)RandNthVar.getRawRoot()).invoke(legal)));
+	}
+
 	public override bool HasArity(int n) {
 		if (n != 2) {
 			return false;

@@ -80,6 +80,22 @@ public class SetupMapBuilder : AFunction
     /// <summary>
     /// Accepts only one argument, which is the single value drawn by bind.
     /// </summary>
+    /// <summary>
+    /// The setup map (the rules of norsavel.big-two/setup) of the deck, with the start card added
+    /// when missing, for nbPlayers players.
+    /// </summary>
+    public override object invoke(object nbPlayers)
+    {
+        object startCard = StartCardVar.getRawRoot();
+        object cards = deck;
+        bool hasStart = false;
+        for (ISeq s = RT.seq(cards); s != null; s = s.next())
+            hasStart = hasStart || Util.equiv(RT.get(s.first(), Keyword.intern(null, "id")), RT.get(startCard, Keyword.intern(null, "id")));
+        if (!hasStart) cards = ((IFn) ConjVar.getRawRoot()).invoke(cards, startCard);
+        return ((IFn) ReturnVar.getRawRoot()).invoke(RT.mapUniqueKeys(DeckKey, cards, NbPlayersKey, nbPlayers, ShuffleKey, true, StartCardKey, startCard,
+            TypesDefKey, DefaultTypesDefVar.getRawRoot(), RemainKey, 1L, PenaltyCardKey, 2L, PenaltySingleKey, null, BeatEachOtherKey, false));
+    }
+
     public override bool HasArity(int arity)
     {
         if (arity != 1)

@@ -22,6 +22,8 @@ public static class NamespaceInitializers
         Add("norsavel.big-two.state", BTGameStateInitializer.Initialize);
         Add("norsavel.big-two", BigTwoInitializer.Initialize);
         Add("norsavel.big-two-api", ApiInitializer.Initialize);
+        Add("norsavel.big-two.specs.utils", BigTwoSpecsUtilsInitializer.Initialize);
+        Add("norsavel.big-two.specs.generators", BigTwoGeneratorsInitializer.Initialize);
 
         // Meta-game.
 
