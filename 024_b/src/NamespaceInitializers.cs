@@ -12,6 +12,18 @@ public static class NamespaceInitializers
         // Rules engines and the game protocol.
         Add("norsavel.game-protocols.game", GameProtocolsInitializer.Initialize);
         Add("norsavel.poker-utils.card", PokerUtilsCardInitializer.Initialize);
+        Add("norsavel.poker-utils.combination.onmap", OnmapInitializer.Initialize);
+        Add("norsavel.poker-utils.combination.rank", PokerRankInitializer.Initialize);
+        Add("norsavel.poker-utils.combination", PokerCombinationInitializer.Initialize);
+        Add("norsavel.big-two.combination.rank", CombinationRuleLoader.Initialize);
+        Add("norsavel.big-two.combination.type", BTCombinationTypeInitializer.Initialize);
+        Add("norsavel.big-two.utils", BigTwoUtilsInitializer.Initialize);
+        Add("norsavel.big-two.combination", BTCombinationInitializer.Initialize);
+        Add("norsavel.big-two.state", BTGameStateInitializer.Initialize);
+        Add("norsavel.big-two", BigTwoInitializer.Initialize);
+        Add("norsavel.big-two-api", ApiInitializer.Initialize);
+        Add("norsavel.big-two.specs.utils", BigTwoSpecsUtilsInitializer.Initialize);
+        Add("norsavel.big-two.specs.generators", BigTwoGeneratorsInitializer.Initialize);
         Add("nornerio.gd.rulesets", RulesetBootstrap.Initialize);
         Add("nornerio.gd.combination.strength", StrengthBootstrap.Initialize);
         Add("nornerio.gd.combination", CombinationBootstrap.Initialize);
