@@ -15,6 +15,15 @@ public static class NamespaceInitializers
         Add("norsavel.poker-utils.combination.onmap", OnmapInitializer.Initialize);
         Add("norsavel.poker-utils.combination.rank", PokerRankInitializer.Initialize);
         Add("norsavel.poker-utils.combination", PokerCombinationInitializer.Initialize);
+        Add("norsavel.big-two.combination.rank", CombinationRuleLoader.Initialize);
+        Add("norsavel.big-two.combination.type", BTCombinationTypeInitializer.Initialize);
+        Add("norsavel.big-two.utils", BigTwoUtilsInitializer.Initialize);
+        Add("norsavel.big-two.combination", BTCombinationInitializer.Initialize);
+        Add("norsavel.big-two.state", BTGameStateInitializer.Initialize);
+        Add("norsavel.big-two", BigTwoInitializer.Initialize);
+        Add("norsavel.big-two-api", ApiInitializer.Initialize);
+        Add("norsavel.big-two.specs.utils", BigTwoSpecsUtilsInitializer.Initialize);
+        Add("norsavel.big-two.specs.generators", BigTwoGeneratorsInitializer.Initialize);
         Add("nornerio.gd.rulesets", RulesetBootstrap.Initialize);
         Add("nornerio.gd.combination.strength", StrengthBootstrap.Initialize);
         Add("nornerio.gd.combination", CombinationBootstrap.Initialize);
@@ -29,6 +38,9 @@ public static class NamespaceInitializers
         Add("norsavel.meta-game.core", GameBootstrap.Initialize);
 
         // Client, perform and data-sync.
+        Add("nornerio.perform.core", Startup.Initialize);
+        Add("nornerio.perform.timeline", TimelineLoader.Initialize);
+        Add("nornerio.integrated-client.design.game.game-flow.game-finish", GameFinishBootstrap.Initialize);
     }
 
     static void Add(string ns, Action initializer) => RT.NamespaceInitializers[ns] = initializer;
