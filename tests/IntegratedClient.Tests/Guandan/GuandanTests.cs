@@ -71,7 +71,7 @@ namespace IntegratedClient.Tests.Guandan
 
             var result = Call("nornerio.gd", "-game-result", State(game));
             Assert.True(Util.equiv(Edn("#{0 2}"), RT.get(result, K("win-camp"))));
-            Assert.True(Util.equiv(Edn("[0 2]"), Game("-winner", game)));
+            Assert.True(Util.equiv(Edn("[0 2]"), RT.get(Game("-winner", game), K("final"))));
             Assert.Equal(true, RT.get(result, K("double-down?")));
             Assert.Equal(3L, RT.get(result, K("win-point")));
             Assert.True(Util.equiv(Edn("{:should-inc 3 :actual-inc 3 :next-level-num :5 :next-camp #{0 2}}"),

@@ -26,9 +26,13 @@ namespace nornerio.gd_api
       return clojure.@lang.RT.mapUniqueKeys(RoundsKey, clojure.@lang.RT.mapUniqueKeys(RecordsKey, clojure.@lang.RT.vector(summary)), FinalKey, summary);
     }
 
+    /// <summary>
+    /// The winning seats, as the hand's one round record and as :final, like the summary.
+    /// </summary>
     public object _winner()
     {
-      return ((clojure.@lang.IFn) WinnerKey).invoke(((clojure.@lang.IFn) GameResultVar.getRawRoot()).invoke(state));
+      object winner = ((clojure.@lang.IFn) WinnerKey).invoke(((clojure.@lang.IFn) GameResultVar.getRawRoot()).invoke(state));
+      return clojure.@lang.RT.mapUniqueKeys(RoundsKey, clojure.@lang.RT.mapUniqueKeys(RecordsKey, clojure.@lang.RT.vector(winner)), FinalKey, winner);
     }
 
     // Members of the Game protocol that the Guandan engine does not answer.

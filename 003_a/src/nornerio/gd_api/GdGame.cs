@@ -438,7 +438,8 @@ namespace nornerio.gd_api
 
     public object _score()
     {
-      return ((clojure.@lang.IFn) ScoreVar.getRawRoot()).invoke(this.state);
+      object score = ((clojure.@lang.IFn) ScoreVar.getRawRoot()).invoke(this.state);
+      return clojure.@lang.RT.mapUniqueKeys(RoundsKey, clojure.@lang.RT.mapUniqueKeys(RecordsKey, clojure.@lang.RT.vector(score)), FinalKey, score);
     }
 
     public int hasheq()
