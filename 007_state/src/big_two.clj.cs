@@ -41,13 +41,14 @@ static class BigTwo
 
 /// <summary>
 /// (setup rules): a hand dealt by the rules (merged over default-rules): the :deck (a 52-card deck
-/// by default), shuffled when :shuffle?, dealt one card at a time to :nb-players seats. The holder
-/// of :start-card moves first.
+/// by default), shuffled when :shuffle?, dealt one card at a time to :nb-players seats. The seat
+/// :start-pos moves first when the rules name one, else the holder of :start-card.
 /// </summary>
 public class BigTwoSetup : AFunction
 {
     internal static Keyword DeckKey = Keyword.intern(null, "deck"), ShuffleKey = Keyword.intern(null, "shuffle?"),
-        NbPlayersKey = Keyword.intern(null, "nb-players"), StartCardKey = Keyword.intern(null, "start-card");
+        NbPlayersKey = Keyword.intern(null, "nb-players"), StartCardKey = Keyword.intern(null, "start-card"),
+        StartPosKey = Keyword.intern(null, "start-pos");
 
     public override object invoke(object rules)
     {
@@ -75,6 +76,7 @@ public class BigTwoSetup : AFunction
             object cards = BigTwo.Call("clojure.core", "vec", BigTwo.Call("norsavel.big-two.combination.rank", "sort-cards", PersistentVector.create(hands[i])));
             players = players.cons(RT.mapUniqueKeys(BigTwo.Combi, BigTwo.Call("norsavel.big-two.combination", "->BTCombination", RT.get(rules, BigTwo.TypesDef), cards)));
         }
+        if (RT.get(rules, StartPosKey) != null) nextPos = RT.longCast(RT.get(rules, StartPosKey));
         return BigTwo.State("->BTGameState", players, PersistentList.EMPTY, PersistentList.EMPTY, nextPos, 0L, false, rules);
     }
 

@@ -125,6 +125,7 @@ namespace IntegratedClient.Tests.MetaGame
             var winner = RT.first(RT.get(Game("-winner", SubGame(ended)), K("final")));
             var next = BigTwoStep(ended);
             Assert.Equal(winner, GetIn(Game("-properties", SubGame(next)), "[:rules :start-pos]"));
+            Assert.Equal(RT.longCast(winner), RT.longCast(Game("-next-pos", next)));
 
             // :default, and a next strategy of a type no method knows, set the next round up from the
             // last round's properties as they are.
