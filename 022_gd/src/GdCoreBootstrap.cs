@@ -41,28 +41,30 @@ public static class GdCoreBootstrap
     }
 }
 
-public class GdCoreNamespaceLoader : AFunction
+/// <summary>
+/// The loader of a nornerio.gd namespace header: refers clojure.core, then requires the libspecs in
+/// Requires.
+/// </summary>
+public class GdNamespaceLoader : AFunction
 {
-    internal static Var RequireVar;
-    internal static Var ReferVar;
-    static GdCoreNamespaceLoader()
-    {
-        RequireVar = RT.var("clojure.core", "require");
-        ReferVar = RT.var("clojure.core", "refer");
-    }
+    internal static Var RequireVar = RT.var("clojure.core", "require");
+    internal static Var ReferVar = RT.var("clojure.core", "refer");
+    internal object[] Requires = new object[0];
+
     public override object invoke()
     {
         Var.pushThreadBindings(PersistentArrayMap.EMPTY);
         try
         {
             ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
-            return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "clojure.set")), RT.vector(Symbol.intern(null, "clojure.string")));
+            return Requires.Length == 0 ? null : ((IFn)RequireVar.getRawRoot()).applyTo(RT.seq(Requires));
         }
         finally
         {
             Var.popThreadBindings();
         }
     }
+
     public override bool HasArity(int arity) => arity == 0;
 }
 
@@ -95,7 +97,7 @@ namespace a
         public static void eval()
         {
             ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.gd.core"));
-            ((IFn)new GdCoreNamespaceLoader()).invoke();
+            ((IFn)new GdNamespaceLoader { Requires = new object[] { RT.vector(Symbol.intern(null, "clojure.set")), RT.vector(Symbol.intern(null, "clojure.string")) } }).invoke();
             if (!Symbol.intern(null, "nornerio.gd.core").Equals(Symbol.intern(null, "clojure.core")))
             {
                 LockingTransaction.runInTransaction(new GdLoadedLibsUpdater { Lib = Symbol.intern(null, "nornerio.gd.core") });

@@ -85,33 +85,6 @@ public static class GdBootstrap
     }
 }
 
-public class GdNamespaceLoader : AFunction
-{
-    internal static Var RequireVar = RT.var("clojure.core", "require");
-    internal static Var ReferVar = RT.var("clojure.core", "refer");
-
-    public override object invoke()
-    {
-        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
-        try
-        {
-            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
-            return ((IFn)RequireVar.getRawRoot()).invoke(
-                RT.vector(Symbol.intern(null, "nornerio.gd.rulesets"), Keyword.intern(null, "as"), Symbol.intern(null, "rulesets")),
-                RT.vector(Symbol.intern(null, "nornerio.gd.combination"), Keyword.intern(null, "as"), Symbol.intern(null, "combi")),
-                RT.vector(Symbol.intern(null, "nornerio.gd.core"), Keyword.intern(null, "as"), Symbol.intern(null, "core")),
-                RT.vector(Symbol.intern(null, "nornerio.gd.score"), Keyword.intern(null, "as"), Symbol.intern(null, "score")),
-                RT.vector(Symbol.intern(null, "norsavel.poker-utils.card"), Keyword.intern(null, "as"), Symbol.intern(null, "card")));
-        }
-        finally
-        {
-            Var.popThreadBindings();
-        }
-    }
-
-    public override bool HasArity(int arity) => arity == 0;
-}
-
 namespace a
 {
     public static class gd_api_expr_0
@@ -119,7 +92,17 @@ namespace a
         public static void eval()
         {
             ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.gd"));
-            ((IFn)new GdNamespaceLoader()).invoke();
+            ((IFn)new GdNamespaceLoader
+            {
+                Requires = new object[]
+                {
+                    RT.vector(Symbol.intern(null, "nornerio.gd.rulesets"), Keyword.intern(null, "as"), Symbol.intern(null, "rulesets")),
+                    RT.vector(Symbol.intern(null, "nornerio.gd.combination"), Keyword.intern(null, "as"), Symbol.intern(null, "combi")),
+                    RT.vector(Symbol.intern(null, "nornerio.gd.core"), Keyword.intern(null, "as"), Symbol.intern(null, "core")),
+                    RT.vector(Symbol.intern(null, "nornerio.gd.score"), Keyword.intern(null, "as"), Symbol.intern(null, "score")),
+                    RT.vector(Symbol.intern(null, "norsavel.poker-utils.card"), Keyword.intern(null, "as"), Symbol.intern(null, "card")),
+                },
+            }).invoke();
             if (!Symbol.intern(null, "nornerio.gd").Equals(Symbol.intern(null, "clojure.core")))
             {
                 LockingTransaction.runInTransaction(new GdLoadedLibsUpdater { Lib = Symbol.intern(null, "nornerio.gd") });

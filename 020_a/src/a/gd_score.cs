@@ -37,26 +37,6 @@ public class MkScore : AFunction
     public override bool HasArity(int arity) => arity == 1;
 }
 
-public class ScoreNamespaceLoader : AFunction
-{
-    internal static Var ReferVar = RT.var("clojure.core", "refer");
-
-    public override object invoke()
-    {
-        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
-        try
-        {
-            return ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
-        }
-        finally
-        {
-            Var.popThreadBindings();
-        }
-    }
-
-    public override bool HasArity(int arity) => arity == 0;
-}
-
 /// <summary>
 /// Runs nornerio.gd.score's forms in order.
 /// </summary>
@@ -76,7 +56,7 @@ namespace a
         public static void eval()
         {
             ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.gd.score"));
-            ((IFn)new ScoreNamespaceLoader()).invoke();
+            ((IFn)new GdNamespaceLoader()).invoke();
             if (!Symbol.intern(null, "nornerio.gd.score").Equals(Symbol.intern(null, "clojure.core")))
             {
                 LockingTransaction.runInTransaction(new GdLoadedLibsUpdater { Lib = Symbol.intern(null, "nornerio.gd.score") });

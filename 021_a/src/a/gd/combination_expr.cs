@@ -30,28 +30,6 @@ public static class CombinationBootstrap
     }
 }
 
-public class CombinationNamespaceLoader : AFunction
-{
-    internal static Var RequireVar = RT.var("clojure.core", "require");
-    internal static Var ReferVar = RT.var("clojure.core", "refer");
-
-    public override object invoke()
-    {
-        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
-        try
-        {
-            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
-            return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "nornerio.gd.combination.strength"), Keyword.intern(null, "as"), Symbol.intern(null, "strength")));
-        }
-        finally
-        {
-            Var.popThreadBindings();
-        }
-    }
-
-    public override bool HasArity(int arity) => arity == 0;
-}
-
 namespace a
 {
     public static class gd_expr_1
@@ -59,7 +37,7 @@ namespace a
         public static void eval()
         {
             ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.gd.combination"));
-            ((IFn)new CombinationNamespaceLoader()).invoke();
+            ((IFn)new GdNamespaceLoader { Requires = new object[] { RT.vector(Symbol.intern(null, "nornerio.gd.combination.strength"), Keyword.intern(null, "as"), Symbol.intern(null, "strength")) } }).invoke();
             if (!Symbol.intern(null, "nornerio.gd.combination").Equals(Symbol.intern(null, "clojure.core")))
             {
                 LockingTransaction.runInTransaction(new GdLoadedLibsUpdater { Lib = Symbol.intern(null, "nornerio.gd.combination") });

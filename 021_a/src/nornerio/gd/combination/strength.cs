@@ -153,26 +153,6 @@ public class StrengthHigher : AFunction, Magic.Function<bool, object, object>
     public override bool HasArity(int arity) => arity == 2;
 }
 
-public class StrengthNamespaceLoader : AFunction
-{
-    internal static Var ReferVar = RT.var("clojure.core", "refer");
-
-    public override object invoke()
-    {
-        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
-        try
-        {
-            return ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
-        }
-        finally
-        {
-            Var.popThreadBindings();
-        }
-    }
-
-    public override bool HasArity(int arity) => arity == 0;
-}
-
 /// <summary>
 /// Runs nornerio.gd.combination.strength's forms in order.
 /// </summary>
@@ -194,7 +174,7 @@ namespace a.gd
         public static void eval()
         {
             ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.gd.combination.strength"));
-            ((IFn)new StrengthNamespaceLoader()).invoke();
+            ((IFn)new GdNamespaceLoader()).invoke();
             if (!Symbol.intern(null, "nornerio.gd.combination.strength").Equals(Symbol.intern(null, "clojure.core")))
             {
                 LockingTransaction.runInTransaction(new GdLoadedLibsUpdater { Lib = Symbol.intern(null, "nornerio.gd.combination.strength") });
