@@ -4,8 +4,9 @@ using clojure.lang;
 
 namespace clojure.core
 {
-    // F0..F4 serve their arities; V takes all the arguments of any other call (a variadic fn).
-    public sealed class Fn : AFunction
+    // F0..F4 serve their arities; V takes all the arguments of any other call (a variadic fn), which
+    // RestFn gathers into the rest seq.
+    public sealed class Fn : RestFn
     {
         public Func<object> F0;
         public Func<object, object> F1;
@@ -18,6 +19,10 @@ namespace clojure.core
 
         Delegate Fixed(int n) => n switch { 0 => F0, 1 => F1, 2 => F2, 3 => F3, 4 => F4, _ => null };
 
+        public override int getRequiredArity() => 0;
+
+        public override object doInvoke(object args) => Var(RT.seqToArray((ISeq)args));
+
         public override bool HasArity(int n) => V != null || Fixed(n) != null;
 
         public override object applyTo(ISeq args) =>
@@ -28,21 +33,5 @@ namespace clojure.core
         public override object invoke(object a1, object a2) => F2 != null ? F2(a1, a2) : Var(new[] { a1, a2 });
         public override object invoke(object a1, object a2, object a3) => F3 != null ? F3(a1, a2, a3) : Var(new[] { a1, a2, a3 });
         public override object invoke(object a1, object a2, object a3, object a4) => F4 != null ? F4(a1, a2, a3, a4) : Var(new[] { a1, a2, a3, a4 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5) => Var(new object[] { a1, a2, a3, a4, a5 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6) => Var(new object[] { a1, a2, a3, a4, a5, a6 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8, a9 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8, a9, a10 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11, object a12) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11, a12 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11, object a12, object a13) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11, a12, a13 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11, object a12, object a13, object a14) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11, a12, a13, a14 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11, object a12, object a13, object a14, object a15) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11, a12, a13, a14, a15 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11, object a12, object a13, object a14, object a15, object a16) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11, a12, a13, a14, a15, a16 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11, object a12, object a13, object a14, object a15, object a16, object a17) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11, a12, a13, a14, a15, a16, a17 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11, object a12, object a13, object a14, object a15, object a16, object a17, object a18) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11, a12, a13, a14, a15, a16, a17, a18 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11, object a12, object a13, object a14, object a15, object a16, object a17, object a18, object a19) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11, a12, a13, a14, a15, a16, a17, a18, a19 });
-        public override object invoke(object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11, object a12, object a13, object a14, object a15, object a16, object a17, object a18, object a19, object a20) => Var(new object[] { a1, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11, a12, a13, a14, a15, a16, a17, a18, a19, a20 });
     }
 }
