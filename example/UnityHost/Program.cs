@@ -52,15 +52,8 @@ namespace UnityHost
         static string Require(string[] parts, int count) =>
             parts.Length >= count ? parts[1] : throw new ArgumentException("missing path; " + Help);
 
-        static Transform Resolve(string path)
-        {
-            var names = path.Trim('/').Split('/');
-            var root = StandInPlayer.Roots.FirstOrDefault(r => r.name == names[0] && r.activeInHierarchy)
-                ?? throw new ArgumentException("no active object at " + path);
-            var t = names.Length == 1 ? root.transform : root.transform.Find(string.Join("/", names.Skip(1)));
-            if (t == null || !t.gameObject.activeInHierarchy) throw new ArgumentException("no active object at " + path);
-            return t;
-        }
+        static Transform Resolve(string path) =>
+            GameObject.Find("/" + path.Trim('/'))?.transform ?? throw new ArgumentException("no active object at " + path);
 
         static void Show(string path)
         {
