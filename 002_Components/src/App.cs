@@ -1,6 +1,7 @@
 using Nornerio.Bamboo.Debug;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.Bamboo.UniReport;
+using Nornerio.ClojureTool;
 
 /// <summary>
 /// The app's services, built by Common.AppController when the program starts and read by the parts
@@ -14,4 +15,6 @@ public static class App
     public static PubSub viewModelPubsub;
     public static UniReport uniReport;
     public static Logger logger;
+    /// <summary>The Clojure client system: its context, events and listeners.</summary>
+    public static ClojureSystem CljSystem;
 }
