@@ -25,6 +25,15 @@ public class LibraryLoader :clojure.lang.AFunction {
     }
     public LibraryLoader() {
     }
+    public override Object invoke() {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try {
+            ((clojure.lang.IFn) ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+            return ((clojure.lang.IFn) RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "nornerio.hyperlink"), Keyword.intern(null, "refer"), RT.vector(Symbol.intern(null, "open-hyperlink"))));
+        } finally {
+            Var.popThreadBindings();
+        }
+    }
     public override bool HasArity(int arity) {
         if (arity != 0)
             return false;

@@ -41,6 +41,23 @@ public static class NamespaceInitializers
         Add("nornerio.perform.core", Startup.Initialize);
         Add("nornerio.perform.timeline", TimelineLoader.Initialize);
         Add("nornerio.integrated-client.design.game.game-flow.game-finish", GameFinishBootstrap.Initialize);
+
+        // The client system: loop-frame, its db context, hyperlinks, performs and timers.
+        Add("nornerio.loop-frame", LoopFrameBootstrap.Initialize);
+        Add("nornerio.client.db-context", DbContextBootstrap.Initialize);
+        Add("nornerio.hyperlink", NornerioHyperlinkBootstrap.Initialize);
+        Add("nornerio.card-game.hyperlink-opener", HyperlinkOpenerBootstrap.Initialize);
+        Add("nornerio.perform.timer", TimerBootstrap.Initialize);
+        Add("nornerio.perform.hyperlink-opener", HyperlinkBootstrap.Initialize);
+        Add("nornerio.perform", PerformBootstrap.Initialize);
+        Add("nornerio.indexer", ClientSystemMapsBootstrap.Indexer);
+        Add("nornerio.client.entity-render", ClientSystemMapsBootstrap.EntityRender);
+        Add("nornerio.integrated-client.render-root", ClientSystemMapsBootstrap.RenderRoot);
+        Add("nornerio.integrated-client.game-perform", ClientSystemMapsBootstrap.GamePerform);
+        Add("nornerio.integrated-client.legacy-game", ClientSystemMapsBootstrap.LegacyGame);
+        Add("nornerio.dynamic-ui", ClientSystemMapsBootstrap.DynamicUi);
+        Add("nornerio.integrated-client", ClientStartup.Initialize);
+        ScratchPlaceholders.Register();
     }
 
     static void Add(string ns, Action initializer) => RT.NamespaceInitializers[ns] = initializer;

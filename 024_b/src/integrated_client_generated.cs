@@ -22,6 +22,35 @@ public class IntegratedClientNamespaceLoader : AFunction
     }
 
     /// <summary>
+    /// Refers clojure.core and requires every namespace whose system map or sync source the client
+    /// system joins, and the card-game hyperlink openers.
+    /// </summary>
+    public override Object invoke()
+    {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try
+        {
+            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+            var libs = new[]
+            {
+                "nornerio.loop-frame", "nornerio.client.db-context", "nornerio.hyperlink", "nornerio.perform",
+                "nornerio.card-game", "nornerio.card-game.hyperlink-opener", "nornerio.data-sync",
+                "nornerio.data-sync.sync-source.basic-sse", "nornerio.data-sync.sync-source.game-sse",
+                "nornerio.data-sync.sync-source.report", "nornerio.data-sync.sync-source.game-server",
+                "nornerio.data-sync.sync-source.game-server-list", "nornerio.data-sync.sync-source.game",
+                "nornerio.client.entity-render", "nornerio.integrated-client.render-root",
+                "nornerio.integrated-client.game-perform", "nornerio.integrated-client.legacy-game",
+                "nornerio.integrated-client.design", "nornerio.dynamic-ui", "nornerio.indexer",
+            };
+            return ((IFn)RequireVar.getRawRoot()).applyTo(RT.seq(Array.ConvertAll(libs, lib => (object)RT.vector(Symbol.intern(null, lib)))));
+        }
+        finally
+        {
+            Var.popThreadBindings();
+        }
+    }
+
+    /// <summary>
     /// Vars are looked up once per type; RT.var interns them, so lookup succeeds even before the
     /// target namespace defines a root.
     /// </summary>

@@ -40,6 +40,19 @@ public class PerformHyperlinkOpenerNamespaceLoader : AFunction
 	: base()
 	{
 	}
+	public override Object invoke()
+	{
+		Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+		try
+		{
+			((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+			return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "nornerio.hyperlink"), Keyword.intern(null, "refer"), RT.vector(Symbol.intern(null, "open-hyperlink"))));
+		}
+		finally
+		{
+			Var.popThreadBindings();
+		}
+	}
 	public override bool HasArity(int arity)
 	{
 		if ((arity != 0))
