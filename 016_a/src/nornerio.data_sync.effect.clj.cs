@@ -431,6 +431,17 @@ public class SyncEventContext : clojure.lang.AFunction
     {
     }
 
+    /// <summary>
+    /// Called with the outcome of the request ({:sync-result .. :sync-data ..}); dispatches it
+    /// into the system as :raw-op-id/data-sync-resp with the user who asked and the effect.
+    /// </summary>
+    public override object invoke(object outcome)
+    {
+        object e = ((clojure.lang.IFn) MergeVar.getRawRoot()).invoke(Payload, outcome);
+        e = ((clojure.lang.IFn) AssocVar.getRawRoot()).invoke(e, EventIdKeyword, DataSyncRespKeyword, FromEffectKeyword, effect);
+        return ((clojure.lang.IFn) RT.get(context, DispatchEventKeyword)).invoke(e);
+    }
+
     public override bool HasArity(int p)
     {
         if (p != 1)
@@ -568,6 +579,58 @@ public class EffectRequestBuilder : clojure.lang.AFunction
     public EffectRequestBuilder() : base()
     {
     }
+
+    static object Call(clojure.lang.Var v, params object[] args) => ((clojure.lang.IFn) v.getRawRoot()).applyTo(RT.seq(args));
+
+    /// <summary>
+    /// (sync-effect->sync-event context effect): builds the request of the effect's op from its
+    /// sync source (the op's options, the server url, the body, the decoders and the token), runs
+    /// it, and dispatches the outcome as :raw-op-id/data-sync-resp: {:sync-result true :sync-data
+    /// decoded-body} or {:sync-result false :sync-data error-data}. Returns what the executor
+    /// returns (the running request).
+    /// </summary>
+    public override object invoke(object context, object effect)
+    {
+        object fToken = RT.get(context, FTokenKeyword);
+        object opId = RT.get(effect, OpIdKeyword);
+        object source = ((clojure.lang.IFn) RT.get(context, FSyncSourceKeyword)).invoke(effect);
+        if (!RT.isTrue(Call(SomeVar, RT.set(opId), RT.get(source, SupportOpKeyword))))
+            throw (Exception) Call(ExInfoVar, "not support op " + opId, RT.mapUniqueKeys(OpIdKeyword, opId, EffectKeyword, effect));
+        object opts = Call(MergeVar, RT.mapUniqueKeys(NetworkKeyword, RT.get(source, NetworkKeyword)), Call(GetInVar, source, RT.vector(OpKeyword, opId)));
+        object url = Call(ServerUrlVar, Call(FindServerVar, source, effect), UrlKeysVar.getRawRoot());
+        if (RT.isTrue(Call(NilPredicateVar, url)))
+            throw (Exception) Call(ExInfoVar, "no server url", RT.mapUniqueKeys(EffectKeyword, effect, SourceKeyword, source));
+        object req = ((clojure.lang.IFn) (RT.get(context, ReqTemplateKeyword) ?? ReqTemplateVar.getRawRoot())).invoke(opts);
+        req = Call(AddServerUrlVar, req, url);
+        req = Call(AppendUrlPathArgsVar, req, opts, effect);
+        req = Call(AddUrlQueryArgsVar, req, opts, effect);
+        req = Call(AddOpNameToBodyVar, req, opts);
+        req = Call(AddOpPullToBodyVar, req, opts, effect);
+        req = Call(AddPullableToBodyVar, req, opts, effect);
+        req = Call(AddOpArgsToBodyVar, req, opts, effect);
+        req = Call(UpdateBodyByEncoderVar, req, Call(GetEncoderVar, RT.get(opts, BodyEncoderKeyword)));
+        req = Call(AddResultDecoderVar, req, Call(GetDecoderVar, RT.get(opts, ResultDecoderKeyword)));
+        req = Call(AddErrorDecoderVar, req, Call(GetDecoderVar, RT.get(opts, ErrorDecoderKeyword)));
+        req = Call(AddOauthTokenVar, req, opts, fToken);
+        var respond = new SyncEventContext { context = context, effect = effect, Payload = RT.mapUniqueKeys(FromUserKeyword, ((clojure.lang.IFn) fToken).invoke(UsernameKeyword)) };
+        var resultDecoder = (clojure.lang.IFn) RT.get(req, ResultDecoderKeyword);
+        var errorDecoder = (clojure.lang.IFn) RT.get(req, ErrorDecoderKeyword);
+        object succeeded = new clojure.core.Fn { F1 = resp => respond.invoke(RT.mapUniqueKeys(SyncResultKeyword, true, SyncDataKeyword, resultDecoder.invoke(RT.get(resp, BodyKeyword)))) };
+        object failed = new clojure.core.Fn
+        {
+            F1 = ex =>
+            {
+                object data = ((clojure.lang.IFn) RT.var("clojure.core", "ex-data").getRawRoot()).invoke(ex);
+                object body = RT.get(data, BodyKeyword);
+                return respond.invoke(RT.mapUniqueKeys(SyncResultKeyword, false, SyncDataKeyword, body != null ? errorDecoder.invoke(body) : data));
+            },
+        };
+        return Call(ExecuteSyncReqVar, req, succeeded, failed);
+    }
+
+    internal static clojure.lang.Keyword SyncResultKeyword = clojure.lang.Keyword.intern((string) null, "sync-result");
+    internal static clojure.lang.Keyword SyncDataKeyword = clojure.lang.Keyword.intern((string) null, "sync-data");
+    internal static clojure.lang.Keyword BodyKeyword = clojure.lang.Keyword.intern((string) null, "body");
 
     public override bool HasArity(int p)
     {
@@ -729,6 +792,32 @@ public class SyncEffectTxBuilder : clojure.lang.AFunction
 
     public SyncEffectTxBuilder() : base()
     {
+    }
+
+    /// <summary>
+    /// The :data-sync effect: runs each sync effect and keeps its running request in the db at
+    /// [:sync-conn op-id] as {:dispose-delegate f :context effect}; the request an op had running
+    /// there is disposed first.
+    /// </summary>
+    public override object invoke(object context, object effects)
+    {
+        object dbKv = RT.get(context, DbKvKeyword);
+        object connOf = ((clojure.lang.IFn) JuxtVar.getRawRoot()).invoke(SyncEffectToDbConnPathVar.getRawRoot(),
+            ((clojure.lang.IFn) PartialVar.getRawRoot()).invoke(RT.var("nornerio.data-sync.effect", "sync-effect->sync-event").getRawRoot(), context));
+        object txs = ((clojure.lang.IFn) MapVar.getRawRoot()).invoke(new clojure.core.Fn
+        {
+            F1 = effect =>
+            {
+                object pathAndConn = ((clojure.lang.IFn) connOf).invoke(effect);
+                object path = RT.nth(pathAndConn, 0);
+                object running = ((clojure.lang.IFn) ApplyVar.getRawRoot()).invoke(dbKv, path);
+                (RT.get(running, DisposeDelegateKeyword) as clojure.lang.IFn)?.invoke();
+                object conn = RT.nth(pathAndConn, 1);
+                object dispose = conn is IDisposable d ? new clojure.core.Fn { F0 = () => { d.Dispose(); return null; } } : null;
+                return ((clojure.lang.IFn) BuildDbTxEffectVar.getRawRoot()).invoke(RT.mapUniqueKeys(DisposeDelegateKeyword, dispose, ContextKeyword, effect), path);
+            },
+        }, effects);
+        return RT.mapUniqueKeys(DbTxKeyword, ((clojure.lang.IFn) DoallVar.getRawRoot()).invoke(((clojure.lang.IFn) ApplyVar.getRawRoot()).invoke(RT.var("clojure.core", "concat").getRawRoot(), txs)));
     }
 
     public override bool HasArity(int p)

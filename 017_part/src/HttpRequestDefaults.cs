@@ -39,6 +39,22 @@ public class HttpRequestDefaults : clojure.lang.AFunction
     {
     }
     /// <summary>
+    /// The request every sync effect starts from, by the :network of its options: a POST whose
+    /// response is read as a string, with EDN content and accept types for :http and :api, and an
+    /// EDN accept type for :sse.
+    /// </summary>
+    public override object invoke(object opts)
+    {
+        object optionsMap = clojure.lang.RT.booleanCast(((clojure.lang.IFn) IsSeqVar.getRawRoot()).invoke(opts)) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq) ((clojure.lang.IFn) SeqVar.getRawRoot()).invoke(opts)) : opts;
+        object network = clojure.lang.RT.get(optionsMap, NetworkKeyword);
+        object byNetwork = network == SseKeyword
+            ? clojure.lang.RT.mapUniqueKeys(AcceptKeyword, EdnKeyword)
+            : network == HttpKeyword || network == ApiKeyword
+                ? clojure.lang.RT.mapUniqueKeys(ContentTypeKeyword, EdnKeyword, AcceptKeyword, EdnKeyword)
+                : throw new System.ArgumentException("No matching clause: " + network);
+        return ((clojure.lang.IFn) MergeVar.getRawRoot()).invoke(clojure.lang.RT.mapUniqueKeys(NetworkKeyword, network, MethodKeyword, PostKeyword, AsKeyword, StringKeyword), byNetwork);
+    }
+    /// <summary>
     /// Only a single argument is accepted; any other arity reports false.
     /// </summary>
     public override bool HasArity(int arity)

@@ -16,6 +16,10 @@ public class RefOperations : clojure.lang.AFunction
     public RefOperations()
     {
     }
+    public override object invoke()
+    {
+        return ((clojure.lang.IFn) CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn) DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "nornerio.data-sync.effect.request"));
+    }
     public override bool HasArity(int arity)
     {
         if (arity != 0)

@@ -39,6 +39,19 @@ public class SourceSpanTracker : clojure.lang.AFunction
     public SourceSpanTracker()
     {
     }
+    /// <summary>
+    /// add-url-query-args: the effect's values of the keys named by :url-query-args become the
+    /// request's :query-params; without that option the request is returned unchanged.
+    /// </summary>
+    public override object invoke(object req, object opts, object effect)
+    {
+        object optionsMap = clojure.lang.RT.booleanCast(((clojure.lang.IFn) IsSeqVar.getRawRoot()).invoke(opts)) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq) ((clojure.lang.IFn) SeqVar.getRawRoot()).invoke(opts)) : opts;
+        object queryKeys = clojure.lang.RT.get(optionsMap, UrlQueryArgsKeyword);
+        if (!clojure.lang.RT.booleanCast(queryKeys))
+            return req;
+        object pairs = ((clojure.lang.IFn) MapVar.getRawRoot()).invoke(new clojure.core.Fn { F1 = k => clojure.lang.RT.vector(k, clojure.lang.RT.get(effect, k)) }, queryKeys);
+        return ((clojure.lang.IFn) AssocVar.getRawRoot()).invoke(req, QueryParamsKeyword, ((clojure.lang.IFn) IntoVar.getRawRoot()).invoke(clojure.lang.PersistentArrayMap.EMPTY, pairs));
+    }
     public override bool HasArity(int arity)
     {
         if (arity != 3)

@@ -56,6 +56,10 @@ public static class NamespaceInitializers
         Add("nornerio.integrated-client.game-perform", ClientSystemMapsBootstrap.GamePerform);
         Add("nornerio.integrated-client.legacy-game", ClientSystemMapsBootstrap.LegacyGame);
         Add("nornerio.dynamic-ui", ClientSystemMapsBootstrap.DynamicUi);
+        Add("nornerio.data-sync.effect.request", EffectBootstrap.Initialize);
+        Add("nornerio.data-sync.effect.protocol", SyncProtocolBootstrap.Initialize);
+        Add("nornerio.data-sync.effect", EffectInitializer.Initialize);
+        Add("nornerio.data-sync", DataSyncBootstrap.Initialize);
         Add("nornerio.integrated-client", ClientStartup.Initialize);
         ScratchPlaceholders.Register();
     }

@@ -77,13 +77,17 @@ public class MkSystemFn : RestFn
 }
 
 /// <summary>
-/// (defn context [system] (assoc (:context system) :db @(:db system))): the context entries see
-/// the current db.
+/// (defn context [system] (assoc (:context system) :db @(:db system) :dispatch-event (partial dispatch! system))):
+/// the context entries see the current db, and work that ends later (a response) dispatches its
+/// event into the same system.
 /// </summary>
 public class SystemContextFn : AFunction
 {
+    internal static Keyword DispatchEventKey = Keyword.intern(null, "dispatch-event");
+
     public override object invoke(object system) =>
-        RT.assoc(RT.get(system, MkSystemFn.ContextKey), MkSystemFn.DbKey, ((IDeref)RT.get(system, MkSystemFn.DbKey)).deref());
+        RT.assoc(RT.assoc(RT.get(system, MkSystemFn.ContextKey), MkSystemFn.DbKey, ((IDeref)RT.get(system, MkSystemFn.DbKey)).deref()),
+            DispatchEventKey, ((IFn)RT.var("clojure.core", "partial").getRawRoot()).invoke(RT.var("nornerio.loop-frame", "dispatch!").getRawRoot(), system));
 
     public override bool HasArity(int arity) => arity == 1;
 }
