@@ -57,6 +57,9 @@ public static class NamespaceInitializers
         Add("nornerio.integrated-client.legacy-game", ClientSystemMapsBootstrap.LegacyGame);
         Add("nornerio.dynamic-ui", ClientSystemMapsBootstrap.DynamicUi);
         Add("nornerio.integrated-client", ClientStartup.Initialize);
+
+        // Design: the seat / view-index mapping of the shown game.
+        Add("nornerio.integrated-client.design.game.position", PositionBootstrap.Initialize);
         ScratchPlaceholders.Register();
     }
 

@@ -264,6 +264,21 @@ public class PlayerIndexFinder : clojure.lang.AFunction {
     }
     public PlayerIndexFinder() : base() {
     }
+    /// <summary>
+    /// Gives [view-idx position player] for each view index of the table, view index 0 being
+    /// username's seat. A username not in players counts as seat -1, which leaves the seats
+    /// unshifted, as self-position does.
+    /// </summary>
+    public override object invoke(object players, object username) {
+        MatchUsernameIndex matcher = new MatchUsernameIndex();
+        matcher.ExpectedUsername = username;
+        object found = ((clojure.lang.IFn)(object)FirstVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)KeepIndexedVar.getRawRoot()).invoke((object)matcher, players));
+        IndexedPositionEntry entry = new IndexedPositionEntry();
+        entry.count = clojure.lang.RT.intCast(((clojure.lang.IFn)(object)CountVar.getRawRoot()).invoke(players));
+        entry.GamePlayers = ((clojure.lang.RT.booleanCast(found)) ? found : (object)(-1L));
+        entry.PositionVector = players;
+        return ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)entry, ((clojure.lang.IFn)(object)RangeVar.getRawRoot()).invoke((object)entry.count));
+    }
     public override bool HasArity(int arity) {
         if ((arity == 2)) {
             return true;
@@ -581,6 +596,14 @@ public class ViewIndexesIntoTransform : clojure.lang.AFunction {
     }
     public ViewIndexesIntoTransform() : base() {
     }
+    /// <summary>
+    /// A fun-map dependency function: the map username -&gt; view index over
+    /// :design/game-player-view-indexes. The second argument is ignored.
+    /// </summary>
+    public override object invoke(object deps, object _) {
+        System.Object viewIndexes = clojure.lang.RT.get(deps, GamePlayerViewIndexesKey);
+        return ((clojure.lang.IFn)(object)IntoVar.getRawRoot()).invoke((object)clojure.lang.PersistentArrayMap.EMPTY, ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)(new SwapOuterPair()), viewIndexes));
+    }
     public override bool HasArity(int arity) {
         if ((arity == 2)) {
             return true;
@@ -669,6 +692,14 @@ public class IndexesIntoMapping : clojure.lang.AFunction {
         NthVar = ((clojure.lang.Var)(object)clojure.lang.RT.var("clojure.core", "nth"));
     }
     public IndexesIntoMapping() : base() {
+    }
+    /// <summary>
+    /// A fun-map dependency function: the map position -&gt; view index over
+    /// :design/game-player-view-indexes. The second argument is ignored.
+    /// </summary>
+    public override object invoke(object deps, object _) {
+        System.Object viewIndexes = clojure.lang.RT.get(deps, GamePlayerViewIndexesKey);
+        return ((clojure.lang.IFn)(object)IntoVar.getRawRoot()).invoke((object)clojure.lang.PersistentArrayMap.EMPTY, ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)(new SwapFirstTwo()), viewIndexes));
     }
     public override bool HasArity(int arity) {
         if ((arity == 2)) {
@@ -759,6 +790,14 @@ public class IndexesMappingPair : clojure.lang.AFunction {
         NthVar = ((clojure.lang.Var)(object)clojure.lang.RT.var("clojure.core", "nth"));
     }
     public IndexesMappingPair() : base() {
+    }
+    /// <summary>
+    /// A fun-map dependency function: the map view index -&gt; username over
+    /// :design/game-player-view-indexes. The second argument is ignored.
+    /// </summary>
+    public override object invoke(object deps, object _) {
+        System.Object viewIndexes = clojure.lang.RT.get(deps, GamePlayerViewIndexesKey);
+        return ((clojure.lang.IFn)(object)IntoVar.getRawRoot()).invoke((object)clojure.lang.PersistentArrayMap.EMPTY, ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)(new TripleInOrder()), viewIndexes));
     }
     public override bool HasArity(int arity) {
         if ((arity == 2)) {
