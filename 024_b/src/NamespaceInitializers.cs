@@ -61,6 +61,9 @@ public static class NamespaceInitializers
         Add("nornerio.data-sync.effect", EffectInitializer.Initialize);
         Add("nornerio.data-sync", DataSyncBootstrap.Initialize);
         Add("nornerio.integrated-client", ClientStartup.Initialize);
+
+        // Design: the seat / view-index mapping of the shown game.
+        Add("nornerio.integrated-client.design.game.position", PositionBootstrap.Initialize);
         ScratchPlaceholders.Register();
     }
 
