@@ -600,7 +600,7 @@ public class EffectRequestBuilder : clojure.lang.AFunction
         object url = Call(ServerUrlVar, Call(FindServerVar, source, effect), UrlKeysVar.getRawRoot());
         if (RT.isTrue(Call(NilPredicateVar, url)))
             throw (Exception) Call(ExInfoVar, "no server url", RT.mapUniqueKeys(EffectKeyword, effect, SourceKeyword, source));
-        object req = ((clojure.lang.IFn) (RT.get(context, ReqTemplateKeyword) ?? ReqTemplateVar.getRawRoot())).invoke(opts);
+        object req = ((clojure.lang.IFn) (RT.get(effect, ReqTemplateKeyword) ?? ReqTemplateVar.getRawRoot())).invoke(opts);
         req = Call(AddServerUrlVar, req, url);
         req = Call(AppendUrlPathArgsVar, req, opts, effect);
         req = Call(AddUrlQueryArgsVar, req, opts, effect);

@@ -60,6 +60,11 @@ public static class NamespaceInitializers
         Add("nornerio.data-sync.effect.protocol", SyncProtocolBootstrap.Initialize);
         Add("nornerio.data-sync.effect", EffectInitializer.Initialize);
         Add("nornerio.data-sync", DataSyncBootstrap.Initialize);
+        Add("nornerio.data-sync.sync-source.game-server", SyncSourcesBootstrap.GameServer);
+        Add("nornerio.data-sync.sync-source.game", SyncSourcesBootstrap.Game);
+        Add("nornerio.data-sync.sync-source.game-sse", SyncSourcesBootstrap.GameSse);
+        Add("nornerio.data-sync.sync-source.report", SyncSourcesBootstrap.Report);
+        Add("nornerio.data-sync.sync-source.game-server-list", SyncSourcesBootstrap.GameServerList);
         Add("nornerio.integrated-client", ClientStartup.Initialize);
 
         // Design: the seat / view-index mapping of the shown game.

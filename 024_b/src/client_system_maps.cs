@@ -39,12 +39,15 @@ namespace a
     public static class client_system_maps_expr
     {
         /// <summary>(ns ns) (def system-map systemMap)</summary>
-        public static void Define(string ns, object systemMap)
+        public static void Define(string ns, object systemMap) => Define(ns, "system-map", systemMap);
+
+        /// <summary>(ns ns) (def name value)</summary>
+        public static void Define(string ns, string name, object value)
         {
             ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, ns));
             ((IFn)new GdNamespaceLoader()).invoke();
             LockingTransaction.runInTransaction(new GdLoadedLibsUpdater { Lib = Symbol.intern(null, ns) });
-            RT.var(ns, "system-map").bindRoot(systemMap);
+            RT.var(ns, name).bindRoot(value);
         }
     }
 }

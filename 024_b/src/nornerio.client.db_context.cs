@@ -3,7 +3,7 @@ using clojure.lang;
 /// <summary>
 /// nornerio.client.db-context: the context entries over the system's db that handlers read:
 /// :db-kv (a lookup into the db by a path of keys), the clocks of the last frame and the signed-in
-/// user's token; the frame event keeps the clocks in the db.
+/// user's token; the frame event keeps the clocks in the db, the sign-in event the token.
 /// </summary>
 public static class DbContextBootstrap
 {
@@ -79,6 +79,18 @@ public class KeepFrameTime : AFunction
     public override bool HasArity(int arity) => arity == 2;
 }
 
+/// <summary>
+/// (fn [_ e] {:db-tx [[:db/assoc :token (select-keys e [:username :oauth])]]})
+/// </summary>
+public class KeepToken : AFunction
+{
+    public override object invoke(object ctx, object @event) =>
+        RT.mapUniqueKeys(Keyword.intern(null, "db-tx"), RT.vector(RT.vector(Keyword.intern("db", "assoc"), TokenOfDb.TokenKey,
+            ((IFn)RT.var("clojure.core", "select-keys").getRawRoot()).invoke(@event, RT.vector(Keyword.intern(null, "username"), Keyword.intern(null, "oauth"))))));
+
+    public override bool HasArity(int arity) => arity == 2;
+}
+
 namespace a
 {
     public static class db_context_expr_0
@@ -101,7 +113,7 @@ namespace a
                 Keyword.intern(null, "f-real-time"), fw(new FrameTimeOfDb { TimeType = KeepFrameTime.RealTimeKey }),
                 Keyword.intern(null, "f-game-time"), fw(new FrameTimeOfDb { TimeType = KeepFrameTime.GameTimeKey }),
                 Keyword.intern(null, "f-token"), fw(new TokenOfDb()),
-                Keyword.intern(null, "event-fns"), RT.mapUniqueKeys(Keyword.intern("event-id", "frame"), new KeepFrameTime()))));
+                Keyword.intern(null, "event-fns"), RT.mapUniqueKeys(Keyword.intern("event-id", "frame"), new KeepFrameTime(), Keyword.intern("event-id", "sign-in"), new KeepToken()))));
         }
     }
 }

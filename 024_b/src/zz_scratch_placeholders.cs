@@ -5,10 +5,6 @@ public static class ScratchPlaceholders
     {
         foreach (var ns in new[] { "nornerio.card-game", "nornerio.sync-game", "nornerio.data-sync.sync-source.basic-sse" })
         { var n = ns; clojure.lang.RT.NamespaceInitializers[n] = () => a.client_system_maps_expr.Define(n, clojure.lang.PersistentArrayMap.EMPTY); }
-        foreach (var ns in new[] { "nornerio.data-sync.sync-source.game-sse", "nornerio.data-sync.sync-source.report", "nornerio.data-sync.sync-source.game-server" })
-        { var n = ns; clojure.lang.RT.NamespaceInitializers[n] = () => { a.client_system_maps_expr.Define(n, null); clojure.lang.RT.var(n, "sync-source").bindRoot(clojure.lang.PersistentArrayMap.EMPTY); }; }
-        foreach (var ns in new[] { "nornerio.data-sync.sync-source.game-server-list", "nornerio.data-sync.sync-source.game" })
-        { var n = ns; clojure.lang.RT.NamespaceInitializers[n] = () => { a.client_system_maps_expr.Define(n, null); clojure.lang.RT.var(n, "sync-sources").bindRoot(clojure.lang.PersistentVector.EMPTY); }; }
         clojure.lang.RT.NamespaceInitializers["nornerio.integrated-client.design"] = () => { a.client_system_maps_expr.Define("nornerio.integrated-client.design", null); clojure.lang.RT.var("nornerio.integrated-client.design", "system-maps").bindRoot(clojure.lang.PersistentVector.EMPTY); };
     }
 }

@@ -1,0 +1,100 @@
+using clojure.lang;
+
+/// <summary>
+/// The sync sources the client system joins: each names the server and the request options of the
+/// ops it serves, under the context entry :sync-source/&lt;op name&gt; that nornerio.data-sync
+/// reads. Servers are reached at the :game-server-url of the context: the card-game entry ops at
+/// its /api, the game's own ops at the :server-url the effect carries, the game events at /events.
+/// </summary>
+public static class SyncSourcesBootstrap
+{
+    static Keyword K(string ns, string name) => Keyword.intern(ns, name);
+    static Keyword K(string name) => Keyword.intern(null, name);
+
+    static IPersistentMap PullOp(string opName, params object[] more)
+    {
+        var kvs = new System.Collections.Generic.List<object> { K("pull-api", "op-name"), K("card-game", opName) };
+        kvs.AddRange(more);
+        return RT.mapUniqueKeys(kvs.ToArray());
+    }
+
+    static object Args(params string[] names) => RT.vector(System.Array.ConvertAll(names, n => (object)K(n)));
+
+    static readonly Keyword RecordDecoder = K("record-compressed-clojure");
+
+    /// <summary>(ns nornerio.data-sync.sync-source.game-server): queue, the games the user is in, ready, money changes.</summary>
+    public static void GameServer() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.game-server", "sync-source",
+        SyncSourceOf.PerOp(new SyncSourceOf { Network = K("api"), Path = "/api" }, RT.mapUniqueKeys(
+            K("op-id", "in-games"), PullOp("in-games"),
+            K("op-id", "start-multi-queue"), PullOp("start-multi-queue", K("pull-api", "args"), Args("field-ids")),
+            K("op-id", "ready"), PullOp("ready", K("pull-api", "args"), Args("game-id")),
+            K("op-id", "game-money-changes"), PullOp("game-money-changes", K("pull-api", "args"), Args("game-id"))),
+            K("event-fns"), RT.mapUniqueKeys(K("event-id", "sign-in"), new SyncOnEvent { Effects = RT.vector(RT.mapUniqueKeys(K("op-id"), K("op-id", "in-games"))) })));
+
+    /// <summary>(ns nornerio.data-sync.sync-source.game): the ops of one game, at the game's server.</summary>
+    public static void Game() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.game", "sync-sources",
+        RT.vector(SyncSourceOf.PerOp(new SyncSourceOf { Network = K("api"), Path = "/api", ServerFromEffect = true }, RT.mapUniqueKeys(
+            K("op-id", "advance-game"), PullOp("advance-game", K("pull-api", "args"), Args("game-id", "pos", "sn", "move")),
+            K("op-id", "game-ops"), PullOp("game-ops", K("pull-api", "args"), Args("game-id", "sn"), K("result-decoder"), RecordDecoder),
+            K("op-id", "game-latest"), PullOp("game-latest", K("pull-api", "args"), Args("game-id"), K("result-decoder"), RecordDecoder),
+            K("op-id", "managed"), PullOp("managed", K("pull-api", "args"), Args("game-id", "managed"),
+                K("pull-api", "full-pull"), RT.vector(RT.mapUniqueKeys(Symbol.intern(null, "&?"), RT.vector(K("managed")))))))));
+
+    /// <summary>(ns nornerio.data-sync.sync-source.game-sse): the stream of the user's game events, opened at sign-in.</summary>
+    public static void GameSse() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.game-sse", "sync-source",
+        SyncSourceOf.PerOp(new SyncSourceOf { Network = K("sse"), Path = "/events" }, RT.mapUniqueKeys(
+            K("op-id", "register-game-events"), RT.mapUniqueKeys(K("result-decoder"), RecordDecoder)),
+            K("event-fns"), RT.mapUniqueKeys(K("event-id", "sign-in"), new SyncOnEvent { Effects = RT.vector(RT.mapUniqueKeys(K("op-id"), K("op-id", "register-game-events"))) })));
+
+    /// <summary>(ns nornerio.data-sync.sync-source.report): no op of the client's reports goes through data sync.</summary>
+    public static void Report() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.report", "sync-source", PersistentArrayMap.EMPTY);
+
+    /// <summary>(ns nornerio.data-sync.sync-source.game-server-list): no caller asks for the server list through data sync.</summary>
+    public static void GameServerList() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.game-server-list", "sync-sources", PersistentVector.EMPTY);
+}
+
+/// <summary>
+/// A sync source computed from the context: {:network .. :support-op #{..} :op {op-id options}
+/// :server {:url (str game-server-url path)}}, or, for the ops of a game, :get-server taking the
+/// server (its :server-url) from the effect.
+/// </summary>
+public class SyncSourceOf : AFunction
+{
+    internal static Keyword GameServerUrlKey = Keyword.intern(null, "game-server-url");
+    internal Keyword Network;
+    internal string Path;
+    internal bool ServerFromEffect;
+    internal object Ops;
+
+    /// <summary>The context entries :sync-source/&lt;op name&gt; of every op in ops, each computing this source.</summary>
+    internal static IPersistentMap PerOp(SyncSourceOf source, object ops, params object[] more)
+    {
+        source.Ops = ops;
+        object wrapped = ((IFn)RT.var("robertluo.fun-map.wrapper", "fun-wrapper").getRawRoot()).invoke(source);
+        IPersistentMap entries = RT.mapUniqueKeys(more);
+        for (ISeq s = RT.keys(ops); s != null; s = s.next())
+            entries = entries.assoc(Keyword.intern("sync-source", ((Keyword)s.first()).Name), wrapped);
+        return entries;
+    }
+
+    public override object invoke(object context, object k)
+    {
+        object source = RT.mapUniqueKeys(Keyword.intern(null, "network"), Network, Keyword.intern(null, "op"), Ops,
+            Keyword.intern(null, "support-op"), ((IFn)RT.var("clojure.core", "set").getRawRoot()).invoke(RT.keys(Ops)));
+        return ServerFromEffect
+            ? RT.assoc(source, Keyword.intern(null, "get-server"), new clojure.core.Fn { F2 = (servers, effect) => effect })
+            : RT.assoc(source, Keyword.intern(null, "server"), RT.mapUniqueKeys(Keyword.intern(null, "url"), RT.get(context, GameServerUrlKey) + Path));
+    }
+
+    public override bool HasArity(int arity) => arity == 2;
+}
+
+/// <summary>(fn [_ _] {:data-sync effects}): an event that starts these syncs.</summary>
+public class SyncOnEvent : AFunction
+{
+    internal object Effects;
+
+    public override object invoke(object ctx, object @event) => RT.mapUniqueKeys(Keyword.intern(null, "data-sync"), Effects);
+
+    public override bool HasArity(int arity) => arity == 2;
+}
