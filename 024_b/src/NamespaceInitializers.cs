@@ -60,6 +60,7 @@ public static class NamespaceInitializers
         Add("nornerio.data-sync.effect.protocol", SyncProtocolBootstrap.Initialize);
         Add("nornerio.data-sync.effect", EffectInitializer.Initialize);
         Add("nornerio.data-sync", DataSyncBootstrap.Initialize);
+        Add("nornerio.card-game", CardGameBootstrap.Initialize);
         Add("nornerio.data-sync.sync-source.game-server", SyncSourcesBootstrap.GameServer);
         Add("nornerio.data-sync.sync-source.game", SyncSourcesBootstrap.Game);
         Add("nornerio.data-sync.sync-source.game-sse", SyncSourcesBootstrap.GameSse);

@@ -34,7 +34,7 @@ public class IntegratedClientNamespaceLoader : AFunction
             var libs = new[]
             {
                 "nornerio.loop-frame", "nornerio.client.db-context", "nornerio.hyperlink", "nornerio.perform",
-                "nornerio.card-game", "nornerio.card-game.hyperlink-opener", "nornerio.data-sync",
+                "nornerio.card-game", "nornerio.data-sync",
                 "nornerio.data-sync.sync-source.basic-sse", "nornerio.data-sync.sync-source.game-sse",
                 "nornerio.data-sync.sync-source.report", "nornerio.data-sync.sync-source.game-server",
                 "nornerio.data-sync.sync-source.game-server-list", "nornerio.data-sync.sync-source.game",

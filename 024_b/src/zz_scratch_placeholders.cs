@@ -3,7 +3,7 @@ public static class ScratchPlaceholders
 {
     public static void Register()
     {
-        foreach (var ns in new[] { "nornerio.card-game", "nornerio.sync-game", "nornerio.data-sync.sync-source.basic-sse" })
+        foreach (var ns in new[] { "nornerio.sync-game", "nornerio.data-sync.sync-source.basic-sse" })
         { var n = ns; clojure.lang.RT.NamespaceInitializers[n] = () => a.client_system_maps_expr.Define(n, clojure.lang.PersistentArrayMap.EMPTY); }
         clojure.lang.RT.NamespaceInitializers["nornerio.integrated-client.design"] = () => { a.client_system_maps_expr.Define("nornerio.integrated-client.design", null); clojure.lang.RT.var("nornerio.integrated-client.design", "system-maps").bindRoot(clojure.lang.PersistentVector.EMPTY); };
     }

@@ -44,9 +44,9 @@ namespace IntegratedClient.Tests.ClientSystem
             AssertEdn("{:card/a \"cards/a\"}", DbKv(Clj.Keyword("inner-index")));
 
             // An opened hyperlink's :events run next, in the same dispatch.
-            var advances = Listen("event-id", "advance-game");
-            Dispatch("{:event-id :event-id/open-hyperlink :hyperlink {:hyperlink/type :hyperlink.type/game-advancer :game-id 7 :move [:play [:s3]]}}");
-            AssertEdn("[{:hyperlink/type :hyperlink.type/game-advancer :game-id 7 :move [:play [:s3]] :event-id :event-id/advance-game}]", RT.vector(advances.ToArray()));
+            var stops = Listen("event-id", "stop-timeline");
+            Dispatch("{:event-id :event-id/open-hyperlink :hyperlink {:hyperlink/type :hyperlink.type/timeline-closer :timeline-id :none}}");
+            AssertEdn("[{:hyperlink/type :hyperlink.type/timeline-closer :timeline-id :none :event-id :event-id/stop-timeline}]", RT.vector(stops.ToArray()));
 
             // A listener's returned effects apply like a handler's; disposing stops it.
             var handle = App.CljSystem.ListenEvent(Clj.Keyword("event-id", "nobody-handles"), (ctx, e) => Edn("{:db-tx [[:db/assoc-in [:seen :n] 1]]}"));
