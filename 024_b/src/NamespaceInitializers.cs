@@ -41,6 +41,19 @@ public static class NamespaceInitializers
         Add("nornerio.perform.core", Startup.Initialize);
         Add("nornerio.perform.timeline", TimelineLoader.Initialize);
         Add("nornerio.integrated-client.design.game.game-flow.game-finish", GameFinishBootstrap.Initialize);
+
+        // Prop engine.
+        Add("nornerio.prop.core", PropCoreBootstrap.Initialize);
+        Add("nornerio.prop.db", PropDbBootstrap.Initialize);
+        Add("nornerio.prop.model", PropModelBootstrap.Initialize);
+        Add("nornerio.prop.effect.impl", PropEffectImplBootstrap.Initialize);
+        Add("nornerio.prop.operations", PropOperationsBootstrap.Initialize);
+        Add("nornerio.prop", ExpressionRunner.Initialize);
+
+        // Event-stream apps.
+        Add("nornerio.event.processor", EventProcessorBootstrap.Initialize);
+        Add("nornerio.event.state", EventStateBootstrap.Initialize);
+        Add("nornerio.event", EventBootstrap.Initialize);
     }
 
     static void Add(string ns, Action initializer) => RT.NamespaceInitializers[ns] = initializer;

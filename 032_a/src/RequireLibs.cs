@@ -12,6 +12,21 @@ public RequireLibs() {
 }
 
 /// <summary>
+/// (ns nornerio.prop (:refer-clojure :exclude [send]) (:require ...)): this namespace's send takes
+/// the place of clojure.core's.
+/// </summary>
+public override object invoke() {
+    ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "clojure.core"), ExcludeKeyword, clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "send")));
+    return ((clojure.lang.IFn)RequireVar.getRawRoot()).applyTo(clojure.lang.RT.seq(new object[] {
+        clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "clojure.spec.alpha"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "s")),
+        clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.prop.core"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "core")),
+        clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.prop.db"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "db")),
+        clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.prop.model"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "model")),
+        clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.prop.effect.impl"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "impl")),
+        clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.prop.operations"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "ops")) }));
+}
+
+/// <summary>
 /// Only the zero-argument form is declared, matching a require step that takes no input.
 /// </summary>
 public override bool HasArity(int arity) {

@@ -70,6 +70,16 @@ public ContextMerger() {
 }
 
 /// <summary>
+/// (defn context [sys]): :now (milliseconds since the Unix epoch), a :lucky-num in [0, 1) and a
+/// :uuid-f for new ids, with the db context of sys, then the model context derived from them.
+/// </summary>
+public override object invoke(object sys) {
+    Object now = clojure.lang.Numbers.quotient(DateTime.UtcNow.Ticks - new DateTime(1970, 1, 1, 0, 0, 0, 0).Ticks, 10000L);
+    Object m = ((clojure.lang.IFn)(Object)MapMergeVar.getRawRoot()).invoke(clojure.lang.RT.mapUniqueKeys(NowKeyword, now, LuckyNumKeyword, ((clojure.lang.IFn)(Object)RandVar.getRawRoot()).invoke(), UuidFKeyword, new GuidGenerator()), ((clojure.lang.IFn)(Object)DbContextVar.getRawRoot()).invoke(sys));
+    return ((clojure.lang.IFn)(Object)MergeBackVar.getRawRoot()).invoke(m, ModelContextVar.getRawRoot());
+}
+
+/// <summary>
 /// Takes exactly one argument.
 /// </summary>
 public override bool HasArity(int arity) {
@@ -95,6 +105,21 @@ ExInfoVar = clojure.lang.RT.var("clojure.core", "ex-info");
 SeqPredicateVar = clojure.lang.RT.var("clojure.core", "seq?");
 }
 public EffectValidator() {
+}
+
+/// <summary>
+/// (defn effect [{:effect/keys [type] :as e}]): applies the effect-map entry of the effect's type
+/// to it; a type with no entry is refused with ex-info "invalid effect" {:effect type}.
+/// </summary>
+public override object invoke(object effect) {
+    Object isSeq = ((clojure.lang.IFn)(Object)SeqPredicateVar.getRawRoot()).invoke(effect);
+    Object e = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(Object)SeqVar.getRawRoot()).invoke(effect)) : effect;
+    Object type = clojure.lang.RT.get(e, EffectTypeKeyword);
+    Object f = clojure.lang.RT.get(EffectMapVar.getRawRoot(), type);
+    if (f == null) {
+    throw (Exception)((clojure.lang.IFn)(Object)ExInfoVar.getRawRoot()).invoke("invalid effect", clojure.lang.RT.mapUniqueKeys(EffectKeyword, type));
+    }
+return ((clojure.lang.IFn)f).invoke(e);
 }
 
 public override bool HasArity(int arity) {
@@ -864,6 +889,15 @@ public EffectHandlerMerger() {
 }
 
 /// <summary>
+/// (defn req-handler [sys op-map]): the request handler of sys: its context is sys merged with
+/// (context sys), made anew for each request, its effects go through effect, and it logs to the
+/// :log-handler of sys.
+/// </summary>
+public override object invoke(object sys, object opMap) {
+    return ((clojure.lang.IFn)(Object)MkHandlerVar.getRawRoot()).invoke(clojure.lang.RT.mapUniqueKeys(ContextFnKeyword, new PropertyContextMerger() { SystemState = sys }, EffectFnKeyword, EffectVar.getRawRoot(), OpMapKeyword, opMap, LogHandlerKeyword, clojure.lang.RT.get(sys, LogHandlerKeyword)));
+}
+
+/// <summary>
 /// Takes two arguments.
 /// </summary>
 public override bool HasArity(int arity) {
@@ -896,6 +930,15 @@ LogHandlerKeyword = clojure.lang.Keyword.intern((string)null, "log-handler");
  OpMapVar = clojure.lang.RT.var("nornerio.prop", "op-map");
 }
 public ServerStateSelector() {
+}
+
+/// <summary>
+/// (defn system [config]): a new db, or the config's :db, with the config's :game-servers,
+/// :zone-id and :log-handler, and the :req-handler over op-map.
+/// </summary>
+public override object invoke(object config) {
+    Object sys = ((clojure.lang.IFn)(Object)MergeVar.getRawRoot()).invoke(((clojure.lang.IFn)(Object)SystemVar.getRawRoot()).invoke(), ((clojure.lang.IFn)(Object)SelectKeysVar.getRawRoot()).invoke(config, clojure.lang.RT.vector(DbKeyword, GameServersKeyword, ZoneIdKeyword, LogHandlerKeyword)));
+    return ((clojure.lang.IFn)(Object)MergeVar.getRawRoot()).invoke(sys, clojure.lang.RT.mapUniqueKeys(ReqHandlerKeyword, ((clojure.lang.IFn)(Object)ReqHandlerVar.getRawRoot()).invoke(sys, OpMapVar.getRawRoot())));
 }
 
 /// <summary>
@@ -965,6 +1008,15 @@ public ParamsRequestHandler() {
 /// </summary>
 public override object invoke(object @params) {
     return ((clojure.lang.IFn)(Object)this).invoke(SysVar.deref(), @params);
+}
+
+/// <summary>
+/// The two-argument form runs the request {:params params} through the :req-handler of sys.
+/// </summary>
+public override object invoke(object sys, object @params) {
+    Object isSeq = ((clojure.lang.IFn)(Object)SeqPredicateVar.getRawRoot()).invoke(sys);
+    Object sysMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(Object)SeqVar.getRawRoot()).invoke(sys)) : sys;
+    return ((clojure.lang.IFn)clojure.lang.RT.get(sysMap, ReqHandlerKeyword)).invoke(clojure.lang.RT.mapUniqueKeys(ParamsKeyword, @params));
 }
 public override bool HasArity(int arity) {
     // Both one and two arguments are accepted; every other count is rejected.

@@ -385,7 +385,7 @@ public class ApplyRespFn : AFunction
 	}
 }
 
-public class ApplyEffectsFn : AFunction
+public class OperationsApplyEffectsFn : AFunction
 {
 	internal static clojure.lang.Keyword ResponseKey;
 
@@ -417,26 +417,26 @@ public class ApplyEffectsFn : AFunction
 
 	internal static clojure.lang.Var MergeVar;
 
-	static ApplyEffectsFn()
+	static OperationsApplyEffectsFn()
 	{
-		ApplyEffectsFn.ResponseKey = clojure.lang.Keyword.intern((string)null, "response");
-		ApplyEffectsFn.StartLineKey = clojure.lang.Keyword.intern((string)null, "start-line");
-		ApplyEffectsFn.SourceSpanKey = clojure.lang.Keyword.intern((string)null, "source-span");
-		ApplyEffectsFn.EndColumnKey = clojure.lang.Keyword.intern((string)null, "end-column");
-		ApplyEffectsFn.ColumnKey = clojure.lang.Keyword.intern((string)null, "column");
-		ApplyEffectsFn.LineKey = clojure.lang.Keyword.intern((string)null, "line");
-		ApplyEffectsFn.EndLineKey = clojure.lang.Keyword.intern((string)null, "end-line");
-		ApplyEffectsFn.StartColumnKey = clojure.lang.Keyword.intern((string)null, "start-column");
-		ApplyEffectsFn.ContextKey = clojure.lang.Keyword.intern((string)null, "context");
-		ApplyEffectsFn.ResolveRespVar = RT.@var("nornerio.prop.operations", "resolve-resp");
-		ApplyEffectsFn.SeqVar = RT.@var("clojure.core", "seq");
-		ApplyEffectsFn.UpdateVar = RT.@var("clojure.core", "update");
-		ApplyEffectsFn.ApplyFVar = RT.@var("nornerio.prop.operations", "apply-f");
-		ApplyEffectsFn.SeqPredVar = RT.@var("clojure.core", "seq?");
-		ApplyEffectsFn.MergeVar = RT.@var("clojure.core", "merge");
+		OperationsApplyEffectsFn.ResponseKey = clojure.lang.Keyword.intern((string)null, "response");
+		OperationsApplyEffectsFn.StartLineKey = clojure.lang.Keyword.intern((string)null, "start-line");
+		OperationsApplyEffectsFn.SourceSpanKey = clojure.lang.Keyword.intern((string)null, "source-span");
+		OperationsApplyEffectsFn.EndColumnKey = clojure.lang.Keyword.intern((string)null, "end-column");
+		OperationsApplyEffectsFn.ColumnKey = clojure.lang.Keyword.intern((string)null, "column");
+		OperationsApplyEffectsFn.LineKey = clojure.lang.Keyword.intern((string)null, "line");
+		OperationsApplyEffectsFn.EndLineKey = clojure.lang.Keyword.intern((string)null, "end-line");
+		OperationsApplyEffectsFn.StartColumnKey = clojure.lang.Keyword.intern((string)null, "start-column");
+		OperationsApplyEffectsFn.ContextKey = clojure.lang.Keyword.intern((string)null, "context");
+		OperationsApplyEffectsFn.ResolveRespVar = RT.@var("nornerio.prop.operations", "resolve-resp");
+		OperationsApplyEffectsFn.SeqVar = RT.@var("clojure.core", "seq");
+		OperationsApplyEffectsFn.UpdateVar = RT.@var("clojure.core", "update");
+		OperationsApplyEffectsFn.ApplyFVar = RT.@var("nornerio.prop.operations", "apply-f");
+		OperationsApplyEffectsFn.SeqPredVar = RT.@var("clojure.core", "seq?");
+		OperationsApplyEffectsFn.MergeVar = RT.@var("clojure.core", "merge");
 	}
 
-	public ApplyEffectsFn()
+	public OperationsApplyEffectsFn()
 	{
 	}
 
@@ -448,17 +448,17 @@ public class ApplyEffectsFn : AFunction
 	public override object invoke(object request, object f)
 	{
 		object arg = request;
-		object isSeq = ((IFn)ApplyEffectsFn.SeqPredVar.getRawRoot()).invoke(arg);
+		object isSeq = ((IFn)OperationsApplyEffectsFn.SeqPredVar.getRawRoot()).invoke(arg);
 		// As elsewhere here, a seq request is turned into a hash map so :context can be read.
-		object map = ((!(isSeq is bool ? (bool)isSeq : isSeq != null)) ? arg : PersistentHashMap.create((ISeq)((IFn)ApplyEffectsFn.SeqVar.getRawRoot()).invoke((ISeq)arg)));
+		object map = ((!(isSeq is bool ? (bool)isSeq : isSeq != null)) ? arg : PersistentHashMap.create((ISeq)((IFn)OperationsApplyEffectsFn.SeqVar.getRawRoot()).invoke((ISeq)arg)));
 		object req = map;
-		object context = RT.get(map, (object)ApplyEffectsFn.ContextKey);
-		return ((IFn)ApplyEffectsFn.UpdateVar.getRawRoot()).invoke(req, ApplyEffectsFn.ResponseKey, ((IObj)new ApplyRespFn()
+		object context = RT.get(map, (object)OperationsApplyEffectsFn.ContextKey);
+		return ((IFn)OperationsApplyEffectsFn.UpdateVar.getRawRoot()).invoke(req, OperationsApplyEffectsFn.ResponseKey, ((IObj)new ApplyRespFn()
 		{
 			// The merge happens once, when this update runs, so keys from f override same-named
 			// keys of the request context; if both are nil, merge yields nil.
-			context = ((IFn)ApplyEffectsFn.MergeVar.getRawRoot()).invoke(context, ((IFn)f).invoke())
-		}).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new object[] { ApplyEffectsFn.LineKey, (object)322, ApplyEffectsFn.ColumnKey, (object)28, ApplyEffectsFn.SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new object[] { ApplyEffectsFn.StartLineKey, (object)322, ApplyEffectsFn.StartColumnKey, (object)28, ApplyEffectsFn.EndLineKey, (object)322, ApplyEffectsFn.EndColumnKey, (object)79 }) })));
+			context = ((IFn)OperationsApplyEffectsFn.MergeVar.getRawRoot()).invoke(context, ((IFn)f).invoke())
+		}).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new object[] { OperationsApplyEffectsFn.LineKey, (object)322, OperationsApplyEffectsFn.ColumnKey, (object)28, OperationsApplyEffectsFn.SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new object[] { OperationsApplyEffectsFn.StartLineKey, (object)322, OperationsApplyEffectsFn.StartColumnKey, (object)28, OperationsApplyEffectsFn.EndLineKey, (object)322, OperationsApplyEffectsFn.EndColumnKey, (object)79 }) })));
 	}
 
 	public override bool HasArity(int arity)
@@ -550,6 +550,37 @@ public class PullMatcher : AFunction
 
 	public PullMatcher()
 	{
+	}
+
+	/// <summary>
+	/// Adds one pattern element to acc: a key (keyword or string) takes that entry of data; a map
+	/// {k pattern} takes each k that data holds, pulled with its pattern (element by element when
+	/// the value is sequential). Any other element adds nothing.
+	/// </summary>
+	public override object invoke(object acc, object p)
+	{
+		object isKey = ((IFn)PullMatcher.KeywordPredVar.getRawRoot()).invoke(p);
+		if ((isKey is bool ? (bool)isKey : isKey != null) || (bool)((IFn)PullMatcher.StringPredVar.getRawRoot()).invoke(p))
+		{
+			return ((IFn)PullMatcher.MergeVar.getRawRoot()).invoke(acc, ((IFn)PullMatcher.SelectKeysVar.getRawRoot()).invoke(this.data, RT.vector(p)));
+		}
+		if (!(bool)((IFn)PullMatcher.MapPredVar.getRawRoot()).invoke(p))
+		{
+			return acc;
+		}
+		for (ISeq s = RT.seq(p); s != null; s = s.next())
+		{
+			object k = ((IFn)PullMatcher.NthVar.getRawRoot()).invoke(s.first(), 0L);
+			if ((bool)((IFn)PullMatcher.ContainsVar.getRawRoot()).invoke(this.data, k))
+			{
+				acc = ((IFn)PullMatcher.MergeVar.getRawRoot()).invoke(acc, RT.mapUniqueKeys(k, ((IFn)PullMatcher.ApplyFVar.getRawRoot()).invoke(new PullWithValue()
+				{
+					pull = this.pull,
+					Value = ((IFn)PullMatcher.NthVar.getRawRoot()).invoke(s.first(), 1L)
+				}, RT.get(this.data, k))));
+			}
+		}
+		return acc;
 	}
 
 	public override bool HasArity(int arity)
@@ -789,6 +820,23 @@ public class PullParamsNormalizer : AFunction
 
 	public PullParamsNormalizer()
 	{
+	}
+
+	/// <summary>
+	/// With a vector under [:params :op/pull], pulls the response (each of its elements when it is
+	/// sequential) with that pattern; any other request is returned as it is.
+	/// </summary>
+	public override object invoke(object req)
+	{
+		object pattern = ((IFn)PullParamsNormalizer.GetInVar.getRawRoot()).invoke(req, RT.vector(PullParamsNormalizer.ParamsKey, PullParamsNormalizer.PullOpKey));
+		if (!(bool)((IFn)PullParamsNormalizer.VectorPredVar.getRawRoot()).invoke(pattern))
+		{
+			return req;
+		}
+		return ((IFn)PullParamsNormalizer.UpdateVar.getRawRoot()).invoke(req, PullParamsNormalizer.ResponseKey, new ApplyPullFn()
+		{
+			pattern = pattern
+		});
 	}
 
 	public override bool HasArity(int arity)
@@ -1126,6 +1174,27 @@ public class BatchOpsHandler : AFunction
 
 	public BatchOpsHandler()
 	{
+	}
+
+	/// <summary>
+	/// The request handler mk-handler makes: a request whose [:params :op/name] is :op/batch runs
+	/// each of its :batch/ops (merged over its params) through common-handler with a context made
+	/// for it, in order, and gives the vector of their responses; any other request runs once.
+	/// Handler holds the options' context fn.
+	/// </summary>
+	public override object invoke(object req)
+	{
+		IFn handler = (IFn)((IFn)BatchOpsHandler.PartialVar.getRawRoot()).invoke(BatchOpsHandler.CommonHandlerVar.getRawRoot(), this.opts);
+		if (!Util.equiv(BatchOpsHandler.OpBatchKey, ((IFn)BatchOpsHandler.GetInVar.getRawRoot()).invoke(req, RT.vector(BatchOpsHandler.ParamsKey, BatchOpsHandler.OpNameKey))))
+		{
+			return handler.invoke(((IFn)BatchOpsHandler.WithContextVar.getRawRoot()).invoke(req, this.Handler));
+		}
+		return ((IFn)BatchOpsHandler.MapvVar.getRawRoot()).invoke(new ParamsContextUpdater()
+		{
+			Inner = handler,
+			req = req,
+			Context = this.Handler
+		}, ((IFn)BatchOpsHandler.GetInVar.getRawRoot()).invoke(req, RT.vector(BatchOpsHandler.ParamsKey, BatchOpsHandler.BatchOpsKey)));
 	}
 
 	public override bool HasArity(int arity)
