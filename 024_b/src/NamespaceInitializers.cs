@@ -71,6 +71,19 @@ public static class NamespaceInitializers
         // Design: the seat / view-index mapping of the shown game.
         Add("nornerio.integrated-client.design.game.position", PositionBootstrap.Initialize);
         ScratchPlaceholders.Register();
+
+        // Prop engine.
+        Add("nornerio.prop.core", PropCoreBootstrap.Initialize);
+        Add("nornerio.prop.db", PropDbBootstrap.Initialize);
+        Add("nornerio.prop.model", PropModelBootstrap.Initialize);
+        Add("nornerio.prop.effect.impl", PropEffectImplBootstrap.Initialize);
+        Add("nornerio.prop.operations", PropOperationsBootstrap.Initialize);
+        Add("nornerio.prop", ExpressionRunner.Initialize);
+
+        // Event-stream apps.
+        Add("nornerio.event.processor", EventProcessorBootstrap.Initialize);
+        Add("nornerio.event.state", EventStateBootstrap.Initialize);
+        Add("nornerio.event", EventBootstrap.Initialize);
     }
 
     static void Add(string ns, Action initializer) => RT.NamespaceInitializers[ns] = initializer;
