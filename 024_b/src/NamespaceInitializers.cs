@@ -37,6 +37,11 @@ public static class NamespaceInitializers
         Add("norsavel.meta-game.score.core", ScoreCoreBootstrap.Initialize);
         Add("norsavel.meta-game.core", GameBootstrap.Initialize);
 
+        // Game sync: games and records to text and back.
+        Add("nornerio.sync-game.utils", SyncGameUtilsInitializer.Initialize);
+        Add("nornerio.sync-game.impl", SyncGameImplInitializer.Initialize);
+        Add("nornerio.sync-game", GameSyncInitializer.Initialize);
+
         // Client, perform and data-sync.
         Add("nornerio.perform.core", Startup.Initialize);
         Add("nornerio.perform.timeline", TimelineLoader.Initialize);

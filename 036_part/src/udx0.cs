@@ -12,6 +12,16 @@ public class SyncGameNamespaceLoader : clojure.lang.AFunction {
     }
     public SyncGameNamespaceLoader() {
     }
+    public override object invoke() {
+        clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)clojure.lang.PersistentArrayMap.EMPTY);
+        try {
+            ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
+            return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke((object)clojure.lang.RT.vector((object)clojure.lang.Symbol.intern((string)null, "clojure.walk")), (object)clojure.lang.RT.vector((object)clojure.lang.Symbol.intern((string)null, "clojure.edn")), (object)clojure.lang.RT.vector((object)clojure.lang.Symbol.intern((string)null, "nornerio.sync-game.impl")), (object)clojure.lang.RT.vector((object)clojure.lang.Symbol.intern((string)null, "nornerio.sync-game.utils")));
+        }
+        finally {
+            clojure.lang.Var.popThreadBindings();
+        }
+    }
     /// <summary>
     /// Reports arity zero only, so callers probing arities see that no arguments are accepted.
     /// </summary>
@@ -36,6 +46,9 @@ public class SyncGameRefUpdater : clojure.lang.AFunction {
         DerefVar = clojure.lang.RT.var("clojure.core", "deref");
     }
     public SyncGameRefUpdater() {
+    }
+    public override object invoke() {
+        return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), (object)clojure.lang.Symbol.intern((string)null, "nornerio.sync-game"));
     }
     public override bool HasArity(int x) {
         if (x != 0) {
@@ -98,6 +111,9 @@ public class DatafyWalker : clojure.lang.AFunction {
         PrewalkVar = clojure.lang.RT.var("clojure.walk", "prewalk");
     }
     public DatafyWalker() {
+    }
+    public override object invoke(object obj) {
+        return ((clojure.lang.IFn)(object)PrewalkVar.getRawRoot()).invoke((object)new DatafyIfRecord(), obj);
     }
     public override bool HasArity(int x) {
         if (x != 1) {
@@ -166,6 +182,9 @@ public class RecordDatafier : clojure.lang.AFunction {
     }
     public RecordDatafier() {
     }
+    public override object invoke(object edn) {
+        return ((clojure.lang.IFn)(object)PrewalkVar.getRawRoot()).invoke((object)new DataAndMetaToRecord(), edn);
+    }
     public override bool HasArity(int x) {
         if (x != 1) {
             return false;
@@ -193,6 +212,11 @@ public class MetaSelector : clojure.lang.AFunction {
         SelectKeysVar = clojure.lang.RT.var("clojure.core", "select-keys");
     }
     public MetaSelector() {
+    }
+    public override object invoke(object x) {
+        object meta = ((clojure.lang.IFn)(object)MetaVar.getRawRoot()).invoke(x);
+        object recordClass = ((clojure.lang.IFn)(object)ClassKey).invoke(meta);
+        return (recordClass is bool ? (bool)recordClass : recordClass != null) ? (object)clojure.lang.RT.mapUniqueKeys((object)DataKey, x, (object)MetaKey, (object)((clojure.lang.IFn)(object)SelectKeysVar.getRawRoot()).invoke(meta, (object)clojure.lang.RT.vector((object)CtorKey, (object)ClassKey))) : x;
     }
     public override bool HasArity(int x) {
         if (x != 1) {
@@ -246,6 +270,10 @@ public class EdnCompressor : clojure.lang.AFunction {
         // The one-argument form passes true as the second argument, so compression is on unless a
         // caller asks otherwise.
         return ((clojure.lang.IFn)(object)this).invoke(edn, (object)Magic.Constants.True);
+    }
+    public override object invoke(object edn, object compress) {
+        string text = (string)((clojure.lang.IFn)(object)StrVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)PostwalkVar.getRawRoot()).invoke((object)new MetaSelector(), edn));
+        return (compress is bool ? (bool)compress : compress != null) ? ((clojure.lang.IFn)(object)CompressStrVar.getRawRoot()).invoke((object)text) : (object)text;
     }
     public override bool HasArity(int x) {
         // Accepts one or two arguments; the second is the flag that the one-argument form fills
@@ -324,6 +352,11 @@ public class EdnDecompressor : clojure.lang.AFunction {
         DataOfRecordPredicateVar = clojure.lang.RT.var("nornerio.sync-game.impl", "data-of-record?");
     }
     public EdnDecompressor() {
+    }
+    public override object invoke(object @string) {
+        object isCompressed = ((clojure.lang.IFn)(object)CompressedStringPredicateVar.getRawRoot()).invoke(@string);
+        object text = (isCompressed is bool ? (bool)isCompressed : isCompressed != null) ? ((clojure.lang.IFn)(object)UncompressStrVar.getRawRoot()).invoke(@string) : @string;
+        return ((clojure.lang.IFn)(object)PostwalkVar.getRawRoot()).invoke((object)new RecordDataRestorer(), (object)((clojure.lang.IFn)(object)ReadStringVar.getRawRoot()).invoke(text));
     }
     public override bool HasArity(int x) {
         if (x != 1) {
@@ -434,6 +467,9 @@ public class ObjectStringWalker : clojure.lang.AFunction {
     }
     public ObjectStringWalker() {
     }
+    public override object invoke(object form) {
+        return ((clojure.lang.IFn)(object)PrewalkVar.getRawRoot()).invoke((object)new ObjectStringifier(), form);
+    }
     public override bool HasArity(int x) {
         if (x != 1) {
             return false;
@@ -492,6 +528,9 @@ public class StringObjectWalker : clojure.lang.AFunction {
         PrewalkVar = clojure.lang.RT.var("clojure.walk", "prewalk");
     }
     public StringObjectWalker() {
+    }
+    public override object invoke(object form) {
+        return ((clojure.lang.IFn)(object)PrewalkVar.getRawRoot()).invoke((object)new StringToObjectIfCompressed(), form);
     }
     public override bool HasArity(int x) {
         if (x != 1) {

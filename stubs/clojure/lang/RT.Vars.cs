@@ -22,6 +22,7 @@ namespace clojure.lang
             clojure.core.Set.Bind();
             clojure.core.Walk.Bind();
             clojure.core.Edn.Bind();
+            clojure.core.Datafy.Bind();
             clojure.core.Spec.Bind();
             clojure.core.Generators.Bind();
             robertluo.fun_map.FunMapLib.Bind();

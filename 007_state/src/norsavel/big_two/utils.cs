@@ -13,12 +13,12 @@ public static class BigTwoUtilsInitializer
 }
 
 /// <summary>
-/// (datafy x): the data of a record (its datafy, a map with :ctor metadata naming how to rebuild
-/// it); any other value as it is.
+/// (datafy x): the data of a record by clojure.datafy/datafy (its datafy, a map with :ctor metadata
+/// naming how to rebuild it, and the record's class as :clojure.datafy/class); any other value as it is.
 /// </summary>
 public class BigTwoDatafy : AFunction
 {
-    public override object invoke(object x) => x is clojure.core.protocols.Datafiable d ? d.datafy() : x;
+    public override object invoke(object x) => ((IFn)RT.var("clojure.datafy", "datafy").getRawRoot()).invoke(x);
 
     public override bool HasArity(int n) => n == 1;
 }

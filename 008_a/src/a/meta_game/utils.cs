@@ -2,8 +2,9 @@ using System;
 using clojure.lang;
 
 /// <summary>
-/// datafy of norsavel.meta-game.utils: a Datafiable value (a game record) becomes its data, any
-/// other value is returned as it is, so it can be walked over nested properties.
+/// datafy of norsavel.meta-game.utils: clojure.datafy/datafy, so a Datafiable value (a game record)
+/// becomes its data, marked with its class as :clojure.datafy/class, and any other value is returned
+/// as it is, so it can be walked over nested properties.
 /// </summary>
 public class MetaGameDatafyFunction : AFunction
 {
@@ -11,7 +12,7 @@ public class MetaGameDatafyFunction : AFunction
 
     public override object invoke(object x)
     {
-        return x is clojure.core.protocols.Datafiable d ? d.datafy() : x;
+        return ((IFn)RT.var("clojure.datafy", "datafy").getRawRoot()).invoke(x);
     }
 
     public override bool HasArity(int arity)
