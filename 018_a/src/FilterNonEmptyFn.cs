@@ -20,6 +20,13 @@ public class FilterNonEmptyFn : AFunction
   public FilterNonEmptyFn()
   {
   }
+  public override object invoke(object
+  entry)
+  {
+    // (fn [[_ v]] (some? v)): a map entry is kept when its value is there; false counts as there.
+    object v = ((IFn)(object)NthVar.getRawRoot()).invoke((object)entry, (object)1, (object)null);
+    return ((IFn)(object)SomePredicateVar.getRawRoot()).invoke((object)v);
+  }
   public override bool HasArity(int f)
   {
     if (f != 1)

@@ -88,6 +88,37 @@ public class ReceiveDirectEventFn : AFunction
   public ReceiveDirectEventFn()
   {
   }
+  public override object invoke(object
+  context, object evt)
+  {
+    object arg = evt;
+    object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke((object)arg);
+    object options = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)arg)) : arg;
+    object raw_event = ((IFn)(object)ReadStringVar.getRawRoot()).invoke(RT.get((object)options, (object)RawStrKey));
+    object sync = RT.get((object)raw_event, (object)EventSyncKey);
+    // An event that names none of the :event/sync modes is a legacy one, taken whole by the C#
+    // side through the :new-legacy-sse-event effect.
+    if (!(Util.equiv(sync, (object)SyncKey) || Util.equiv(sync, (object)ReportKey) || Util.equiv(sync, (object)EnsureKey)))
+    {
+      return (APersistentMap)(object)RT.mapUniqueKeys(new object[]{
+      NewLegacySseEventKey, raw_event});
+    }
+    object data_sync = ((IFn)(object)EffectAsDataSyncVar.getRawRoot()).invoke(context, raw_event);
+    // :ensure has the data of the event's hyperlinks synced first (:sync-hyperlink); the
+    // :hyperlink-synced event then brings back this :raw-event and opens them. The other modes
+    // open them at once.
+    object hyperlinks = Util.equiv(sync, (object)EnsureKey) ? (APersistentMap)(object)RT.mapUniqueKeys(new object[]{
+    SyncHyperlinkKey, RT.mapUniqueKeys(new object[]{
+    RawEventKey, raw_event})}) : ((IFn)(object)OpenWhenReceivedVar.getRawRoot()).invoke(raw_event);
+    // :report also reports the receipt as an :action/receive-direct-event action with the
+    // event's statistics keys that it has, or nil when it has none of them.
+    object report = Util.equiv(sync, (object)ReportKey) ? (APersistentMap)(object)RT.mapUniqueKeys(new object[]{
+    ReportKey, RT.mapUniqueKeys(new object[]{
+    TypeKey, ReceiveDirectEventKey,
+    EventKey, ((IFn)(object)NotEmptyVar.getRawRoot()).invoke(((IFn)(object)IntoVar.getRawRoot()).invoke((object)PersistentArrayMap.EMPTY, ((IFn)(object)FilterVar.getRawRoot()).invoke((object)new FilterNonEmptyFn(), (object)RT.mapUniqueKeys(new object[]{
+    StatisticIdKey, RT.get(raw_event, StatisticIdKey), FromKey, RT.get(raw_event, FromKey), VersionKey, RT.get(raw_event, VersionKey), LocationKey, RT.get(raw_event, LocationKey)}))))})}) : null;
+    return ((IFn)(object)MergeVar.getRawRoot()).invoke(data_sync, hyperlinks, report);
+  }
   public override bool HasArity(int f)
   {
     if (f != 2)

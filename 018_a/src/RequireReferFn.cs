@@ -15,6 +15,19 @@ public class RequireReferFn : AFunction
   public RequireReferFn()
   {
   }
+  public override object invoke()
+  {
+    Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+    try
+    {
+      ((IFn)(object)ReferFn.getRawRoot()).invoke((object)Symbol.intern((string)null, "clojure.core"));
+      return ((IFn)(object)RequireFn.getRawRoot()).invoke((object)RT.vector(Symbol.intern((string)null, "clojure.edn"), Keyword.intern((string)null, "as"), Symbol.intern((string)null, "edn")));
+    }
+    finally
+    {
+      Var.popThreadBindings();
+    }
+  }
   public override bool HasArity(int f)
   {
     if (f != 0)

@@ -57,6 +57,9 @@ public static class NamespaceInitializers
         Add("nornerio.integrated-client.legacy-game", ClientSystemMapsBootstrap.LegacyGame);
         Add("nornerio.dynamic-ui", ClientSystemMapsBootstrap.DynamicUi);
         Add("nornerio.integrated-client", ClientStartup.Initialize);
+
+        // Data sync: the directly delivered SSE events.
+        Add("nornerio.data-sync.sync-source.basic-sse", SyncSourceBootstrap.Initialize);
         ScratchPlaceholders.Register();
     }
 

@@ -3,7 +3,7 @@ public static class ScratchPlaceholders
 {
     public static void Register()
     {
-        foreach (var ns in new[] { "nornerio.card-game", "nornerio.data-sync", "nornerio.data-sync.sync-source.basic-sse" })
+        foreach (var ns in new[] { "nornerio.card-game", "nornerio.data-sync" })
         { var n = ns; clojure.lang.RT.NamespaceInitializers[n] = () => a.client_system_maps_expr.Define(n, clojure.lang.PersistentArrayMap.EMPTY); }
         foreach (var ns in new[] { "nornerio.data-sync.sync-source.game-sse", "nornerio.data-sync.sync-source.report", "nornerio.data-sync.sync-source.game-server" })
         { var n = ns; clojure.lang.RT.NamespaceInitializers[n] = () => { a.client_system_maps_expr.Define(n, null); clojure.lang.RT.var(n, "sync-source").bindRoot(clojure.lang.PersistentArrayMap.EMPTY); }; }

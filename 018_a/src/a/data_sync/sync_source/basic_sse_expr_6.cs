@@ -1,0 +1,18 @@
+using clojure.lang;
+
+namespace a.data_sync.sync_source {
+    public static class basic_sse_expr_6 
+    {
+        /// <summary>
+        /// (def hyperlink-synced ...): opens the hyperlinks of the :raw-event whose data was synced.
+        /// </summary>
+        public static void eval() 
+        {
+            Var var = RT.var("nornerio.data-sync.sync-source.basic-sse", "hyperlink-synced");
+            ((Var)var).bindRoot((object)new OpenWhenReceivedFn());
+            ((Var)var).setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new object[]
+            {
+            Keyword.intern((string)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/data-sync-master/src/nornerio/data_sync/sync_source/basic_sse.clj"}));
+        }
+    }
+}
