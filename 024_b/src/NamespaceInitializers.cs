@@ -75,6 +75,9 @@ public static class NamespaceInitializers
 
         // Design: the seat / view-index mapping of the shown game.
         Add("nornerio.integrated-client.design.game.position", PositionBootstrap.Initialize);
+
+        // Data sync: the directly delivered SSE events.
+        Add("nornerio.data-sync.sync-source.basic-sse", SyncSourceBootstrap.Initialize);
         ScratchPlaceholders.Register();
 
         // Prop engine.

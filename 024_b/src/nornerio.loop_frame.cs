@@ -118,7 +118,8 @@ public class ApplyTxFn : AFunction
 /// <summary>
 /// (defn apply-effects! [system effects]): writes :db-tx to the db, runs the effect fn of every
 /// other key that has one and applies what it returns, then queues :events and an
-/// :event-id/open-hyperlink event for :hyperlink and for each of :hyperlinks.
+/// :event-id/open-hyperlink event for :hyperlink (one, or each of a seq of them) and for each of
+/// :hyperlinks.
 /// </summary>
 public class ApplyEffectsFn : AFunction
 {
@@ -149,9 +150,8 @@ public class ApplyEffectsFn : AFunction
         for (ISeq s = RT.seq(RT.get(effects, EventsKey)); s != null; s = s.next())
             queue.swap((IFn)RT.var("clojure.core", "conj").getRawRoot(), s.first());
         object hyperlink = RT.get(effects, HyperlinkKey);
-        if (hyperlink != null)
-            queue.swap((IFn)RT.var("clojure.core", "conj").getRawRoot(), RT.mapUniqueKeys(EventIdKey, OpenHyperlinkKey, HyperlinkKey, hyperlink));
-        for (ISeq s = RT.seq(RT.get(effects, HyperlinksKey)); s != null; s = s.next())
+        object hyperlinks = ((IFn)RT.var("clojure.core", "concat").getRawRoot()).invoke(hyperlink is IPersistentMap ? RT.list(hyperlink) : hyperlink, RT.get(effects, HyperlinksKey));
+        for (ISeq s = RT.seq(hyperlinks); s != null; s = s.next())
             queue.swap((IFn)RT.var("clojure.core", "conj").getRawRoot(), RT.mapUniqueKeys(EventIdKey, OpenHyperlinkKey, HyperlinkKey, s.first()));
         return null;
     }
