@@ -3,8 +3,8 @@ using clojure.lang;
 /// <summary>
 /// The sync sources the client system joins: each names the server and the request options of the
 /// ops it serves, under the context entry :sync-source/&lt;op name&gt; that nornerio.data-sync
-/// reads. Servers are reached at the :game-server-url of the context: the card-game entry ops at
-/// its /api, the game's own ops at the :server-url the effect carries, the game events at /events.
+/// reads. The card-game entry ops go to the game server's /api, the game's own ops to the
+/// :server-url the effect carries, the game events stream is read from /events.
 /// </summary>
 public static class SyncSourcesBootstrap
 {
@@ -22,9 +22,11 @@ public static class SyncSourcesBootstrap
 
     static readonly Keyword RecordDecoder = K("record-compressed-clojure");
 
+    const string GameServerUrl = "https://game.example";
+
     /// <summary>(ns nornerio.data-sync.sync-source.game-server): queue, the games the user is in, ready, money changes.</summary>
     public static void GameServer() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.game-server", "sync-source",
-        SyncSourceOf.PerOp(new SyncSourceOf { Network = K("api"), Path = "/api" }, RT.mapUniqueKeys(
+        SyncSourceOf.PerOp(new SyncSourceOf { Network = K("api"), Url = GameServerUrl + "/api" }, RT.mapUniqueKeys(
             K("op-id", "in-games"), PullOp("in-games"),
             K("op-id", "start-multi-queue"), PullOp("start-multi-queue", K("pull-api", "args"), Args("field-ids")),
             K("op-id", "ready"), PullOp("ready", K("pull-api", "args"), Args("game-id")),
@@ -33,7 +35,7 @@ public static class SyncSourcesBootstrap
 
     /// <summary>(ns nornerio.data-sync.sync-source.game): the ops of one game, at the game's server.</summary>
     public static void Game() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.game", "sync-sources",
-        RT.vector(SyncSourceOf.PerOp(new SyncSourceOf { Network = K("api"), Path = "/api", ServerFromEffect = true }, RT.mapUniqueKeys(
+        RT.vector(SyncSourceOf.PerOp(new SyncSourceOf { Network = K("api"), ServerFromEffect = true }, RT.mapUniqueKeys(
             K("op-id", "advance-game"), PullOp("advance-game", K("pull-api", "args"), Args("game-id", "pos", "sn", "move")),
             K("op-id", "game-ops"), PullOp("game-ops", K("pull-api", "args"), Args("game-id", "sn"), K("result-decoder"), RecordDecoder),
             K("op-id", "game-latest"), PullOp("game-latest", K("pull-api", "args"), Args("game-id"), K("result-decoder"), RecordDecoder),
@@ -42,7 +44,7 @@ public static class SyncSourcesBootstrap
 
     /// <summary>(ns nornerio.data-sync.sync-source.game-sse): the stream of the user's game events, opened at sign-in.</summary>
     public static void GameSse() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.game-sse", "sync-source",
-        SyncSourceOf.PerOp(new SyncSourceOf { Network = K("sse"), Path = "/events" }, RT.mapUniqueKeys(
+        SyncSourceOf.PerOp(new SyncSourceOf { Network = K("sse"), Url = GameServerUrl + "/events" }, RT.mapUniqueKeys(
             K("op-id", "register-game-events"), RT.mapUniqueKeys(K("result-decoder"), RecordDecoder)),
             K("event-fns"), RT.mapUniqueKeys(K("event-id", "sign-in"), new SyncOnEvent { Effects = RT.vector(RT.mapUniqueKeys(K("op-id"), K("op-id", "register-game-events"))) })));
 
@@ -54,39 +56,28 @@ public static class SyncSourcesBootstrap
 }
 
 /// <summary>
-/// A sync source computed from the context: {:network .. :support-op #{..} :op {op-id options}
-/// :server {:url (str game-server-url path)}}, or, for the ops of a game, :get-server taking the
-/// server (its :server-url) from the effect.
+/// A sync source: {:network .. :support-op #{..} :op {op-id options} :server {:url ..}}, or, for
+/// the ops of a game, :get-server taking the server (its :server-url) from the effect.
 /// </summary>
-public class SyncSourceOf : AFunction
+public class SyncSourceOf
 {
-    internal static Keyword GameServerUrlKey = Keyword.intern(null, "game-server-url");
     internal Keyword Network;
-    internal string Path;
+    internal string Url;
     internal bool ServerFromEffect;
-    internal object Ops;
 
-    /// <summary>The context entries :sync-source/&lt;op name&gt; of every op in ops, each computing this source.</summary>
-    internal static IPersistentMap PerOp(SyncSourceOf source, object ops, params object[] more)
+    /// <summary>The context entries :sync-source/&lt;op name&gt; of every op in ops, each holding this source.</summary>
+    internal static IPersistentMap PerOp(SyncSourceOf of, object ops, params object[] more)
     {
-        source.Ops = ops;
-        object wrapped = ((IFn)RT.var("robertluo.fun-map.wrapper", "fun-wrapper").getRawRoot()).invoke(source);
+        object source = RT.mapUniqueKeys(Keyword.intern(null, "network"), of.Network, Keyword.intern(null, "op"), ops,
+            Keyword.intern(null, "support-op"), ((IFn)RT.var("clojure.core", "set").getRawRoot()).invoke(RT.keys(ops)));
+        source = of.ServerFromEffect
+            ? RT.assoc(source, Keyword.intern(null, "get-server"), new clojure.core.Fn { F2 = (servers, effect) => effect })
+            : RT.assoc(source, Keyword.intern(null, "server"), RT.mapUniqueKeys(Keyword.intern(null, "url"), of.Url));
         IPersistentMap entries = RT.mapUniqueKeys(more);
         for (ISeq s = RT.keys(ops); s != null; s = s.next())
-            entries = entries.assoc(Keyword.intern("sync-source", ((Keyword)s.first()).Name), wrapped);
+            entries = entries.assoc(Keyword.intern("sync-source", ((Keyword)s.first()).Name), source);
         return entries;
     }
-
-    public override object invoke(object context, object k)
-    {
-        object source = RT.mapUniqueKeys(Keyword.intern(null, "network"), Network, Keyword.intern(null, "op"), Ops,
-            Keyword.intern(null, "support-op"), ((IFn)RT.var("clojure.core", "set").getRawRoot()).invoke(RT.keys(Ops)));
-        return ServerFromEffect
-            ? RT.assoc(source, Keyword.intern(null, "get-server"), new clojure.core.Fn { F2 = (servers, effect) => effect })
-            : RT.assoc(source, Keyword.intern(null, "server"), RT.mapUniqueKeys(Keyword.intern(null, "url"), RT.get(context, GameServerUrlKey) + Path));
-    }
-
-    public override bool HasArity(int arity) => arity == 2;
 }
 
 /// <summary>(fn [_ _] {:data-sync effects}): an event that starts these syncs.</summary>
