@@ -8,7 +8,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        bool activeSelfFlag = true;
+        internal bool activeSelfFlag = true;
 
         public GameObject() : this("New Game Object") { }
 
@@ -26,7 +26,7 @@ namespace UnityEngine
             foreach (var t in components) AddComponent(t);
         }
 
-        public Transform transform { get; }
+        public Transform transform { get; private set; }
 
         public GameObject gameObject => this;
 
@@ -43,12 +43,33 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
+        /// <summary>Adds the component and those its RequireComponent attributes name; a RectTransform takes the
+        /// place of the object's Transform, as in Unity.</summary>
         public Component AddComponent(Type type)
         {
+            var c = AttachComponent(type);
+            StandInPlayer.ComponentAdded(c);
+            return c;
+        }
+
+        /// <summary>Adds the component without the lifecycle calls (for Instantiate, which makes them after the
+        /// fields are copied).</summary>
+        internal Component AttachComponent(Type type)
+        {
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var t in new[] { r.m_Type0, r.m_Type1 })
+                    if (t != null && GetComponent(t) == null) AttachComponent(t);
+            if (type == typeof(RectTransform) && transform is RectTransform) return transform;
             var c = (Component)Activator.CreateInstance(type, true);
             c.attachedTo = this;
+            if (c is RectTransform rt)
+            {
+                transform.MoveTo(rt);
+                components[components.IndexOf(transform)] = rt;
+                transform = rt;
+                return rt;
+            }
             components.Add(c);
-            StandInPlayer.ComponentAdded(c);
             return c;
         }
 

@@ -6,7 +6,7 @@ namespace UnityEngine
     public class Object
     {
         static int nextId;
-        readonly int instanceId = ++nextId;
+        int instanceId = ++nextId;
         string objectName;
         internal bool destroyed;
 
@@ -29,6 +29,34 @@ namespace UnityEngine
         }
 
         public static void DontDestroyOnLoad(Object target) { }
+
+        /// <summary>A copy of the object; for a GameObject or component, of its whole hierarchy, with the
+        /// references inside it pointing at the copies. Awake and OnEnable run on the copy once it is placed.</summary>
+        public static T Instantiate<T>(T original) where T : Object => (T)Copy(original, null, true);
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Copy(original, parent, false);
+
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
+            (T)Copy(original, parent, worldPositionStays);
+
+        public static Object Instantiate(Object original) => Copy(original, null, true);
+
+        static Object Copy(Object original, Transform parent, bool worldPositionStays)
+        {
+            if (original is null || original.destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
+            switch (original)
+            {
+                case GameObject go:
+                    return HierarchyCopier.Copy(go, parent, worldPositionStays, out _);
+                case Component c:
+                    HierarchyCopier.Copy(c.gameObject, parent, worldPositionStays, out var copies);
+                    return copies[c];
+                default:
+                    var copy = (Object)original.MemberwiseClone();
+                    copy.instanceId = ++nextId;
+                    return copy;
+            }
+        }
 
         public static bool operator ==(Object a, Object b)
         {

@@ -19,6 +19,10 @@ namespace UnityEngine
 
         public static IReadOnlyList<GameObject> Roots => roots.ToList();
 
+        /// <summary>Called each frame after the behaviours' Update, and after their LateUpdate (for the tween
+        /// and reactive stand-ins that run on the frames).</summary>
+        internal static event Action Updated, LateUpdated;
+
         internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
 
         internal static void RemoveRoot(GameObject go) => roots.Remove(go);
@@ -38,6 +42,7 @@ namespace UnityEngine
                 Call(b, "Start");
             }
             foreach (var b in ActiveBehaviours()) if (b.isActiveAndEnabled) Call(b, "Update");
+            if (Updated != null) Guard(Updated);
             foreach (var b in ActiveBehaviours())
                 foreach (var c in b.coroutines.ToList())
                 {
@@ -46,6 +51,7 @@ namespace UnityEngine
                 }
             context.RunPosted();
             foreach (var b in ActiveBehaviours()) if (b.isActiveAndEnabled) Call(b, "LateUpdate");
+            if (LateUpdated != null) Guard(LateUpdated);
             foreach (var (target, at) in pendingDestroys.Where(p => p.at <= Time.time).ToList())
             {
                 pendingDestroys.Remove((target, at));

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine: the hierarchy. Positions are not simulated here.
+// Stand-in for UnityEngine: the hierarchy and each object's position, rotation and scale in it.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,8 +7,46 @@ namespace UnityEngine
 {
     public class Transform : Component, IEnumerable
     {
-        readonly List<Transform> children = new List<Transform>();
-        Transform parentTransform;
+        internal List<Transform> children = new List<Transform>();
+        internal Transform parentTransform;
+        Vector3 localPos;
+        Quaternion localRot = Quaternion.identity;
+        Vector3 localScl = Vector3.one;
+
+        public Vector3 localPosition { get => localPos; set => localPos = value; }
+        public Quaternion localRotation { get => localRot; set => localRot = value; }
+        public Vector3 localScale { get => localScl; set => localScl = value; }
+        public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
+
+        public Vector3 position
+        {
+            get => parentTransform == null ? localPos : parentTransform.TransformPoint(localPos);
+            set => localPos = parentTransform == null ? value : parentTransform.InverseTransformPoint(value);
+        }
+
+        public Quaternion rotation
+        {
+            get => parentTransform == null ? localRot : parentTransform.rotation * localRot;
+            set => localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
+        }
+
+        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+
+        /// <summary>The world scale, the product of the local scales up the hierarchy.</summary>
+        public Vector3 lossyScale => parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl);
+
+        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+        public Vector3 up => rotation * Vector3.up;
+        public Vector3 right => rotation * Vector3.right;
+
+        public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
+
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            var s = lossyScale;
+            var local = Quaternion.Inverse(rotation) * (p - position);
+            return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
+        }
 
         public Transform parent
         {
@@ -24,15 +62,40 @@ namespace UnityEngine
 
         public void SetParent(Transform p) => SetParent(p, true);
 
+        /// <summary>Moves this object under p; with worldPositionStays it keeps its world position, rotation and
+        /// scale, otherwise its local ones.</summary>
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentTransform) return;
+            var (pos, rot, scale) = (position, rotation, lossyScale);
             if (parentTransform != null) parentTransform.children.Remove(this);
             else StandInPlayer.RemoveRoot(gameObject);
             parentTransform = p;
             if (p != null) p.children.Add(this);
             else StandInPlayer.AddRoot(gameObject);
+            if (worldPositionStays)
+            {
+                position = pos;
+                rotation = rot;
+                var ps = p == null ? Vector3.one : p.lossyScale;
+                localScl = new Vector3(ps.x == 0 ? 0 : scale.x / ps.x, ps.y == 0 ? 0 : scale.y / ps.y, ps.z == 0 ? 0 : scale.z / ps.z);
+            }
             StandInPlayer.Refresh(gameObject);
+        }
+
+        /// <summary>Gives this transform's place, pose and children to its replacement (a RectTransform added
+        /// to the object).</summary>
+        internal void MoveTo(Transform other)
+        {
+            other.parentTransform = parentTransform;
+            other.children = children;
+            other.localPos = localPos;
+            other.localRot = localRot;
+            other.localScl = localScl;
+            foreach (var c in children) c.parentTransform = other;
+            if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(this)] = other;
+            children = new List<Transform>();
+            parentTransform = null;
         }
 
         public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);

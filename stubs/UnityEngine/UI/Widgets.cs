@@ -1,19 +1,25 @@
-// Stand-in for UnityEngine.UI: the widgets the host reads and drives (text, buttons, input fields). Nothing is drawn.
+// Stand-in for UnityEngine.UI: the graphic base and the widgets the host reads and drives (text, buttons, input
+// fields). Nothing is drawn.
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Graphic : MonoBehaviour
+    [RequireComponent(typeof(RectTransform))]
+    public class Graphic : UIBehaviour
     {
         public bool raycastTarget { get; set; } = true;
+        public virtual Color color { get; set; } = Color.white;
+        public virtual Material material { get; set; }
+        public RectTransform rectTransform => (RectTransform)transform;
     }
 
-    public class Text : Graphic
+    public class Text : MaskableGraphic
     {
         public virtual string text { get; set; } = "";
     }
 
-    public class Selectable : MonoBehaviour
+    public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
         public bool IsInteractable() => interactable && isActiveAndEnabled;

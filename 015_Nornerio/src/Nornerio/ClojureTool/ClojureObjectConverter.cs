@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using clojure.lang;
+using UnityEngine;
 
 namespace Nornerio.ClojureTool
 {
@@ -39,6 +40,27 @@ namespace Nornerio.ClojureTool
         public static IPersistentVector CastVector(this object o, IPersistentVector def = null) => o == null ? def : (IPersistentVector)o;
 
         public static IFn CastFn(this object o) => (IFn)o;
+
+        /// <summary>A vector [x y] as a Vector2; nil gives def.</summary>
+        public static Vector2 CastVector2(this object o, Vector2 def = default) =>
+            o == null ? def : new Vector2(RT.nth(o, 0).CastFloat(), RT.nth(o, 1).CastFloat());
+
+        /// <summary>A vector [x y z] as a Vector3 (z is 0 when left out); nil gives def.</summary>
+        public static Vector3 CastVector3(this object o, Vector3 def = default) =>
+            o == null ? def : new Vector3(RT.nth(o, 0).CastFloat(), RT.nth(o, 1).CastFloat(), RT.nth(o, 2, null).CastFloat());
+
+        /// <summary>The items of a set or other seqable value, each cast by cast; nil gives null.</summary>
+        public static HashSet<T> CastHashSet<T>(this object o, Func<object, T> cast)
+        {
+            if (o == null) return null;
+            var set = new HashSet<T>();
+            foreach (var item in o.CastEnumerable()) set.Add(cast(item));
+            return set;
+        }
+
+        /// <summary>An HTML colour (#RGB, #RRGGBB, #RRGGBBAA or a colour name); nil or text of no colour gives def.</summary>
+        public static Color ToColor(this string html, Color def) =>
+            html != null && ColorUtility.TryParseHtmlString(html, out var c) ? c : def;
 
         /// <summary>The items of any seqable value; nil gives none.</summary>
         public static IEnumerable<object> CastEnumerable(this object o)

@@ -1,0 +1,19 @@
+// Stand-in for UnityEngine: the attributes scripts put on their classes and fields.
+using System;
+
+namespace UnityEngine
+{
+    /// <summary>Marks a non-public field that Unity saves with the object, and so copies with Instantiate.</summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute { }
+
+    /// <summary>Components that AddComponent adds first when the object lacks them.</summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0, m_Type1;
+
+        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+    }
+}
