@@ -75,10 +75,11 @@ public static class NamespaceInitializers
 
         // Design: the seat / view-index mapping of the shown game.
         Add("nornerio.integrated-client.design.game.position", PositionBootstrap.Initialize);
+        Add("nornerio.integrated-client.design.game.game-flow", GameFlowBootstrap.Initialize);
+        Add("nornerio.integrated-client.design", DesignBootstrap.Initialize);
 
         // Data sync: the directly delivered SSE events.
         Add("nornerio.data-sync.sync-source.basic-sse", SyncSourceBootstrap.Initialize);
-        ScratchPlaceholders.Register();
 
         // Prop engine.
         Add("nornerio.prop.core", PropCoreBootstrap.Initialize);

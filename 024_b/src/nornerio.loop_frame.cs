@@ -36,7 +36,8 @@ public class SetDefaultSystemFn : AFunction
 /// <summary>
 /// (defn mk-system [& system-maps]): the context is the merge of the maps without their
 /// :event-fns and :effect-fns, over an empty fun-map; every handler of an event id is kept, in the
-/// order of the maps; the db, the listeners and the event queue start empty.
+/// order of the maps (a map may give an id a vector of handlers); the db, the listeners and the
+/// event queue start empty.
 /// </summary>
 public class MkSystemFn : RestFn
 {
@@ -63,7 +64,8 @@ public class MkSystemFn : RestFn
             for (ISeq e = RT.seq(RT.get(m, EventFnsKey)); e != null; e = e.next())
             {
                 var entry = (IMapEntry)e.first();
-                eventFns = eventFns.assoc(entry.key(), RT.conj((IPersistentCollection)RT.get(eventFns, entry.key(), PersistentVector.EMPTY), entry.val()));
+                object fns = entry.val() is IPersistentVector several ? several : RT.vector(entry.val());
+                eventFns = eventFns.assoc(entry.key(), ((IFn)RT.var("clojure.core", "into").getRawRoot()).invoke(RT.get(eventFns, entry.key(), PersistentVector.EMPTY), fns));
             }
         }
         return RT.mapUniqueKeys(ContextKey, context, EventFnsKey, eventFns, EffectFnsKey, effectFns,

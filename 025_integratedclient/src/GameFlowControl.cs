@@ -154,6 +154,59 @@ public class GameFlowControl : AFunction
     public GameFlowControl(): base()
     {
     }
+
+    static object Call(Var v, params object[] args) => ((IFn)v.getRawRoot()).applyTo(RT.seq(args));
+
+    static bool GameNotExist(object failure) => RT.get(failure, ReasonKeyword) == (object)GameNotExistKeyword;
+
+    /// <summary>
+    /// The standard flow of one game, run on each update of it. The shown game goes on to its
+    /// content once its scene is ready, or ends as expired when the server no longer has it. While
+    /// no game is shown, a started game of a new-style type becomes the shown one: its whole history
+    /// is synced, its scene is opened (the game hyperlink) and, with the scene already there, the
+    /// table hears it joined. A matched game that has not started is made ready, and tells the
+    /// table once ready.
+    /// </summary>
+    public override object invoke(object ctx, object gameId, object triggerEvent)
+    {
+        object game = ((IFn)RT.get(ctx, FGameByIdKeyword)).invoke(gameId);
+        object gameType = ((IFn)RT.get(ctx, FGameTypeKeyword)).invoke(game);
+        object serverUrl = ((IFn)RT.get(ctx, FServerUrlKeyword)).invoke(game);
+        object fieldId = ((IFn)RT.get(ctx, FFieldIdKeyword)).invoke(game);
+        object showingGameId = RT.get(ctx, DesignShowingGameIdKeyword);
+        bool sceneReady = RT.booleanCast(RT.get(ctx, NewGameSceneReadyKeyword));
+        bool expired = GameNotExist(RT.get(game, InvalidGameOpsKeyword)) || GameNotExist(RT.get(game, InvalidGameLatestKeyword))
+            || RT.booleanCast(RT.get(RT.get(game, Keyword.intern(null, "in-game")), DissolvedKeyword));
+        object gameEvent(Keyword id) => RT.vector(RT.mapUniqueKeys(EventIdKeyword, id, GameIdKeyword, gameId));
+        if (Util.equiv(gameId, showingGameId))
+        {
+            if (expired)
+                return RT.mapUniqueKeys(DbTxKeyword, RT.vector(RT.vector(DbAssocKeyword, FlowShowingGameIdKeyword, null)), EventsKeyword, gameEvent(GameExpiredKeyword));
+            return sceneReady ? Call(GameFlowContentVar, ctx, gameId, game, RT.get(game, Keyword.intern(null, "ops")), triggerEvent) : null;
+        }
+        if (showingGameId != null || expired || !RT.booleanCast(Call(ContainsVar, RT.get(ctx, NewGamesKeyword), gameType)))
+            return null;
+        object field = RT.get(RT.get(ctx, GameFieldMapKeyword), fieldId);
+        if (RT.booleanCast(RT.get(game, GameStartKeyword)) || RT.booleanCast(RT.get(RT.get(game, Keyword.intern(null, "in-game")), GameStartedKeyword)))
+        {
+            object shown = Call(RT.var("nornerio.integrated-client.design.game.game-flow", "sync-game-full"),
+                RT.mapUniqueKeys(DbTxKeyword, RT.vector(RT.vector(DbAssocKeyword, FlowShowingGameIdKeyword, gameId), RT.vector(DbAssocKeyword, ShowedGameKeyword, null))),
+                gameId, serverUrl, 0L);
+            object gameHyperlink = RT.mapUniqueKeys(HyperlinkTypeKeyword, HyperlinkTypeGameKeyword, GameIdKeyword, gameId, GameTypeKeyword, gameType,
+                FieldIdKeyword, fieldId, ServerUrlKeyword, serverUrl, FromGameFlowKeyword, true);
+            object hyperlinks = RT.get(field, OnStartKeyword) == null ? RT.vector(gameHyperlink) : RT.vector(gameHyperlink, RT.get(field, OnStartKeyword));
+            shown = Call(AssocVar, shown, HyperlinkKeyword, hyperlinks);
+            return sceneReady ? Call(AssocVar, shown, EventsKeyword, gameEvent(GameJoinedAndSceneReadyKeyword)) : shown;
+        }
+        if (RT.booleanCast(RT.get(RT.get(game, ReadyKeyword), ReadyQueryKeyword)))
+            return RT.mapUniqueKeys(EventsKeyword, gameEvent(GameReadyKeyword));
+        if (RT.booleanCast(RT.get(game, QueueSuccKeyword)) && RT.get(game, InvalidReadyKeyword) == null)
+        {
+            object ready = RT.mapUniqueKeys(DataSyncSceneKeyword, RT.vector(RT.mapUniqueKeys(OpIdSecondKeyword, OpReadyKeyword, GameIdKeyword, gameId, ServerUrlKeyword, serverUrl)));
+            return RT.get(field, OnMatchKeyword) == null ? ready : Call(AssocVar, ready, HyperlinkKeyword, RT.get(field, OnMatchKeyword));
+        }
+        return null;
+    }
     
     /// <summary>
     /// Only arity 3 is accepted, to match the call sites in OnGameUpdatedFn and CheckGameIdFn.

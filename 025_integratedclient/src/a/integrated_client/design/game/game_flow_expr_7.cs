@@ -583,6 +583,49 @@ public class GameSyncFunction : AFunction
         LastVar = RT.var("clojure.core", "last");
     }
 
+    static object Call(Var v, params object[] args) => ((IFn)v.getRawRoot()).applyTo(RT.seq(args));
+
+    /// <summary>
+    /// Shows the game's operations that came after the shown one: each is replayed through the
+    /// design's game fns into the table events (move, turn finish, next positions, countdown, ends,
+    /// balance), and the last one becomes the shown game. Nothing runs while a full sync is under
+    /// way. Operations are kept from sn 0; where one is missing before the newest, the game is
+    /// synced again from the first missing sn. A :managed update also tells the table.
+    /// </summary>
+    public override object invoke(object ctx, object gameId, object game, object operations, object triggerEvent)
+    {
+        if (RT.booleanCast(RT.get(ctx, DesignSyncingGameSnKey)))
+            return null;
+        object showedSn = RT.get(ctx, ShowedGameSnKey);
+        object managedEvents = Util.equiv(ManagedKey, RT.get(triggerEvent, UpdateTypeKey))
+            ? RT.vector(RT.mapUniqueKeys(EventIdKey, ManagedFlowKey, ManagedPredicateKey, RT.get(game, ManagedKey)))
+            : null;
+        object sns = ((IFn)RT.var("clojure.core", "vec").getRawRoot()).invoke(((IFn)RT.var("clojure.core", "sort").getRawRoot()).invoke(Call(KeysVar, operations)));
+        object contiguous = Call(TakeWhileVar, new NthEqualsPredicate { Source = sns }, Call(RangeVar, RT.count(sns)));
+        object from = RT.booleanCast(showedSn) ? Call(IncVar, showedSn) : (object)0L;
+        if (RT.count(contiguous) < RT.count(sns))
+            return Call(SyncGameFullVar, RT.mapUniqueKeys(EventsKey, managedEvents), gameId,
+                ((IFn)RT.get(ctx, FServerUrlKey)).invoke(game), (long)RT.count(contiguous));
+        object to = Call(LastVar, contiguous);
+        if (to == null || Numbers.lt(to, from))
+            return managedEvents == null ? null : RT.mapUniqueKeys(EventsKey, managedEvents);
+        var step = new GameAdvanceOperation
+        {
+            operations = operations,
+            game = game,
+            AdvanceFn = RT.get(ctx, FAdvanceGameKey),
+            IsDoneFn = RT.get(ctx, FSubGameEndKey),
+            TurnFinishedFn = RT.get(ctx, FOnTurnMovesKey),
+            NextPositionsFn = RT.get(ctx, FNextPositionsKey),
+            IsGameEndFn = RT.get(ctx, FGameEndKey),
+            GameOpsSource = RT.get(triggerEvent, OpIdKey),
+        };
+        object shown = Call(ReduceVar, step, RT.vector(showedSn, RT.get(ctx, ShowedGameStateKey), PersistentVector.EMPTY), Call(RangeVar, from, Call(IncVar, to)));
+        return RT.mapUniqueKeys(
+            DbTxKey, RT.vector(RT.vector(DbAssocKey, ShowedGameKey, RT.mapUniqueKeys(SnKey, RT.nth(shown, 0), StateKey, RT.nth(shown, 1)))),
+            EventsKey, Call(ConcatVar, managedEvents, RT.nth(shown, 2)));
+    }
+
     public override bool HasArity(int n)
     {
         {
