@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Common;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -66,14 +67,15 @@ namespace UnityHost
         static void Print(Transform t, int depth)
         {
             var texts = t.gameObject.GetComponents<Component>().Select(TextOf).Where(s => s != null);
-            var kinds = t.gameObject.GetComponents<Component>().Where(c => c is Button || c is InputField).Select(c => c.GetType().Name);
+            var kinds = t.gameObject.GetComponents<Component>().Where(c => c is Button || c is InputField || c is TMP_InputField).Select(c => c.GetType().Name);
             var extra = string.Concat(kinds.Select(k => $" [{k}]")) + string.Concat(texts.Select(s => $" \"{s}\""));
             Console.WriteLine(new string(' ', depth * 2) + t.name + extra);
             for (var i = 0; i < t.childCount; i++)
                 if (t.GetChild(i).gameObject.activeSelf) Print(t.GetChild(i), depth + 1);
         }
 
-        /// <summary>The text a component shows: any component with a public string property named text.</summary>
+        /// <summary>The text a component shows: any component with a public string property named text (UI and TMP
+        /// texts, input fields).</summary>
         static string TextOf(Component c)
         {
             var p = c.GetType().GetProperty("text", BindingFlags.Public | BindingFlags.Instance);
@@ -91,9 +93,18 @@ namespace UnityHost
 
         static void Type(string path, string text)
         {
-            var input = Resolve(path).GetComponent<InputField>() ?? throw new ArgumentException("no input field at " + path);
-            input.text = text;
-            input.onEndEdit.Invoke(text);
+            var target = Resolve(path);
+            if (target.GetComponent<TMP_InputField>() is TMP_InputField tmp)
+            {
+                tmp.text = text;
+                tmp.onEndEdit.Invoke(text);
+            }
+            else
+            {
+                var input = target.GetComponent<InputField>() ?? throw new ArgumentException("no input field at " + path);
+                input.text = text;
+                input.onEndEdit.Invoke(text);
+            }
             StandInPlayer.RunFrame();
             Console.WriteLine("typed into " + path);
         }

@@ -33,14 +33,23 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The pivot's position relative to the anchor reference point.</summary>
-        public Vector2 anchoredPosition
+        float z;
+
+        /// <summary>The pivot's position relative to the anchor reference point; it stays when the parent's rect
+        /// changes, so the local position follows the anchors.</summary>
+        public Vector2 anchoredPosition { get; set; }
+
+        public override Vector3 localPosition
         {
-            get => (Vector2)localPosition - AnchorReference;
+            get
+            {
+                var p = AnchorReference + anchoredPosition;
+                return new Vector3(p.x, p.y, z);
+            }
             set
             {
-                var p = AnchorReference + value;
-                localPosition = new Vector3(p.x, p.y, localPosition.z);
+                anchoredPosition = (Vector2)value - AnchorReference;
+                z = value.z;
             }
         }
 

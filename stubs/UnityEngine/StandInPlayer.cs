@@ -52,11 +52,14 @@ namespace UnityEngine
             context.RunPosted();
             foreach (var b in ActiveBehaviours()) if (b.isActiveAndEnabled) Call(b, "LateUpdate");
             if (LateUpdated != null) Guard(LateUpdated);
-            foreach (var (target, at) in pendingDestroys.Where(p => p.at <= Time.time).ToList())
-            {
-                pendingDestroys.Remove((target, at));
-                DestroyNow(target);
-            }
+            // Objects that OnDestroy destroys go in the same frame.
+            List<(Object target, float at)> due;
+            while ((due = pendingDestroys.Where(p => p.at <= Time.time).ToList()).Count > 0)
+                foreach (var (target, at) in due)
+                {
+                    pendingDestroys.Remove((target, at));
+                    DestroyNow(target);
+                }
         }
 
         /// <summary>Destroys every object in the scene.</summary>

@@ -13,15 +13,15 @@ namespace UnityEngine
         Quaternion localRot = Quaternion.identity;
         Vector3 localScl = Vector3.one;
 
-        public Vector3 localPosition { get => localPos; set => localPos = value; }
+        public virtual Vector3 localPosition { get => localPos; set => localPos = value; }
         public Quaternion localRotation { get => localRot; set => localRot = value; }
         public Vector3 localScale { get => localScl; set => localScl = value; }
         public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 
         public Vector3 position
         {
-            get => parentTransform == null ? localPos : parentTransform.TransformPoint(localPos);
-            set => localPos = parentTransform == null ? value : parentTransform.InverseTransformPoint(value);
+            get => parentTransform == null ? localPosition : parentTransform.TransformPoint(localPosition);
+            set => localPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value);
         }
 
         public Quaternion rotation
@@ -89,7 +89,7 @@ namespace UnityEngine
         {
             other.parentTransform = parentTransform;
             other.children = children;
-            other.localPos = localPos;
+            other.localPosition = localPos;
             other.localRot = localRot;
             other.localScl = localScl;
             foreach (var c in children) c.parentTransform = other;
