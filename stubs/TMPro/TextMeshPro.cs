@@ -14,7 +14,6 @@ namespace TMPro
 
         public virtual string text { get; set; } = "";
         public TMP_FontAsset font { get; set; }
-        public float fontSize { get; set; } = 36f;
 
         /// <summary>This text's own material instance, made on first use.</summary>
         public Material fontMaterial
@@ -39,7 +38,6 @@ namespace TMPro
         public int characterLimit { get; set; }
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        public SubmitEvent onSubmit { get; set; } = new SubmitEvent();
 
         /// <summary>Setting it cuts it to characterLimit, shows it in textComponent and calls onValueChanged
         /// when it changed.</summary>

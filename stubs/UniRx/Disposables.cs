@@ -12,7 +12,6 @@ namespace UniRx
     {
         readonly System.Reactive.Subjects.Subject<T> inner = new System.Reactive.Subjects.Subject<T>();
 
-        public bool HasObservers => inner.HasObservers;
         public void OnNext(T value) => inner.OnNext(value);
         public void OnError(Exception error) => inner.OnError(error);
         public void OnCompleted() => inner.OnCompleted();
@@ -44,7 +43,6 @@ namespace UniRx
     public static class Disposable
     {
         public static IDisposable Empty => System.Reactive.Disposables.Disposable.Empty;
-        public static IDisposable Create(Action dispose) => System.Reactive.Disposables.Disposable.Create(dispose);
     }
 
     public static class DisposableExtensions

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2 }
 
     public class Camera : Behaviour
     {
@@ -35,7 +35,7 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7 }
+    public enum RenderTextureFormat { ARGB32 = 0, Default = 7 }
 
     public class RenderTexture : Texture
     {
@@ -83,14 +83,6 @@ namespace UnityEngine
         readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
         public Material(Shader shader) { }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            foreach (var t in source.textures) textures[t.Key] = t.Value;
-        }
-
-        public Color color { get; set; } = Color.white;
 
         public void SetTexture(string name, Texture value) => textures[name] = value;
 

@@ -76,26 +76,5 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Scrollbar : Selectable
-    {
-        public class ScrollEvent : UnityEvent<float> { }
-
-        public RectTransform handleRect { get; set; }
-        public float size { get; set; } = 0.2f;
-        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
-
-        float current;
-
-        public float value
-        {
-            get => current;
-            set
-            {
-                var v = Mathf.Clamp01(value);
-                if (current == v) return;
-                current = v;
-                onValueChanged.Invoke(v);
-            }
-        }
-    }
+    public class Scrollbar : Selectable { }
 }

@@ -288,7 +288,7 @@ namespace IntegratedClient.Tests.UI
             Assert.Equal(Color.clear, camera.backgroundColor);
             Assert.Same(camera.targetTexture, first.image.texture);
             Assert.Equal((64, 32), (first.image.texture.width, first.image.texture.height));
-            Assert.Equal(Color.green, first.image.color);
+            Assert.Equal(new Color(0, 1, 0), first.image.color);
             Assert.True(first.image.enabled);
 
             UnityEngine.Object.Destroy(first.gameObject);
