@@ -13,15 +13,15 @@ namespace UnityEngine
         Quaternion localRot = Quaternion.identity;
         Vector3 localScl = Vector3.one;
 
-        public Vector3 localPosition { get => localPos; set => localPos = value; }
+        public virtual Vector3 localPosition { get => localPos; set => localPos = value; }
         public Quaternion localRotation { get => localRot; set => localRot = value; }
         public Vector3 localScale { get => localScl; set => localScl = value; }
         public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 
         public Vector3 position
         {
-            get => parentTransform == null ? localPos : parentTransform.TransformPoint(localPos);
-            set => localPos = parentTransform == null ? value : parentTransform.InverseTransformPoint(value);
+            get => parentTransform == null ? localPosition : parentTransform.TransformPoint(localPosition);
+            set => localPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value);
         }
 
         public Quaternion rotation
@@ -30,14 +30,11 @@ namespace UnityEngine
             set => localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-
         /// <summary>The world scale, the product of the local scales up the hierarchy.</summary>
         public Vector3 lossyScale => parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl);
 
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 
@@ -89,7 +86,7 @@ namespace UnityEngine
         {
             other.parentTransform = parentTransform;
             other.children = children;
-            other.localPos = localPos;
+            other.localPosition = localPos;
             other.localRot = localRot;
             other.localScl = localScl;
             foreach (var c in children) c.parentTransform = other;
