@@ -1,3 +1,4 @@
+using Components.DataCenter;
 using Nornerio.Bamboo.Debug;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.Bamboo.UniReport;
@@ -17,4 +18,6 @@ public static class App
     public static Logger logger;
     /// <summary>The Clojure client system: its context, events and listeners.</summary>
     public static ClojureSystem CljSystem;
+    /// <summary>The signed-in user's data: the token the requests carry.</summary>
+    public static DataBaseUpdater dataUpdater;
 }

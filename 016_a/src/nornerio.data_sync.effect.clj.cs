@@ -615,7 +615,8 @@ public class EffectRequestBuilder : clojure.lang.AFunction
         var respond = new SyncEventContext { context = context, effect = effect, Payload = RT.mapUniqueKeys(FromUserKeyword, ((clojure.lang.IFn) fToken).invoke(UsernameKeyword)) };
         var resultDecoder = (clojure.lang.IFn) RT.get(req, ResultDecoderKeyword);
         var errorDecoder = (clojure.lang.IFn) RT.get(req, ErrorDecoderKeyword);
-        object succeeded = new clojure.core.Fn { F1 = resp => respond.invoke(RT.mapUniqueKeys(SyncResultKeyword, true, SyncDataKeyword, resultDecoder.invoke(RT.get(resp, BodyKeyword)))) };
+        // A response comes as {:status :body}, an event stream's message as its text.
+        object succeeded = new clojure.core.Fn { F1 = resp => respond.invoke(RT.mapUniqueKeys(SyncResultKeyword, true, SyncDataKeyword, resultDecoder.invoke(resp is string ? resp : RT.get(resp, BodyKeyword)))) };
         object failed = new clojure.core.Fn
         {
             F1 = ex =>

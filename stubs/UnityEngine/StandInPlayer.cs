@@ -19,6 +19,9 @@ namespace UnityEngine
 
         public static IReadOnlyList<GameObject> Roots => roots.ToList();
 
+        /// <summary>The frame thread's context: work posted to it runs in the next frame.</summary>
+        internal static SynchronizationContext FrameContext => context;
+
         /// <summary>Called each frame after the behaviours' Update, and after their LateUpdate (for the tween
         /// and reactive stand-ins that run on the frames).</summary>
         internal static event Action Updated, LateUpdated;

@@ -32,24 +32,24 @@ namespace Components.NetworkDelegate {
         /// </summary>
         public override object invoke(object req, object fResp, object fExp)
         {
-            var url = CastString(Get(req, KeyUrl));
-            var method = CastKeyword(Get(req, KeyMethod));
-            IPersistentMap queryParams = CastMap(Get(req, KeyQuery));
-            var body = CastString(Get(req, KeyBody));
-            var contentType = Get(req, KeyContentType);
-            var accept = Get(req, KeyAccept);
-            IPersistentMap headers = CastMap(Get(req, KeyHeaders));
-            IPersistentMap cookies = CastMap(Get(req, KeyCookies));
-            var oAuthToken = CastString(Get(req, KeyOauthToken));
+            var url = req.Get(KeyUrl).CastString();
+            var method = req.Get(KeyMethod).CastKeyword();
+            IPersistentMap queryParams = req.Get(KeyQuery).CastMap();
+            var body = req.Get(KeyBody).CastString();
+            var contentType = req.Get(KeyContentType);
+            var accept = req.Get(KeyAccept);
+            IPersistentMap headers = req.Get(KeyHeaders).CastMap();
+            IPersistentMap cookies = req.Get(KeyCookies).CastMap();
+            var oAuthToken = req.Get(KeyOauthToken).CastString();
             // Both timeouts fall back to 10000 ms when the key is absent.
-            var connectTimeout = CastLong(Get(req, KeyConnTimeout), 10000);
-            var requestTimeout = CastLong(Get(req, KeyReqTimeout), 10000);
+            var connectTimeout = req.Get(KeyConnTimeout).CastLong(10000);
+            var requestTimeout = req.Get(KeyReqTimeout).CastLong(10000);
 
             // Query values are inserted without URL encoding, and keys must be keywords: a map {:a
             // 1 :b "x"} yields "?a=1&b=x".
             if (queryParams != null && queryParams.count() > 0) {
-                url += "?" + string.Join("&", queryParams.Select(kv =>
-                    string.Format("{0}={1}", CastKeyword(kv.key()).Name, kv.val())));
+                url += "?" + string.Join("&", queryParams.Cast<IMapEntry>().Select(kv =>
+                    string.Format("{0}={1}", kv.key().CastKeyword().Name, kv.val())));
             }
 
             var request = new HTTPRequest(new Uri(url), method.ToMethod());

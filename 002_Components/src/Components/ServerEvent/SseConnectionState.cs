@@ -1,0 +1,7 @@
+namespace Components.ServerEvent {
+    public enum SseConnectionState {
+        Connecting,
+        Connected,
+        Reconnecting
+    }
+}

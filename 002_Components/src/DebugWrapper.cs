@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Writes to the Unity log.
+/// </summary>
+public static class DebugWrapper
+{
+    public static void LogException(this Exception exception) => UnityEngine.Debug.LogException(exception);
+}
