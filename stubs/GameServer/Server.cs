@@ -43,6 +43,7 @@ namespace GameServer
             public object State;
             public readonly List<object> Ops = new List<object>();
             public readonly HashSet<long> Managed = new HashSet<long>();
+            public bool Started;
         }
 
         static readonly object gate = new object();
@@ -81,13 +82,25 @@ namespace GameServer
         public static void Stop()
         {
             heartbeat?.Dispose();
+            DropStreams();
+            listener?.Close();
+            listener = null;
+        }
+
+        /// <summary>Closes every open event stream, as a dropped connection does.</summary>
+        public static void DropStreams()
+        {
             lock (gate)
             {
                 foreach (var s in streams.Values.SelectMany(l => l)) s.Dispose();
                 streams.Clear();
             }
-            listener?.Close();
-            listener = null;
+        }
+
+        /// <summary>Forgets a game, as the server does with an expired one.</summary>
+        public static void Forget(string gameId)
+        {
+            lock (gate) games.Remove(gameId);
         }
 
         static async Task Serve(HttpListener on)
@@ -165,10 +178,12 @@ namespace GameServer
                 return Ok(Map(K("field-ids"), fieldIds));
             }
             var gameId = RT.get(body, K("game-id")) as string;
-            if (gameId == null || !games.TryGetValue(gameId, out var game)) return (404, Refusal("unknown-game"));
+            if (gameId == null || !games.TryGetValue(gameId, out var game)) return (404, Refusal("game-not-exist"));
             switch (op)
             {
-                case "ready": return Ok(Map(K("ready?"), true));
+                case "ready":
+                    if (!game.Started) Begin(game);
+                    return Ok(Map(K("ready?"), true));
                 case "game-money-changes": return Ok(MoneyChange(game));
                 case "game-ops":
                     var from = RT.intCast(RT.get(body, K("sn")) ?? 0L);
@@ -202,6 +217,12 @@ namespace GameServer
             games[game.Id] = game;
             game.Ops.Add(Map(K("op"), K("setup"), K("opts"), Map(K("state"), state)));
             Push(game, Map(K("game-id"), game.Id, K("queue-succ"), Stage(game, false)));
+        }
+
+        /// <summary>A matched game starts when its player is ready: the start, then its first ops.</summary>
+        static void Begin(Game game)
+        {
+            game.Started = true;
             Push(game, Map(K("game-id"), game.Id, K("game-start"), Stage(game, false)));
             Publish(game, PlayOthers(game, Map(0L, game.Ops[0])));
         }
@@ -224,10 +245,14 @@ namespace GameServer
             }
         }
 
-        /// <summary>Advances the game by move and logs it as the next op.</summary>
+        /// <summary>
+        /// Advances the game by move and logs it as the next op. Every logged move names its act, as
+        /// the client's table reads it; a Big Two move, which has none, is a play.
+        /// </summary>
         static IPersistentMap Play(Game game, object move, IPersistentMap ops)
         {
             game.State = Rules("-advance", game.State, move);
+            if (RT.get(move, K("act")) == null) move = RT.assoc(move, K("act"), K("play"));
             var op = Map(K("op"), K("advance"), K("opts"), move);
             game.Ops.Add(op);
             return ops.assoc((long)game.Ops.Count - 1, op);
@@ -259,7 +284,7 @@ namespace GameServer
         {
             var stage = Map(K("game-id"), game.Id, K("game-type"), game.GameType, K("field-id"), game.FieldId,
                 K("server-url"), PublicUrl, K("usernames"), RT.vector(game.Seats));
-            return inGame ? RT.assoc(RT.assoc(stage, K("game-started?"), true), K("dissolved?"), false) : stage;
+            return inGame ? RT.assoc(RT.assoc(stage, K("game-started?"), game.Started), K("dissolved?"), false) : stage;
         }
 
         static object Ops(Game game, int from)

@@ -97,7 +97,7 @@ namespace IntegratedClient.Tests.DataSync
             var game = RT.seqToArray(RT.seq(DbKv(K("in-games")))).Single(g => Clj.Equiv("big-two", DbKv(K("game"), g, K("in-game"), K("field-id"))));
             var inGame = DbKv(K("game"), game, K("in-game"));
             AssertEdn("[\"player1\" \"robot-1\" \"robot-2\" \"robot-3\"]", RT.get(inGame, K("usernames")));
-            AssertEdn("[:big-two \"https://game.example/api\" true]", RT.vector(RT.get(inGame, K("game-type")), RT.get(inGame, K("server-url")), RT.get(inGame, K("game-started?"))));
+            AssertEdn("[:big-two \"https://game.example/api\"]", RT.vector(RT.get(inGame, K("game-type")), RT.get(inGame, K("server-url"))));
 
             // A refused request comes back as the op's event with the server's reason, kept by its handler.
             Sync("[{:op-id :op-id/start-multi-queue :field-ids [\"nowhere\"]}]");
@@ -113,8 +113,10 @@ namespace IntegratedClient.Tests.DataSync
             Sync("[{:op-id :op-id/start-multi-queue :field-ids [\"big-two-fixed\"]}]");
             object game = null;
             RunUntil(() => (game = events.Select(e => RT.get(RT.get(e, K("sync-data")), K("game-id")))
-                .FirstOrDefault(g => Clj.Equiv("big-two-fixed", DbKv(K("game"), g, K("game-start"), K("field-id"))))) != null
-                && DbKv(K("game"), game, K("ops")) != null);
+                .FirstOrDefault(g => Clj.Equiv("big-two-fixed", DbKv(K("game"), g, K("queue-succ"), K("field-id"))))) != null);
+            // A matched game starts when its player is ready.
+            Sync("[{:op-id :op-id/ready :game-id " + RT.printString(game) + " :server-url \"https://game.example/api\"}]");
+            RunUntil(() => DbKv(K("game"), game, K("ops")) != null);
             var stages = events.Where(e => Clj.Equiv(game, RT.get(RT.get(e, K("sync-data")), K("game-id"))))
                 .Select(e => RT.seqToArray(RT.keys(RT.get(e, K("sync-data")))).Single(k => k != K("game-id"))).ToList();
             Assert.Equal(new object[] { K("queue-succ"), K("game-start"), K("ops") }, stages.Take(3));
@@ -147,7 +149,7 @@ namespace IntegratedClient.Tests.DataSync
             Assert.True(RT.booleanCast(RT.get(advanced[1], K("sync-result"))));
             var ops = DbKv(K("game"), game, K("ops"));
             AssertEdn("{:op :advance}", RT.dissoc(RT.get(ops, sn + 1), K("opts")));
-            Assert.True(Clj.Equiv(move, RT.get(RT.get(ops, sn + 1), K("opts"))));
+            Assert.True(Clj.Equiv(RT.assoc(move, K("act"), K("play")), RT.get(RT.get(ops, sn + 1), K("opts"))));
             // The robots' replies follow the move, up to the user's next turn.
             var replayed = Enumerable.Range(1, RT.count(ops) - 1).Aggregate(RT.get(RT.get(setup, K("opts")), K("state")),
                 (g, n) => Game("-advance", g, RT.get(RT.get(ops, (long)n), K("opts"))));
