@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// Writes to the Unity log.
 /// </summary>
-public static class DebugWrapper
+public static partial class DebugWrapper
 {
     public static void LogException(this Exception exception) => UnityEngine.Debug.LogException(exception);
 }

@@ -1,4 +1,5 @@
-// Starts the game server stand-in on the port settings.json maps game.example to; Ctrl+C stops it.
+// Starts the game server stand-in on the port settings.json maps game.example to, and its legacy socket on the
+// port chat.example is mapped to; Ctrl+C stops it.
 using System;
 using System.Threading;
 using BestHTTP;
@@ -16,6 +17,11 @@ namespace GameServer
             }
             var port = new Uri(local).Port;
             Server.Start(port);
+            if (Settings.Hosts.TryGetValue("chat.example", out var chat))
+            {
+                LegacySocket.Start(new Uri(chat).Port);
+                Console.WriteLine($"legacy socket on 127.0.0.1:{new Uri(chat).Port}");
+            }
             Console.WriteLine($"game server stand-in on http://127.0.0.1:{port}/ (Ctrl+C stops it)");
             var stop = new ManualResetEventSlim();
             Console.CancelKeyPress += (_, e) =>
@@ -25,6 +31,7 @@ namespace GameServer
             };
             stop.Wait();
             Server.Stop();
+            LegacySocket.Stop();
         }
     }
 }

@@ -28,6 +28,9 @@ namespace UniRx
         /// <summary>0, 1, 2 ... every intervalFrameCount frames.</summary>
         public static IObservable<long> IntervalFrame(int intervalFrameCount) => EveryFrame(false, intervalFrameCount);
 
+        /// <summary>One value after dueTime, on the main-thread scheduler.</summary>
+        public static IObservable<long> Timer(TimeSpan dueTime) => Rx.Timer(dueTime, Scheduler.MainThread);
+
         static IObservable<long> EveryFrame(bool late, int every) => Rx.Create<long>(o =>
         {
             long frames = 0, count = 0;

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using Components.Chat.Responses;
+using static Components.Chat.Responses;
 using Components.GameLib.GameEngine.Network;
-using DispatchMessage;
 using NetCommon;
 using UniRx;
 using DebugLog.Extensions;

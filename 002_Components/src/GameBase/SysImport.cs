@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace GameBase
 {
-    public static class SysImport
+    public static partial class SysImport
     {
         /// <summary>
         /// Joins the items' texts with the separator.
