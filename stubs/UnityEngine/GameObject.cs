@@ -9,6 +9,8 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true;
+        /// <summary>The scene the object belongs to while it is a root; 0 for none (kept across loads).</summary>
+        internal int sceneHandle = SceneManagement.SceneManager.HandleForNewObjects;
 
         public GameObject() : this("New Game Object") { }
 
@@ -27,6 +29,11 @@ namespace UnityEngine
         }
 
         public Transform transform { get; private set; }
+
+        /// <summary>The layer (0 to 31) physics queries filter by.</summary>
+        public int layer { get; set; }
+
+        public string tag { get; set; } = "Untagged";
 
         public GameObject gameObject => this;
 

@@ -28,7 +28,12 @@ namespace UnityEngine
             StandInPlayer.DestroyNow(obj);
         }
 
-        public static void DontDestroyOnLoad(Object target) { }
+        /// <summary>Keeps the target's root object when scenes unload.</summary>
+        public static void DontDestroyOnLoad(Object target)
+        {
+            var go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go != null) go.transform.root.gameObject.sceneHandle = 0;
+        }
 
         /// <summary>A copy of the object; for a GameObject or component, of its whole hierarchy, with the
         /// references inside it pointing at the copies. Awake and OnEnable run on the copy once it is placed.</summary>

@@ -2,6 +2,7 @@
 // settings, a texture is its size.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -22,6 +23,42 @@ namespace UnityEngine
 
         /// <summary>Renders one frame into targetTexture; nothing is drawn here.</summary>
         public void Render() { }
+
+        /// <summary>The first enabled camera whose object is tagged MainCamera.</summary>
+        public static Camera main =>
+            StandInPlayer.Roots.Where(r => r.activeInHierarchy).SelectMany(r => r.GetComponentsInChildren<Camera>())
+                .FirstOrDefault(c => c.enabled && c.gameObject.tag == "MainCamera");
+
+        /// <summary>The ray from the camera through a screen point (pixels from the bottom left).</summary>
+        public Ray ScreenPointToRay(Vector3 pos)
+        {
+            float aspect = (float)Screen.width / Screen.height;
+            float x = 2f * pos.x / Screen.width - 1f, y = 2f * pos.y / Screen.height - 1f;
+            var t = transform;
+            if (orthographic)
+                return new Ray(t.position + t.rotation * new Vector3(x * orthographicSize * aspect, y * orthographicSize, 0), t.forward);
+            var tan = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+            return new Ray(t.position, t.rotation * new Vector3(x * tan * aspect, y * tan, 1f));
+        }
+
+        /// <summary>A world point in screen pixels from the bottom left; z is its depth in front of the camera.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            float aspect = (float)Screen.width / Screen.height;
+            var t = transform;
+            var local = Quaternion.Inverse(t.rotation) * (position - t.position);
+            float hx = orthographic ? orthographicSize * aspect : local.z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) * aspect;
+            float hy = orthographic ? orthographicSize : local.z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+            return new Vector3((local.x / hx + 1f) * Screen.width / 2f, (local.y / hy + 1f) * Screen.height / 2f, local.z);
+        }
+
+        /// <summary>The world point at the screen point, z units in front of the camera.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            var ray = ScreenPointToRay(position);
+            var forward = transform.forward;
+            return orthographic ? ray.origin + forward * position.z : ray.GetPoint(position.z / Vector3.Dot(ray.direction, forward));
+        }
     }
 
     public class Texture : Object
@@ -91,19 +128,28 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        /// <summary>Unity's built-in layers; a project's own layers are set in its editor and unknown here.</summary>
-        static readonly string[] Layers = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
+        /// <summary>Unity's built-in layers, then each other name the program uses, in the order first asked for
+        /// (standing in for the project's layer settings).</summary>
+        static readonly List<string> Layers = new List<string> { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null };
 
         public int value { get; set; }
 
         public static implicit operator int(LayerMask mask) => mask.value;
         public static implicit operator LayerMask(int value) => new LayerMask { value = value };
 
-        public static int NameToLayer(string layerName) => Array.IndexOf(Layers, layerName);
+        /// <summary>-1 for no name, or when the 32 layers are taken.</summary>
+        public static int NameToLayer(string layerName)
+        {
+            if (string.IsNullOrEmpty(layerName)) return -1;
+            var i = Layers.IndexOf(layerName);
+            if (i >= 0 || Layers.Count >= 32) return i;
+            Layers.Add(layerName);
+            return Layers.Count - 1;
+        }
 
-        public static string LayerToName(int layer) => layer >= 0 && layer < Layers.Length ? Layers[layer] ?? "" : "";
+        public static string LayerToName(int layer) => layer >= 0 && layer < Layers.Count ? Layers[layer] ?? "" : "";
 
-        /// <summary>The mask of the named layers; names of no layer add nothing.</summary>
+        /// <summary>The mask of the named layers.</summary>
         public static int GetMask(params string[] layerNames)
         {
             var mask = 0;

@@ -67,6 +67,7 @@ namespace UnityEngine
         {
             foreach (var go in roots.ToList()) DestroyNow(go);
             pendingDestroys.Clear();
+            SceneManagement.SceneManager.Reset();
         }
 
         static List<MonoBehaviour> ActiveBehaviours() =>

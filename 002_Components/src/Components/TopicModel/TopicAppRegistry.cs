@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using Nornerio.Bamboo.PubSub;
+using UniRx;
+
+namespace Components.TopicModel
+{
+    /// <summary>
+    /// The topic apps the app runs, each subscribed to App.Topics when the app starts.
+    /// </summary>
+    public class TopicAppRegistry : IDisposable
+    {
+        private readonly CompositeDisposable _subscriptions = new CompositeDisposable();
+
+        private IEnumerable<ATopicApp> Apps()
+        {
+            yield break;
+        }
+
+        public void Subscribe(PubSub topics)
+        {
+            foreach (var app in Apps()) _subscriptions.Add(app.Subscribe(topics));
+        }
+
+        public void Dispose() => _subscriptions.Dispose();
+    }
+}

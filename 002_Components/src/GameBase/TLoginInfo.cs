@@ -1,0 +1,10 @@
+namespace GameBase
+{
+    /// <summary>
+    /// The signed-in user as the game servers know them.
+    /// </summary>
+    public class TLoginInfo
+    {
+        public string userName;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Nornerio.CoreData.Hyperlink
+{
+    /// <summary>
+    /// A typed hyperlink: what the app opens with the opener of the link's type.
+    /// </summary>
+    public interface IHyperlink
+    {
+    }
+}
