@@ -1,5 +1,5 @@
-// Plays Unity's part: creates the program's start object as the first scene would, runs frames and reads
-// commands from standard input to look at and drive what is on screen.
+// Plays Unity's part: gives the build its scenes (Scenes), creates the program's start object as the first scene
+// would, runs frames and reads commands from standard input to look at and drive what is on screen.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -16,6 +16,7 @@ namespace UnityHost
 
         public static int Main(string[] args)
         {
+            Scenes.Define();
             var start = new GameObject("AppController");
             start.AddComponent<AppController>();
             StandInPlayer.RunFrame();

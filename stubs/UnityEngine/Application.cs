@@ -17,5 +17,8 @@ namespace UnityEngine
         public static string temporaryCachePath => Path.GetTempPath();
         public static event Action quitting;
         public static void Quit() => quitting?.Invoke();
+
+        /// <summary>Whether the build has the scene.</summary>
+        public static bool CanStreamedLevelBeLoaded(string levelName) => SceneManagement.StandInScenes.definitions.ContainsKey(levelName);
     }
 }

@@ -46,6 +46,7 @@ namespace Components
         /// <summary>
         /// Loads the scene after the loads asked for before it. GlobalDefault loads beside the others; Home or
         /// RoomScene unloads the one of them that is loaded. gameType is the keyword of the game RoomScene shows.
+        /// A scene the build lacks fails the load and leaves the loaded scenes as they are.
         /// </summary>
         public Task LoadScene(SceneType scene, object gameType = null)
         {
@@ -58,6 +59,8 @@ namespace Components
             try { await before; }
             catch (Exception) { }
 
+            if (!Application.CanStreamedLevelBeLoaded(scene.ToString()))
+                throw new InvalidOperationException("the build has no scene " + scene);
             IsLoading = true;
             LastSceneName = NowSceneName;
             NowSceneName = scene;
@@ -66,7 +69,7 @@ namespace Components
                 await App.Topics.Publish(new SceneChangeTopic { From = LastSceneName, To = scene });
                 if (scene != SceneType.GlobalDefault && _mainScene is SceneType old) await Unload(old);
 
-                await Done(SceneManager.LoadSceneAsync(scene.ToString(), LoadSceneMode.Additive), scene);
+                await Done(SceneManager.LoadSceneAsync(scene.ToString(), LoadSceneMode.Additive));
                 var loaded = SceneManager.GetSceneByName(scene.ToString());
                 if (scene != SceneType.GlobalDefault)
                 {
@@ -93,7 +96,7 @@ namespace Components
         {
             App.controllerHub.OnSceneUnloaded(scene);
             _mainScene = null;
-            await Done(SceneManager.UnloadSceneAsync(scene.ToString()), scene);
+            await Done(SceneManager.UnloadSceneAsync(scene.ToString()));
             if (scene == SceneType.RoomScene)
             {
                 App.CljSystem.Dispatch(Clj.Map(EventId, Clj.Keyword("event-id", "scene-unloaded"),
@@ -101,9 +104,8 @@ namespace Components
             }
         }
 
-        private static Task Done(AsyncOperation operation, SceneType scene)
+        private static Task Done(AsyncOperation operation)
         {
-            if (operation == null) throw new InvalidOperationException("the build has no scene " + scene);
             var done = new TaskCompletionSource<bool>();
             operation.completed += _ => done.TrySetResult(true);
             return done.Task;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace GameBase
@@ -10,6 +11,14 @@ namespace GameBase
         public static string printArray<T>(IEnumerable<T> array, string separator)
         {
             return string.Join(separator, array);
+        }
+
+        /// <summary>
+        /// Whether the two texts are the same but for case.
+        /// </summary>
+        public static bool strIsEqualIgnoreCase(this string a, string b)
+        {
+            return string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
         }
     }
 }

@@ -10,7 +10,7 @@ using Components.Parsers.Json;
 using Common;
 using Components;
 using Components.GameRecord;
-using Components.Parsers.EDN.Pull;
+using static Components.Parsers.EDN.Pull;
 using Nornerio.Bamboo;
 using Nornerio.CoreData.Pattern;
 using Nornerio.CoreData.Pattern.Extends;

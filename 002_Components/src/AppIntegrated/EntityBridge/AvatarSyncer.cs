@@ -5,7 +5,7 @@ using GameBase;
 using Nornerio.ClojureTool;
 using Nornerio.UI.Unity;
 using UnityEngine;
-using Components.App;
+using static App;
 
 namespace AppIntegrated.EntityBridge
 {

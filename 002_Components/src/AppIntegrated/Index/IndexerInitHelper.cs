@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using Components.App;
+using static App;
 using Components.Extend;
 using Nornerio.ClojureTool;
 using UnityEngine.AddressableAssets;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Cysharp.Threading.Tasks;
-using App = Components.App;
+using static App;
 using Components.Common;
 using Components.Common.Pop;
 using Components.DataCenter;

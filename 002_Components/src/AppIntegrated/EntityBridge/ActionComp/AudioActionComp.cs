@@ -1,5 +1,5 @@
 using UnityEngine;
-using Components.App;
+using static App;
 using Components.Audio;
 
 namespace AppIntegrated.EntityBridge.ActionComp
