@@ -1,10 +1,14 @@
 using System.Linq;
+using GameAnalyticsSDK;
 
 /// <summary>
-/// Behaviour analytics: each event is a design name and its values, counted through App.uniReport.
+/// The app's analytics: each report is a design event named by its design and values, joined by ':'.
+/// The areas derive their report helpers from it.
 /// </summary>
 public class GA
 {
     public static void Report(string design, params string[] values) =>
-        App.uniReport?.Report(new[] { design }.Concat(values));
+        GameAnalytics.NewDesignEvent(string.Join(":", new[] { design }.Concat(values)));
+
+    public static void Report(string design, float value) => GameAnalytics.NewDesignEvent(design, value);
 }

@@ -1,7 +1,6 @@
 // Stand-in for BestHTTP's request over HttpClient. The request goes to the local address settings.json maps its
-// host to (Settings); when it ends, State, Response and Exception are set and Callback runs on the thread whose
-// SynchronizationContext was current at Send, else on the frame thread, as BestHTTP calls back on Unity's main
-// thread whatever thread sent.
+// host to (Settings); when it ends, State, Response and Exception are set and Callback runs on the frame thread,
+// as BestHTTP calls back on Unity's main thread whatever thread sent.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -104,7 +103,7 @@ namespace BestHTTP
             });
         }
 
-        internal static SynchronizationContext CallbackContext() => SynchronizationContext.Current ?? UnityEngine.StandInPlayer.FrameContext;
+        internal static SynchronizationContext CallbackContext() => UnityEngine.StandInPlayer.FrameContext;
 
         internal static void Post(SynchronizationContext context, Action action) => context.Post(_ => action(), null);
 

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
 
     public static class Application
     {
@@ -17,5 +17,8 @@ namespace UnityEngine
         public static string temporaryCachePath => Path.GetTempPath();
         public static event Action quitting;
         public static void Quit() => quitting?.Invoke();
+
+        /// <summary>Whether the build has the scene.</summary>
+        public static bool CanStreamedLevelBeLoaded(string levelName) => SceneManagement.StandInScenes.definitions.ContainsKey(levelName);
     }
 }

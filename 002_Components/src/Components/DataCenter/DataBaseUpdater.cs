@@ -4,7 +4,7 @@ namespace Components.DataCenter {
     /// <summary>
     /// The signed-in user's data as the parts ask for it: the user's token, given by the sign-in.
     /// </summary>
-    public class DataBaseUpdater {
+    public partial class DataBaseUpdater {
         private readonly Task<string> token;
 
         public DataBaseUpdater(Task<string> token) {

@@ -357,14 +357,12 @@ namespace Components.ServerEvent {
         }
 
         /// <summary>
-        /// The token is disposed without being cancelled first, so a ReOpen still waiting on a
-        /// delay is not stopped by Dispose.
+        /// The token is cancelled, so a ReOpen waiting on a delay, or one that starts later, ends
+        /// as canceled instead of reconnecting.
         /// </summary>
         public void Dispose() {
-            cts?.Dispose();
+            cts?.Cancel();
             eventSource?.Close();
-            cts = null;
-            eventSource = null;
             logger?.Info?.Log(BuildLog("Disposed"));
         }
     }
