@@ -11,6 +11,7 @@ using Common;
 using GameServer;
 using Nornerio.ClojureTool;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace IntegratedClient.Tests.DataSync
@@ -23,6 +24,8 @@ namespace IntegratedClient.Tests.DataSync
         public SignedInClient()
         {
             StandInPlayer.Clear();
+            StandInScenes.Clear();
+            UnityHost.Scenes.Define();
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             var port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -38,6 +41,7 @@ namespace IntegratedClient.Tests.DataSync
         public void Dispose()
         {
             StandInPlayer.Clear();
+            StandInScenes.Clear();
             Server.Stop();
             Settings.Hosts.TryRemove("game.example", out _);
         }

@@ -22,14 +22,6 @@ namespace IntegratedClient.Tests.GameFlow
             foreach (var id in new[] { "game-flow/game-ready", "game-flow/game-joined-and-scene-ready", "game-flow/game-expired",
                          "game-flow/game-end", "game-flow/game-show-finish", "game-move/play" })
                 App.CljSystem.ListenEvent(Clj.Keyword(id.Split('/')[0], id.Split('/')[1]), (ctx, e) => heard.Add(e));
-            // The app's part: the room scene loads when the flow opens the game.
-            App.CljSystem.ListenEvent(Clj.Keyword("event-id", "open-hyperlink"), (ctx, e) =>
-            {
-                var link = e.Get(K("hyperlink"));
-                if (link.Get(Clj.Keyword("hyperlink", "type")) == Clj.Keyword("hyperlink.type", "game"))
-                    App.CljSystem.Dispatch(Clj.Map(K("event-id"), Clj.Keyword("event-id", "scene-loaded"),
-                        K("scene-name"), Clj.Keyword("scene-name", "RoomScene"), K("game-type"), link.Get(Clj.Keyword("game", "type"))));
-            });
         }
 
         public void Dispose() => client.Dispose();
