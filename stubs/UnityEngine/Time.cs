@@ -9,6 +9,8 @@ namespace UnityEngine
         public static float unscaledDeltaTime => deltaTime;
         public static float realtimeSinceStartup => time;
         public static float timeScale { get; set; } = 1f;
+        /// <summary>The frame's time scaled by timeScale (frames here come at steady steps, so no smoothing is needed).</summary>
+        public static float smoothDeltaTime => deltaTime * timeScale;
         public static int frameCount { get; internal set; }
     }
 }

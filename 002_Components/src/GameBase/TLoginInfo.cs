@@ -1,7 +1,7 @@
 namespace GameBase
 {
     /// <summary>What a server login sends: the user and the MD5 of the password.</summary>
-    public class TLoginInfo
+    public partial class TLoginInfo
     {
         public string userName;
         public string PasswordMD5;

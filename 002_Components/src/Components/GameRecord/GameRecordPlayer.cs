@@ -89,7 +89,7 @@ namespace Components.GameRecord
             .OrderBy(m => m.m.TimeTicks).ToArray();
             this._messageDispatcher = new MessageDispatcher<(Message, Action<Message>)>(arr,
                     m_msgStartTime,
-                    (msg, begin, now) => msg.m.TimeTicks - begin <= now);
+                    (msg, begin, now) => msg.Item1.TimeTicks - begin <= now);
         }
 
         /// <summary>
