@@ -50,9 +50,17 @@ namespace GameBase
             }
         }
 
+        /// <summary>Raised for each message the comm sent, with the ticks it was sent at.</summary>
+        public event TMessageProc OnSendMessage;
+
         public virtual bool sendData(List<string> strList)
         {
-            return m_Client != null && m_Client.send(strList);
+            if (m_Client == null || !m_Client.send(strList))
+            {
+                return false;
+            }
+            OnSendMessage?.Invoke(strList, System.DateTime.Now.Ticks);
+            return true;
         }
 
         public virtual void didReceiveNetState(TNetStateInfo netStateInfo)

@@ -16,7 +16,7 @@ namespace GameBase
 	/// <summary>
 	/// 棋牌/麻将/保险柜 网络通讯基础类
 	/// </summary>
-	public class RoomCommBase : CommBase
+	public partial class RoomCommBase : CommBase
 	{
 		protected List<IRoomComListener> m_Listeners = new List<IRoomComListener>();
 		/// <summary>

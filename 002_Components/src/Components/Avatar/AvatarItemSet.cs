@@ -22,8 +22,9 @@ namespace Components.Avatar
     {
         readonly Dictionary<AvatarCategory, IAvatarItem> items = new Dictionary<AvatarCategory, IAvatarItem>();
 
-        /// <summary>The part in the slot, or null.</summary>
-        public IAvatarItem this[AvatarCategory category] => items.TryGetValue(category, out var item) ? item : null;
+        /// <summary>The part in the slot; an empty slot gives an empty mesh part of its category.</summary>
+        public IAvatarItem this[AvatarCategory category] =>
+            items.TryGetValue(category, out var item) ? item : new AvatarMeshItem { category = category };
 
         /// <summary>Puts the part in its category's slot, replacing the one there.</summary>
         public void SetItem(IAvatarItem item)
