@@ -196,5 +196,251 @@ namespace IntegratedClient.Tests.GameRecords
             Assert.True(Field<Button>(PlayerView, "btnPlay").gameObject.activeSelf);
             Assert.False(Field<Button>(PlayerView, "btnPause").gameObject.activeSelf);
         }
+
+        /// <summary>A record of a round whose messages span four seconds, saved in the user's temp folder.</summary>
+        GameRecordHeader SaveRecord()
+        {
+            var t0 = new DateTime(2024, 5, 1, 20, 0, 0).Ticks;
+            Message At(double seconds, params string[] data) => new Message { TimeTicks = t0 + (long)(seconds * TimeSpan.TicksPerSecond), Data = data.ToList() };
+            var record = new GameRecord
+            {
+                Header = new GameRecordHeader
+                {
+                    UserName = user, AppVersion = "0.0.0", GameVersion = "1.0", SaveTime = new DateTime(t0), GameSign = "3DGD",
+                    RoomType = RoomType.NORMAL, ServerName = "guandan-100", Multiply = 100, Score = 6000, LengthSeconds = 4,
+                },
+                RoomName = "r1",
+                SeatIndex = 0,
+                Character = new TCharacterBase { m_Name = user },
+                Messages = new List<Message> { At(0, "<sg_Qiju_Start>", "r1", "0"), At(1, "<sg_Begin_Play>", "r1", "0", "1", "2", "3"), At(4, "<sg_Win_Balance>") },
+                UserMessages = new List<Message>(),
+                Field = Clj.Read("{:field/id \"guandan\"}"),
+            };
+            var path = GameRecordHelper.SaveRecord(record);
+            return GameRecordHelper.LoadRecordHeaderFromFile(path);
+        }
+
+        static void Frames(int n, float dt = 0.1f)
+        {
+            for (var i = 0; i < n; i++) StandInPlayer.RunFrame(dt);
+        }
+
+        [Fact]
+        public void A_replay_pauses_continues_changes_speed_and_exits_to_Home()
+        {
+            var exits = new List<ExitFromRecordSceneTopic>();
+            App.Topics.Subscribe<ExitFromRecordSceneTopic>(t => exits.Add(t));
+            Replay(GameRecordHelper.LoadRecord(SaveRecord()));
+            var player = GameRecordPlayer.Instance;
+            var view = PlayerView;
+            Assert.Equal(4f, player.TimeLengthSeconds);
+
+            Frames(5);
+            var before = player.Progress;
+            Field<Button>(PlayerView, "btnPause").onClick.Invoke();
+            Frames(5);
+            Assert.Equal((false, 0f, before), (player.Running, Time.timeScale, player.Progress));
+
+            Field<Button>(PlayerView, "btnPlay").onClick.Invoke();
+            Assert.Equal((true, 1f), (player.Running, Time.timeScale));
+            Field<Toggle>(PlayerView, "toggleSpeedFour").isOn = true;
+            Assert.Equal((4f, 4f), (player.Speed, Time.timeScale));
+            Frames(5);
+            // Five frames of 0.1 s at four times the speed play two of the record's four seconds.
+            Assert.Equal(before + 0.5f, player.Progress, 3);
+
+            var exit = Field<Button>(PlayerView, "btnExit");
+            Assert.True(exit.interactable);
+            exit.onClick.Invoke();
+            RunUntil(() => App.SceneLoader.NowSceneName == SceneType.Home && !App.SceneLoader.IsLoading);
+            Assert.Equal((false, 1f, false), (player.Running, Time.timeScale, view.gameObject.activeSelf));
+            Assert.False(AppController.Instance.IsReplay);
+            Assert.False(Single(exits).ReopenManageView);
+        }
+
+        static T Single<T>(List<T> items) => Assert.Single(items);
+
+        static GameRecord Sample() => new GameRecord
+        {
+            Header = new GameRecordHeader
+            {
+                UserName = "ann", AppVersion = "2.1", GameVersion = "1.0", SaveTime = new DateTime(2024, 5, 1, 20, 30, 15), GameSign = "3DCDD",
+                RoomType = RoomType.GHOST, ServerName = "big-two-10", Multiply = 10, Score = -40, LengthSeconds = 93.5f,
+            },
+            RoomName = "r9",
+            SeatIndex = 3,
+            Character = new TCharacterBase
+            {
+                m_Name = "ann", m_Chip = 1200, m_Region = new TRegion { regionID = "r-1", regionName = "north" },
+                m_Grade = new TGrade { grade = 7 }, m_Consortia = new TConsortiaInfo { Name = "club" },
+            },
+            Messages = new List<Message>
+            {
+                new Message { TimeTicks = 10, Data = new List<string> { "<sg_Begin_Play>", "r9", "3" } },
+                new Message { TimeTicks = 20, Data = new List<string> { "<sg_Chat>", "r9", "bob", "", "\u4f60\u597d\t!" } },
+            },
+            UserMessages = new List<Message> { new Message { TimeTicks = 15, Data = new List<string> { "<cg_Chat>", "r9", "", "hi" } } },
+            Field = Clj.Read("{:field/id \"big-two\" :bet 10}"),
+        };
+
+        static byte[] Body(ISerializer serializer, GameRecord record)
+        {
+            using var body = new MemoryStream();
+            serializer.Serialize(record, body);
+            return body.ToArray();
+        }
+
+        /// <summary>A record file as the helper writes one: serializer id, hash length, SHA-1 of the body, body.</summary>
+        static void WriteFile(string path, byte id, byte[] body)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            var hash = SHA1.HashData(body);
+            File.WriteAllBytes(path, new[] { id, (byte)hash.Length }.Concat(hash).Concat(body).ToArray());
+        }
+
+        static void AssertMessages(List<Message> expected, List<Message> actual) =>
+            Assert.Equal(expected.Select(m => (m.TimeTicks, string.Join("|", m.Data))), actual.Select(m => (m.TimeTicks, string.Join("|", m.Data))));
+
+        [Fact]
+        public void Each_binary_version_is_written_and_read_back_equal_and_the_store_reads_each_by_its_id()
+        {
+            var sample = Sample();
+            var dir = Path.Combine(Application.persistentDataPath, "game record", user, "temp");
+            var files = new (byte id, ISerializer serializer)[] { (1, new BinarySerializer()), (2, new BinarySerializerV2()), (3, new BinarySerializerV3()) };
+            foreach (var (id, serializer) in files)
+            {
+                var read = serializer.Deserialize(new MemoryStream(Body(serializer, sample)));
+                Assert.Equal(sample.Header.ToString(), read.Header.ToString());
+                Assert.Equal((sample.Header.UserName, sample.Header.AppVersion, sample.Header.GameVersion, sample.Header.Score, sample.Header.LengthSeconds),
+                    (read.Header.UserName, read.Header.AppVersion, read.Header.GameVersion, read.Header.Score, read.Header.LengthSeconds));
+                Assert.Equal(("r9", 3), (read.RoomName, read.SeatIndex));
+                AssertMessages(sample.Messages, read.Messages);
+                if (id == 1)
+                {
+                    Assert.Null(read.Character);
+                    continue;
+                }
+                var c = read.Character;
+                Assert.Equal(("ann", 1200L, "r-1", "north", 7, "club"), (c.m_Name, c.m_Chip, c.m_Region.regionID, c.m_Region.regionName, c.m_Grade.grade, c.m_Consortia.Name));
+                if (id == 3)
+                {
+                    AssertMessages(sample.UserMessages, read.UserMessages);
+                    Assert.True(Clj.Equiv(sample.Field, read.Field));
+                }
+            }
+
+            // The store reads id 1 with the first layout and ids 2 and 3 with the third, which takes a body that
+            // ends after the server messages (the second layout) as one without user messages or field.
+            WriteFile(Path.Combine(dir, "v1.rec"), 1, Body(new BinarySerializer(), sample));
+            WriteFile(Path.Combine(dir, "v2.rec"), 2, Body(new BinarySerializerV2(), sample));
+            WriteFile(Path.Combine(dir, "v3.rec"), 3, Body(new BinarySerializerV3(), sample));
+            var listed = GameRecordHelper.GetTempRecordList(user).OrderBy(h => h.FilePath).ToList();
+            Assert.Equal(new[] { "v1.rec", "v2.rec", "v3.rec" }, listed.Select(h => Path.GetFileName(h.FilePath)));
+            var loaded = listed.Select(GameRecordHelper.LoadRecord).ToList();
+            Assert.Null(loaded[0].Character);
+            Assert.Equal((0, null), (loaded[1].UserMessages.Count, loaded[1].Field));
+            AssertMessages(sample.UserMessages, loaded[2].UserMessages);
+
+            // Saving writes the third layout under id 2, named by user, game, room type and time.
+            sample.Header.UserName = user;
+            var saved = GameRecordHelper.SaveRecord(sample);
+            Assert.Equal($"{user}_3DCDD_GHOST_20240501203015.rec", Path.GetFileName(saved));
+            Assert.Equal(2, File.ReadAllBytes(saved)[0]);
+            Assert.True(Clj.Equiv(sample.Field, GameRecordHelper.LoadRecord(GameRecordHelper.LoadRecordHeaderFromFile(saved)).Field));
+        }
+
+        [Fact]
+        public void A_record_whose_hash_or_format_is_wrong_is_refused_and_left_out_of_the_list()
+        {
+            var dir = Path.Combine(Application.persistentDataPath, "game record", user, "temp");
+            var body = Body(new BinarySerializerV3(), Sample());
+            WriteFile(Path.Combine(dir, "good.rec"), 2, body);
+
+            var tampered = Path.Combine(dir, "tampered.rec");
+            WriteFile(tampered, 2, body);
+            var bytes = File.ReadAllBytes(tampered);
+            bytes[bytes.Length - 1] ^= 0xff;
+            File.WriteAllBytes(tampered, bytes);
+            var unknown = Path.Combine(dir, "unknown.rec");
+            WriteFile(unknown, 9, body);
+
+            Assert.Equal(new[] { "good.rec" }, GameRecordHelper.GetTempRecordList(user).Select(h => Path.GetFileName(h.FilePath)));
+            Assert.Null(GameRecordHelper.LoadRecordHeaderFromFile(tampered).FilePath);
+            Assert.Throws<BadFormatException>(() => GameRecordHelper.LoadRecord(new GameRecordHeader { FilePath = tampered }));
+            Assert.Throws<FormatNotSupportException>(() => GameRecordHelper.LoadRecord(new GameRecordHeader { FilePath = unknown }));
+
+            // In the body: the message block is stored raw (mode 0) or deflated (mode 1), any other mode is refused,
+            // and a message count the bytes left cannot hold is refused before anything is read.
+            var header = new MemoryStream();
+            new BinarySerializer().Serialize(Sample(), header);
+            var prefix = header.ToArray();
+            byte[] WithBlock(byte mode, byte[] block) => prefix.Take(HeaderLength(prefix)).Append(mode).Concat(block).ToArray();
+            var raw = new MemoryStream();
+            var w = new BinaryWriter(raw);
+            w.Write(1);
+            w.Write(5L);
+            w.Write(1);
+            w.Write("<sg_Win_Balance>");
+            w.Flush();
+            Assert.Equal("<sg_Win_Balance>", new BinarySerializer().Deserialize(new MemoryStream(WithBlock(0, raw.ToArray()))).Messages.Single().Data[0]);
+            Assert.Throws<FormatNotSupportException>(() => new BinarySerializer().Deserialize(new MemoryStream(WithBlock(2, raw.ToArray()))));
+            Assert.Throws<BadFormatException>(() => new BinarySerializer().Deserialize(new MemoryStream(WithBlock(0, BitConverter.GetBytes(1000)))));
+        }
+
+        /// <summary>The length of the header and room info the first layout writes before its mode byte.</summary>
+        static int HeaderLength(byte[] body)
+        {
+            var s = new MemoryStream(body);
+            var r = new BinaryReader(s);
+            foreach (var _ in new[] { 0, 1, 2 }) r.ReadString();
+            r.ReadInt64();
+            r.ReadString();
+            r.ReadByte();
+            r.ReadString();
+            r.ReadInt64();
+            r.ReadInt64();
+            r.ReadSingle();
+            r.ReadString();
+            r.ReadByte();
+            return (int)s.Position;
+        }
+
+        static T Await<T>(IObservable<T> request)
+        {
+            StandInPlayer.RunFrame(0f);
+            var result = default(T);
+            Exception error = null;
+            var done = false;
+            request.Subscribe(v => result = v, e => { error = e; done = true; }, () => done = true);
+            RunUntil(() => done);
+            if (error != null) throw error;
+            return result;
+        }
+
+        [Fact]
+        public void J27_a_record_uploaded_is_listed_liked_downloaded_by_its_share_code_and_removed()
+        {
+            var header = SaveRecord();
+            var uploaded = Await(GameRecordComm.UploadRecord(header));
+            Assert.False(string.IsNullOrEmpty(uploaded.ID));
+            // Collected: the record moves to the store, named by its id.
+            Assert.True(GameRecordHelper.StoreRecord(ref uploaded));
+            Assert.Equal(uploaded.ID, GameRecordHelper.GetStoredRecordList(user).Single().ID);
+            Assert.Equal(new[] { uploaded.ID }, Await(GameRecordComm.GetUploadedRecord(user)).Select(r => r.id));
+
+            Assert.True(Await(GameRecordComm.LikeRecord(uploaded.ID)));
+            var info = Await(GameRecordComm.GetRecordInfo(uploaded.ID));
+            Assert.Equal((1, true), (info.like_count, info.i_like_it));
+            Assert.True(Await(GameRecordComm.UnlikeRecord(uploaded.ID)));
+            Assert.Equal(0, Await(GameRecordComm.GetRecordInfo(uploaded.ID)).like_count);
+
+            var downloaded = Await(GameRecordComm.DownloadRecord(uploaded.ID));
+            Assert.Equal(File.ReadAllBytes(uploaded.FilePath), downloaded.data);
+            Assert.False(Await(GameRecordComm.DownloadRecord("no-such-code")).IsValid());
+
+            Assert.True(Await(GameRecordComm.RemoveRecord(uploaded.ID)));
+            Assert.Empty(Await(GameRecordComm.GetUploadedRecord(user)));
+            Assert.False(Await(GameRecordComm.MarkRecord("no-such-code", true, "label.type/star")));
+        }
     }
 }
