@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>Analytics of the rooms: the delays and timeouts of the room servers' answers.</summary>
-public static class GAImportRoom
+public static partial class GAImportRoom
 {
     public static void RequestDelay(string serverId, string reqHead, long delayMs) =>
         GA.Report("RoomRequestDelay", serverId, reqHead, delayMs.ToString());

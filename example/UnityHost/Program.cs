@@ -26,7 +26,7 @@ namespace UnityHost
             {
                 line = line.Trim();
                 if (line.Length == 0) continue;
-                var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+                var parts = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
                 try
                 {
                     switch (parts[0])
@@ -37,9 +37,12 @@ namespace UnityHost
                             for (var i = 0; i < n; i++) StandInPlayer.RunFrame();
                             Console.WriteLine($"ran {n} frames");
                             break;
-                        case "show": Show(parts.Length > 1 ? string.Join(" ", parts.Skip(1)) : null); break;
+                        case "show": Show(parts.Length > 1 ? parts[1] : null); break;
                         case "click": Click(Require(parts, 2)); break;
-                        case "type": Type(Require(parts, 2), parts.Length > 2 ? parts[2] : ""); break;
+                        case "type":
+                            var (path, text) = PathAndText(Require(parts, 2));
+                            Type(path, text);
+                            break;
                         default: Console.WriteLine(Help); break;
                     }
                 }
@@ -53,6 +56,18 @@ namespace UnityHost
 
         static string Require(string[] parts, int count) =>
             parts.Length >= count ? parts[1] : throw new ArgumentException("missing path; " + Help);
+
+        /// <summary>The longest leading words that name an active object, and the rest (names may hold spaces).</summary>
+        static (string path, string text) PathAndText(string rest)
+        {
+            var words = rest.Split(' ');
+            for (var n = words.Length; n > 0; n--)
+            {
+                var path = string.Join(" ", words.Take(n));
+                if (GameObject.Find("/" + path.Trim('/')) != null) return (path, string.Join(" ", words.Skip(n)));
+            }
+            return (words[0], string.Join(" ", words.Skip(1)));
+        }
 
         static Transform Resolve(string path) =>
             GameObject.Find("/" + path.Trim('/'))?.transform ?? throw new ArgumentException("no active object at " + path);

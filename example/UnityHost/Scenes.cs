@@ -13,11 +13,12 @@ using Home;
 using Home3D;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 
 namespace UnityHost
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         /// <summary>Gives the build its scenes: GlobalDefault, Home and RoomScene.</summary>
         public static void Define()
@@ -32,6 +33,7 @@ namespace UnityHost
                 View<DeleteAccountView>(ui, "DeleteAccount", false);
                 View<ConfirmationBox>(ui, "ConfirmationBox", false);
                 View<MessageBox>(ui, "MessageBox", false);
+                GuildGlobalViews(ui);
             });
             StandInScenes.Define("Home", () =>
             {
@@ -41,6 +43,7 @@ namespace UnityHost
                 View<GameRecordWidget>(ui, "GameRecordWidget", false);
                 View<GameHelpButtonView>(ui, "GameHelpButton", false);
                 new GameObject("Task3DReturn").AddComponent<Components.Task3D.Flower.Scripts.Task3DReturnView>();
+                GuildHomeViews(ui);
             });
             StandInScenes.Define("RoomScene", () =>
             {
@@ -83,8 +86,9 @@ namespace UnityHost
             return component;
         }
 
-        /// <summary>Gives each empty serialized field of an engine object type a placeholder, and each array of
-        /// them an empty array, as a scene with nothing set in them would.</summary>
+        /// <summary>Gives each empty serialized field of a component or object type a placeholder, each array an
+        /// empty array and each event an event without listeners, as a scene with nothing set in them would; other
+        /// assets (sprites, clips) stay empty.</summary>
         static void Fill(Component component, int depth)
         {
             if (depth > 3) return;
@@ -93,10 +97,12 @@ namespace UnityHost
                 {
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (f.GetValue(component) != null) continue;
-                    if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
+                    if (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject))
                         f.SetValue(component, Placeholder(f.FieldType, component.transform, f.Name.TrimStart('_').Replace("m_", ""), depth + 1));
-                    else if (f.FieldType.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType.GetElementType()))
+                    else if (f.FieldType.IsArray)
                         f.SetValue(component, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                    else if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
+                        f.SetValue(component, Activator.CreateInstance(f.FieldType));
                 }
         }
 

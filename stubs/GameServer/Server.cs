@@ -135,6 +135,7 @@ namespace GameServer
                 if (username == null) Reply(ctx, 401, Refusal("unauthorized"));
                 else if (path == "/events") OpenStream(ctx, username);
                 else if (path == "/api") lock (gate) Reply(ctx, Api(username, body));
+                else if (path.StartsWith("/guild/")) Reply(ctx, Guild.Api(username, body));
                 else Reply(ctx, 404, Refusal("not-found"));
             }
             catch (Exception e)

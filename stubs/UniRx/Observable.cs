@@ -17,6 +17,8 @@ namespace UniRx
 
         public static IObservable<T> Throw<T>(Exception error) => Rx.Throw<T>(error, ImmediateScheduler.Instance);
 
+        public static IObservable<T> Empty<T>() => Rx.Empty<T>(ImmediateScheduler.Instance);
+
         public static IObservable<T> Create<T>(Func<IObserver<T>, IDisposable> subscribe) => Rx.Create(subscribe);
 
         /// <summary>The frame count since subscribing (from 0), once each frame after the behaviours' Update.</summary>

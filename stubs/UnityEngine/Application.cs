@@ -4,7 +4,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum RuntimePlatform { OSXEditor = 0, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
 
     public static class Application
     {
@@ -20,5 +20,8 @@ namespace UnityEngine
 
         /// <summary>Whether the build has the scene.</summary>
         public static bool CanStreamedLevelBeLoaded(string levelName) => SceneManagement.StandInScenes.definitions.ContainsKey(levelName);
+
+        /// <summary>Hands the page to the system's browser; the host has none, so the address goes to the log.</summary>
+        public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
     }
 }

@@ -60,5 +60,12 @@ namespace UnityEngine
             color = new Color((v >> 24) / 255f, ((v >> 16) & 0xFF) / 255f, ((v >> 8) & 0xFF) / 255f, (v & 0xFF) / 255f);
             return true;
         }
+
+        /// <summary>The colour as RRGGBBAA hex digits, each channel rounded to a byte.</summary>
+        public static string ToHtmlStringRGBA(Color color)
+        {
+            int B(float c) => (int)Math.Round(Math.Clamp(c, 0f, 1f) * 255f);
+            return string.Format(CultureInfo.InvariantCulture, "{0:X2}{1:X2}{2:X2}{3:X2}", B(color.r), B(color.g), B(color.b), B(color.a));
+        }
     }
 }

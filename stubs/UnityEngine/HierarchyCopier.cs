@@ -75,9 +75,23 @@ namespace UnityEngine
                 if (f.IsInitOnly || f.IsNotSerialized) continue;
                 var standIn = IsStandIn(t);
                 if (!standIn && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType))
+                {
+                    CopyEvent(f, from, to, copies);
+                    continue;
+                }
                 if (!Savable(f.FieldType, standIn)) continue;
                 f.SetValue(to, CopyValue(f.GetValue(from), f.FieldType, copies, depth));
             }
+        }
+
+        /// <summary>An event keeps its persistent calls, pointed at the copies; the listeners added in code stay behind.</summary>
+        static void CopyEvent(FieldInfo f, object from, object to, Dictionary<Object, Object> copies)
+        {
+            if (!(f.GetValue(from) is Events.UnityEventBase source)) return;
+            var copy = f.GetValue(to) as Events.UnityEventBase ?? (Events.UnityEventBase)Activator.CreateInstance(source.GetType());
+            copy.CopyPersistentCalls(source, o => o != null && copies.TryGetValue(o, out var c) ? c : o);
+            f.SetValue(to, copy);
         }
 
         /// <summary>Whether a field of the type is saved; the stand-ins' own fields are saved only when they

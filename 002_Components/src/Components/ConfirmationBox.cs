@@ -28,9 +28,9 @@ namespace Components
     /// callback gets the answer and the user data it was shown with; a later question replaces the one shown,
     /// whose callback is not called.
     /// </summary>
-    public class ConfirmationBox : ModelingView<ConfirmationBox.Model>
+    public partial class ConfirmationBox : ModelingView<ConfirmationBox.Model>
     {
-        public class Model
+        public partial class Model
         {
             public string message;
             public Action<bool, object> callback;
@@ -54,6 +54,7 @@ namespace Components
             messageText.text = model.message;
             Bind(yesButton, true, model);
             Bind(noButton, false, model);
+            ShowButtonTexts(model);
             noButton.gameObject.SetActive(model.buttons == ConfirmationBoxButtons.YesNo);
             if (model.buttons == ConfirmationBoxButtons.YesNo)
             {

@@ -8,9 +8,9 @@ namespace Components
     /// The message box of the GlobalDefault scene: ShowMessage shows a text until the player closes it with the
     /// OK button. A later message replaces the one shown.
     /// </summary>
-    public class MessageBox : ModelingView<MessageBox.Model>
+    public partial class MessageBox : ModelingView<MessageBox.Model>
     {
-        public class Model
+        public partial class Model
         {
             public string message;
         }
@@ -25,6 +25,7 @@ namespace Components
             messageText.text = model.message;
             okButton.onClick.RemoveAllListeners();
             okButton.onClick.AddListener(() => gameObject.SetActive(false));
+            BindOk(model);
             gameObject.SetActive(true);
             return Task.CompletedTask;
         }

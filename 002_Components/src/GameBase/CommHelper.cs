@@ -5,7 +5,7 @@ using System.Reflection;
 namespace GameBase
 {
     /// <summary>Parses messages into their response types and reads the types' headers.</summary>
-    public static class CommHelper
+    public static partial class CommHelper
     {
         /// <summary>The response T parsed from a message; T's default when parsing fails.</summary>
         public static T Parse<T>(List<string> strList, long receivedTimeTicks) where T : IResponse

@@ -23,6 +23,9 @@ namespace UnityEngine.UI
     {
         public bool interactable { get; set; } = true;
         public bool IsInteractable() => interactable && isActiveAndEnabled;
+
+        /// <summary>Makes this the selected widget of the event system; the host keeps no selection.</summary>
+        public virtual void Select() { }
     }
 
     public class Button : Selectable
@@ -42,6 +45,12 @@ namespace UnityEngine.UI
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
 
+        /// <summary>The most characters the user may type; 0 for no limit. Text set in code is not cut.</summary>
+        public int characterLimit { get; set; }
+
+        /// <summary>Starts editing: the host types into the field with its type command.</summary>
+        public void ActivateInputField() { }
+
         public string text
         {
             get => value;
@@ -51,6 +60,27 @@ namespace UnityEngine.UI
                 if (this.value == v) return;
                 this.value = v;
                 onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    /// <summary>A switch; setting isOn to a new value raises onValueChanged with it.</summary>
+    public class Toggle : Selectable
+    {
+        public class ToggleEvent : UnityEvent<bool> { }
+
+        bool on;
+
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+
+        public bool isOn
+        {
+            get => on;
+            set
+            {
+                if (on == value) return;
+                on = value;
+                onValueChanged.Invoke(value);
             }
         }
     }

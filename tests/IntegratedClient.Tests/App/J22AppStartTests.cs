@@ -105,7 +105,9 @@ namespace IntegratedClient.Tests.AppStart
         {
             SignIn("ann");
             var homeButton = Find("Home UI/ConsortiaBtn");
-            Assert.False(homeButton.activeSelf);
+            // Home got the guild button's model when it loaded; hidden again, it waits for the next.
+            Assert.True(homeButton.activeSelf);
+            homeButton.SetActive(false);
 
             // A prefab's views join only when it registers them. This one is kept across scene loads.
             var prefab = new GameObject("Prefab", typeof(RectTransform));

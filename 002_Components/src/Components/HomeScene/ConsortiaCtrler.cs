@@ -103,7 +103,7 @@ namespace Components.HomeScene
         /// <summary>
         /// 显示公会界面
         /// </summary>
-        private void ShowConsortiaView(Team ret, bool isFirstShow)
+        private void ShowConsortiaView(Components.Team.Team ret, bool isFirstShow)
         {
             // The leader check ignores case, so the comparison must stay case-insensitive or
             // leaders could lose their leader controls.
@@ -136,7 +136,7 @@ namespace Components.HomeScene
         /// This overload pushes the full main model, including every callback. Each later
         /// sub-screen pushes a fresh model carrying only its own module.
         /// </summary>
-        private void ShowConsortiaView(Team ret, bool isFirstShow, bool isSelfLeader, int applyAmount)
+        private void ShowConsortiaView(Components.Team.Team ret, bool isFirstShow, bool isSelfLeader, int applyAmount)
         {
             ConsortiaView.Model model = new ConsortiaView.Model();
             model.isShow = true;

@@ -1,10 +1,11 @@
 using GameBase;
 using System; using System.Collections; using System.Collections.Generic;
 using Common;
-using Common.GameModelEvents;
+using GameBase.EventQueue;
+using static Common.GameModelEvents;
 
 using Components.Chat;
-using Components.Chat.Responses;
+using static Components.Chat.Responses;
 
 namespace Components.Team
 {

@@ -9,5 +9,7 @@ namespace Nornerio.CoreData.User
     {
         [CommField("user/name")] public string userName;
         [CommField("user/nick-name")] public string nickName;
+        /// <summary>The user's wuxing (the game's money) as the app keeps it.</summary>
+        public long wuxing;
     }
 }

@@ -1,0 +1,2 @@
+// Namespaces that the chat files import and use nothing from.
+namespace Generic { }

@@ -1,0 +1,22 @@
+using System;
+using UniRx;
+
+namespace Components.User
+{
+    public partial class UserCtrler
+    {
+        public static IDisposable UpdateAsAliasAndUsername(string username, Action<string> action)
+        {
+            return App.dataUpdater.GetOrSyncUserInfo(username)
+            .Subscribe(info =>
+            {
+                // An empty nickname leaves the action uncalled, so the caller keeps whatever it
+                // showed before.
+                if (!string.IsNullOrEmpty(info.nickName))
+                {
+                    action(info.nickName + "-" + username);
+                }
+            });
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameBase
+{
+    /// <summary>A game of the room starts.</summary>
+    public class TGameStartViewCmd
+    {
+    }
+}
