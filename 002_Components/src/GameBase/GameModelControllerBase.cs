@@ -16,8 +16,22 @@ namespace GameBase
         public Action<object> PushToView;
         public Action<object> PushToCtrler;
 
-        /// <summary>The queue the controller's models go into; the queue's readers pass them to the views.</summary>
-        public EventQueue.EventQueue ModelQueue;
+        EventQueue.EventQueue m_modelQueue;
+
+        /// <summary>
+        /// The queue the controller reads and writes: its handlers take the messages pushed into it (the comm's
+        /// responses), and the models it makes go into it for the queue's other readers to pass to the views.
+        /// </summary>
+        public EventQueue.EventQueue ModelQueue
+        {
+            get { return m_modelQueue; }
+            set
+            {
+                m_modelQueue?.Unregister(this);
+                m_modelQueue = value;
+                m_modelQueue?.Register(this);
+            }
+        }
 
         /// <summary>The room the controller's game is played in.</summary>
         public RoomCommDataBase RoomData;
@@ -58,8 +72,8 @@ namespace GameBase
         {
             if (urgent && PushToView != null)
                 PushToView(model);
-            else if (ModelQueue != null)
-                ModelQueue.PushMsg(model);
+            else if (m_modelQueue != null)
+                m_modelQueue.PushMsg(model);
             else
                 PushToView?.Invoke(model);
         }

@@ -48,7 +48,9 @@ namespace IntegratedClient.Tests.Guild
 
         public void Dispose()
         {
-            TeamChatController.Instance.DisconnectChatServer(true);
+            // The hall's queue is the app's for good: the guild leaves it, and what is still queued goes nowhere.
+            App.GlobalSceneCtrler?.ConsortiaCtrler.DisconnectTeamHall(true);
+            TeamChatController.Instance.ModelQueue.Update();
             StandInPlayer.Clear();
             StandInScenes.Clear();
             LegacySocket.Stop();
@@ -67,29 +69,29 @@ namespace IntegratedClient.Tests.Guild
         }
 
         /// <summary>
-        /// Gives the client system the game servers of the entrance's design, here the hall at chat.example, as
-        /// :design/safe-game-server (game type -> server id -> server); a client system started with them as an
-        /// app map takes the place of the app's, signed in with the same token.
+        /// Gives the client system the game servers of the entrance's design, the hall at chat.example and the ones
+        /// given (EDN entries of game type -> server id -> server), as :design/safe-game-server; a client system
+        /// started with them as an app map takes the place of the app's, signed in with the same token.
         /// </summary>
-        public void ServeTheHall()
+        public void ServeTheHall(string moreServers = "")
         {
             var token = ((IFn)App.CljSystem.Context.Get(Clj.Keyword("f-token"))).invoke(Clj.Keyword("oauth"));
             var servers = Clj.Read("{:design/safe-game-server {:MultiChat {\"hall\" {:game/type :MultiChat :server/host \"chat.example\" :server/port "
-                                   + ChatPort + "}}}}");
+                                   + ChatPort + "}} " + moreServers + "}}");
             App.CljSystem = new ClojureSystem(Clj.Var("nornerio.integrated-client", "start!").invoke(servers));
             StandInPlayer.RunFrame(0f);
             App.CljSystem.Dispatch(Clj.Map(Clj.Keyword("event-id"), Clj.Keyword("event-id", "sign-in"),
                 Clj.Keyword("username"), User, Clj.Keyword("oauth"), token));
         }
 
-        /// <summary>Runs frames, about as fast as real time, until done or 10 s.</summary>
-        public static void RunUntil(Func<bool> done)
+        /// <summary>Runs frames of frameTime seconds, one each 5 ms, until done or 10 s.</summary>
+        public static void RunUntil(Func<bool> done, float frameTime = 0.005f)
         {
             var clock = Stopwatch.StartNew();
             while (!done() && clock.ElapsedMilliseconds < 10000)
             {
                 Thread.Sleep(5);
-                StandInPlayer.RunFrame(0.005f);
+                StandInPlayer.RunFrame(frameTime);
             }
             Assert.True(done(), "timed out");
         }
@@ -113,7 +115,7 @@ namespace IntegratedClient.Tests.Guild
 
         public static bool Shown(string path) => Find(path)?.activeInHierarchy == true;
 
-        public static string Text(string path) => Find(path).GetComponent<Text>().text;
+        public static string Text(string path) => Find(path).GetComponent<Text>()?.text ?? Find(path).GetComponent<InputField>().text;
 
         /// <summary>Clicks the shown button at the path, as the host does, and runs a frame.</summary>
         public static void Click(string path)
