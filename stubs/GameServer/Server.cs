@@ -136,6 +136,7 @@ namespace GameServer
                 else if (path == "/events") OpenStream(ctx, username);
                 else if (path == "/api") lock (gate) Reply(ctx, Api(username, body));
                 else if (path.StartsWith("/gamerecord")) Reply(ctx, RecordService.Handle(username, body));
+                else if (path.StartsWith("/guild/")) Reply(ctx, Guild.Api(username, body));
                 else Reply(ctx, 404, Refusal("not-found"));
             }
             catch (Exception e)

@@ -25,12 +25,6 @@ namespace GameBase
         }
     }
 
-    /// <summary>The users a hall link has seen.</summary>
-    public class TUserList : System.Collections.Generic.List<TCharacterBase>
-    {
-        public void add(TCharacterBase user) => Add(user);
-    }
-
     /// <summary>The room a user joined and the seat taken in it.</summary>
     public struct TJoinedGameRoomInfo
     {

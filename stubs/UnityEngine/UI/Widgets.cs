@@ -23,6 +23,9 @@ namespace UnityEngine.UI
     {
         public bool interactable { get; set; } = true;
         public bool IsInteractable() => interactable && isActiveAndEnabled;
+
+        /// <summary>Makes this the selected widget of the event system; the host keeps no selection.</summary>
+        public virtual void Select() { }
     }
 
     public class Button : Selectable
@@ -42,6 +45,12 @@ namespace UnityEngine.UI
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
 
+        /// <summary>The most characters the user may type; 0 for no limit. Text set in code is not cut.</summary>
+        public int characterLimit { get; set; }
+
+        /// <summary>Starts editing: the host types into the field with its type command.</summary>
+        public void ActivateInputField() { }
+
         public string text
         {
             get => value;
@@ -54,4 +63,5 @@ namespace UnityEngine.UI
             }
         }
     }
+
 }
