@@ -17,7 +17,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityHost
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         /// <summary>Gives the build its scenes: GlobalDefault, Home and RoomScene.</summary>
         public static void Define()
@@ -32,6 +32,7 @@ namespace UnityHost
                 View<DeleteAccountView>(ui, "DeleteAccount", false);
                 View<ConfirmationBox>(ui, "ConfirmationBox", false);
                 View<MessageBox>(ui, "MessageBox", false);
+                AccountsViews(ui);
             });
             StandInScenes.Define("Home", () =>
             {

@@ -54,6 +54,8 @@ namespace BestHTTP
 
         public void AddHeader(string name, string value) => headers.Add(new KeyValuePair<string, string>(name, value));
 
+        internal IEnumerable<KeyValuePair<string, string>> Headers => headers;
+
         public void SetHeader(string name, string value)
         {
             headers.RemoveAll(h => string.Equals(h.Key, name, StringComparison.OrdinalIgnoreCase));

@@ -13,6 +13,9 @@ namespace BestHTTP
         /// <summary>The user the sign-in stand-in signs in as.</summary>
         public static string User = "player1";
 
+        /// <summary>The phone number of the device, which its sign-in SDK stand-in gives.</summary>
+        public static string Phone = "13800000000";
+
         /// <summary>Host name -> local base URL; tests set entries in-process.</summary>
         public static readonly ConcurrentDictionary<string, string> Hosts = new ConcurrentDictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
@@ -22,6 +25,7 @@ namespace BestHTTP
             if (!File.Exists(path)) return;
             using var doc = JsonDocument.Parse(File.ReadAllText(path));
             if (doc.RootElement.TryGetProperty("user", out var user)) User = user.GetString();
+            if (doc.RootElement.TryGetProperty("phone", out var phone)) Phone = phone.GetString();
             if (doc.RootElement.TryGetProperty("hosts", out var hosts))
                 foreach (var host in hosts.EnumerateObject()) Hosts[host.Name] = host.Value.GetString();
         }

@@ -22,7 +22,7 @@ namespace GameServer
         public string Rules;
     }
 
-    public static class Server
+    public static partial class Server
     {
         /// <summary>The public address games carry; the settings file maps its host to this server.</summary>
         const string PublicUrl = "https://game.example/api";
@@ -118,6 +118,7 @@ namespace GameServer
         {
             try
             {
+                if (HandleAccounts(ctx)) return;
                 var text = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
                 var body = text.Trim().Length == 0 ? null : Edn(text);
                 var path = ctx.Request.Url.AbsolutePath;

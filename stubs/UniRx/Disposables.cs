@@ -43,6 +43,8 @@ namespace UniRx
     public static class Disposable
     {
         public static IDisposable Empty => System.Reactive.Disposables.Disposable.Empty;
+
+        public static IDisposable Create(Action dispose) => System.Reactive.Disposables.Disposable.Create(dispose);
     }
 
     public static class DisposableExtensions

@@ -19,6 +19,13 @@ namespace UniRx
 
         public static IObservable<T> Create<T>(Func<IObserver<T>, IDisposable> subscribe) => Rx.Create(subscribe);
 
+        /// <summary>The source the factory makes anew for each subscription.</summary>
+        public static IObservable<T> Defer<T>(Func<IObservable<T>> observableFactory) => Rx.Defer(observableFactory);
+
+        /// <summary>The task's result, once, or its failure.</summary>
+        public static IObservable<T> ToObservable<T>(this System.Threading.Tasks.Task<T> task) =>
+            System.Reactive.Threading.Tasks.TaskObservableExtensions.ToObservable(task);
+
         /// <summary>The frame count since subscribing (from 0), once each frame after the behaviours' Update.</summary>
         public static IObservable<long> EveryUpdate() => EveryFrame(false, 1);
 
@@ -98,6 +105,12 @@ namespace UniRx
 
         /// <summary>The first value, then completion (an operator, as UniRx's; it does not block).</summary>
         public static IObservable<T> First<T>(this IObservable<T> source) => Rx.FirstAsync(source);
+
+        public static IObservable<T> FirstOrDefault<T>(this IObservable<T> source) => Rx.FirstOrDefaultAsync(source);
+
+        /// <summary>The last value, once the source completes.</summary>
+        public static System.Threading.Tasks.Task<T> ToTask<T>(this IObservable<T> source) =>
+            System.Reactive.Threading.Tasks.TaskObservableExtensions.ToTask(source);
 
         public static IObservable<T> First<T>(this IObservable<T> source, Func<T, bool> predicate) => Rx.FirstAsync(source, predicate);
 

@@ -72,6 +72,19 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
+    public static class ImageConversion
+    {
+        /// <summary>Takes a PNG's size (nothing is drawn, so the pixels are not kept); false for data that is no PNG.</summary>
+        public static bool LoadImage(this Texture2D tex, byte[] data)
+        {
+            byte[] signature = { 137, 80, 78, 71, 13, 10, 26, 10 };
+            if (data == null || data.Length < 24 || !data.AsSpan(0, 8).SequenceEqual(signature)) return false;
+            tex.width = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(16, 4));
+            tex.height = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(20, 4));
+            return true;
+        }
+    }
+
     public enum RenderTextureFormat { ARGB32 = 0, Default = 7 }
 
     public class RenderTexture : Texture

@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Components.Enter;
 using Components.ExceptionTrack;
@@ -9,6 +10,7 @@ using Nornerio.Protocol.API.OAuth;
 using Robertluo;
 using UniRx;
 using UnityEngine;
+using Keyword = Components.ServerEvent.Keyword;
 
 namespace Components.BindThirdSetting
 {

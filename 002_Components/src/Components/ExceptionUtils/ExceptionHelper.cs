@@ -7,7 +7,7 @@ namespace Components.ExceptionUtils
     /// Runs work that may fail without letting the failure through: it is logged, and the work gives the
     /// default instead.
     /// </summary>
-    public static class ExceptionHelper
+    public static partial class ExceptionHelper
     {
         /// <summary>A failure also shows tip to the player.</summary>
         public static async Task<T> SafeInvokeAsync<T>(Func<Task<T>> work, string tip)

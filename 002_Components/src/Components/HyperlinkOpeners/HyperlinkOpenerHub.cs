@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using clojure.lang;
+using Nornerio.ClojureTool;
 using Nornerio.CoreData.Hyperlink;
+using Nornerio.CoreData.Pattern.Clojure;
 
 namespace Components.HyperlinkOpeners
 {
@@ -14,6 +17,34 @@ namespace Components.HyperlinkOpeners
 
         /// <summary>A later opener of the same type replaces the earlier one.</summary>
         public void Register(IHyperlinkOpener opener) => _openers[opener.HyperlinkType] = opener;
+
+        /// <summary>Whether an opener takes hyperlinks of the type.</summary>
+        public bool Opens(Type hyperlinkType) => _openers.ContainsKey(hyperlinkType);
+
+        /// <summary>
+        /// Opens each hyperlink the client system opens (:event-id/open-hyperlink) whose :hyperlink/type is a typed
+        /// hyperlink an opener takes; a failure to open one is logged.
+        /// </summary>
+        public IDisposable Follow(ClojureSystem system) =>
+            system.ListenEvent(Clj.Keyword("event-id", "open-hyperlink"), (ctx, e) =>
+            {
+                var hyperlink = e.Get(Clj.Keyword("hyperlink"));
+                if (!(hyperlink.Get(Clj.Keyword("hyperlink", "type")) is Keyword type)) return;
+                var typed = HyperlinkTypeMapperAttribute.TypeOf(type.Namespace + "/" + type.Name);
+                if (typed != null && Opens(typed)) _ = Open(hyperlink.MapTo<IHyperlink>());
+            });
+
+        private async Task Open(IHyperlink hyperlink)
+        {
+            try
+            {
+                await OpenAsync(hyperlink);
+            }
+            catch (Exception e)
+            {
+                e.LogException();
+            }
+        }
 
         /// <summary>Fails with NotSupportedException when no opener takes the link's type.</summary>
         public Task<IHyperlink> OpenAsync(IHyperlink hyperlink)

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Components.DataCenter;
 using Components.ServerEvent;
-using Components.ServerEvent.Keyword;
+using static Components.ServerEvent.Keyword;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;

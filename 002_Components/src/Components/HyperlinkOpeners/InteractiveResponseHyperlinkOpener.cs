@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Components.GameRecord;
 using Components.ServerEvent;
-using Components.ServerEvent.Keyword;
+using static Components.ServerEvent.Keyword;
 using Home;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;

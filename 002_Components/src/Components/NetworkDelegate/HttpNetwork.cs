@@ -6,6 +6,7 @@ using clojure.lang;
 using Components.NetworkDiagnosis;
 using Components.ServerEvent;
 using GameBase.Http;
+using Keyword = clojure.lang.Keyword;
 
 using static GameBase.Http.ObservableHttp;
 using static Nornerio.ClojureTool.Clj;

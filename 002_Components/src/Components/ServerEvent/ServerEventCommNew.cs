@@ -122,8 +122,8 @@ namespace Components.ServerEvent {
             var stream = client.SetLogger(logger)
                 .ToObservable().Select(ReadEdnStr).Select(o =>
                     new Message {
-                        type = CastKeyword(Get(o, type)).Name,
-                        data = Get(o, data),
+                        type = ClojureObjectConverter.CastKeyword(ClojureObjectConverter.Get(o, type)).Name,
+                        data = ClojureObjectConverter.Get(o, data),
                     }).Share();
             // This needs _currentCommResources already set, which DoSubscribeEvent does before
             // calling CreateStream.
@@ -195,7 +195,7 @@ namespace Components.ServerEvent {
                 TimeSpan pongTimeout) {
                 var resetSignal = new Subject<Message>();
                 var pong = stream.Where(s => s.type == "pull")
-                    .Select(s => CastLong(Get(Get(s.data, Keyword("ping")), Keyword("id")), -1));
+                    .Select(s => ClojureObjectConverter.CastLong(ClojureObjectConverter.Get(ClojureObjectConverter.Get(s.data, Keyword("ping")), Keyword("id")), -1));
                 // Each message or reset restarts the quiet timer, so a ping goes out only after
                 // pingInterval with no traffic. The counter then becomes the ping id, and a reset
                 // brings it back to 0.
@@ -260,19 +260,19 @@ namespace Components.ServerEvent {
 
         private static class DynamicConfig {
             public static (string, (string, int, int), string[]) webSocket => SafeInvoke(() => {
-                var ws = Get(Config, Keyword("ws"));
-                var heartbeat = Get(ws, Keyword("heartbeat"));
-                var lib = CastString(Get(ws, Keyword("lib")));
+                var ws = ClojureObjectConverter.Get(Config, Keyword("ws"));
+                var heartbeat = ClojureObjectConverter.Get(ws, Keyword("heartbeat"));
+                var lib = ClojureObjectConverter.CastString(ClojureObjectConverter.Get(ws, Keyword("lib")));
                 // Missing values default to mode "pull", interval 10 s and timeout 5 s.
-                var heartbeatTuple = (CastString(Get(heartbeat, Keyword("mode")), "pull"),
-                    CastInt(Get(heartbeat, Keyword("interval")), 10),
-                    CastInt(Get(heartbeat, Keyword("timeout")), 5));
-                var swallows = Get(ws, Keyword("swallow-errors"))
+                var heartbeatTuple = (ClojureObjectConverter.CastString(ClojureObjectConverter.Get(heartbeat, Keyword("mode")), "pull"),
+                    ClojureObjectConverter.CastInt(ClojureObjectConverter.Get(heartbeat, Keyword("interval")), 10),
+                    ClojureObjectConverter.CastInt(ClojureObjectConverter.Get(heartbeat, Keyword("timeout")), 5));
+                var swallows = ClojureObjectConverter.Get(ws, Keyword("swallow-errors"))
                     ?.MapTo<string[]>();
 
                 return (lib, heartbeatTuple, swallows);
             });
-            public static string protocol => SafeInvoke(() => CastString(Get(Config, Keyword("event-protocol"))));
+            public static string protocol => SafeInvoke(() => ClojureObjectConverter.CastString(ClojureObjectConverter.Get(Config, Keyword("event-protocol"))));
             private static object _config;
             private const string storeKey = "_dynamic_config_comm_";
 

@@ -7,6 +7,7 @@ namespace Nornerio.CoreData.Authorization
     /// </summary>
     public enum ThirdOauthType
     {
-        [CommField("wechat")] WeChat
+        [CommField("wechat")] WeChat,
+        [CommField("phone")] Phone
     }
 }

@@ -7,6 +7,8 @@ namespace Nornerio.CoreData.Authorization
     /// </summary>
     public enum TokenRequestType
     {
-        [CommField("lin-quick")] LinQuick
+        [CommField("lin-quick")] LinQuick,
+        /// <summary>A phone number and the SMS code sent to it.</summary>
+        [CommField("phone-token")] PhoneToken
     }
 }

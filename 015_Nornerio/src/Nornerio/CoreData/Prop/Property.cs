@@ -1,3 +1,6 @@
+using System;
+using Nornerio.CoreData.Pattern;
+
 namespace Nornerio.CoreData.Prop
 {
     /// <summary>
@@ -5,5 +8,8 @@ namespace Nornerio.CoreData.Prop
     /// </summary>
     public class Property
     {
+        [CommField("prop/id")] public Guid id;
+        [CommField("seed/id")] public string seedId;
+        [CommField("prop/effect-mode")] public PropEffectMode? effectMode;
     }
 }

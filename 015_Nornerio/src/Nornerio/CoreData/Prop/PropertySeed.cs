@@ -1,3 +1,5 @@
+using Nornerio.CoreData.Pattern;
+
 namespace Nornerio.CoreData.Prop
 {
     /// <summary>
@@ -5,5 +7,7 @@ namespace Nornerio.CoreData.Prop
     /// </summary>
     public class PropertySeed
     {
+        [CommField("seed/id")] public string id;
+        [CommField("seed/name")] public string name;
     }
 }

@@ -1,0 +1,11 @@
+namespace Components.GlobalScene
+{
+    /// <summary>
+    /// The friends views. Partial: here the chat entry a hyperlink opens.
+    /// </summary>
+    public partial class FriendsViewCtrler : SubCtrler
+    {
+        public void ShowChatEntryView(bool isShow, FriendChatEntryView.Location location) =>
+            PushToViewNoBlocking(new FriendChatEntryView.Model { isShow = isShow, location = location });
+    }
+}

@@ -1,0 +1,3 @@
+// Namespaces of UI helpers that the reset password views import; nothing from them is used.
+namespace UIKit { }
+namespace Carrot { }

@@ -1,0 +1,9 @@
+namespace Nornerio.CoreData.Hyperlink.Extends.Types
+{
+    /// <summary>
+    /// The music box.
+    /// </summary>
+    public class MusicBoxHyperlink : IHyperlink
+    {
+    }
+}

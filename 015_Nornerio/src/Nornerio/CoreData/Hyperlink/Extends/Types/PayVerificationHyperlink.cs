@@ -1,0 +1,9 @@
+namespace Nornerio.CoreData.Hyperlink.Extends.Types
+{
+    /// <summary>
+    /// The check of a payment.
+    /// </summary>
+    public class PayVerificationHyperlink : IHyperlink
+    {
+    }
+}
