@@ -160,7 +160,7 @@ namespace GameServer
                     SmsCodes.Remove(phone);
                     var token = Guid.NewGuid().ToString("N");
                     users[token] = holder;
-                    Json(ctx, 200, token);
+                    Text(ctx, 200, token);
                     return;
             }
             if (user == null)

@@ -1,7 +1,8 @@
 namespace Components.GlobalScene
 {
     /// <summary>
-    /// The entry to chat with friends. Partial: here its model, which says where it was opened from.
+    /// The entry to chat with friends. Partial: here its model: whether it opens expanded, and where it was opened
+    /// from.
     /// </summary>
     public partial class FriendChatEntryView
     {
@@ -12,7 +13,7 @@ namespace Components.GlobalScene
 
         public class Model
         {
-            public bool isShow;
+            public bool expanded;
             public Location location;
         }
     }

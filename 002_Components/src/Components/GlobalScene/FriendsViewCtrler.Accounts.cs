@@ -5,7 +5,7 @@ namespace Components.GlobalScene
     /// </summary>
     public partial class FriendsViewCtrler : SubCtrler
     {
-        public void ShowChatEntryView(bool isShow, FriendChatEntryView.Location location) =>
-            PushToViewNoBlocking(new FriendChatEntryView.Model { isShow = isShow, location = location });
+        public void ShowChatEntryView(bool expanded, FriendChatEntryView.Location location) =>
+            PushToViewNoBlocking(new FriendChatEntryView.Model { expanded = expanded, location = location });
     }
 }
