@@ -119,7 +119,7 @@ namespace IntegratedClient.Tests.Hyperlinks
         }
 
         [Fact]
-        public void A_prop_the_server_lacks_tells_the_player_and_links_no_opener_takes_are_left_to_the_client_system()
+        public void A_prop_the_server_lacks_tells_the_player_and_links_no_opener_takes_or_reads_are_left()
         {
             Open("{:hyperlink/type :hyperlink.type/prop :prop-id \"" + Guid.NewGuid() + "\"}");
             RunUntil(() => MessageShown() == "网络异常");
@@ -130,6 +130,12 @@ namespace IntegratedClient.Tests.Hyperlinks
             Open("{:hyperlink/type :hyperlink.type/record :record/code \"r1\"}");
             Open("{:hyperlink/type :hyperlink.type/text :text \"hi\"}");
             for (var i = 0; i < 5; i++) StandInPlayer.RunFrame();
+            Assert.Empty(shown);
+
+            // A hyperlink this build cannot read is left, and the client system goes on to the next.
+            Open("{:hyperlink/type :hyperlink.type/prop :prop-id \"" + Rose + "\" :action-when-open :action-when-open/burn}");
+            Open("{:hyperlink/type :hyperlink.type/rank-board :rank-id \"daily\"}");
+            Assert.Equal("daily", Shown<RankBoardCtrler.PIPModel>().rankId);
             Assert.Empty(shown);
         }
     }

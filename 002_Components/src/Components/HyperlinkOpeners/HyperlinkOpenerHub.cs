@@ -23,7 +23,7 @@ namespace Components.HyperlinkOpeners
 
         /// <summary>
         /// Opens each hyperlink the client system opens (:event-id/open-hyperlink) whose :hyperlink/type is a typed
-        /// hyperlink an opener takes; a failure to open one is logged.
+        /// hyperlink an opener takes; a failure to read or open one is logged.
         /// </summary>
         public IDisposable Follow(ClojureSystem system) =>
             system.ListenEvent(Clj.Keyword("event-id", "open-hyperlink"), (ctx, e) =>
@@ -31,14 +31,14 @@ namespace Components.HyperlinkOpeners
                 var hyperlink = e.Get(Clj.Keyword("hyperlink"));
                 if (!(hyperlink.Get(Clj.Keyword("hyperlink", "type")) is Keyword type)) return;
                 var typed = HyperlinkTypeMapperAttribute.TypeOf(type.Namespace + "/" + type.Name);
-                if (typed != null && Opens(typed)) _ = Open(hyperlink.MapTo<IHyperlink>());
+                if (typed != null && Opens(typed)) _ = Open(hyperlink);
             });
 
-        private async Task Open(IHyperlink hyperlink)
+        private async Task Open(object hyperlink)
         {
             try
             {
-                await OpenAsync(hyperlink);
+                await OpenAsync(hyperlink.MapTo<IHyperlink>());
             }
             catch (Exception e)
             {
