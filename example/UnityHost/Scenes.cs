@@ -35,6 +35,7 @@ namespace UnityHost
                 View<MessageBox>(ui, "MessageBox", false);
                 RecordGlobalViews(ui);
                 GuildGlobalViews(ui);
+                AccountsViews(ui);
             });
             StandInScenes.Define("Home", () =>
             {

@@ -18,8 +18,5 @@ namespace Components.DataCenter
                 return _userData;
             }
         }
-
-        /// <summary>The app's configuration.</summary>
-        public GameConfig gameConfig = new GameConfig();
     }
 }
