@@ -24,11 +24,12 @@ public static class SyncSourcesBootstrap
 
     const string GameServerUrl = "https://game.example";
 
-    /// <summary>(ns nornerio.data-sync.sync-source.game-server): queue, the games the user is in, ready, money changes.</summary>
+    /// <summary>(ns nornerio.data-sync.sync-source.game-server): queue (and leave it), the games the user is in, ready, money changes.</summary>
     public static void GameServer() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.game-server", "sync-source",
         SyncSourceOf.PerOp(new SyncSourceOf { Network = K("api"), Url = GameServerUrl + "/api" }, RT.mapUniqueKeys(
             K("op-id", "in-games"), PullOp("in-games"),
             K("op-id", "start-multi-queue"), PullOp("start-multi-queue", K("pull-api", "args"), Args("field-ids")),
+            K("op-id", "stop-multi-queue"), PullOp("stop-multi-queue", K("pull-api", "args"), Args("field-ids")),
             K("op-id", "ready"), PullOp("ready", K("pull-api", "args"), Args("game-id")),
             K("op-id", "game-money-changes"), PullOp("game-money-changes", K("pull-api", "args"), Args("game-id"))),
             K("event-fns"), RT.mapUniqueKeys(K("event-id", "sign-in"), new SyncOnEvent { Effects = RT.vector(RT.mapUniqueKeys(K("op-id"), K("op-id", "in-games"))) })));
@@ -51,8 +52,15 @@ public static class SyncSourcesBootstrap
     /// <summary>(ns nornerio.data-sync.sync-source.report): no op of the client's reports goes through data sync.</summary>
     public static void Report() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.report", "sync-source", PersistentArrayMap.EMPTY);
 
-    /// <summary>(ns nornerio.data-sync.sync-source.game-server-list): no caller asks for the server list through data sync.</summary>
-    public static void GameServerList() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.game-server-list", "sync-sources", PersistentVector.EMPTY);
+    /// <summary>
+    /// (ns nornerio.data-sync.sync-source.game-server-list): the user's game servers (asked for at each sign-in)
+    /// and the fields of their games, at the game server's /api.
+    /// </summary>
+    public static void GameServerList() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.game-server-list", "sync-sources",
+        RT.vector(SyncSourceOf.PerOp(new SyncSourceOf { Network = K("api"), Url = GameServerUrl + "/api" }, RT.mapUniqueKeys(
+            K("op-id", "game-server-list"), RT.mapUniqueKeys(K("pull-api", "op-name"), K("game-server", "list")),
+            K("op-id", "fields-by-types"), RT.mapUniqueKeys(K("pull-api", "op-name"), K("game-server", "fields-by-types"), K("pull-api", "args"), RT.vector(K("game", "types")))),
+            K("event-fns"), RT.mapUniqueKeys(K("event-id", "sign-in"), new SyncOnEvent { Effects = RT.vector(RT.mapUniqueKeys(K("op-id"), K("op-id", "game-server-list"))) }))));
 }
 
 /// <summary>

@@ -78,6 +78,9 @@ public static class NamespaceInitializers
         Add("nornerio.integrated-client.design.game.game-flow", GameFlowBootstrap.Initialize);
         Add("nornerio.integrated-client.design", DesignBootstrap.Initialize);
 
+        // The game entrance's design (the entrance list, the queue).
+        Add("nornerio.integrated-client.design.game.entrance", EntranceBootstrap.Initialize);
+
         // Data sync: the directly delivered SSE events.
         Add("nornerio.data-sync.sync-source.basic-sse", SyncSourceBootstrap.Initialize);
 

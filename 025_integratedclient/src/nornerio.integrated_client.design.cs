@@ -102,6 +102,7 @@ namespace a.integrated_client
                     RT.vector(s("nornerio.integrated-client.design.game.game-flow"), Keyword.intern(null, "as"), s("flow")),
                     RT.vector(s("nornerio.integrated-client.design.game.position"), Keyword.intern(null, "as"), s("position")),
                     RT.vector(s("norsavel.game-protocols.game"), Keyword.intern(null, "as"), s("game")),
+                    RT.vector(s("nornerio.integrated-client.design.game.entrance"), Keyword.intern(null, "as"), s("entrance")),
                 },
             }).invoke();
             LockingTransaction.runInTransaction(new GdLoadedLibsUpdater { Lib = s("nornerio.integrated-client.design") });
@@ -136,13 +137,14 @@ namespace a.integrated_client
         }
     }
 
-    /// <summary>(def system-maps [flow/system-map position/system-map game-fns])</summary>
+    /// <summary>(def system-maps [flow/system-map position/system-map entrance/system-map game-fns])</summary>
     public static class design_expr_5
     {
         public static void eval() =>
             RT.var("nornerio.integrated-client.design", "system-maps").bindRoot(RT.vector(
                 RT.var("nornerio.integrated-client.design.game.game-flow", "system-map").getRawRoot(),
                 RT.var("nornerio.integrated-client.design.game.position", "system-map").getRawRoot(),
+                RT.var("nornerio.integrated-client.design.game.entrance", "system-map").getRawRoot(),
                 RT.var("nornerio.integrated-client.design", "game-fns").getRawRoot()));
     }
 }

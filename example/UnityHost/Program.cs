@@ -12,7 +12,7 @@ namespace UnityHost
 {
     public static class Program
     {
-        const string Help = "commands: frames N | show [path] | click path | type path text | quit";
+        const string Help = "commands: frames N | show [path] | click path | type path text | tap x y | drag x1 y1 x2 y2 | key name | hover path | leave path | quit";
 
         public static int Main(string[] args)
         {
@@ -43,6 +43,15 @@ namespace UnityHost
                             var (path, text) = PathAndText(Require(parts, 2));
                             Type(path, text);
                             break;
+                        case "tap": Drag(Numbers(line, 2)); break;
+                        case "drag": Drag(Numbers(line, 4)); break;
+                        case "key":
+                            Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), Require(parts, 2), true));
+                            StandInPlayer.RunFrame();
+                            Console.WriteLine("pressed " + parts[1]);
+                            break;
+                        case "hover": Point(Require(parts, 2), true); break;
+                        case "leave": Point(Require(parts, 2), false); break;
                         default: Console.WriteLine(Help); break;
                     }
                 }
@@ -105,6 +114,42 @@ namespace UnityHost
             button.onClick.Invoke();
             StandInPlayer.RunFrame();
             Console.WriteLine("clicked " + path);
+        }
+
+        static float[] Numbers(string line, int count)
+        {
+            var numbers = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).Select(float.Parse).ToArray();
+            return numbers.Length == count ? numbers : throw new ArgumentException($"expected {count} numbers; " + Help);
+        }
+
+        /// <summary>Presses the mouse at the first screen point (pixels from the bottom left), moves it to each next
+        /// one, a frame each, and releases it: a tap with one point, a drag with more.</summary>
+        static void Drag(float[] xy)
+        {
+            Input.Press(new Vector3(xy[0], xy[1]));
+            StandInPlayer.RunFrame();
+            for (var i = 2; i < xy.Length; i += 2)
+            {
+                Input.Move(new Vector3(xy[i], xy[i + 1]));
+                StandInPlayer.RunFrame();
+            }
+            Input.Release();
+            StandInPlayer.RunFrame();
+            StandInPlayer.RunFrame();
+            Console.WriteLine(xy.Length == 2 ? "tapped" : "dragged");
+        }
+
+        /// <summary>The pointer enters (or leaves) the object at path, as the event system tells its handlers.</summary>
+        static void Point(string path, bool enter)
+        {
+            var target = Resolve(path).gameObject;
+            var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+            var handled = enter
+                ? UnityEngine.EventSystems.ExecuteEvents.Execute(target, data, UnityEngine.EventSystems.ExecuteEvents.pointerEnterHandler)
+                : UnityEngine.EventSystems.ExecuteEvents.Execute(target, data, UnityEngine.EventSystems.ExecuteEvents.pointerExitHandler);
+            if (!handled) throw new ArgumentException("no pointer handler at " + path);
+            StandInPlayer.RunFrame();
+            Console.WriteLine((enter ? "hovered " : "left ") + path);
         }
 
         static void Type(string path, string text)

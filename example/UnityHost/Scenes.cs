@@ -36,6 +36,7 @@ namespace UnityHost
                 RecordGlobalViews(ui);
                 GuildGlobalViews(ui);
                 AccountsViews(ui);
+                HomeGlobalViews(ui);
             });
             StandInScenes.Define("Home", () =>
             {
@@ -46,6 +47,7 @@ namespace UnityHost
                 View<GameHelpButtonView>(ui, "GameHelpButton", false);
                 new GameObject("Task3DReturn").AddComponent<Components.Task3D.Flower.Scripts.Task3DReturnView>();
                 GuildHomeViews(ui);
+                HomeViews(ui);
             });
             StandInScenes.Define("RoomScene", () =>
             {
@@ -54,6 +56,7 @@ namespace UnityHost
                 View<RoomTableView>(table, "RoomTable", true);
                 View<TableLifterView>(table, "TableLifter", true);
                 RecordRoomObjects();
+                HomeRoomObjects(table);
             });
         }
 

@@ -135,6 +135,7 @@ namespace GameServer
                 lock (gate) users.TryGetValue(auth.StartsWith("Bearer ") ? auth.Substring(7) : "", out username);
                 if (username == null) Reply(ctx, 401, Refusal("unauthorized"));
                 else if (path == "/events") OpenStream(ctx, username);
+                else if (HomeRoute(path, username, body) is { } home) Reply(ctx, home);
                 else if (path == "/api") lock (gate) Reply(ctx, Api(username, body));
                 else if (path.StartsWith("/gamerecord")) Reply(ctx, RecordService.Handle(username, body));
                 else if (path.StartsWith("/guild/")) Reply(ctx, Guild.Api(username, body));

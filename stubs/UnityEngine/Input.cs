@@ -1,5 +1,8 @@
-// Stand-in for UnityEngine: input and the screen. The host has no pointer, touch or key device on the world, so
-// nothing is pressed; UI is driven through the host's commands instead.
+// Stand-in for UnityEngine: input and the screen. The host has no pointer, touch or key device: the mouse and keys
+// are pressed by the host's commands (Press, Move, Release, PressKey), each taking effect in the next frame, as a
+// device's input does; UI is driven through the host's commands too.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public enum KeyCode
@@ -25,7 +28,10 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static Vector3 mousePosition => Vector3.zero;
+        static int downAt = -1, upAt = -1;
+        static readonly Dictionary<KeyCode, int> keyDownAt = new Dictionary<KeyCode, int>();
+
+        public static Vector3 mousePosition { get; private set; }
         public static Vector2 mouseScrollDelta => Vector2.zero;
         public static int touchCount => 0;
         public static bool touchSupported => false;
@@ -33,11 +39,31 @@ namespace UnityEngine
         public static bool simulateMouseWithTouches { get; set; } = true;
         public static IMECompositionMode imeCompositionMode { get; set; }
 
-        public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
-        public static bool GetKeyDown(KeyCode key) => false;
-        public static bool GetKeyUp(KeyCode key) => false;
+        public static bool GetMouseButton(int button) => button == 0 && downAt >= 0 && Time.frameCount >= downAt && (upAt < 0 || Time.frameCount < upAt);
+        public static bool GetMouseButtonDown(int button) => button == 0 && Time.frameCount == downAt;
+        public static bool GetMouseButtonUp(int button) => button == 0 && Time.frameCount == upAt;
+        public static bool GetKeyDown(KeyCode key) => keyDownAt.TryGetValue(key, out var at) && at == Time.frameCount;
+        public static bool GetKeyUp(KeyCode key) => keyDownAt.TryGetValue(key, out var at) && at + 1 == Time.frameCount;
+
+        /// <summary>Presses the left button at the screen point (pixels from the bottom left) in the next frame.</summary>
+        public static void Press(Vector3 position)
+        {
+            mousePosition = position;
+            downAt = Time.frameCount + 1;
+            upAt = -1;
+        }
+
+        /// <summary>Moves the mouse to the screen point.</summary>
+        public static void Move(Vector3 position) => mousePosition = position;
+
+        /// <summary>Releases the left button in the next frame, or in the one after its press.</summary>
+        public static void Release()
+        {
+            if (downAt >= 0) upAt = System.Math.Max(Time.frameCount + 1, downAt + 1);
+        }
+
+        /// <summary>Presses the key down in the next frame and up in the one after.</summary>
+        public static void PressKey(KeyCode key) => keyDownAt[key] = Time.frameCount + 1;
 
         public static Touch GetTouch(int index) => throw new System.ArgumentException("Index out of bounds.");
     }

@@ -121,6 +121,14 @@ namespace UnityEngine
 
         public Material(Shader shader) { }
 
+        /// <summary>A copy of the source's textures.</summary>
+        public Material(Material source)
+        {
+            foreach (var kv in source.textures) textures[kv.Key] = kv.Value;
+        }
+
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+
         public void SetTexture(string name, Texture value) => textures[name] = value;
 
         public Texture GetTexture(string name) => textures.TryGetValue(name, out var t) ? t : null;

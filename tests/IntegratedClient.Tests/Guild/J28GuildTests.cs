@@ -61,6 +61,7 @@ namespace IntegratedClient.Tests.Guild
         {
             OpenGuild();
             RunUntil(() => Shown(None));
+            var wuxing = App.database.UserData.UserInfo.wuxing;
             Click(None + "/OnClickCreate");
             RunUntil(() => Shown(Create));
             Assert.Equal("需要" + Stand.CreateCost, Text(Create + "/CostText"));
@@ -78,7 +79,7 @@ namespace IntegratedClient.Tests.Guild
             Assert.True(Shown(Overview + "/CreateSuccessEffect"));
             Assert.True(Shown(Overview + "/ReviewObj") && Shown(Overview + "/InNoticeModifyObj"));
             Assert.False(Shown(Overview + "/QuitObj"));
-            Assert.Equal(-Stand.CreateCost, App.database.UserData.UserInfo.wuxing);
+            Assert.Equal(wuxing - Stand.CreateCost, App.database.UserData.UserInfo.wuxing);
         }
 
         [Fact]

@@ -10,6 +10,7 @@ using Components.GameEntrance;
 using Components.NetworkDiagnosis;
 using Components.PrivacyPolicy.Script;
 using Components.Topic;
+using ActionTopic = Components.Topic.ActionTopic;
 using Components.UI.Setting;
 using Home2;
 using Nornerio.Bamboo.PubSub;

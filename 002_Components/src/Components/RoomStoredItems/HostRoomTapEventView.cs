@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Components.RoomStoredItems
 {
-    public class HostRoomTapEventView : MonoBehaviour
+    public partial class HostRoomTapEventView : ModelingView<HostRoomTapEventView.Model>
     {
         [Serializable]
         

@@ -14,7 +14,8 @@ namespace Components.TopicModel
 
         private IEnumerable<ATopicApp> Apps()
         {
-            yield break;
+            yield return new Components.TopicApp.BetLevelApp.BetLevelMonitor();
+            yield return new Components.TopicApp.GameApp.OutCardCounterApp();
         }
 
         public void Subscribe(PubSub topics)

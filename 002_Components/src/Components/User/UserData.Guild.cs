@@ -5,7 +5,7 @@ namespace Components.User
     /// <summary>A user's data as the app keeps it.</summary>
     public partial class UserData
     {
-        public UserPropInfo UserInfo { get; }
+        public UserPropInfo UserInfo { get; internal set; }
 
         public UserData(string username)
         {

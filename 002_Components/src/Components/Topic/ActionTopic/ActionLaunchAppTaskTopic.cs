@@ -5,6 +5,7 @@ using Robertluo;
 using Components.Extend;
 using Components.Http;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 
 namespace Components.Topic.ActionTopic {
   /// <summary>

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Components.ActionRecord.ClickLocation;
+using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.Extend;
 using Robertluo;
 using Components.Extend;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 
 namespace Components.Topic.ActionTopic {
 

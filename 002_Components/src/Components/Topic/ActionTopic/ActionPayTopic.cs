@@ -10,6 +10,7 @@ using Nornerio.CoreData.Pay;
 using Nornerio.CoreData.StoredItem.Extends;
 using Robertluo;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 
 namespace Components.Topic.ActionTopic {
   /// <summary>

@@ -5,6 +5,7 @@ using Nornerio.CoreData.Pattern.Extends;
 using Robertluo;
 using Components.Extend;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 
 namespace Components.Topic.ActionTopic {
   /// <summary>

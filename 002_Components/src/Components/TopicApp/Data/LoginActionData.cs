@@ -6,6 +6,7 @@ using Nornerio.CoreData.Pattern.Extends;
 using Robertluo;
 using Components.Extend;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 
 namespace Components.TopicApp.Data {
   /// <summary>

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Nornerio.CoreData;
 using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Pattern.Extends;
 using Robertluo;
 using Components.Extend;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 using Components.Topic.Game;
 using Components.TopicModel;
 using com.rugbbyli.crookshanks;

@@ -1,3 +1,5 @@
+using Nornerio.CoreData.Pattern;
+
 namespace Nornerio.CoreData.Games
 {
     /// <summary>
@@ -8,6 +10,8 @@ namespace Nornerio.CoreData.Games
         NoneType,
         Type23ch,
         MultiChat,
-        goblinslockdown3
+        goblinslockdown3,
+        gd,
+        [CommField("big-two")] bigtwo,
     }
 }

@@ -5,7 +5,7 @@ namespace Nornerio.CoreData.Prop
     /// <summary>
     /// The template items are generated or bought from.
     /// </summary>
-    public class PropertySeed
+    public partial class PropertySeed
     {
         [CommField("seed/id")] public string id;
         [CommField("seed/name")] public string name;

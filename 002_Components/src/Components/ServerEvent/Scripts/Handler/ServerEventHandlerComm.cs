@@ -9,7 +9,7 @@ namespace Components.ServerEvent.Scripts.Handler {
     /// {:event-id :new-sse-event :raw-str ..} events its basic-sse source reads; the global scene's controller
     /// is where the handlers reach the scene.
     /// </summary>
-    public static class ServerEventHandlerComm {
+    public static partial class ServerEventHandlerComm {
         public static GlobalSceneController GlobalScene =>
             App.controllerHub.GetSceneController(SceneType.GlobalDefault) as GlobalSceneController;
 
