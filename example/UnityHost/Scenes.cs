@@ -48,6 +48,7 @@ namespace UnityHost
                 new GameObject("Task3DReturn").AddComponent<Components.Task3D.Flower.Scripts.Task3DReturnView>();
                 GuildHomeViews(ui);
                 HomeViews(ui);
+                RecordHomeViews(ui);
             });
             StandInScenes.Define("RoomScene", () =>
             {

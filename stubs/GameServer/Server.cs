@@ -138,6 +138,7 @@ namespace GameServer
                 else if (HomeRoute(path, username, body) is { } home) Reply(ctx, home);
                 else if (path == "/api") lock (gate) Reply(ctx, Api(username, body));
                 else if (path.StartsWith("/gamerecord")) Reply(ctx, RecordService.Handle(username, body));
+                else if (path.StartsWith("/qa")) Reply(ctx, CustomerService.ChatUrl(username, ctx.Request.Url));
                 else if (path.StartsWith("/guild/")) Reply(ctx, Guild.Api(username, body));
                 else Reply(ctx, 404, Refusal("not-found"));
             }

@@ -43,6 +43,8 @@ namespace Common
             hub.Register(new PropPackageHyperlinkOpener(global.FastPropPackageCtrler, App.dataUpdater));
             hub.Register(new RankBoardHyperlinkOpener(global.RankBoardCtrler));
             hub.Register(new RealTimeCommunicationHyperlinkOpener(App.Topics));
+            hub.Register(new RecordHyperlinkOpener(global.GameRecordCtrler, App.viewModelPubsub));
+            hub.Register(new RecordManagerHyperlinkOpener(global.GameRecordCtrler));
             hub.Register(new ScannerHyperlinkOpenner(App.viewModelPubsub));
         }
     }

@@ -17,6 +17,9 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public virtual string text { get; set; } = "";
+
+        /// <summary>The largest font size the text may grow to when it fits its rect.</summary>
+        public int resizeTextMaxSize { get; set; } = 40;
     }
 
     public class Selectable : UIBehaviour
@@ -47,6 +50,9 @@ namespace UnityEngine.UI
 
         /// <summary>The most characters the user may type; 0 for no limit. Text set in code is not cut.</summary>
         public int characterLimit { get; set; }
+
+        /// <summary>The Text that shows what is typed.</summary>
+        public Text textComponent { get; set; }
 
         /// <summary>Starts editing: the host types into the field with its type command.</summary>
         public void ActivateInputField() { }

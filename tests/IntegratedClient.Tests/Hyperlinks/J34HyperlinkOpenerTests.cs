@@ -125,9 +125,9 @@ namespace IntegratedClient.Tests.Hyperlinks
             RunUntil(() => MessageShown() == "网络异常");
             Assert.Empty(shown);
 
-            // A record link has a typed hyperlink but no opener in this build; a game link has none.
-            Assert.False(App.openerHub.Opens(typeof(RecordHyperlink)));
-            Open("{:hyperlink/type :hyperlink.type/record :record/code \"r1\"}");
+            // A position link has a typed hyperlink but no opener in this build; a game link has none.
+            Assert.False(App.openerHub.Opens(typeof(PositionHyperlink)));
+            Open("{:hyperlink/type :hyperlink.type/position}");
             Open("{:hyperlink/type :hyperlink.type/text :text \"hi\"}");
             for (var i = 0; i < 5; i++) StandInPlayer.RunFrame();
             Assert.Empty(shown);

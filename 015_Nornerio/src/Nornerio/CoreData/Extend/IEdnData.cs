@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Robertluo;
 
 namespace Nornerio.CoreData.Extend
@@ -18,6 +19,11 @@ namespace Nornerio.CoreData.Extend
         public RawEdnKeyValues(params Tuple<Edn, Edn>[] keyValues)
         {
             _keyValues = keyValues;
+        }
+
+        public RawEdnKeyValues(IEnumerable<Tuple<Edn, Edn>> keyValues)
+        {
+            _keyValues = keyValues.ToArray();
         }
 
         public IEnumerable<Tuple<Edn, Edn>> ToEdnKeyValues() => _keyValues;
