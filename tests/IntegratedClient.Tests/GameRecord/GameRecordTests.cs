@@ -32,7 +32,7 @@ namespace IntegratedClient.Tests.GameRecords
     // store, the replay in the room (GameRecordPlayerView -> GameRecordPlayer -> GameRecordReplayRoom), the
     // record files' versions and checks, and the records service (GameRecordComm) on the game server stand-in.
     // The app runs under the host's scenes, signed in to the stand-in; the legacy socket takes the room's sends.
-    public sealed class GameRecordTests : IDisposable
+    public sealed partial class GameRecordTests : IDisposable
     {
         readonly string user;
 
@@ -62,7 +62,7 @@ namespace IntegratedClient.Tests.GameRecords
             Server.Stop();
             LegacySocket.Stop();
             RecordService.Clear();
-            foreach (var host in new[] { "game.example", "gamerecord.example", "chat.example" }) Settings.Hosts.TryRemove(host, out _);
+            foreach (var host in new[] { "game.example", "gamerecord.example", "chat.example", "pay.example" }) Settings.Hosts.TryRemove(host, out _);
             DeleteRecords();
         }
 
@@ -198,9 +198,9 @@ namespace IntegratedClient.Tests.GameRecords
         }
 
         /// <summary>A record of a round whose messages span four seconds, saved in the user's temp folder.</summary>
-        GameRecordHeader SaveRecord()
+        GameRecordHeader SaveRecord(int minute = 0)
         {
-            var t0 = new DateTime(2024, 5, 1, 20, 0, 0).Ticks;
+            var t0 = new DateTime(2024, 5, 1, 20, minute, 0).Ticks;
             Message At(double seconds, params string[] data) => new Message { TimeTicks = t0 + (long)(seconds * TimeSpan.TicksPerSecond), Data = data.ToList() };
             var record = new GameRecord
             {
