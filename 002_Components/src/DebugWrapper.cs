@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The app's error log, over Unity's log. The exception forms are also extensions of Exception.
 /// </summary>
-public static class DebugWrapper
+public static partial class DebugWrapper
 {
     public static void LogError(string message) => Debug.LogError(message);
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// What the platform the app runs on offers, from Application.platform.
 /// </summary>
-public static class FeatureConfig
+public static partial class FeatureConfig
 {
     public static bool IsInEditor => Application.isEditor;
 

@@ -12,6 +12,7 @@ public static class DesignBootstrap
         a.integrated_client.design_expr_3.eval();
         a.integrated_client.design_expr_4.eval();
         a.integrated_client.design_expr_5.eval();
+        a.integrated_client.design_expr_6.eval();
     }
 }
 
@@ -40,10 +41,163 @@ public class DesignGameFn : AFunction
     public override object invoke(object state, object arg) => Fn switch
     {
         "hand-cards" => Game("-cards", state, IsGd(state) ? RT.mapUniqueKeys(TypeKey, Keyword.intern(null, "hand"), Keyword.intern(null, "pos"), arg) : arg),
+        "possible-moves" => IsGd(state) ? Game("-possible-moves", state, arg) : BigTwoMoves.Plays(state, RT.var("clojure.core", "map").invoke(CardsKey, Game("-possible-moves", state, arg)), arg),
+        "moves-from" => IsGd(state) ? Game("-moves-from", state, arg) : BigTwoMoves.MovesFrom(state, arg),
+        "card-combis" => IsGd(state)
+            ? RT.var("clojure.core", "mapv").invoke(CombiTypeKey, Game("-combi-types", state, RT.var("clojure.core", "vec").invoke(arg)))
+            : RT.vector(BigTwoMoves.CombiType(state, arg)),
+        "card-combi-types" => CombiTypes(invoke(state, arg)),
         _ => Game(Fn, state, arg),
     };
 
-    public override bool HasArity(int arity) => arity == 1 || arity == 2;
+    /// <summary>
+    /// (f-instantiate-moves state moves cards): the moves among moves that the cards make, with the
+    /// cards; a Guandan move keeps the seat of the moves it came from.
+    /// </summary>
+    public override object invoke(object state, object moves, object cards)
+    {
+        if (!IsGd(state)) return BigTwoMoves.Instantiate(moves, cards);
+        object pos = RT.get(RT.first(moves), PosKey);
+        object made = Game("-instantiate-moves", state, RT.var("clojure.core", "vec").invoke(moves), RT.var("clojure.core", "vec").invoke(cards));
+        return pos == null ? made : RT.var("clojure.core", "mapv").invoke(new AssocPos { Pos = pos }, made);
+    }
+
+    internal static readonly Keyword CardsKey = Keyword.intern(null, "cards");
+    internal static readonly Keyword PosKey = Keyword.intern(null, "pos");
+    internal static readonly Keyword CombiTypeKey = Keyword.intern(null, "combi-type");
+    internal static readonly Keyword Unplayable = Keyword.intern(null, "unplayable");
+
+    /// <summary>The combination type of each combination, or [:unplayable] when the cards make none.</summary>
+    static object CombiTypes(object combis)
+    {
+        object types = RT.var("clojure.core", "vec").invoke(RT.var("clojure.core", "keep").invoke(CombiTypeKey, combis));
+        return RT.count(types) == 0 ? RT.vector(Unplayable) : types;
+    }
+
+    public override bool HasArity(int arity) => arity >= 1 && arity <= 3;
+}
+
+/// <summary>(fn [m] (if (:pos m) m (assoc m :pos pos)))</summary>
+public class AssocPos : AFunction
+{
+    internal object Pos;
+
+    public override object invoke(object move) => RT.get(move, DesignGameFn.PosKey) == null ? RT.assoc(move, DesignGameFn.PosKey, Pos) : move;
+
+    public override bool HasArity(int arity) => arity == 1;
+}
+
+/// <summary>
+/// The Big Two side of the design fns: its moves are plays of cards ({:pos :cards}), which the room
+/// reads as Guandan's form, {:act :play :combi-type {:combi-type t} :cards [...]}, a pass being
+/// {:combi-type :pass} with no cards.
+/// </summary>
+static class BigTwoMoves
+{
+    static readonly Keyword ActKey = Keyword.intern(null, "act");
+    static readonly Keyword PlayAct = Keyword.intern(null, "play");
+    static readonly Keyword PassType = Keyword.intern(null, "pass");
+    static readonly Keyword CardsCountKey = Keyword.intern(null, "cards-count");
+    static readonly Keyword StateKey = Keyword.intern(null, "state");
+
+    static object Call(string ns, string fn, params object[] args) => RT.var(ns, fn).applyTo(RT.seq(args));
+
+    /// <summary>{:combi-type t :cards-count n} of the cards, :pass for none; nil when they make no combination.</summary>
+    internal static object CombiType(object game, object cards)
+    {
+        if (RT.count(cards) == 0) return RT.mapUniqueKeys(DesignGameFn.CombiTypeKey, PassType);
+        object type = Call("norsavel.game-protocols.game", "-combi-type", game, Call("clojure.core", "vec", cards));
+        return type == null ? null : RT.mapUniqueKeys(DesignGameFn.CombiTypeKey, type, CardsCountKey, (long)RT.count(cards));
+    }
+
+    static object Move(object game, object cards, object pos)
+    {
+        object move = RT.mapUniqueKeys(ActKey, PlayAct, DesignGameFn.CardsKey, Call("clojure.core", "vec", cards), DesignGameFn.CombiTypeKey, CombiType(game, cards));
+        return pos == null ? move : RT.assoc(move, DesignGameFn.PosKey, pos);
+    }
+
+    /// <summary>The moves of the plays, of the seat pos (none for moves of no seat).</summary>
+    internal static object Plays(object game, object plays, object pos)
+    {
+        IPersistentVector moves = PersistentVector.EMPTY;
+        for (ISeq s = RT.seq(plays); s != null; s = s.next()) moves = moves.cons(Move(game, s.first(), pos));
+        return moves;
+    }
+
+    /// <summary>Every play the cards make, as if the table were empty, from the weakest.</summary>
+    internal static object MovesFrom(object game, object cards)
+    {
+        object state = RT.get(game, StateKey);
+        object hand = Call("norsavel.big-two.state", "-hand-of", state, 0L);
+        hand = RT.assoc(hand, DesignGameFn.CardsKey, Call("clojure.core", "vec", cards));
+        object combis = Call("norsavel.big-two.combination", "possible-plays", hand, RT.assoc(hand, DesignGameFn.CardsKey, PersistentVector.EMPTY));
+        return Plays(game, Call("clojure.core", "map", DesignGameFn.CardsKey, combis), null);
+    }
+
+    /// <summary>The moves whose cards are the cards, in any order.</summary>
+    internal static object Instantiate(object moves, object cards)
+    {
+        object wanted = Call("clojure.core", "set", cards);
+        IPersistentVector made = PersistentVector.EMPTY;
+        for (ISeq s = RT.seq(moves); s != null; s = s.next())
+            if (RT.count(RT.get(s.first(), DesignGameFn.CardsKey)) == RT.count(cards) && Util.equiv(wanted, Call("clojure.core", "set", RT.get(s.first(), DesignGameFn.CardsKey))))
+                made = made.cons(s.first());
+        return made;
+    }
+}
+
+/// <summary>(fnk [db-kv] (db-kv Key)): a db entry read as a context entry.</summary>
+public class DbEntryOf : AFunction
+{
+    internal Keyword Key;
+
+    public override object invoke(object ctx, object k) => ((IFn)RT.get(ctx, Keyword.intern(null, "db-kv"))).invoke(Key);
+
+    public override bool HasArity(int arity) => arity == 2;
+}
+
+/// <summary>
+/// on-queue-started: the fields of a queue the server took are the queue on going; a refused one
+/// leaves it as it was.
+/// </summary>
+public class OnQueueStarted : AFunction
+{
+    public override object invoke(object ctx, object resp) =>
+        RT.booleanCast(RT.get(resp, Keyword.intern(null, "sync-result")))
+            ? RT.mapUniqueKeys(Keyword.intern(null, "db-tx"), RT.vector(RT.vector(Keyword.intern("db", "assoc"), Keyword.intern(null, "queue-on-going"),
+                RT.get(RT.get(resp, Keyword.intern(null, "from-effect")), Keyword.intern(null, "field-ids")))))
+            : null;
+
+    public override bool HasArity(int arity) => arity == 2;
+}
+
+/// <summary>
+/// The opener of :hyperlink.type/game-queue: queues at the hyperlink's :field-ids, else again at
+/// the queue on going; nothing when there is neither.
+/// </summary>
+public class OpenGameQueue : AFunction
+{
+    public override object invoke(object ctx, object e)
+    {
+        object fieldIds = RT.get(RT.get(e, Keyword.intern(null, "hyperlink")), Keyword.intern(null, "field-ids")) ?? RT.get(ctx, Keyword.intern("design", "queue-on-going"));
+        if (RT.count(fieldIds) == 0) return null;
+        return RT.mapUniqueKeys(Keyword.intern(null, "data-sync"), RT.vector(RT.mapUniqueKeys(Keyword.intern(null, "op-id"), Keyword.intern("op-id", "start-multi-queue"),
+            Keyword.intern(null, "field-ids"), RT.var("clojure.core", "vec").invoke(fieldIds))));
+    }
+
+    public override bool HasArity(int arity) => arity == 2;
+}
+
+/// <summary>(fn [_ _] {:db-tx [[:db/assoc Key Value]]}): an opener that only writes the db.</summary>
+public class OpenDbAssoc : AFunction
+{
+    internal Keyword Key;
+    internal object Value;
+
+    public override object invoke(object ctx, object e) =>
+        RT.mapUniqueKeys(Keyword.intern(null, "db-tx"), RT.vector(RT.vector(Keyword.intern("db", "assoc"), Key, Value)));
+
+    public override bool HasArity(int arity) => arity == 2;
 }
 
 /// <summary>(fnk [db-kv] (first (db-kv :in-games))): the game the user is in, of those the server named.</summary>
@@ -102,6 +256,7 @@ namespace a.integrated_client
                     RT.vector(s("nornerio.integrated-client.design.game.game-flow"), Keyword.intern(null, "as"), s("flow")),
                     RT.vector(s("nornerio.integrated-client.design.game.position"), Keyword.intern(null, "as"), s("position")),
                     RT.vector(s("norsavel.game-protocols.game"), Keyword.intern(null, "as"), s("game")),
+                    RT.vector(s("nornerio.hyperlink"), Keyword.intern(null, "refer"), RT.vector(s("open-hyperlink"))),
                 },
             }).invoke();
             LockingTransaction.runInTransaction(new GdLoadedLibsUpdater { Lib = s("nornerio.integrated-client.design") });
@@ -110,7 +265,8 @@ namespace a.integrated_client
 
     /// <summary>
     /// (def game-fns {...}): the :design/* fns of the shown game's protocol, the games the new
-    /// room shows, the game the user is in, and the failure readers of syncs.
+    /// room shows, the game the user is in, the queue on going, the failure readers of syncs, and
+    /// the clicks of the balance panel that decide what follows the end of the show.
     /// </summary>
     public static class design_expr_4
     {
@@ -128,6 +284,15 @@ namespace a.integrated_client
                 d("f-sub-game-score"), new DesignGameFn { Fn = "-score" },
                 d("f-sub-game-winners"), new DesignGameFn { Fn = "sub-game-winners" },
                 d("f-hand-cards"), new DesignGameFn { Fn = "hand-cards" },
+                d("f-possible-moves"), new DesignGameFn { Fn = "possible-moves" },
+                d("f-moves-from"), new DesignGameFn { Fn = "moves-from" },
+                d("f-instantiate-moves"), new DesignGameFn { Fn = "instantiate-moves" },
+                d("f-card-combis"), new DesignGameFn { Fn = "card-combis" },
+                d("f-card-combi-types"), new DesignGameFn { Fn = "card-combi-types" },
+                d("queue-on-going"), fw(new DbEntryOf { Key = Keyword.intern(null, "queue-on-going") }),
+                Keyword.intern(null, "exit-game-clicked"), fw(new DbEntryOf { Key = Keyword.intern(null, "exit-game-clicked") }),
+                Keyword.intern(null, "fast-next-game-clicked"), fw(new DbEntryOf { Key = Keyword.intern(null, "fast-next-game-clicked") }),
+                Keyword.intern(null, "event-fns"), RT.mapUniqueKeys(Keyword.intern("op-id", "start-multi-queue"), new OnQueueStarted()),
                 d("new-games"), RT.set(Keyword.intern(null, "big-two"), Keyword.intern(null, "gd")),
                 d("in-game-id"), fw(new InGameIdOf()),
                 d("in-game-type"), fw(new InGameTypeOf()),
@@ -144,5 +309,22 @@ namespace a.integrated_client
                 RT.var("nornerio.integrated-client.design.game.game-flow", "system-map").getRawRoot(),
                 RT.var("nornerio.integrated-client.design.game.position", "system-map").getRawRoot(),
                 RT.var("nornerio.integrated-client.design", "game-fns").getRawRoot()));
+    }
+
+    /// <summary>
+    /// The openers of the queue's hyperlinks and of the balance panel's exit and fast-next-game
+    /// clicks: a click is kept until the end of the show reads it.
+    /// </summary>
+    public static class design_expr_6
+    {
+        public static void eval()
+        {
+            var open = (MultiFn)RT.var("nornerio.hyperlink", "open-hyperlink").getRawRoot();
+            Keyword t(string name) => Keyword.intern("hyperlink.type", name);
+            open.addMethod(t("game-queue"), new OpenGameQueue());
+            open.addMethod(t("game-queue-closer"), new OpenDbAssoc { Key = Keyword.intern(null, "queue-on-going"), Value = null });
+            open.addMethod(t("exit-game"), new OpenDbAssoc { Key = Keyword.intern(null, "exit-game-clicked"), Value = true });
+            open.addMethod(t("fast-next-game"), new OpenDbAssoc { Key = Keyword.intern(null, "fast-next-game-clicked"), Value = true });
+        }
     }
 }

@@ -39,7 +39,7 @@ namespace UnityEngine
 
     public sealed class WaitForSeconds : YieldInstruction
     {
-        internal readonly float seconds;
+        public readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 

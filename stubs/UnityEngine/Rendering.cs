@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, SolidColor = 2 }
 
-    public class Camera : Behaviour
+    public partial class Camera : Behaviour
     {
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
@@ -115,7 +115,7 @@ namespace UnityEngine
 
     public class Shader : Object { }
 
-    public class Material : Object
+    public partial class Material : Object
     {
         readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 

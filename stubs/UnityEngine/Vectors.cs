@@ -36,7 +36,7 @@ namespace UnityEngine
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
     }
 
-    public struct Vector3 : IEquatable<Vector3>
+    public partial struct Vector3 : IEquatable<Vector3>
     {
         public float x, y, z;
 
@@ -75,7 +75,7 @@ namespace UnityEngine
     }
 
     /// <summary>A rotation. Euler angles are in degrees and apply as Unity applies them: z, then x, then y.</summary>
-    public struct Quaternion : IEquatable<Quaternion>
+    public partial struct Quaternion : IEquatable<Quaternion>
     {
         public float x, y, z, w;
 

@@ -11,7 +11,7 @@ namespace AppIntegrated
   /// <summary>
   /// The app's UI syncers, built once by Init, and the registry that syncs prefab view trees with them.
   /// </summary>
-  public static class UIContext
+  public static partial class UIContext
   {
     public static ImageSyncer SyncerImage { get; private set; }
     public static UISyncerRegistry Syncers { get; private set; }

@@ -5,5 +5,8 @@ namespace Common
     /// </summary>
     public enum GameType
     {
+        None,
+        GuanDan3D,
+        BigTwo3D,
     }
 }

@@ -1,7 +1,7 @@
 namespace GameBase
 {
     /// <summary>The data a room comm and its listeners start with.</summary>
-    public class RoomCommDataBase
+    public partial class RoomCommDataBase
     {
         public TGameServerBase serverInfo;
     }

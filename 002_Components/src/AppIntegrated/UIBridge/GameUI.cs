@@ -204,7 +204,7 @@ namespace AppIntegrated.UIBridge {
       PushToView(viewModel);
     }
 
-    public static void PushBalanceSimpleModel(object context) {
+    public static void PushBalanceSimpleModel(this object context) {
       // Takes the last :game-finish record of the showing game and picks the current user's change
       // from it; empty or missing data yields null.
       object obj = ClojureObjectConverter.CastEnumerable(ClojureObjectConverter.Get(ClojureObjectConverter.CastEnumerable(ClojureObjectConverter.Get(ClojureObjectConverter.Get(ClojureObjectConverter.Get(context, Clj.Keyword("design", "showing-game")), Clj.Keyword("game-money-change")), Clj.Keyword("game-finish"))).LastOrDefault<object>(), Clj.Keyword("users-change"))).FirstOrDefault((object c) => ClojureObjectConverter.CastString(ClojureObjectConverter.Get(c, Clj.Keyword("username"))) == App.database.CurrentUsername);
@@ -221,7 +221,7 @@ namespace AppIntegrated.UIBridge {
       PushToView(viewModel);
     }
 
-    public static object MakeEffectAfterGameFinishPerform(object context, Action onReturn, Action onNextGame, Action onGameFinish) {
+    public static object MakeEffectAfterGameFinishPerform(this object context, Action onReturn, Action onNextGame, Action onGameFinish = null) {
       bool exitClicked = ClojureObjectConverter.CastBool(ClojureObjectConverter.Get(context, Clj.Keyword("exit-game-clicked")), false);
       bool nextClicked = ClojureObjectConverter.CastBool(ClojureObjectConverter.Get(context, Clj.Keyword("fast-next-game-clicked")), false);
       try {

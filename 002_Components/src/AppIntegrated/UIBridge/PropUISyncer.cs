@@ -5,6 +5,7 @@ using Nornerio.ClojureTool;
 using Nornerio.CoreData.Pattern.Clojure;
 using Nornerio.CoreData.Prop;
 using Nornerio.UI.Unity;
+using Nornerio.UI.Unity.Components;
 using UnityEngine;
 
 namespace AppIntegrated.UIBridge {

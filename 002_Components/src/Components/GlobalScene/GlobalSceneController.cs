@@ -6,7 +6,7 @@ namespace Components.GlobalScene
     /// The controller of the GlobalDefault scene (App.GlobalSceneCtrler): the scene's views get its models one
     /// at a time.
     /// </summary>
-    public class GlobalSceneController : QueuedModelingViewController
+    public partial class GlobalSceneController : QueuedModelingViewController
     {
         public GlobalSceneController(IPub pub) : base(pub)
         {

@@ -25,7 +25,7 @@ namespace Components.RoomStoredItems
     /// <summary>
     /// 只做胸饰、桌饰、主场
     /// </summary>
-    public static class HostRoomViewController
+    public static partial class HostRoomViewController
     {
         /// <summary>
         /// One shared handler serves every host room, so it must keep no per-room state; all state

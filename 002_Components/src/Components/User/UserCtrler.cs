@@ -46,7 +46,7 @@ using Components.GamePropsStore.Scripts.View;
 
 namespace Components.User
 {
-    public class UserCtrler : SubCtrler
+    public partial class UserCtrler : SubCtrler
     {
         private GlobalSceneController globalScene =>
             App.controllerHub.GetSceneController(SceneType.GlobalDefault) as GlobalSceneController;

@@ -8,6 +8,8 @@ namespace Nornerio.CoreData.Games
         NoneType,
         Type23ch,
         MultiChat,
-        goblinslockdown3
+        goblinslockdown3,
+        gd,
+        bigtwo,
     }
 }

@@ -3,7 +3,7 @@ namespace Nornerio.CoreData.Prop
     /// <summary>
     /// An item owned by a user, as the property server returns it.
     /// </summary>
-    public class Property
+    public partial class Property
     {
     }
 }

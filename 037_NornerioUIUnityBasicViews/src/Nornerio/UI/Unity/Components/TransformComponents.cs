@@ -2,7 +2,7 @@ using Nornerio.ClojureTool;
 using UnityEngine;
 
 namespace Nornerio.UI.Unity.Components {
-    public static class TransformComponents {
+    public static partial class TransformComponents {
         /// <summary>
         /// Places the rect by :position [x y] (its anchored position) and :size [w h]. Given no position, it
         /// keeps its own, or with def goes to [0 0]; given no size, it keeps its own.

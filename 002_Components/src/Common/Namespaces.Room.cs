@@ -1,0 +1,10 @@
+// Namespaces that the room's files import, declared here until the types the files use from them are written;
+// some files import one and use nothing from it.
+namespace ChinesePokerAI.SDH { }
+namespace ViewComponents.Data { }
+namespace PokerGames.GuanDan.Scripts { }
+namespace PDK { }
+namespace Plugins.Utils { }
+namespace Parsers { }
+namespace Home2 { }
+namespace Nornerio.UI.ClojureTool.Delegates { }

@@ -1,0 +1,33 @@
+using Nornerio.CoreData.User;
+
+namespace Components.User
+{
+    /// <summary>A user the app knows: the name, the user's info and balance, and when that info was loaded.</summary>
+    public class UserData
+    {
+        /// <summary>A seat's user the app does not know.</summary>
+        public static readonly UserData UnknownUser = new UserData(null);
+
+        public readonly string Username;
+        /// <summary>The user's properties; null until they are loaded.</summary>
+        public UserPropInfo UserInfo;
+        /// <summary>The server time (ms) of the loaded info; a change stamped before it is stale.</summary>
+        public long? UserInfoVersion;
+
+        public UserData(string username)
+        {
+            Username = username;
+            UserInfo = username == null ? null : new UserPropInfo { userName = username };
+        }
+
+        /// <summary>The same properties, as the prop parts read them.</summary>
+        public UserPropInfo PropInfo => UserInfo;
+
+        /// <summary>Sets the balance as the app knows it, before the server's info says so.</summary>
+        public UserData SetWuxingLocally(long wuxing)
+        {
+            if (UserInfo != null) UserInfo.wuxing = wuxing;
+            return this;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace GameBase
+{
+    public partial class TGameServerBase
+    {
+        /// <summary>The field the server stands for, as the client system keeps it.</summary>
+        public object rawData;
+
+        /// <summary>The game server of a field of the client system; none for no field.</summary>
+        public static TGameServerBase Convert(object field) => field == null ? null : new TGameServerBase { rawData = field };
+    }
+}
