@@ -17,11 +17,12 @@ using UnityEngine.SceneManagement;
 
 namespace UnityHost
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         /// <summary>Gives the build its scenes: GlobalDefault, Home and RoomScene.</summary>
         public static void Define()
         {
+            RoomAssets();
             StandInScenes.Define("GlobalDefault", () =>
             {
                 new GameObject("EventSystem").AddComponent<EventSystem>();
@@ -48,6 +49,7 @@ namespace UnityHost
                 var table = new GameObject("Table").transform;
                 View<RoomTableView>(table, "RoomTable", true);
                 View<TableLifterView>(table, "TableLifter", true);
+                RoomViews(table);
             });
         }
 
@@ -74,6 +76,7 @@ namespace UnityHost
 
         static object Placeholder(Type type, Transform parent, string name, int depth)
         {
+            if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject)) return Asset(type, name);
             var go = new GameObject(name, typeof(RectTransform));
             go.transform.SetParent(parent, false);
             if (type == typeof(GameObject)) return go;

@@ -22,7 +22,7 @@ namespace GameServer
         public string Rules;
     }
 
-    public static class Server
+    public static partial class Server
     {
         /// <summary>The public address games carry; the settings file maps its host to this server.</summary>
         const string PublicUrl = "https://game.example/api";
@@ -278,7 +278,7 @@ namespace GameServer
         }
 
         static bool IsPlayingHuman(Game game, long pos) =>
-            pos < game.Seats.Length && !game.Seats[pos].StartsWith("robot-") && !game.Managed.Contains(pos);
+            pos < game.Seats.Length && !game.Seats[pos].StartsWith("robot-") && !game.Managed.Contains(pos) && !ServerPlays(game, pos);
 
         static object Stage(Game game, bool inGame)
         {
@@ -294,18 +294,12 @@ namespace GameServer
             return ops;
         }
 
-        static object MoneyChange(Game game)
-        {
-            var scores = RT.get(Rules("-score", game.State), K("final"));
-            var changes = game.Seats.Select((u, seat) => Map(K("username"), u, K("score"), RT.nth(scores, seat))).ToArray();
-            return Map(K("game-finish"), Ended(game), K("users-change"), RT.vector(changes));
-        }
+        static object MoneyChange(Game game) => SettledMoneyChange(game);
 
         /// <summary>New ops go to the game's humans, and at the end its money change.</summary>
         static void Publish(Game game, IPersistentMap ops)
         {
-            if (ops.count() > 0) Push(game, Map(K("game-id"), game.Id, K("ops"), ops));
-            if (ops.count() > 0 && Ended(game)) Push(game, Map(K("game-id"), game.Id, K("game-money-change"), MoneyChange(game)));
+            if (ops.count() > 0) Push(game, OpsEvent(game, ops));
         }
 
         static void Push(Game game, object e)

@@ -1,0 +1,101 @@
+// The game server stand-in's part of the room: the turns the server plays for a human seat, and the countdown of a
+// human's turn, after which the server plays the turn for the human.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using clojure.lang;
+
+namespace GameServer
+{
+    public static partial class Server
+    {
+        /// <summary>
+        /// The event of new ops; the ops that end the game come with its money change, so that the table
+        /// settles the game as it shows its end.
+        /// </summary>
+        static object OpsEvent(Game game, IPersistentMap ops)
+        {
+            var e = Map(K("game-id"), game.Id, K("ops"), ops);
+            return Ended(game) ? RT.assoc(e, K("game-money-change"), MoneyChange(game)) : e;
+        }
+
+        /// <summary>The balance every user starts with.</summary>
+        public const long StartBalance = 10000;
+
+        static readonly Dictionary<string, long> balances = new Dictionary<string, long>();
+        static readonly Dictionary<string, object> settlements = new Dictionary<string, object>();
+
+        /// <summary>
+        /// A game's money changes by their score type: none before its end; at the end the game's settlement,
+        /// {:game-finish [{:score-type :game-finish :timestamp .. :everyone-tax 0 :users-change [{:username :score
+        /// :before-balance :real-delta :after-balance} ...]}]}, each seat's score paid into its user's balance once.
+        /// </summary>
+        static object SettledMoneyChange(Game game)
+        {
+            if (!Ended(game)) return PersistentArrayMap.EMPTY;
+            if (!settlements.TryGetValue(game.Id, out var settlement))
+            {
+                var scores = RT.get(Rules("-score", game.State), K("final"));
+                var changes = game.Seats.Select((u, seat) =>
+                {
+                    var score = RT.longCast(RT.nth(scores, seat));
+                    var before = balances.TryGetValue(u, out var b) ? b : StartBalance;
+                    balances[u] = before + score;
+                    return Map(K("username"), u, K("score"), score, K("before-balance"), before, K("real-delta"), score, K("after-balance"), before + score);
+                }).ToArray();
+                settlements[game.Id] = settlement = Map(K("game-finish"), RT.vector(Map(K("score-type"), K("game-finish"),
+                    K("timestamp"), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), K("everyone-tax"), 0L, K("users-change"), RT.vector(changes))));
+            }
+            return settlement;
+        }
+
+        /// <summary>The time a human has for a turn at a field, in ms; at a field not named here a turn waits for its human.</summary>
+        public static readonly Dictionary<string, long> TurnMilliseconds = new Dictionary<string, long>();
+
+        static readonly List<Timer> countdowns = new List<Timer>();
+
+        /// <summary>
+        /// Whether the server plays a human seat's turn now: a turn no player makes (every move of the seat is
+        /// :act-type :non-interact, e.g. a Guandan hint of the cards left), as it plays the admin seat's. A turn
+        /// left to the human starts its countdown, when the field has one.
+        /// </summary>
+        static bool ServerPlays(Game game, long pos)
+        {
+            var moves = RT.seqToArray(RT.seq(Rules("-possible-moves", game.State, pos)));
+            if (moves.Length > 0 && moves.All(m => RT.get(m, K("act-type")) == (object)K("non-interact"))) return true;
+            StartCountdown(game, pos);
+            return false;
+        }
+
+        /// <summary>
+        /// Tells the game's humans the countdown of the turn after the last op ({:countdown {sn {:timestamp :start-at
+        /// :countdown-ms :poss}}}); when it runs out with the turn unplayed, the server plays the seat's robot move.
+        /// </summary>
+        static void StartCountdown(Game game, long pos)
+        {
+            if (!TurnMilliseconds.TryGetValue(game.FieldId, out var ms)) return;
+            var sn = (long)game.Ops.Count - 1;
+            var now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            Push(game, Map(K("game-id"), game.Id, K("countdown"), Map(sn, Map(K("timestamp"), now, K("start-at"), now, K("countdown-ms"), ms, K("poss"), RT.vector(pos)))));
+            Timer timer = null;
+            timer = new Timer(_ =>
+            {
+                lock (gate)
+                {
+                    countdowns.Remove(timer);
+                    if (!games.ContainsKey(game.Id) || game.Ops.Count - 1 != sn || OnTurn(game) != pos) return;
+                    try
+                    {
+                        Publish(game, PlayOthers(game, Play(game, Rules("-robot-move", game.State, pos, null), PersistentArrayMap.EMPTY)));
+                    }
+                    catch (Exception e)
+                    {
+                        Console.Error.WriteLine("GameServer: the move of a run-out turn failed: " + e.Message);
+                    }
+                }
+            }, null, ms, Timeout.Infinite);
+            countdowns.Add(timer);
+        }
+    }
+}
