@@ -45,29 +45,59 @@ static class CardGame
     internal static object Update(object ctx, object k, object gameId, object v) =>
         ((IFn)RT.var("nornerio.card-game", "update-effect").getRawRoot()).invoke(ctx, k, gameId, v);
 
+    internal static readonly Keyword MoneyChangeKey = Keyword.intern(null, "game-money-change");
+    internal static readonly Keyword UpdateTypeKey = Keyword.intern(null, "update-type");
+    internal static readonly Keyword DeltaKey = Keyword.intern(null, "delta");
+    static readonly Keyword ScoreTypeKey = Keyword.intern(null, "score-type");
+
+    /// <summary>The money changes by their :score-type, each type's in the order they came.</summary>
+    static object ByScoreType(object grouped, object records)
+    {
+        for (ISeq s = RT.seq(records); s != null; s = s.next())
+        {
+            object type = RT.get(s.first(), ScoreTypeKey);
+            grouped = RT.assoc(grouped ?? PersistentArrayMap.EMPTY, type, RT.conj((IPersistentCollection)(RT.get(grouped, type) ?? PersistentVector.EMPTY), s.first()));
+        }
+        return grouped ?? PersistentArrayMap.EMPTY;
+    }
+
     /// <summary>
     /// The writes of a game's new data {k v}: :ops and :countdown (keyed by sn) merge into what the
-    /// game has, the rest replace; then :event-id/game-updated for the game.
+    /// game has, the rest replace; a money change (a record, {:score-type .. :users-change ..}) joins
+    /// the game's money changes by score type, and all of them (a seq of records) replace them. Then
+    /// :event-id/game-updated for the game, with the :update-type of a money change and the change as
+    /// its :delta.
     /// </summary>
     internal static object Store(object ctx, object gameId, object parts)
     {
         object game = GameOf(ctx, gameId);
         IPersistentVector txs = PersistentVector.EMPTY;
+        object updated = RT.mapUniqueKeys(EventIdKey, Keyword.intern("event-id", "game-updated"), GameIdKey, gameId);
         for (ISeq s = RT.seq(parts); s != null; s = s.next())
         {
             var e = (IMapEntry)s.first();
             object v = e.key() == OpsKey || e.key() == CountdownKey ? ((IFn)MergeVar.getRawRoot()).invoke(RT.get(game, e.key()), e.val()) : e.val();
+            if (e.key() == MoneyChangeKey)
+            {
+                bool one = e.val() is IPersistentMap;
+                v = one ? ByScoreType(RT.get(game, MoneyChangeKey), RT.vector(e.val())) : ByScoreType(null, e.val());
+                updated = RT.assoc(RT.assoc(updated, UpdateTypeKey, Keyword.intern(null, one ? "game-money-change" : "game-money-changes")), DeltaKey, e.val());
+            }
             txs = txs.cons(RT.nth(RT.get(Update(ctx, e.key(), gameId, v), DbTxKey), 0));
         }
-        return RT.mapUniqueKeys(DbTxKey, txs, EventsKey, RT.vector(RT.mapUniqueKeys(EventIdKey, Keyword.intern("event-id", "game-updated"), GameIdKey, gameId)));
+        return RT.mapUniqueKeys(DbTxKey, txs, EventsKey, RT.vector(updated));
     }
 }
 
-/// <summary>(defn update-effect [ctx k game-id v] {:db-tx [[:db/assoc-in [:game game-id k] v]]})</summary>
+/// <summary>
+/// (defn update-effect [ctx k game-id v] {:db-tx [[:db/assoc-in [:game game-id k] v]] :events
+/// [{:event-id :event-id/game-updated :game-id game-id :update-type k}]})
+/// </summary>
 public class UpdateEffectFn : AFunction
 {
     public override object invoke(object ctx, object k, object gameId, object v) =>
-        RT.mapUniqueKeys(CardGame.DbTxKey, RT.vector(RT.vector(CardGame.AssocInKey, RT.vector(CardGame.GameKey, gameId, k), v)));
+        RT.mapUniqueKeys(CardGame.DbTxKey, RT.vector(RT.vector(CardGame.AssocInKey, RT.vector(CardGame.GameKey, gameId, k), v)),
+            CardGame.EventsKey, RT.vector(RT.mapUniqueKeys(CardGame.EventIdKey, Keyword.intern("event-id", "game-updated"), CardGame.GameIdKey, gameId, CardGame.UpdateTypeKey, k)));
 
     public override bool HasArity(int arity) => arity == 4;
 }

@@ -43,10 +43,8 @@ public class DesignGameFn : AFunction
         "hand-cards" => Game("-cards", state, IsGd(state) ? RT.mapUniqueKeys(TypeKey, Keyword.intern(null, "hand"), Keyword.intern(null, "pos"), arg) : arg),
         "possible-moves" => IsGd(state) ? Game("-possible-moves", state, arg) : BigTwoMoves.Plays(state, RT.var("clojure.core", "map").invoke(CardsKey, Game("-possible-moves", state, arg)), arg),
         "moves-from" => IsGd(state) ? Game("-moves-from", state, arg) : BigTwoMoves.MovesFrom(state, arg),
-        "card-combis" => IsGd(state)
-            ? RT.var("clojure.core", "mapv").invoke(CombiTypeKey, Game("-combi-types", state, RT.var("clojure.core", "vec").invoke(arg)))
-            : RT.vector(BigTwoMoves.CombiType(state, arg)),
-        "card-combi-types" => CombiTypes(invoke(state, arg)),
+        "card-combis" => CardCombis(state, arg),
+        "card-combi-types" => CombiTypes(CardCombis(state, arg)),
         _ => Game(Fn, state, arg),
     };
 
@@ -66,6 +64,11 @@ public class DesignGameFn : AFunction
     internal static readonly Keyword PosKey = Keyword.intern(null, "pos");
     internal static readonly Keyword CombiTypeKey = Keyword.intern(null, "combi-type");
     internal static readonly Keyword Unplayable = Keyword.intern(null, "unplayable");
+
+    /// <summary>The combinations the cards make, each {:combi-type t} (Big Two's with :cards-count); [nil] for none of Big Two.</summary>
+    static object CardCombis(object state, object cards) => IsGd(state)
+        ? RT.var("clojure.core", "mapv").invoke(CombiTypeKey, Game("-combi-types", state, RT.var("clojure.core", "vec").invoke(cards)))
+        : RT.vector(BigTwoMoves.CombiType(state, cards));
 
     /// <summary>The combination type of each combination, or [:unplayable] when the cards make none.</summary>
     static object CombiTypes(object combis)

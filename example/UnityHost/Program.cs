@@ -38,7 +38,7 @@ namespace UnityHost
                             Console.WriteLine($"ran {n} frames");
                             break;
                         case "show": Show(parts.Length > 1 ? string.Join(" ", parts.Skip(1)) : null); break;
-                        case "click": Click(Require(parts, 2)); break;
+                        case "click": Click(Require(parts, 2) == null ? null : line.Substring(line.IndexOf(' ') + 1).Trim()); break;
                         case "type": Type(Require(parts, 2), parts.Length > 2 ? parts[2] : ""); break;
                         default: Console.WriteLine(Help); break;
                     }

@@ -11,29 +11,29 @@ namespace GameServer
     public static partial class Server
     {
         /// <summary>
-        /// The event of new ops; the ops that end the game come with its money change, so that the table
-        /// settles the game as it shows its end.
+        /// The event of new ops; the ops that end the game come with its settlement (the money change), so
+        /// that the table settles the game as it shows its end.
         /// </summary>
         static object OpsEvent(Game game, IPersistentMap ops)
         {
             var e = Map(K("game-id"), game.Id, K("ops"), ops);
-            return Ended(game) ? RT.assoc(e, K("game-money-change"), MoneyChange(game)) : e;
+            return Ended(game) ? RT.assoc(e, K("game-money-change"), RT.first(SettledMoneyChange(game))) : e;
         }
 
         /// <summary>The balance every user starts with.</summary>
         public const long StartBalance = 10000;
 
         static readonly Dictionary<string, long> balances = new Dictionary<string, long>();
-        static readonly Dictionary<string, object> settlements = new Dictionary<string, object>();
+        static readonly Dictionary<string, IPersistentMap> settlements = new Dictionary<string, IPersistentMap>();
 
         /// <summary>
-        /// A game's money changes by their score type: none before its end; at the end the game's settlement,
-        /// {:game-finish [{:score-type :game-finish :timestamp .. :everyone-tax 0 :users-change [{:username :score
-        /// :before-balance :real-delta :after-balance} ...]}]}, each seat's score paid into its user's balance once.
+        /// A game's money changes: none before its end; at the end its settlement, {:score-type :game-finish
+        /// :timestamp .. :everyone-tax 0 :users-change [{:username :score :before-balance :real-delta :after-balance}
+        /// ...]}, each seat's score paid into its user's balance once.
         /// </summary>
-        static object SettledMoneyChange(Game game)
+        static IPersistentVector SettledMoneyChange(Game game)
         {
-            if (!Ended(game)) return PersistentArrayMap.EMPTY;
+            if (!Ended(game)) return PersistentVector.EMPTY;
             if (!settlements.TryGetValue(game.Id, out var settlement))
             {
                 var scores = RT.get(Rules("-score", game.State), K("final"));
@@ -44,14 +44,25 @@ namespace GameServer
                     balances[u] = before + score;
                     return Map(K("username"), u, K("score"), score, K("before-balance"), before, K("real-delta"), score, K("after-balance"), before + score);
                 }).ToArray();
-                settlements[game.Id] = settlement = Map(K("game-finish"), RT.vector(Map(K("score-type"), K("game-finish"),
-                    K("timestamp"), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), K("everyone-tax"), 0L, K("users-change"), RT.vector(changes))));
+                settlements[game.Id] = settlement = Map(K("score-type"), K("game-finish"), K("timestamp"), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
+                    K("everyone-tax"), 0L, K("users-change"), RT.vector(changes));
             }
-            return settlement;
+            return RT.vector(settlement);
         }
 
         /// <summary>The time a human has for a turn at a field, in ms; at a field not named here a turn waits for its human.</summary>
         public static readonly Dictionary<string, long> TurnMilliseconds = new Dictionary<string, long>();
+
+        /// <summary>Matches the user into a game at the field, as a queue there does; false for no such field.</summary>
+        public static bool Match(string user, string fieldId)
+        {
+            lock (gate)
+            {
+                if (!Fields.ContainsKey(fieldId)) return false;
+                StartGame(user, fieldId);
+                return true;
+            }
+        }
 
         static readonly List<Timer> countdowns = new List<Timer>();
 

@@ -28,16 +28,17 @@ namespace AppIntegrated
             public readonly List<Action> Undo = new List<Action>();
         }
 
-        static readonly Dictionary<string, Syncer> syncers = new Dictionary<string, Syncer>
+        /// <summary>The syncer of each component type, and the component it sets on the entity's object.</summary>
+        static readonly Dictionary<string, (Syncer syncer, Type component)> syncers = new Dictionary<string, (Syncer, Type)>
         {
-            ["poker-card"] = CardSyncer.SyncPokerCard,
-            ["zipai-card"] = CardSyncer.SyncZiPaiCard,
-            ["mahjong-tile"] = CardSyncer.SyncMahjongTile,
-            ["avatar"] = AvatarSyncer.Sync,
-            ["prop"] = PropSyncer.SyncProp,
-            ["move"] = SyncMove,
-            ["prefab"] = IdCreatePrefabComp.MakeSyncer(Clj.Keyword("prefab")),
-            ["active"] = IdToActiveComp.MakeSyncer(Clj.Keyword("active")),
+            ["poker-card"] = (CardSyncer.SyncPokerCard, typeof(Components.Card.CardObject)),
+            ["zipai-card"] = (CardSyncer.SyncZiPaiCard, typeof(Components.Card.CardObject)),
+            ["mahjong-tile"] = (CardSyncer.SyncMahjongTile, typeof(Mahjong.Tile)),
+            ["avatar"] = (AvatarSyncer.Sync, typeof(Components.Avatar.AvatarPlayer)),
+            ["prop"] = (PropSyncer.SyncProp, null),
+            ["move"] = (SyncMove, null),
+            ["prefab"] = (IdCreatePrefabComp.MakeSyncer(Clj.Keyword("prefab")), typeof(IdCreatePrefabComp)),
+            ["active"] = (IdToActiveComp.MakeSyncer(Clj.Keyword("active")), typeof(IdToActiveComp)),
         };
 
         static readonly Dictionary<object, Entity> entities = new Dictionary<object, Entity>();
@@ -45,8 +46,8 @@ namespace AppIntegrated
         /// <summary>Where opened entities go; the world's root without one.</summary>
         public static Transform Root;
 
-        /// <summary>Gives a component type its syncer.</summary>
-        public static void Register(string type, Syncer syncer) => syncers[type] = syncer;
+        /// <summary>Gives a component type its syncer, and the component the syncer sets, which an entity's object gets when it lacks it.</summary>
+        public static void Register(string type, Syncer syncer, Type component = null) => syncers[type] = (syncer, component);
 
         /// <summary>
         /// Sets the renderer from a component by the syncer of its :type; what undoes it, or null. A type without
@@ -55,7 +56,11 @@ namespace AppIntegrated
         public static Action Sync(Transform renderer, object component)
         {
             var type = ClojureObjectConverter.CastKeyword(component.Get(KeyType))?.Name;
-            if (type != null && syncers.TryGetValue(type, out var syncer)) return syncer(renderer, component);
+            if (type != null && syncers.TryGetValue(type, out var entry))
+            {
+                if (entry.component != null && renderer.GetComponent(entry.component) == null) renderer.gameObject.AddComponent(entry.component);
+                return entry.syncer(renderer, component);
+            }
             Debug.LogWarning("RenderContext: no syncer of " + type);
             return null;
         }

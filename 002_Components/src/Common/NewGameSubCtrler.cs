@@ -22,8 +22,16 @@ namespace Common
         protected void BindEvent(Keyword eventId, Action<object, object> handler) =>
             _parent.Track(App.CljSystem.ListenEvent(eventId, handler));
 
-        protected void Push(object viewModel) =>
-            _parent.PushToView(viewModel).ContinueWith(t => DebugWrapper.LogException(t.Exception), System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
+        protected void Push(object viewModel)
+        {
+            try
+            {
+                _parent.PushToView(viewModel).ContinueWith(t => DebugWrapper.LogException(t.Exception), System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+        }
 
         protected void Dispatch(object viewModel) =>
             App.viewModelPubsub.Publish(viewModel).ContinueWith(t => DebugWrapper.LogException(t.Exception), System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);

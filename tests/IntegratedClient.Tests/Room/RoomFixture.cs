@@ -34,13 +34,14 @@ namespace IntegratedClient.Tests.Room
             probe.Stop();
             Server.Start(port);
             Settings.Hosts["game.example"] = "http://127.0.0.1:" + port;
-            Server.Fields["big-two-fixed"] = new Field { GameType = K("big-two"), Rules = "{:nb-players 4 :shuffle? false}" };
+            Server.Fields["room-big-two"] = new Field { GameType = K("big-two"), Rules = "{:nb-players 4 :shuffle? false}" };
             // The finish order of each seat in the last hand: seat 2 first, seat 3 last, who pays seat 2 its tribute (seat 2
             // holds both big jokers, so seat 3 cannot refuse it).
             Server.Fields["guandan-tribute"] = new Field { GameType = K("gd"),
                 Rules = "{:fast-robot? true :progress {:curr-camp #{0 2} :camps-level {#{0 2} :5 #{1 3} :3} :pre-finish-orders [2 1 0 3]} :assign-str-cards {2 \"jr jr\"}}" };
-            // A turn left unplayed for 2 s is played by the server.
+            // A turn left unplayed for 2 s (0.3 s at Big Two) is played by the server.
             Server.TurnMilliseconds["guandan-tribute"] = 2000;
+            Server.TurnMilliseconds["room-big-two"] = 300;
             new GameObject("AppController").AddComponent<AppController>();
             var connected = Listen("event-id", "sse-connection-state-change");
             RunUntil(() => DbKv(K("in-games")) != null && connected.Count > 0);
@@ -54,6 +55,8 @@ namespace IntegratedClient.Tests.Room
             StandInPlayer.Clear();
             StandInScenes.Clear();
             Server.Stop();
+            Server.TurnMilliseconds.Remove("guandan-tribute");
+            Server.TurnMilliseconds.Remove("room-big-two");
             Settings.Hosts.TryRemove("game.example", out _);
         }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace PokerGames.BT.Script
 {
-    /// <summary>A seat's rank of the hand (1 first), before the seat; one view per view seat.</summary>
+    /// <summary>A seat's rank of the hand (0 first, shown as 第1名), before the seat; one view per view seat.</summary>
     public class DesktopRankFinalView : Components.ModelingView<DesktopRankFinalView.Model>
     {
         public class Model
@@ -21,7 +21,7 @@ namespace PokerGames.BT.Script
         {
             if (model.SeatType != seat) return Task.CompletedTask;
             gameObject.SetActive(model.Show);
-            text.text = "第" + model.Rank + "名";
+            text.text = "第" + (model.Rank + 1) + "名";
             return Task.CompletedTask;
         }
     }
