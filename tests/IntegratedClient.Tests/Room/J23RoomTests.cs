@@ -81,8 +81,10 @@ namespace IntegratedClient.Tests.Room
 
             // The settlement's money reaches the player's balance; the balance's next-game button queues the next game.
             RunUntil(() => Find("Room UI/Balance").activeSelf);
-            var settled = Game("-score", Ctx("showed-game-state")).Get(K("final")).CastEnumerable().First();
-            Assert.Equal(GameServer.Server.StartBalance + (long)settled, App.database.UserInfo.wuxing);
+            var score = (long)Game("-score", Ctx("showed-game-state")).Get(K("final")).CastEnumerable().First();
+            var change = Ctx("showing-game").Get(K("game-money-change")).Get(K("game-finish")).CastEnumerable().Last()
+                .Get(K("users-change")).CastEnumerable().First(c => App.database.CurrentUsername.Equals(c.Get(K("username"))));
+            Assert.Equal((long)change.Get(K("before-balance")) + score, App.database.UserInfo.wuxing);
             Click("Room UI/Balance/nextGameBtn");
             RunUntil(() => client.HeardOf("game-flow", "game-joined-and-scene-ready").Count() >= 2 && !Equals(first, Ctx("showing-game-id")));
             RunUntil(() => Area("Hand_0").Length == 27);

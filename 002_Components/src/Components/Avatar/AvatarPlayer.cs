@@ -10,7 +10,7 @@ namespace Components.Avatar
     /// A player's avatar: dressed in its parts (one child object per category, named by the part), with the
     /// animation it plays now.
     /// </summary>
-    public class AvatarPlayer : MonoBehaviour
+    public partial class AvatarPlayer : MonoBehaviour
     {
         /// <summary>The parts a category without one is dressed in, for either sex.</summary>
         static readonly AvatarCategory[] Defaults = { AvatarCategory.Head, AvatarCategory.Hair, AvatarCategory.BodyUpper, AvatarCategory.BodyLower };

@@ -1,7 +1,7 @@
 namespace Components.Card
 {
     /// <summary>A card on the table: the rules engine's card it shows, and how it shows.</summary>
-    public interface ICardObject
+    public partial interface ICardObject
     {
         object CardContext { get; }
 

@@ -4,7 +4,7 @@ using Components.UI.PlayerInfo;
 namespace Common.GameModel
 {
     /// <summary>A player at a view seat of the table, with the user's data and how the name shows.</summary>
-    public class PlayerModel
+    public partial class PlayerModel
     {
         public enum Status
         {

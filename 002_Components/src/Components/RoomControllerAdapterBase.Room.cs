@@ -4,7 +4,7 @@ using Nornerio.Bamboo.PubSub;
 namespace Components
 {
     /// <summary>The controller of a room of the old-style rooms (over GameBase's room comm): the room's data, the players' seats.</summary>
-    public abstract class RoomControllerAdapterBase : QueuedModelingViewController
+    public abstract partial class RoomControllerAdapterBase : QueuedModelingViewController
     {
         public RoomCommDataBase roomData = new RoomCommDataBase();
 

@@ -3,7 +3,7 @@ using Nornerio.CoreData.User;
 namespace Components.User
 {
     /// <summary>A user the app knows: the name, the user's info and balance, and when that info was loaded.</summary>
-    public class UserData
+    public partial class UserData
     {
         /// <summary>A seat's user the app does not know.</summary>
         public static readonly UserData UnknownUser = new UserData(null);
