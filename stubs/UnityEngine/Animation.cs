@@ -55,6 +55,7 @@ namespace UnityEngine
     {
         readonly Dictionary<int, int> ints = new Dictionary<int, int>();
         readonly HashSet<int> triggers = new HashSet<int>();
+        readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
@@ -65,6 +66,10 @@ namespace UnityEngine
         public void SetInteger(string name, int value) => ints[StringToHash(name)] = value;
 
         public int GetInteger(string name) => ints.TryGetValue(StringToHash(name), out var v) ? v : 0;
+
+        public void SetBool(string name, bool value) => bools[StringToHash(name)] = value;
+
+        public bool GetBool(string name) => bools.TryGetValue(StringToHash(name), out var v) && v;
 
         public void SetTrigger(string name) => triggers.Add(StringToHash(name));
 

@@ -27,9 +27,10 @@ namespace UnityEngine
             set { shared = value ?? new Material[0]; instanced = true; }
         }
 
+        /// <summary>The renderer's own first material; a renderer without one gets a new one on first use.</summary>
         public Material material
         {
-            get => materials.Length > 0 ? materials[0] : null;
+            get => materials.Length > 0 ? materials[0] : (materials = new[] { new Material() })[0];
             set => materials = new[] { value };
         }
     }
@@ -45,7 +46,7 @@ namespace UnityEngine
     /// <summary>An asset holding data, made with CreateInstance.</summary>
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() => new T();
+        public static T CreateInstance<T>() where T : ScriptableObject, new() => new T { name = typeof(T).Name };
     }
 
     [AttributeUsage(AttributeTargets.Class)]

@@ -76,7 +76,7 @@ namespace UnityEngine
     }
 
     /// <summary>A rotation. Euler angles are in degrees and apply as Unity applies them: z, then x, then y.</summary>
-    public struct Quaternion : IEquatable<Quaternion>
+    public partial struct Quaternion : IEquatable<Quaternion>
     {
         public float x, y, z, w;
 

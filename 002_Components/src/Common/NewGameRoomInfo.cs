@@ -11,6 +11,7 @@ using Components.GameEntrance;
 using Components.GlobalScene;
 using Components.RoomStoredItems;
 using Components.Topic;
+using ActionTopic = Components.Topic.ActionTopic;
 using Components.UI;
 using Components.UI.Help;
 using Components.UI.PlayerInfo;

@@ -69,9 +69,10 @@ namespace Components.DataCenter
                         observer.OnError(e);
                         return;
                     }
+                    var old = data.UserInfo;
                     data.UserInfo = info;
-                    data.UserInfoVersion++;
-                    await App.Topics.Publish(new UserPropInfoUpdatedTopic { NewUserInfo = info });
+                    data.UserInfoVersion = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                    await App.Topics.Publish(new UserPropInfoUpdatedTopic { OldUserInfo = old, NewUserInfo = info });
                     observer.OnNext(info);
                     observer.OnCompleted();
                 }

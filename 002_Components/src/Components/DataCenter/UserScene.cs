@@ -17,10 +17,4 @@ namespace Components.DataCenter
     {
         public UserScene UserScene;
     }
-
-    /// <summary>Told on App.Topics when a user's properties came from the server.</summary>
-    public class UserPropInfoUpdatedTopic
-    {
-        public Nornerio.CoreData.User.UserPropInfo NewUserInfo;
-    }
 }

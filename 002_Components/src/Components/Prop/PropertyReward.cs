@@ -1,3 +1,5 @@
+using Nornerio.CoreData.Pattern;
+
 namespace Components.Prop
 {
     /// <summary>What a reward gives.</summary>
@@ -11,7 +13,7 @@ namespace Components.Prop
     /// <summary>A reward the user got: of wuxing or of gems, with its amounts.</summary>
     public class PropertyReward
     {
-        public PropertyRewardType type;
+        [CommField("reward/type")] public PropertyRewardType type;
         public long wuxingAmount;
         public long gemAmount;
     }

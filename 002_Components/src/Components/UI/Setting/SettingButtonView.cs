@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Components.Extend;
 using UnityEngine;
 
 namespace Components.UI.Setting
