@@ -23,6 +23,7 @@ namespace UnityHost
         /// <summary>Gives the build its scenes: GlobalDefault, Home and RoomScene.</summary>
         public static void Define()
         {
+            RoomAssets();
             StandInScenes.Define("GlobalDefault", () =>
             {
                 new GameObject("EventSystem").AddComponent<EventSystem>();
@@ -58,6 +59,7 @@ namespace UnityHost
                 View<TableLifterView>(table, "TableLifter", true);
                 RecordRoomObjects();
                 HomeRoomObjects(table);
+                RoomViews(table);
             });
         }
 
@@ -93,9 +95,9 @@ namespace UnityHost
             return component;
         }
 
-        /// <summary>Gives each empty serialized field of a component or object type a placeholder, each array an
-        /// empty array and each event an event without listeners, as a scene with nothing set in them would; other
-        /// assets (sprites, clips) stay empty.</summary>
+        /// <summary>Gives each empty serialized field of a component or object type a placeholder, of another
+        /// asset type (a scriptable object, texture, material ...) a blank asset, each array an empty array and each
+        /// event an event without listeners, as a scene with nothing set in them would.</summary>
         static void Fill(Component component, int depth)
         {
             if (depth > 3) return;
@@ -106,6 +108,8 @@ namespace UnityHost
                     if (f.GetValue(component) != null) continue;
                     if (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject))
                         f.SetValue(component, Placeholder(f.FieldType, component.transform, f.Name.TrimStart('_').Replace("m_", ""), depth + 1));
+                    else if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
+                        f.SetValue(component, Asset(f.FieldType, f.Name.TrimStart('_').Replace("m_", "")));
                     else if (f.FieldType.IsArray)
                         f.SetValue(component, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                     else if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))

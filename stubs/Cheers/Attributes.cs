@@ -1,4 +1,4 @@
-// Stand-in for the Cheers inspector attributes: labels, path finding and conditional display of serialized
+// Stand-in for the Cheers inspector attributes: labels, path finding and conditional and read-only display of serialized
 // fields, and ClickMe, which puts a button for a method in the inspector. The host has no inspector, so they
 // only carry what they are given.
 using System;
@@ -52,4 +52,8 @@ namespace Cheers
         public readonly string Label;
         public ClickMeAttribute(string label = null) { Label = label; }
     }
+
+    /// <summary>Shows the field in the inspector without letting it be edited.</summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class ReadOnlyAttribute : Attribute { }
 }

@@ -1,22 +1,20 @@
 namespace GameBase
 {
-    /// <summary>A seat of the table as the player sees it: 0 is the player's own seat, the others follow round the
-    /// table. Seats are counted as ints and back.</summary>
-    public partial struct TSeatType
+    /// <summary>
+    /// A seat as the table shows it: its view index, 0 being the player's own seat at the bottom, the others
+    /// counterclockwise from there.
+    /// </summary>
+    public struct TSeatType
     {
-        private readonly int _index;
+        public readonly int index;
 
-        private TSeatType(int index)
-        {
-            _index = index;
-        }
+        public TSeatType(int index) { this.index = index; }
 
-        public bool isSelf => _index == 0;
+        public bool isSelf => index == 0;
 
         public static explicit operator TSeatType(int index) => new TSeatType(index);
+        public static explicit operator int(TSeatType seat) => seat.index;
 
-        public static explicit operator int(TSeatType seat) => seat._index;
-
-        public override string ToString() => _index.ToString();
+        public override string ToString() => "seat " + index;
     }
 }

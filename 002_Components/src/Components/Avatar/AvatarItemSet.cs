@@ -2,21 +2,6 @@ using System.Collections.Generic;
 
 namespace Components.Avatar
 {
-    /// <summary>A part of an avatar, in the slot its category names.</summary>
-    public interface IAvatarItem
-    {
-        AvatarCategory category { get; }
-    }
-
-    /// <summary>A part drawn as a mesh with a material; an empty slot has neither id.</summary>
-    public class AvatarMeshItem : IAvatarItem
-    {
-        public AvatarCategory category { get; set; }
-        public string meshId { get; set; }
-        public string matId { get; set; }
-        public AvatarCharacter character { get; set; }
-    }
-
     /// <summary>An avatar's parts, at most one per category.</summary>
     public partial class AvatarItemSet
     {
@@ -31,6 +16,11 @@ namespace Components.Avatar
         {
             items[item.category] = item;
         }
+
+        /// <summary>The part in the slot, null for an empty slot.</summary>
+        public IAvatarItem GetItem(AvatarCategory category) => items.TryGetValue(category, out var item) ? item : null;
+
+        public IEnumerable<IAvatarItem> Items => items.Values;
 
         public AvatarItemSet Clone()
         {

@@ -1,4 +1,5 @@
 using System;
+using Common.GameModel;
 
 namespace Components.User
 {
@@ -18,18 +19,6 @@ namespace Components.User
     public class RechargeGemModel
     {
         public Action onClick;
-    }
-
-    /// <summary>The money of players changed (by the end of a game, or an exchange).</summary>
-    public class MoneyChangeModel
-    {
-        public struct Change
-        {
-            public string username;
-            public long change;
-        }
-
-        public Change[] changes;
     }
 
     /// <summary>Plays the animation of the user's money changing.</summary>

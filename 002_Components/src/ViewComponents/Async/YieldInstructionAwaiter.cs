@@ -1,38 +1,17 @@
-using System.Collections;
+using System;
 using System.Runtime.CompilerServices;
+using System.Reactive.Concurrency;
 using System.Threading.Tasks;
+using UniRx;
 using UnityEngine;
 
 namespace ViewComponents.Async {
     public static class YieldInstructionAwaiter {
-        /// <summary>
-        /// Awaiting a WaitForSeconds resumes after that much frame time: a coroutine of the app's runner object
-        /// waits it out.
-        /// </summary>
+        /// <summary>Awaits the seconds of the frames' time (Time.time) on the main thread.</summary>
         public static TaskAwaiter GetAwaiter(this WaitForSeconds wait) {
             var done = new TaskCompletionSource<bool>();
-            Runner.Instance.StartCoroutine(Wait(wait, done));
-            return ((Task) done.Task).GetAwaiter();
-        }
-
-        static IEnumerator Wait(YieldInstruction wait, TaskCompletionSource<bool> done) {
-            yield return wait;
-            done.SetResult(true);
-        }
-
-        /// <summary>The object the awaited waits run on; it lives across scenes.</summary>
-        sealed class Runner : MonoBehaviour {
-            static Runner instance;
-
-            public static Runner Instance {
-                get {
-                    if (instance == null) {
-                        instance = new GameObject(nameof(YieldInstructionAwaiter)).AddComponent<Runner>();
-                        DontDestroyOnLoad(instance.gameObject);
-                    }
-                    return instance;
-                }
-            }
+            UniRx.Scheduler.MainThread.Schedule(TimeSpan.FromSeconds(wait.seconds), () => done.TrySetResult(true));
+            return ((Task)done.Task).GetAwaiter();
         }
     }
 }

@@ -6,7 +6,7 @@ namespace Nornerio.CoreData.Prop
     /// <summary>
     /// An item owned by a user, as the property server returns it.
     /// </summary>
-    public class Property
+    public partial class Property
     {
         [CommField("prop/id")] public Guid id;
         [CommField("seed/id")] public string seedId;
