@@ -8,6 +8,10 @@ namespace UnityEngine.U2D
     {
         readonly List<Sprite> packed;
 
+        public SpriteAtlas() : this(new Sprite[0])
+        {
+        }
+
         public SpriteAtlas(params Sprite[] sprites)
         {
             packed = sprites.ToList();
