@@ -33,6 +33,7 @@ namespace Common
         static void RegisterOpeners(GlobalSceneController global)
         {
             var hub = App.openerHub;
+            hub.Register(new InteractiveHyperlinkOpener(App.viewModelPubsub));
             hub.Register(new InteractiveResponseHyperlinkOpener());
             hub.Register(new MessageContentsHyperlinkOpener(global.PropLetterCtrler));
             hub.Register(new MessageSenderHyperlinkOpener(global.FriendsViewCtrler));

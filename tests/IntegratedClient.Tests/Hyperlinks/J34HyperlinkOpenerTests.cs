@@ -96,6 +96,11 @@ namespace IntegratedClient.Tests.Hyperlinks
                 " :interactive/type :interactive.type/unknown :respond/type :respond.type/unknown :interactive/duration 3 :effect-show/interval 1}"),
                 Server.ClientEvents.Single(e => e.user == "opener").evt));
 
+            Open("{:hyperlink/type :hyperlink.type/interactive-sender :to \"giver\" :position {:position/type :position.type/fly}}");
+            RunUntil(() => Server.ClientEvents.Count(e => e.user == "opener") == 2);
+            Assert.True(Clj.Equiv(Clj.Read("{:type :action/interactive-request :action/id :position.type/fly :event/to \"giver\"}"),
+                Server.ClientEvents.Last(e => e.user == "opener").evt));
+
             // The prop links fetch what they name from the property server first.
             Open("{:hyperlink/type :hyperlink.type/prop-buy :seed-id \"rose\"}");
             Assert.Equal("Rose", Shown<PropStoreCtrler.BuyModel>().seed.name);

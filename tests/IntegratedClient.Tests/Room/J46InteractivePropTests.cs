@@ -2,6 +2,7 @@ using System;
 using Components;
 using Components.Avatar;
 using Components.InteractiveProp.Scripts;
+using Nornerio.ClojureTool;
 using NaughtyBezierCurves;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
@@ -59,6 +60,28 @@ namespace IntegratedClient.Tests.Room
 
             App.viewModelPubsub.Publish(new InteractiveSendView.Model { clear = true, entityContext = "game-1", effectShow = link });
             Frames(0.1f);
+            Assert.True(prop == null);
+        }
+
+        [Fact]
+        public void A_sender_link_without_a_recipient_flies_the_prop_from_the_own_seat_to_the_middle_of_the_table()
+        {
+            StandInPlayer.RunFrame(0f);
+            App.SceneLoader.LoadScene(SceneType.RoomScene);
+            RunUntil(() => Find("Table/InteractiveSend") != null);
+            var self = Find("Table/Avatars/Seat_0").GetComponent<AvatarPlayer>();
+            self.transform.position = new Vector3(0, 1, -3);
+            var middle = Find("Table/Avatars").transform.position;
+
+            App.CljSystem.Dispatch(Clj.Read("{:event-id :event-id/open-hyperlink :hyperlink {:hyperlink/type :hyperlink.type/interactive-sender" +
+                                            " :position {:position/type :position.type/fly}}}"));
+            var parent = Find("Table/InteractiveSend/entitiesParent").transform;
+            RunUntil(() => parent.childCount == 1);
+            var prop = parent.GetChild(0);
+            Frames(0.5f);
+            Assert.True(prop.position.z > -3 && prop.position.z < middle.z);
+            Assert.Equal("send", self.PlayingAnim);
+            Frames(0.7f);
             Assert.True(prop == null);
         }
     }

@@ -1,5 +1,6 @@
 using Components.Audio.Gramophones.Scripts;
 using Components.BindThirdSetting;
+using Components.InteractiveProp.Scripts;
 using Components.PhoneNumber;
 using Components.Prop;
 using Components.RankBoard;
@@ -20,5 +21,6 @@ namespace Components.GlobalScene
         public readonly PropBuyCtrler PropBuyCtrler = new PropBuyCtrler();
         public readonly FastPropPackageCtrler FastPropPackageCtrler = new FastPropPackageCtrler();
         public readonly RankBoardCtrler RankBoardCtrler = new RankBoardCtrler();
+        public readonly InteractiveCtrler InteractiveCtrler = new InteractiveCtrler();
     }
 }

@@ -17,6 +17,7 @@ namespace Components.ServerEvent {
             public static readonly Edn LaunchAppTask = Edn.Kw("action", "launch-app-task");
             public static readonly Edn OutCard = Edn.Kw("action", "out-card");
             public static readonly Edn Login = Edn.Kw("action", "login");
+            public static readonly Edn InteractiveRequest = Edn.Kw("action", "interactive-request");
             public static readonly Edn InteractiveRespond = Edn.Kw("action", "interactive-respond");
             public static readonly Edn DeleteAccount = Edn.Kw("action", "delete-account");
         }
