@@ -259,24 +259,7 @@ namespace GameServer
             WriteApp(user, ":open\n\ndata: " + DynamicConfigEvent + "\n\n");
         }
 
-        static void WriteApp(string user, string text)
-        {
-            if (!appStreams.TryGetValue(user, out var open)) return;
-            var bytes = Encoding.UTF8.GetBytes(text);
-            foreach (var s in open.ToList())
-            {
-                try
-                {
-                    s.Write(bytes, 0, bytes.Length);
-                    s.Flush();
-                }
-                catch (Exception)
-                {
-                    open.Remove(s);
-                    s.Dispose();
-                }
-            }
-        }
+        static void WriteApp(string user, string text) => Write(appStreams, user, text);
 
         static void AppEvents(HttpListenerContext ctx, string op, string body, string user)
         {

@@ -327,9 +327,11 @@ namespace GameServer
         }
 
         /// <summary>Writes to each open stream of the user; a stream that fails is dropped.</summary>
-        static void Write(string user, string text)
+        static void Write(string user, string text) => Write(streams, user, text);
+
+        static void Write(Dictionary<string, List<Stream>> streamsOf, string user, string text)
         {
-            if (!streams.TryGetValue(user, out var open)) return;
+            if (!streamsOf.TryGetValue(user, out var open)) return;
             var bytes = Encoding.UTF8.GetBytes(text);
             foreach (var s in open.ToList())
             {

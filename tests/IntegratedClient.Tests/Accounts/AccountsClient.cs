@@ -45,14 +45,6 @@ namespace IntegratedClient.Tests.Accounts
             foreach (var host in Server.AccountHosts.Keys) Settings.Hosts.TryRemove(host, out _);
         }
 
-        public static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
 
         public static GameObject Find(string path) => GameObject.Find("/" + path);
 

@@ -26,10 +26,7 @@ namespace IntegratedClient.Tests.DataSync
             StandInPlayer.Clear();
             StandInScenes.Clear();
             UnityHost.Scenes.Define();
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            var port = DataSyncTests.FreePort();
             Server.Start(port);
             Settings.Hosts["game.example"] = "http://127.0.0.1:" + port;
             Server.Fields["big-two-fixed"] = new Field { GameType = Keyword.intern(null, "big-two"), Rules = "{:nb-players 4 :shuffle? false}" };
@@ -54,6 +51,16 @@ namespace IntegratedClient.Tests.DataSync
         static object Edn(string text) => Clj.Read(text);
 
         static object Game(string fn, params object[] args) => RT.var("norsavel.game-protocols.game", fn).applyTo(RT.seq(args));
+
+        /// <summary>A port free on this machine now, for a server the test starts.</summary>
+        internal static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
 
         internal static object DbKv(params object[] keys) => ((IFn)App.CljSystem.Context.Get(Clj.Keyword("db-kv"))).applyTo(RT.seq(keys));
 

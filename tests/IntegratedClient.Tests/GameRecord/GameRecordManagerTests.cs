@@ -14,6 +14,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static IntegratedClient.Tests.Accounts.AccountsClient;
+using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
 namespace IntegratedClient.Tests.GameRecords
 {

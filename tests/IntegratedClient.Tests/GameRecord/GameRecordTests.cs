@@ -25,6 +25,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Components.Chat.Responses;
+using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
 namespace IntegratedClient.Tests.GameRecords
 {
@@ -72,14 +73,6 @@ namespace IntegratedClient.Tests.GameRecords
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
         }
 
-        static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
 
         /// <summary>Runs frames, about as fast as real time, until done or 10 s.</summary>
         static void RunUntil(Func<bool> done)

@@ -16,6 +16,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
 namespace IntegratedClient.Tests.Guild
 {
@@ -59,14 +60,6 @@ namespace IntegratedClient.Tests.Guild
                 Settings.Hosts.TryRemove(host, out _);
         }
 
-        static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
 
         /// <summary>
         /// Gives the client system the game servers of the entrance's design, the hall at chat.example and the ones

@@ -25,10 +25,7 @@ namespace IntegratedClient.Tests.Home
             StandInPlayer.Clear();
             StandInScenes.Clear();
             UnityHost.Scenes.Define();
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            var port = FreePort();
             Server.Start(port);
             Server.ResetHome();
             Settings.Hosts["game.example"] = "http://127.0.0.1:" + port;

@@ -11,6 +11,7 @@ using GameBase.EventQueue;
 using GameServer;
 using Xunit;
 using static Components.Chat.Responses;
+using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
 namespace IntegratedClient.Tests.LegacyComm
 {
@@ -23,10 +24,7 @@ namespace IntegratedClient.Tests.LegacyComm
         {
             public SocketServer()
             {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                var port = FreePort();
                 LegacySocket.Start(port);
                 Settings.Hosts["chat.example"] = "tcp://127.0.0.1:" + port;
             }

@@ -28,10 +28,7 @@ namespace IntegratedClient.Tests.Room
             StandInPlayer.Clear();
             StandInScenes.Clear();
             UnityHost.Scenes.Define();
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            var port = FreePort();
             Server.Start(port);
             Settings.Hosts["game.example"] = "http://127.0.0.1:" + port;
             Server.Fields["room-big-two"] = new Field { GameType = K("big-two"), Rules = "{:nb-players 4 :shuffle? false}" };
