@@ -90,7 +90,7 @@ namespace GameServer
             return Map(Kns("field", "id"), id, Kns("game", "type"), field.GameType, Kns("field", "name"), e.Name,
                 Kns("field", "entrance-name"), name + " " + e.Name, Kns("field", "bet-count"), e.BetCount,
                 Kns("field", "min-wuxing"), e.MinWuxing, Kns("field", "global-queue?"), e.GlobalQueue,
-                Kns("field", "auto-queue?"), e.AutoQueue, Kns("server", "host"), "game.example", Kns("server", "port"), 443L);
+                Kns("field", "auto-queue?"), e.AutoQueue, Kns("server", "host"), field.Host, Kns("server", "port"), 443L);
         }
 
         /// <summary>The reply of the home's routes and ops; null for a request of another service.</summary>

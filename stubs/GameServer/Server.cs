@@ -20,6 +20,8 @@ namespace GameServer
     {
         public Keyword GameType;
         public string Rules;
+        /// <summary>The host its players connect to: the games' own, or chat.example for a hall of the legacy socket.</summary>
+        public string Host = "game.example";
     }
 
     public static partial class Server

@@ -9,6 +9,7 @@ using BestHTTP;
 using clojure.lang;
 using Common;
 using Components;
+using Components.GameEntrance;
 using Components.Team;
 using GameServer;
 using Nornerio.ClojureTool;
@@ -47,8 +48,11 @@ namespace IntegratedClient.Tests.Guild
             RunUntil(() => Find("Home UI/ConsortiaBtn")?.activeSelf == true);
         }
 
+        string[] served = new string[0];
+
         public void Dispose()
         {
+            foreach (var id in served) Server.Fields.Remove(id);
             // The hall's queue is the app's for good: the guild leaves it, and what is still queued goes nowhere.
             App.GlobalSceneCtrler?.ConsortiaCtrler.DisconnectTeamHall(true);
             TeamChatController.Instance.ModelQueue.Update();
@@ -62,19 +66,18 @@ namespace IntegratedClient.Tests.Guild
 
 
         /// <summary>
-        /// Gives the client system the game servers of the entrance's design, the hall at chat.example and the ones
-        /// given (EDN entries of game type -> server id -> server), as :design/safe-game-server; a client system
-        /// started with them as an app map takes the place of the app's, signed in with the same token.
+        /// Serves the hall (the MultiChat field "hall" at chat.example) and the fields given (id, game type) at the
+        /// stand-in, and signs the user in again with the same token, so the entrance asks for its servers anew.
         /// </summary>
-        public void ServeTheHall(string moreServers = "")
+        public void ServeTheHall(params (string id, string type)[] more)
         {
+            Server.Fields["hall"] = new Field { GameType = Keyword.intern(null, "MultiChat"), Host = "chat.example" };
+            foreach (var (id, type) in more) Server.Fields[id] = new Field { GameType = Keyword.intern(null, type) };
+            served = more.Select(f => f.id).Append("hall").ToArray();
             var token = ((IFn)App.CljSystem.Context.Get(Clj.Keyword("f-token"))).invoke(Clj.Keyword("oauth"));
-            var servers = Clj.Read("{:design/safe-game-server {:MultiChat {\"hall\" {:game/type :MultiChat :server/host \"chat.example\" :server/port "
-                                   + ChatPort + "}} " + moreServers + "}}");
-            App.CljSystem = new ClojureSystem(Clj.Var("nornerio.integrated-client", "start!").invoke(servers));
-            StandInPlayer.RunFrame(0f);
             App.CljSystem.Dispatch(Clj.Map(Clj.Keyword("event-id"), Clj.Keyword("event-id", "sign-in"),
                 Clj.Keyword("username"), User, Clj.Keyword("oauth"), token));
+            RunUntil(() => served.All(id => ClojureObjectConverter.CastMap(GameEntranceCtrler.GameServers)?.Cast<IMapEntry>().Any(kv => RT.get(kv.val(), id) != null) == true));
         }
 
         /// <summary>Runs frames of frameTime seconds, one each 5 ms, until done or 10 s.</summary>

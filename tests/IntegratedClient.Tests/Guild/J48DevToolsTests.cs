@@ -32,7 +32,7 @@ namespace IntegratedClient.Tests.Guild
         [Fact]
         public void J48_the_kick_after_balance_check_enters_each_ranked_game_and_passes_the_one_that_sends_the_player_home()
         {
-            world.ServeTheHall(":Type23ch {\"ranked-1\" {:game/type :Type23ch}}");
+            world.ServeTheHall(("ranked-1", "Type23ch"));
             Click(Tool + "/StartTest");
             Assert.Equal("test Type23ch begin.", Log());
             RunUntil(() => App.SceneLoader.NowSceneName == SceneType.RoomScene && !App.SceneLoader.IsLoading);
