@@ -1,6 +1,7 @@
 // Starts the game server stand-in on the port settings.json maps game.example to, and its legacy socket on the
-// port chat.example is mapped to, served as the MultiChat field "hall"; Ctrl+C stops it. A line "match <field>" typed in matches the settings' user into a
-// game at the field, as a queue there does. A turn left unplayed for 15 s is played by the server.
+// port chat.example is mapped to, served as the MultiChat field "hall"; Ctrl+C stops it. A line "match <field>"
+// typed in matches the settings' user into a game at the field, as a queue there does. A turn left unplayed for
+// 15 s is played by the server.
 using System;
 using System.Threading;
 using BestHTTP;
@@ -21,7 +22,7 @@ namespace GameServer
             if (Settings.Hosts.TryGetValue("chat.example", out var chat))
             {
                 LegacySocket.Start(new Uri(chat).Port);
-                Server.Fields["hall"] = new Field { GameType = clojure.lang.Keyword.intern(null, "MultiChat"), Host = "chat.example" };
+                Server.ServeHall();
                 Console.WriteLine($"legacy socket on 127.0.0.1:{new Uri(chat).Port}");
             }
             Console.WriteLine($"game server stand-in on http://127.0.0.1:{port}/ (Ctrl+C stops it)");

@@ -36,6 +36,9 @@ namespace GameServer
             ["guandan"] = new Field { GameType = K("gd"), Rules = "{:fast-robot? true}" },
         };
 
+        /// <summary>Serves the legacy socket's hall as the MultiChat field "hall" at chat.example.</summary>
+        public static void ServeHall() => Fields["hall"] = new Field { GameType = K("MultiChat"), Host = "chat.example" };
+
         sealed class Game
         {
             public string Id;

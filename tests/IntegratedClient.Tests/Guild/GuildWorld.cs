@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using BestHTTP;
@@ -28,6 +26,7 @@ namespace IntegratedClient.Tests.Guild
     {
         public const string User = "player1";
         public readonly int ChatPort;
+        string[] served = new string[0];
 
         public GuildWorld()
         {
@@ -48,8 +47,6 @@ namespace IntegratedClient.Tests.Guild
             RunUntil(() => Find("Home UI/ConsortiaBtn")?.activeSelf == true);
         }
 
-        string[] served = new string[0];
-
         public void Dispose()
         {
             foreach (var id in served) Server.Fields.Remove(id);
@@ -64,14 +61,13 @@ namespace IntegratedClient.Tests.Guild
                 Settings.Hosts.TryRemove(host, out _);
         }
 
-
         /// <summary>
         /// Serves the hall (the MultiChat field "hall" at chat.example) and the fields given (id, game type) at the
         /// stand-in, and signs the user in again with the same token, so the entrance asks for its servers anew.
         /// </summary>
         public void ServeTheHall(params (string id, string type)[] more)
         {
-            Server.Fields["hall"] = new Field { GameType = Keyword.intern(null, "MultiChat"), Host = "chat.example" };
+            Server.ServeHall();
             foreach (var (id, type) in more) Server.Fields[id] = new Field { GameType = Keyword.intern(null, type) };
             served = more.Select(f => f.id).Append("hall").ToArray();
             var token = ((IFn)App.CljSystem.Context.Get(Clj.Keyword("f-token"))).invoke(Clj.Keyword("oauth"));

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using BestHTTP;
 using clojure.lang;
 using Common;
