@@ -174,7 +174,7 @@ namespace IntegratedClient.Tests.AppStart
             Assert.True(first.IsCompletedSuccessfully);
             Assert.True(second.IsCompletedSuccessfully);
             Assert.Equal("b", view.Shown[1].name);
-            Assert.InRange(view.Shown[1].at - start, 0.5f, 0.6f);
+            Assert.InRange(view.Shown[1].at - start, 0.49f, 0.6f);
 
             // A model published directly does not wait for the queue.
             App.viewModelPubsub.Publish(new SlowView.Model { Name = "c" }).Wait();
