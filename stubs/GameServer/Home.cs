@@ -156,7 +156,7 @@ namespace GameServer
             return Ok(Map(K("field-ids"), fieldIds, K("queue-length"), (long)waiting[ids[0]].Count));
         }
 
-        /// <summary>A game at the field with the players at the first seats and robots at the others, as StartGame makes one.</summary>
+        /// <summary>A game at the field with the players at the first seats and robots at the others.</summary>
         static void MakeGame(string[] players, string fieldId)
         {
             var field = Fields[fieldId];

@@ -211,23 +211,8 @@ namespace GameServer
             }
         }
 
-        static void StartGame(string user, string fieldId)
-        {
-            var field = Fields[fieldId];
-            var state = Rules("setup-game", Map(K("type"), field.GameType, K("rules"), Edn(field.Rules)));
-            var count = RT.intCast(Rules("-player-count", state));
-            var game = new Game
-            {
-                Id = "game-" + Interlocked.Increment(ref gameCount),
-                FieldId = fieldId,
-                GameType = field.GameType,
-                Seats = Enumerable.Range(0, count).Select(i => i == 0 ? user : "robot-" + i).ToArray(),
-                State = state,
-            };
-            games[game.Id] = game;
-            game.Ops.Add(Map(K("op"), K("setup"), K("opts"), Map(K("state"), state)));
-            Push(game, Map(K("game-id"), game.Id, K("queue-succ"), Stage(game, false)));
-        }
+        /// <summary>A game at the field with the user at the first seat and robots at the others.</summary>
+        static void StartGame(string user, string fieldId) => MakeGame(new[] { user }, fieldId);
 
         /// <summary>A matched game starts when its player is ready: the start, then its first ops.</summary>
         static void Begin(Game game)
