@@ -4,7 +4,6 @@ using BestHTTP;
 using Common;
 using GameServer;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static IntegratedClient.Tests.DataSync.DataSyncTests;
@@ -21,12 +20,7 @@ namespace IntegratedClient.Tests.Accounts
         public AccountsClient(string user)
         {
             User = user;
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-            UnityHost.Scenes.Define();
-            Port = FreePort();
-            Server.Start(Port);
-            Settings.Hosts["game.example"] = "http://127.0.0.1:" + Port;
+            Port = StartGameServer();
             foreach (var (host, prefix) in Server.AccountHosts) Settings.Hosts[host] = $"http://127.0.0.1:{Port}{prefix}";
             Settings.User = user;
             new GameObject("AppController").AddComponent<AppController>();
@@ -35,11 +29,8 @@ namespace IntegratedClient.Tests.Accounts
 
         public void Dispose()
         {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-            Server.Stop();
+            StopGameServer();
             Settings.User = "player1";
-            Settings.Hosts.TryRemove("game.example", out _);
             foreach (var host in Server.AccountHosts.Keys) Settings.Hosts.TryRemove(host, out _);
         }
 

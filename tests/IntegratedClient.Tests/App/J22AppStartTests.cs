@@ -8,10 +8,12 @@ using Components;
 using Components.DataCenter;
 using Components.Topic;
 using Home;
+using IntegratedClient.Tests.Home;
 using Nornerio.ClojureTool;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static IntegratedClient.Tests.Home.HomeApp;
 
 namespace IntegratedClient.Tests.AppStart
 {
@@ -20,25 +22,9 @@ namespace IntegratedClient.Tests.AppStart
     // opens a game.
     public class J22AppStartTests : IDisposable
     {
-        public J22AppStartTests()
-        {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-            UnityHost.Scenes.Define();
-            new GameObject("AppController").AddComponent<AppController>();
-            Frames();
-        }
+        readonly HomeApp app = new HomeApp();
 
-        public void Dispose()
-        {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-        }
-
-        static void Frames(int n = 3)
-        {
-            for (var i = 0; i < n; i++) StandInPlayer.RunFrame();
-        }
+        public void Dispose() => app.Dispose();
 
         /// <summary>Dispatches on the frame thread's context, as the app does: the event stream a sign-in
         /// opens reconnects on its own (async void) and belongs to the frames, not to the test.</summary>

@@ -9,6 +9,7 @@ using Components;
 using Components.Team;
 using Components.UI;
 using GameBase.Http;
+using IntegratedClient.Tests.Home;
 using Nornerio.ClojureTool;
 using Nornerio.Protocol.HTTP;
 using Nornerio.Protocol.ResponseProtocol;
@@ -16,6 +17,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static IntegratedClient.Tests.Home.HomeApp;
 
 namespace IntegratedClient.Tests.AppStart
 {
@@ -26,13 +28,10 @@ namespace IntegratedClient.Tests.AppStart
         readonly List<IHttpRequest> requests = new List<IHttpRequest>();
         (int status, string body) reply = (200, "{}");
 
+        readonly HomeApp app = new HomeApp();
+
         public J22CommAndDialogTests()
         {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-            UnityHost.Scenes.Define();
-            new GameObject("AppController").AddComponent<AppController>();
-            Frames();
             // The guild server: each request is answered with the reply set, as a network answers, later.
             RootTokenComm.Require = request =>
             {
@@ -45,13 +44,7 @@ namespace IntegratedClient.Tests.AppStart
         public void Dispose()
         {
             RootTokenComm.Require = null;
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-        }
-
-        static void Frames(int n = 3)
-        {
-            for (var i = 0; i < n; i++) StandInPlayer.RunFrame();
+            app.Dispose();
         }
 
         /// <summary>Keeps the user's token in the client system as a sign-in does (without the data syncs a sign-in

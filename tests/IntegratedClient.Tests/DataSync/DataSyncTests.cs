@@ -23,25 +23,14 @@ namespace IntegratedClient.Tests.DataSync
     {
         public SignedInClient()
         {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-            UnityHost.Scenes.Define();
-            var port = DataSyncTests.FreePort();
-            Server.Start(port);
-            Settings.Hosts["game.example"] = "http://127.0.0.1:" + port;
+            DataSyncTests.StartGameServer();
             Server.Fields["big-two-fixed"] = new Field { GameType = Keyword.intern(null, "big-two"), Rules = "{:nb-players 4 :shuffle? false}" };
             new GameObject("AppController").AddComponent<AppController>();
             var connected = DataSyncTests.Listen("event-id", "sse-connection-state-change");
             DataSyncTests.RunUntil(() => DataSyncTests.DbKv(DataSyncTests.K("in-games")) != null && connected.Count > 0);
         }
 
-        public void Dispose()
-        {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-            Server.Stop();
-            Settings.Hosts.TryRemove("game.example", out _);
-        }
+        public void Dispose() => DataSyncTests.StopGameServer();
     }
 
     public class DataSyncTests : IClassFixture<SignedInClient>
@@ -53,6 +42,30 @@ namespace IntegratedClient.Tests.DataSync
         static object Game(string fn, params object[] args) => RT.var("norsavel.game-protocols.game", fn).applyTo(RT.seq(args));
 
         /// <summary>A port free on this machine now, for a server the test starts.</summary>
+        /// <summary>
+        /// A fresh stand-in player with the host's scenes defined, and the game server stand-in started on a free
+        /// port that game.example is mapped to; the port.
+        /// </summary>
+        internal static int StartGameServer()
+        {
+            StandInPlayer.Clear();
+            StandInScenes.Clear();
+            UnityHost.Scenes.Define();
+            var port = FreePort();
+            Server.Start(port);
+            Settings.Hosts["game.example"] = "http://127.0.0.1:" + port;
+            return port;
+        }
+
+        /// <summary>Undoes StartGameServer: the stand-in player and scenes cleared, the server stopped, game.example unmapped.</summary>
+        internal static void StopGameServer()
+        {
+            StandInPlayer.Clear();
+            StandInScenes.Clear();
+            Server.Stop();
+            Settings.Hosts.TryRemove("game.example", out _);
+        }
+
         internal static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);

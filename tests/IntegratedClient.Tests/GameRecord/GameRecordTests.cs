@@ -19,7 +19,6 @@ using Home;
 using Nornerio.ClojureTool;
 using UniRx;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Components.Chat.Responses;
@@ -37,12 +36,7 @@ namespace IntegratedClient.Tests.GameRecords
 
         public GameRecordTests()
         {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-            UnityHost.Scenes.Define();
-            var port = FreePort();
-            Server.Start(port);
-            Settings.Hosts["game.example"] = "http://127.0.0.1:" + port;
+            var port = StartGameServer();
             Settings.Hosts["gamerecord.example"] = "http://127.0.0.1:" + port + "/gamerecord";
             var socketPort = FreePort();
             LegacySocket.Start(socketPort);
@@ -55,13 +49,11 @@ namespace IntegratedClient.Tests.GameRecords
 
         public void Dispose()
         {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
+            StopGameServer();
             Time.timeScale = 1;
-            Server.Stop();
             LegacySocket.Stop();
             RecordService.Clear();
-            foreach (var host in new[] { "game.example", "gamerecord.example", "chat.example", "pay.example" }) Settings.Hosts.TryRemove(host, out _);
+            foreach (var host in new[] { "gamerecord.example", "chat.example", "pay.example" }) Settings.Hosts.TryRemove(host, out _);
             DeleteRecords();
         }
 

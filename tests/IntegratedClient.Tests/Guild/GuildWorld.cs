@@ -12,7 +12,6 @@ using Components.Team;
 using GameServer;
 using Nornerio.ClojureTool;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static IntegratedClient.Tests.DataSync.DataSyncTests;
@@ -30,15 +29,10 @@ namespace IntegratedClient.Tests.Guild
 
         public GuildWorld()
         {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-            UnityHost.Scenes.Define();
-            var port = FreePort();
+            var port = StartGameServer();
             ChatPort = FreePort();
-            Server.Start(port);
             LegacySocket.Start(ChatPort);
             GameServer.Guild.Clear();
-            Settings.Hosts["game.example"] = "http://127.0.0.1:" + port;
             Settings.Hosts["guild-service.example"] = "http://127.0.0.1:" + port + "/guild";
             Settings.Hosts["chat.example"] = "tcp://127.0.0.1:" + ChatPort;
             // The hall's controller is the app's one for good: it follows the AppController of its first use.
@@ -53,11 +47,9 @@ namespace IntegratedClient.Tests.Guild
             // The hall's queue is the app's for good: the guild leaves it, and what is still queued goes nowhere.
             App.GlobalSceneCtrler?.ConsortiaCtrler.DisconnectTeamHall(true);
             TeamChatController.Instance.ModelQueue.Update();
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
+            StopGameServer();
             LegacySocket.Stop();
-            Server.Stop();
-            foreach (var host in new[] { "game.example", "guild-service.example", "chat.example" })
+            foreach (var host in new[] { "guild-service.example", "chat.example" })
                 Settings.Hosts.TryRemove(host, out _);
         }
 

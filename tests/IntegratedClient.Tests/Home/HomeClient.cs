@@ -7,7 +7,6 @@ using Components;
 using GameServer;
 using Nornerio.ClojureTool;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
@@ -20,13 +19,8 @@ namespace IntegratedClient.Tests.Home
     {
         public HomeClient()
         {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-            UnityHost.Scenes.Define();
-            var port = FreePort();
-            Server.Start(port);
+            var port = StartGameServer();
             Server.ResetHome();
-            Settings.Hosts["game.example"] = "http://127.0.0.1:" + port;
             Settings.Hosts["vol.example"] = "http://127.0.0.1:" + port + "/vol";
             new GameObject("AppController").AddComponent<AppController>();
             RunUntil(() => App.SceneLoader.NowSceneName == SceneType.Home && RT.count(Design("game-field-map")) > 0
@@ -35,11 +29,8 @@ namespace IntegratedClient.Tests.Home
 
         public void Dispose()
         {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-            Server.Stop();
+            StopGameServer();
             Server.ResetHome();
-            Settings.Hosts.TryRemove("game.example", out _);
             Settings.Hosts.TryRemove("vol.example", out _);
         }
 

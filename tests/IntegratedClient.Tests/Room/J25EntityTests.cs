@@ -20,11 +20,6 @@ namespace IntegratedClient.Tests.Room
 
         public void Dispose() => client.Dispose();
 
-        static void Frames(float seconds)
-        {
-            for (var t = 0f; t < seconds; t += 0.05f) StandInPlayer.RunFrame(0.05f);
-        }
-
         [Fact]
         public void J25_the_dealt_cards_are_entities_with_their_faces_and_the_played_ones_move_to_the_table()
         {

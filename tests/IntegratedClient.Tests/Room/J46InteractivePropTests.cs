@@ -20,11 +20,6 @@ namespace IntegratedClient.Tests.Room
 
         public void Dispose() => client.Dispose();
 
-        static void Frames(float seconds)
-        {
-            for (var t = 0f; t < seconds; t += 0.05f) StandInPlayer.RunFrame(0.05f);
-        }
-
         [Fact]
         public void J46_a_prop_sent_from_a_seat_flies_its_path_to_the_target_seat_and_a_clear_takes_it_away()
         {

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BestHTTP;
 using clojure.lang;
 using Common;
 using GameServer;
 using Nornerio.ClojureTool;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
@@ -23,12 +21,7 @@ namespace IntegratedClient.Tests.Room
 
         public RoomClient()
         {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-            UnityHost.Scenes.Define();
-            var port = FreePort();
-            Server.Start(port);
-            Settings.Hosts["game.example"] = "http://127.0.0.1:" + port;
+            StartGameServer();
             Server.Fields["room-big-two"] = new Field { GameType = K("big-two"), Rules = "{:nb-players 4 :shuffle? false}" };
             // The finish order of each seat in the last hand: seat 2 first, seat 3 last, who pays seat 2 its tribute (seat 2
             // holds both big jokers, so seat 3 cannot refuse it).
@@ -47,12 +40,9 @@ namespace IntegratedClient.Tests.Room
 
         public void Dispose()
         {
-            StandInPlayer.Clear();
-            StandInScenes.Clear();
-            Server.Stop();
+            StopGameServer();
             Server.TurnMilliseconds.Remove("guandan-tribute");
             Server.TurnMilliseconds.Remove("room-big-two");
-            Settings.Hosts.TryRemove("game.example", out _);
         }
 
         public static object Ctx(string name) => App.CljSystem.Context.Get(Clj.Keyword("design", name));
@@ -94,5 +84,11 @@ namespace IntegratedClient.Tests.Room
         public static bool Mine() => TurnShown && Find("Room UI/CardSelect/playBtn").activeSelf;
 
         public static string CardId(object card) => (string)card.Get(K("id"));
+
+        /// <summary>The frames of that many seconds, at 20 frames a second.</summary>
+        public static void Frames(float seconds)
+        {
+            for (var t = 0f; t < seconds; t += 0.05f) StandInPlayer.RunFrame(0.05f);
+        }
     }
 }
