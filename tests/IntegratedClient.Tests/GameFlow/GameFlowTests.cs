@@ -88,6 +88,22 @@ namespace IntegratedClient.Tests.GameFlow
         }
 
         [Fact]
+        public void J10_the_moves_that_came_while_the_room_scene_loaded_are_shown_once_it_has_loaded()
+        {
+            var game = Join("big-two-fixed");
+            App.CljSystem.Dispatch(Clj.Read("{:event-id :event-id/scene-unloaded :scene-name :scene-name/RoomScene}"));
+            var synced = RT.count(DbKv(K("game"), game, K("ops")));
+            // Managed, the player's seat is played by the server with the others', to the end; then its money changes come.
+            Managed(game);
+            var settled = DateTime.Now.AddSeconds(1);
+            RunUntil(() => RT.count(DbKv(K("game"), game, K("ops"))) > synced && DateTime.Now > settled);
+            Assert.False(Heard("game-flow", "game-end"));
+
+            App.CljSystem.Dispatch(Clj.Read("{:event-id :event-id/scene-loaded :scene-name :scene-name/RoomScene :game-type :big-two}"));
+            RunUntil(() => Heard("game-flow", "game-end"));
+        }
+
+        [Fact]
         public void J10_a_game_the_server_no_longer_has_expires()
         {
             var game = Join("guandan");

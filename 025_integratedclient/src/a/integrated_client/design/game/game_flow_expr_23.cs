@@ -43,6 +43,7 @@ namespace a.integrated_client.design.game
                     e("event-id", "sse-connection-state-change"), Fn("on-sse-connection-state-change"),
                     e("op-id", "game-ops"), Fn("on-sync-game-ops"),
                     e("event-id", "scene-loaded"), Fn("on-scene-loaded"),
+                    e("game-flow", "game-joined-and-scene-ready"), Fn("on-check-game-id"),
                     e("event-id", "scene-unloaded"), Fn("on-scene-unloaded"),
                     e("view-event", "game-end"), Fn("on-view-game-end"),
                     e("view-event", "game-finish-balance"), Fn("on-view-game-finish-balance"),
