@@ -60,10 +60,22 @@ namespace IntegratedClient.Tests.DataSync
         /// <summary>Undoes StartGameServer: the stand-in player and scenes cleared, the server stopped, game.example unmapped.</summary>
         internal static void StopGameServer()
         {
+            EndSyncs();
             StandInPlayer.Clear();
             StandInScenes.Clear();
             Server.Stop();
             Settings.Hosts.TryRemove("game.example", out _);
+        }
+
+        /// <summary>
+        /// Disposes the client system's running syncs, [:sync-conn op-id] in its db. A test's app is not the
+        /// program's last: an event stream left open reconnects to the next test's server, with the token of the
+        /// app then signed in, and its old system handles the events it gets.
+        /// </summary>
+        internal static void EndSyncs()
+        {
+            for (var s = RT.seq(DbKv(K("sync-conn"))); s != null; s = s.next())
+                (RT.get(((IMapEntry)s.first()).val(), K("dispose-delegate")) as IFn)?.invoke();
         }
 
         internal static int FreePort()

@@ -24,6 +24,7 @@ namespace IntegratedClient.Tests.Home
 
         public void Dispose()
         {
+            DataSync.DataSyncTests.EndSyncs();
             StandInPlayer.Clear();
             StandInScenes.Clear();
         }
