@@ -71,6 +71,10 @@ namespace IntegratedClient.Tests.Home
         [Fact]
         public void J33_rewards_count_up_from_the_balances_without_them()
         {
+            // At the sign-in two of the app's parts ask for the user's properties; the later answer replaces UserInfo and
+            // refreshes the info bar, so it is let come first.
+            var answered = DateTime.Now.AddMilliseconds(500);
+            RunUntil(() => DateTime.Now > answered);
             App.database.UserInfo.wuxing = 1050;
             var rewards = new List<PropertyReward>
             {
