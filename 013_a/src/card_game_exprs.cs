@@ -48,6 +48,7 @@ static class CardGame
     internal static readonly Keyword MoneyChangeKey = Keyword.intern(null, "game-money-change");
     internal static readonly Keyword UpdateTypeKey = Keyword.intern(null, "update-type");
     internal static readonly Keyword DeltaKey = Keyword.intern(null, "delta");
+    static readonly Keyword ManagedKey = Keyword.intern(null, "managed");
     static readonly Keyword ScoreTypeKey = Keyword.intern(null, "score-type");
 
     /// <summary>The money changes by their :score-type, each type's in the order they came.</summary>
@@ -66,7 +67,7 @@ static class CardGame
     /// game has, the rest replace; a money change (a record, {:score-type .. :users-change ..}) joins
     /// the game's money changes by score type, and all of them (a seq of records) replace them. Then
     /// :event-id/game-updated for the game, with the :update-type of a money change and the change as
-    /// its :delta.
+    /// its :delta, or the :update-type :managed of the seats' managed states.
     /// </summary>
     internal static object Store(object ctx, object gameId, object parts)
     {
@@ -83,6 +84,7 @@ static class CardGame
                 v = one ? ByScoreType(RT.get(game, MoneyChangeKey), RT.vector(e.val())) : ByScoreType(null, e.val());
                 updated = RT.assoc(RT.assoc(updated, UpdateTypeKey, Keyword.intern(null, one ? "game-money-change" : "game-money-changes")), DeltaKey, e.val());
             }
+            else if (e.key() == ManagedKey) updated = RT.assoc(updated, UpdateTypeKey, ManagedKey);
             txs = txs.cons(RT.nth(RT.get(Update(ctx, e.key(), gameId, v), DbTxKey), 0));
         }
         return RT.mapUniqueKeys(DbTxKey, txs, EventsKey, RT.vector(updated));

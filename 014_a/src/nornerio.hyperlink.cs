@@ -58,6 +58,20 @@ public class NoHyperlinkEffects : AFunction
     public override bool HasArity(int arity) => arity == 2;
 }
 
+/// <summary>
+/// (defmethod open-hyperlink :hyperlink.type/data-sync [_ {:keys [hyperlink]}] (select-keys hyperlink
+/// [:data-sync])): the hyperlink's syncs run as its effect.
+/// </summary>
+public class DataSyncHyperlinkEffects : AFunction
+{
+    static readonly Keyword DataSyncKey = Keyword.intern(null, "data-sync");
+
+    public override object invoke(object ctx, object options) =>
+        RT.mapUniqueKeys(DataSyncKey, RT.get(RT.get(HyperlinkEvent.AsMap(options), HyperlinkTypeDispatch.HyperlinkKey), DataSyncKey));
+
+    public override bool HasArity(int arity) => arity == 2;
+}
+
 namespace a
 {
     public static class hyperlink_expr_0
@@ -82,8 +96,11 @@ namespace a
 
     public static class hyperlink_expr_2
     {
-        public static void eval() =>
+        public static void eval()
+        {
             ((MultiFn)RT.var("nornerio.hyperlink", "open-hyperlink").getRawRoot()).addMethod(Keyword.intern(null, "default"), new NoHyperlinkEffects());
+            ((MultiFn)RT.var("nornerio.hyperlink", "open-hyperlink").getRawRoot()).addMethod(Keyword.intern("hyperlink.type", "data-sync"), new DataSyncHyperlinkEffects());
+        }
     }
 
     public static class hyperlink_expr_3

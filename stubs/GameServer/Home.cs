@@ -172,6 +172,7 @@ namespace GameServer
             };
             games[game.Id] = game;
             game.Ops.Add(Map(K("op"), K("setup"), K("opts"), Map(K("state"), state)));
+            Deal(game);
             Push(game, Map(K("game-id"), game.Id, K("queue-succ"), Stage(game, false)));
         }
 

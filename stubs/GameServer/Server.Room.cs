@@ -1,5 +1,5 @@
-// The game server stand-in's part of the room: the turns the server plays for a human seat, and the countdown of a
-// human's turn, after which the server plays the turn for the human.
+// The game server stand-in's part of the room: a Big Two game's deal, the turns the server plays for a human seat,
+// and the countdown of a human's turn, after which the seat is managed and the server plays its turns.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +18,16 @@ namespace GameServer
         {
             var e = Map(K("game-id"), game.Id, K("ops"), ops);
             return Ended(game) ? RT.assoc(e, K("game-money-change"), RT.first(SettledMoneyChange(game))) : e;
+        }
+
+        /// <summary>
+        /// A Big Two game, which the engine deals at its setup, logs that deal as its first move: an :advance op
+        /// {:act :deal :state ..} carrying the dealt state, the move the room deals the hands on.
+        /// </summary>
+        static void Deal(Game game)
+        {
+            if (game.GameType.Name == "big-two")
+                game.Ops.Add(Map(K("op"), K("advance"), K("opts"), Map(K("act"), K("deal"), K("state"), game.State)));
         }
 
         static readonly Dictionary<string, IPersistentMap> settlements = new Dictionary<string, IPersistentMap>();
@@ -63,22 +73,28 @@ namespace GameServer
 
         static readonly List<Timer> countdowns = new List<Timer>();
 
+        /// <summary>The pause before the server plays a managed seat's turn, in ms (none unless set).</summary>
+        public static long ManagedMilliseconds;
+
         /// <summary>
         /// Whether the server plays a human seat's turn now: a turn no player makes (every move of the seat is
-        /// :act-type :non-interact, e.g. a Guandan hint of the cards left), as it plays the admin seat's. A turn
-        /// left to the human starts its countdown, when the field has one.
+        /// :act-type :non-interact, e.g. a Guandan hint of the cards left), as it plays the admin seat's. A managed
+        /// seat's turn is played a moment later, unless its user takes the turns back before; a turn left to the
+        /// human starts its countdown, when the field has one.
         /// </summary>
         static bool ServerPlays(Game game, long pos)
         {
             var moves = RT.seqToArray(RT.seq(Rules("-possible-moves", game.State, pos)));
             if (moves.Length > 0 && moves.All(m => RT.get(m, K("act-type")) == (object)K("non-interact"))) return true;
-            StartCountdown(game, pos);
+            if (game.Managed.Contains(pos)) PlayWhenDue(game, pos, ManagedMilliseconds, () => game.Managed.Contains(pos));
+            else StartCountdown(game, pos);
             return false;
         }
 
         /// <summary>
         /// Tells the game's humans the countdown of the turn after the last op ({:countdown {sn {:timestamp :start-at
-        /// :countdown-ms :poss}}}); when it runs out with the turn unplayed, the server plays the seat's robot move.
+        /// :countdown-ms :poss}}}); when it runs out with the turn unplayed, the seat is managed: the game's humans are
+        /// told so, and the server plays the seat's turns from then on.
         /// </summary>
         static void StartCountdown(Game game, long pos)
         {
@@ -86,20 +102,37 @@ namespace GameServer
             var sn = (long)game.Ops.Count - 1;
             var now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             Push(game, Map(K("game-id"), game.Id, K("countdown"), Map(sn, Map(K("timestamp"), now, K("start-at"), now, K("countdown-ms"), ms, K("poss"), RT.vector(pos)))));
+            PlayWhenDue(game, pos, ms, () =>
+            {
+                game.Managed.Add(pos);
+                Push(game, Map(K("game-id"), game.Id, K("managed"), ManagedSeats(game)));
+                return true;
+            });
+        }
+
+        /// <summary>The managed state of each human seat, {seat {:managed? ..}}.</summary>
+        static IPersistentMap ManagedSeats(Game game) =>
+            (IPersistentMap)RT.map(Enumerable.Range(0, game.Seats.Length).Where(s => !game.Seats[s].StartsWith("robot-"))
+                .SelectMany(s => new object[] { (long)s, Map(K("managed?"), game.Managed.Contains(s)) }).ToArray());
+
+        /// <summary>After ms, plays the seat's robot move if the turn is still its own and unplayed and due() says so.</summary>
+        static void PlayWhenDue(Game game, long pos, long ms, Func<bool> due)
+        {
+            var sn = game.Ops.Count - 1;
             Timer timer = null;
             timer = new Timer(_ =>
             {
                 lock (gate)
                 {
                     countdowns.Remove(timer);
-                    if (!games.ContainsKey(game.Id) || game.Ops.Count - 1 != sn || OnTurn(game) != pos) return;
+                    if (!games.ContainsKey(game.Id) || game.Ops.Count - 1 != sn || OnTurn(game) != pos || !due()) return;
                     try
                     {
                         Publish(game, PlayOthers(game, Play(game, Rules("-robot-move", game.State, pos, null), PersistentArrayMap.EMPTY)));
                     }
                     catch (Exception e)
                     {
-                        Console.Error.WriteLine("GameServer: the move of a run-out turn failed: " + e.Message);
+                        Console.Error.WriteLine("GameServer: the move it played for a human seat failed: " + e.Message);
                     }
                 }
             }, null, ms, Timeout.Infinite);

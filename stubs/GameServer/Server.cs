@@ -205,7 +205,7 @@ namespace GameServer
                         if (managed) game.Managed.Add(seat);
                         else game.Managed.Remove(seat);
                     Publish(game, PlayOthers(game, PersistentArrayMap.EMPTY));
-                    return Ok(Map(K("managed"), managed));
+                    return Ok(Map(K("managed"), ManagedSeats(game)));
                 case "advance-game": return Advance(user, game, body);
                 default: return (400, Refusal("unknown-op"));
             }
@@ -219,7 +219,7 @@ namespace GameServer
         {
             game.Started = true;
             Push(game, Map(K("game-id"), game.Id, K("game-start"), Stage(game, false)));
-            Publish(game, PlayOthers(game, Map(0L, game.Ops[0])));
+            Publish(game, PlayOthers(game, (IPersistentMap)Ops(game, 0)));
         }
 
         static (int, string) Advance(string user, Game game, object body)
@@ -253,7 +253,7 @@ namespace GameServer
             return ops.assoc((long)game.Ops.Count - 1, op);
         }
 
-        /// <summary>Plays the robot move of every seat on turn that no playing human holds, until the end.</summary>
+        /// <summary>Plays the robot move of every seat on turn that no playing human holds, until the end; a managed seat's turn waits.</summary>
         static IPersistentMap PlayOthers(Game game, IPersistentMap ops)
         {
             for (long? pos = OnTurn(game); pos != null && !IsPlayingHuman(game, pos.Value); pos = OnTurn(game))
@@ -273,7 +273,7 @@ namespace GameServer
         }
 
         static bool IsPlayingHuman(Game game, long pos) =>
-            pos < game.Seats.Length && !game.Seats[pos].StartsWith("robot-") && !game.Managed.Contains(pos) && !ServerPlays(game, pos);
+            pos < game.Seats.Length && !game.Seats[pos].StartsWith("robot-") && !ServerPlays(game, pos);
 
         static object Stage(Game game, bool inGame)
         {

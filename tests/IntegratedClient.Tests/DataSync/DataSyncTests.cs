@@ -186,9 +186,9 @@ namespace IntegratedClient.Tests.DataSync
             var ops = DbKv(K("game"), game, K("ops"));
             AssertEdn("{:op :advance}", RT.dissoc(RT.get(ops, sn + 1), K("opts")));
             Assert.True(Clj.Equiv(RT.assoc(move, K("act"), K("play")), RT.get(RT.get(ops, sn + 1), K("opts"))));
-            // The robots' replies follow the move, up to the user's next turn.
-            var replayed = Enumerable.Range(1, RT.count(ops) - 1).Aggregate(RT.get(RT.get(setup, K("opts")), K("state")),
-                (g, n) => Game("-advance", g, RT.get(RT.get(ops, (long)n), K("opts"))));
+            // The robots' replies follow the move, up to the user's next turn (the deal's op carries its state).
+            var replayed = Enumerable.Range(1, RT.count(ops) - 1).Select(n => RT.get(RT.get(ops, (long)n), K("opts")))
+                .Aggregate(RT.get(RT.get(setup, K("opts")), K("state")), (g, opts) => RT.get(opts, K("state")) ?? Game("-advance", g, opts));
             Assert.True(RT.count(ops) > sn + 2);
             Assert.True(RT.booleanCast(Game("-end?", replayed)) || Clj.Equiv(0L, Game("-next-pos", replayed)));
         }

@@ -69,9 +69,9 @@ namespace IntegratedClient.Tests.GameFlow
 
             Managed(game);
             RunUntil(() => Heard("game-flow", "game-end"));
-            // The table heard every move of the log, in its order, and the end last.
+            // The table heard every move of the log after the setup and the deal, in its order, and the end last.
             var ops = DbKv(K("game"), game, K("ops"));
-            var logged = Enumerable.Range(1, RT.count(ops) - 1).Select(sn => RT.get(RT.get(ops, (long)sn), K("opts"))).ToList();
+            var logged = Enumerable.Range(2, RT.count(ops) - 2).Select(sn => RT.get(RT.get(ops, (long)sn), K("opts"))).ToList();
             var played = heard.Where(e => e.Get(K("event-id")) == Clj.Keyword("game-move", "play")).Select(e => e.Get(K("move"))).ToList();
             Assert.True(Clj.Equiv(RT.vector(logged.ToArray()), RT.vector(played.ToArray())));
             Assert.Equal(Clj.Keyword("game-flow", "game-end"), HeardIds().Last());
@@ -84,7 +84,7 @@ namespace IntegratedClient.Tests.GameFlow
             Server.DropStreams();
             Managed(game);
             RunUntil(() => Heard("game-flow", "game-end"));
-            Assert.Equal(RT.count(DbKv(K("game"), game, K("ops"))) - 1, heard.Count(e => e.Get(K("event-id")) == Clj.Keyword("game-move", "play")));
+            Assert.Equal(RT.count(DbKv(K("game"), game, K("ops"))) - 2, heard.Count(e => e.Get(K("event-id")) == Clj.Keyword("game-move", "play")));
         }
 
         [Fact]

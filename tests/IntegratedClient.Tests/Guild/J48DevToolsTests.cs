@@ -51,7 +51,7 @@ namespace IntegratedClient.Tests.Guild
         public void The_check_runs_only_in_Home_tests_none_but_the_ranked_games_and_takes_its_wait_in_bounds()
         {
             world.ServeTheHall();
-            AppController.Instance.LoadServerScene();
+            _ = App.SceneLoader.LoadScene(SceneType.RoomScene);
             RunUntil(() => App.SceneLoader.NowSceneName == SceneType.RoomScene && !App.SceneLoader.IsLoading);
             Click(Tool + "/StartTest");
             Assert.Equal("登录到首页后进行测试！", Log());

@@ -91,16 +91,46 @@ namespace IntegratedClient.Tests.Room
         }
 
         [Fact]
-        public void J23_a_big_two_hand_passed_by_the_view_and_then_played_by_the_server_as_the_players_turns_run_out()
+        public void J23_a_big_two_hand_is_dealt_and_played_from_the_room_by_its_buttons_to_its_scores_and_ranks()
+        {
+            client.Join("big-two-hand");
+            RunUntil(() => Area("Hand_0").Length == 13);
+            Assert.Equal(Ids(Game("-cards", Ctx("showed-game-state"), 0L)), Area("Hand_0").OrderBy(s => s));
+
+            // The player picks the cards of a move by clicking them and plays them.
+            RunUntil(Mine);
+            var picked = Game("-possible-moves", Ctx("showed-game-state"), 0L).CastEnumerable().Select(m => Ids(m.Get(K("cards")))).First(c => c.Length > 0);
+            foreach (var id in picked) Click("Table/Cards/Hand_0/" + id);
+            Click("Room UI/CardSelect/playBtn");
+            RunUntil(() => Plays(0).Length == 1 && Area("Hand_0").Length == 13 - picked.Length);
+            Assert.Equal(picked, Ids(Plays(0)[0].Get(K("cards"))));
+
+            // Then each turn by the hint, or a pass where it has none, to the end and its scores and ranks.
+            while (!Ended())
+            {
+                RunUntil(() => Mine() || Ended());
+                if (Mine()) PlayTurn();
+            }
+            Assert.Contains(Plays(0), m => !m.Get(K("cards")).CastEnumerable().Any());
+            RunUntil(() => Find("Room UI/Rank_0").activeSelf);
+            var final = Game("-score", Ctx("showed-game-state")).Get(K("final")).CastEnumerable().Select(s => (long)s).ToArray();
+            Assert.Equal(final[0], long.Parse(Text("Room UI/Score_0/text")));
+            Assert.Equal($"第{1 + final.Count(s => s > final[0])}名", Text("Room UI/Rank_0/text"));
+        }
+
+        [Fact]
+        public void J23_a_seat_whose_countdown_ran_out_shows_the_managed_mark_whose_cancel_hands_the_turns_back()
         {
             client.Join("room-big-two");
-            RunUntil(Mine);
-            Assert.StartsWith("seat 0 ", Text("Room UI/Countdown/text"));
-            Click("Room UI/CardSelect/passBtn");
-            RunUntil(() => Plays(0).Length == 1);
-            Assert.Empty(Plays(0)[0].Get(K("cards")).CastEnumerable());
-            RunUntil(Ended);
-            Assert.True(Plays(0).Length > 1 && Plays(1).Length > 0 && Plays(2).Length > 0 && Plays(3).Length > 0);
+            // The player lets the turn's countdown run out: the server plays the seat from then on, and the room marks it.
+            RunUntil(() => Find("Room UI/DelegatePlaying").activeSelf);
+            Click("Room UI/DelegatePlaying/cancelBtn");
+            // The cancel hands the turns back: the mark goes, and the player's next turn is the player's own move.
+            RunUntil(() => !Find("Room UI/DelegatePlaying").activeSelf && Mine());
+            var answered = client.HeardOf("op-id", "advance-game").Count();
+            PlayTurn();
+            RunUntil(() => client.HeardOf("op-id", "advance-game").Count() > answered);
+            Assert.True(RT.booleanCast(client.HeardOf("op-id", "advance-game").Last().Get(K("sync-result"))));
         }
     }
 }

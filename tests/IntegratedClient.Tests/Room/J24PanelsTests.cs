@@ -19,7 +19,7 @@ namespace IntegratedClient.Tests.Room
         public void Dispose() => client.Dispose();
 
         [Fact]
-        public void J24_a_big_two_hands_result_and_balance_show_and_the_exit_button_ends_the_show_without_a_next_game()
+        public void J24_a_big_two_hands_result_and_balance_show_and_the_exit_button_ends_the_show_without_a_next_game_and_returns_home()
         {
             var game = client.Join("room-big-two");
             RunUntil(() => Find("Room UI/Score_0").activeSelf);
@@ -40,7 +40,11 @@ namespace IntegratedClient.Tests.Room
             Assert.Null(App.CljSystem.Context.Get(K("exit-game-clicked")));
             Assert.Single(client.HeardOf("game-flow", "game-joined-and-scene-ready"));
             Assert.Equal(game, client.HeardOf("game-flow", "game-show-finish").Last().Get(K("game-id")));
-            Assert.Equal(SceneType.RoomScene, App.SceneLoader.LastSceneName);
+            // The exit returns the user home: the entrance list, and the info bar with the settled balance.
+            RunUntil(() => App.SceneLoader.NowSceneName == SceneType.Home && !App.SceneLoader.IsLoading);
+            StandInFrames(1);
+            Assert.True(Find("Global UI/GameEntranceList/root/room-big-two").activeInHierarchy);
+            Assert.Equal(GameServer.Server.Wallets["player1"].Wuxing.ToString(), Find("Global UI/MyInfo/wuxingText").GetComponent<UnityEngine.UI.Text>().text);
         }
 
         static void StandInFrames(int n)

@@ -23,13 +23,15 @@ namespace IntegratedClient.Tests.Room
         {
             StartGameServer();
             Server.Fields["room-big-two"] = new Field { GameType = K("big-two"), Rules = "{:nb-players 4 :shuffle? false}" };
+            Server.Fields["big-two-hand"] = Server.Fields["room-big-two"]; // the same deal, with no countdown
             // The finish order of each seat in the last hand: seat 2 first, seat 3 last, who pays seat 2 its tribute (seat 2
             // holds both big jokers, so seat 3 cannot refuse it).
             Server.Fields["guandan-tribute"] = new Field { GameType = K("gd"),
                 Rules = "{:fast-robot? true :progress {:curr-camp #{0 2} :camps-level {#{0 2} :5 #{1 3} :3} :pre-finish-orders [2 1 0 3]} :assign-str-cards {2 \"jr jr\"}}" };
-            // A turn left unplayed for 2 s (0.3 s at Big Two) is played by the server.
+            // A turn left unplayed for 2 s (1 s at Big Two) makes the seat managed; the server plays a managed seat's turns after 0.2 s.
             Server.TurnMilliseconds["guandan-tribute"] = 2000;
-            Server.TurnMilliseconds["room-big-two"] = 300;
+            Server.TurnMilliseconds["room-big-two"] = 1000;
+            Server.ManagedMilliseconds = 200;
             new GameObject("AppController").AddComponent<AppController>();
             var connected = Listen("event-id", "sse-connection-state-change");
             RunUntil(() => DbKv(K("in-games")) != null && connected.Count > 0);
@@ -43,6 +45,7 @@ namespace IntegratedClient.Tests.Room
             StopGameServer();
             Server.TurnMilliseconds.Remove("guandan-tribute");
             Server.TurnMilliseconds.Remove("room-big-two");
+            Server.ManagedMilliseconds = 0;
         }
 
         public static object Ctx(string name) => App.CljSystem.Context.Get(Clj.Keyword("design", name));
@@ -81,7 +84,7 @@ namespace IntegratedClient.Tests.Room
 
         public static bool TurnShown => Find("Room UI/CardSelect")?.activeSelf ?? false;
 
-        public static bool Mine() => TurnShown && Find("Room UI/CardSelect/playBtn").activeSelf;
+        public static bool Mine() => TurnShown && (Find("Room UI/CardSelect/playBtn").activeSelf || Find("Room UI/CardSelect/passBtn").activeSelf);
 
         public static string CardId(object card) => (string)card.Get(K("id"));
 

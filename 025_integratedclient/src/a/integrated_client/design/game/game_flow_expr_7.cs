@@ -590,7 +590,9 @@ public class GameSyncFunction : AFunction
     /// design's game fns into the table events (move, turn finish, next positions, countdown, ends,
     /// balance), and the last one becomes the shown game. Nothing runs while a full sync is under
     /// way. Operations are kept from sn 0; where one is missing before the newest, the game is
-    /// synced again from the first missing sn. A :managed update also tells the table.
+    /// synced again from the first missing sn. A :managed update also tells the table the seats'
+    /// managed states, {seat {:managed? ..}}, with the hyperlink that cancels the player's (the
+    /// managed op with managed false).
     /// </summary>
     public override object invoke(object ctx, object gameId, object game, object operations, object triggerEvent)
     {
@@ -598,7 +600,9 @@ public class GameSyncFunction : AFunction
             return null;
         object showedSn = RT.get(ctx, ShowedGameSnKey);
         object managedEvents = Util.equiv(ManagedKey, RT.get(triggerEvent, UpdateTypeKey))
-            ? RT.vector(RT.mapUniqueKeys(EventIdKey, ManagedFlowKey, ManagedPredicateKey, RT.get(game, ManagedKey)))
+            ? RT.vector(RT.mapUniqueKeys(EventIdKey, ManagedFlowKey, ManagedKey, RT.get(game, ManagedKey),
+                OnCancelKey, RT.mapUniqueKeys(HyperlinkTypeKey, DataSyncHyperlinkKey, DataSyncKey, RT.vector(RT.mapUniqueKeys(OpIdKey, ManagedOpKey,
+                    GameIdKey, gameId, ServerUrlKey, ((IFn)RT.get(ctx, FServerUrlKey)).invoke(game), ManagedKey, false)))))
             : null;
         object sns = ((IFn)RT.var("clojure.core", "vec").getRawRoot()).invoke(((IFn)RT.var("clojure.core", "sort").getRawRoot()).invoke(Call(KeysVar, operations)));
         object contiguous = Call(TakeWhileVar, new NthEqualsPredicate { Source = sns }, Call(RangeVar, RT.count(sns)));
