@@ -49,8 +49,15 @@ public static class SyncSourcesBootstrap
             K("op-id", "register-game-events"), RT.mapUniqueKeys(K("result-decoder"), RecordDecoder)),
             K("event-fns"), RT.mapUniqueKeys(K("event-id", "sign-in"), new SyncOnEvent { Effects = RT.vector(RT.mapUniqueKeys(K("op-id"), K("op-id", "register-game-events"))) })));
 
-    /// <summary>(ns nornerio.data-sync.sync-source.report): no op of the client's reports goes through data sync.</summary>
-    public static void Report() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.report", "sync-source", PersistentArrayMap.EMPTY);
+    /// <summary>
+    /// (ns nornerio.data-sync.sync-source.report): the :report effect ({:type action ..}, as a direct event's receipt)
+    /// goes as the op :op-id/report, its :type and :event posted to the app events server's client events.
+    /// </summary>
+    public static void Report() => a.client_system_maps_expr.Define("nornerio.data-sync.sync-source.report", "sync-source",
+        SyncSourceOf.PerOp(new SyncSourceOf { Network = K("http"), Url = "https://app.events.example/client-events" }, RT.mapUniqueKeys(
+            K("op-id", "report"), RT.mapUniqueKeys(K("pull-api", "args"), Args("type", "event"))),
+            K("effect-fns"), RT.mapUniqueKeys(K("report"), new clojure.core.Fn { F2 = (ctx, report) =>
+                RT.mapUniqueKeys(K("data-sync"), RT.vector(RT.assoc(report, K("op-id"), K("op-id", "report")))) })));
 
     /// <summary>
     /// (ns nornerio.data-sync.sync-source.game-server-list): the user's game servers (asked for at each sign-in)

@@ -1,7 +1,8 @@
 // The game server stand-in's account, app-event, prop and report services, each under the path prefix the settings
 // file maps its host to (AccountHosts): the account server (image and SMS codes, sign-in by an SMS code, password
 // reset, third-party binding), the app's event stream and event queries, the client's events, the property server
-// and the network reports. Codes that would go out by SMS, image or mail are written to the console.
+// and the network reports. Codes that would go out by SMS, image or mail, and the client's events, are written to the
+// console.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -272,6 +273,7 @@ namespace GameServer
             {
                 var evt = Edn(body);
                 ClientEvents.Add((user, evt));
+                Console.WriteLine($"client event from {user}: {body}");
                 if (Equals(RT.get(evt, K("type")), Keyword.intern("action", "delete-account"))) AccountOf(user).DeletionRequested = true;
                 Json(ctx, 200, new { });
                 return;

@@ -1,7 +1,7 @@
 // Starts the game server stand-in on the port settings.json maps game.example to, and its legacy socket on the
 // port chat.example is mapped to, served as the MultiChat field "hall"; Ctrl+C stops it. A line "match <field>"
-// typed in matches the settings' user into a game at the field, as a queue there does. A turn left unplayed for
-// 15 s is played by the server.
+// typed in matches the settings' user into a game at the field, as a queue there does; "event <edn>" pushes the event
+// on that user's app event streams. A turn left unplayed for 15 s is played by the server.
 using System;
 using System.Threading;
 using BestHTTP;
@@ -27,7 +27,7 @@ namespace GameServer
             }
             Console.WriteLine($"game server stand-in on http://127.0.0.1:{port}/ (Ctrl+C stops it)");
             foreach (var field in Server.Fields.Keys) Server.TurnMilliseconds[field] = 15000;
-            new Thread(() => { for (string line; (line = Console.ReadLine()) != null;) if (line.StartsWith("match ")) Console.WriteLine(Server.Match(Settings.User, line.Substring(6).Trim()) ? "matched" : "no such field"); }) { IsBackground = true }.Start();
+            new Thread(() => { for (string line; (line = Console.ReadLine()) != null;) if (line.StartsWith("match ")) Console.WriteLine(Server.Match(Settings.User, line.Substring(6).Trim()) ? "matched" : "no such field"); else if (line.StartsWith("event ")) Server.PushAppEvent(Settings.User, line.Substring(6)); }) { IsBackground = true }.Start();
             var stop = new ManualResetEventSlim();
             Console.CancelKeyPress += (_, e) =>
             {

@@ -59,21 +59,6 @@ namespace IntegratedClient.Tests.ServerEvents
         }
 
         [Fact]
-        public void An_ensure_event_opens_its_hyperlinks_only_when_their_data_is_synced()
-        {
-            var opened = OpenedHyperlinks();
-            var raw = "{:event/type :add-visible-fields :event/sync :ensure :fields [{:field/id 5}] :event/when-received [{:hyperlink/type :hyperlink.type/text}]}";
-            AssertEdn("{:sync-hyperlink {:raw-event " + raw + "}}", RT.dissoc(Effects(raw), Clj.Keyword("db-tx")));
-
-            App.CljSystem.Dispatch(SseEvent(raw));
-            AssertEdn("({:field/id 5})", Fields());
-            Assert.Empty(opened);
-
-            App.CljSystem.Dispatch(Clj.Map(Clj.Keyword("event-id"), Clj.Keyword("hyperlink-synced"), Clj.Keyword("raw-event"), Edn(raw)));
-            AssertEdn("[{:hyperlink/type :hyperlink.type/text}]", RT.vector(opened.ToArray()));
-        }
-
-        [Fact]
         public void A_report_event_reports_its_receipt_and_an_event_with_no_sync_mode_goes_to_the_legacy_side()
         {
             // An :event/type with no method of its own writes nothing; a report keeps the statistics

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using clojure.lang;
 using Components.RankBoard;
+using Components.TaskList;
 using Components.ServerEvent;
 using GameBase;
 using GameServer;
@@ -13,12 +14,14 @@ using UniRx;
 using UnityEngine;
 using Xunit;
 using static IntegratedClient.Tests.DataSync.DataSyncTests;
+using static IntegratedClient.Tests.Home.HomeClient;
 
 namespace IntegratedClient.Tests.ServerEvents
 {
     // J35: the app's event stream (ServerEventCommNew), opened at the first login against the stand-in's app events
     // service, its events handed to the client system's basic-sse source; the comm settings it caches; the reopen
-    // after a drop; the server-event queries (ServerEventComm).
+    // after a drop; the server-event queries (ServerEventComm). J09, J40: the effects of its events taken by the app
+    // and the report source (a legacy task progress, a report's receipt, an ensure event's hyperlinks).
     public sealed class J35ServerEventTests : IDisposable
     {
         static readonly string ConfigCache = CacheHelper.GetFullPath("_dynamic_config_comm_", "cache");
@@ -36,6 +39,7 @@ namespace IntegratedClient.Tests.ServerEvents
             client.Dispose();
             Server.EventQueries.Clear();
             Server.Accounts.Remove("listener");
+            Server.Props.Clear();
         }
 
         static object Fields() => DbKv(Clj.Keyword("game-field-source"), "listener", Clj.Keyword("game-field"));
@@ -59,6 +63,45 @@ namespace IntegratedClient.Tests.ServerEvents
             RunUntil(() => Server.AppStreamsOpened > opened);
             Server.PushAppEvent("listener", "{:event/type :delete-visible-fields :event/sync :sync :field/ids [7]}");
             RunUntil(() => !RT.booleanCast(RT.seq(Fields())));
+        }
+
+        [Fact]
+        public void J40_a_task_progress_the_server_pushes_is_counted_on_the_task_list_and_listed_in_its_window()
+        {
+            RunUntil(() => Server.AppStreamsOpened > streamsBefore);
+            Server.PushAppEvent("listener", "{:event/app-name \"app.mini-games-duiju-task\" :task/prop-id \"p1\" :task/finished 1 :task/target 3" +
+                                            " :task/progress-name \"对局\" :task/addition {:task/title \"打三局\"}}");
+            RunUntil(() => Text("Global UI/TaskListEntrance/unreadTipText") == "1");
+            Assert.True(Find("Global UI/TaskListEntrance/unreadTipGO").activeSelf);
+
+            Click("Global UI/TaskListEntrance/listBtn/btn");
+            RunUntil(() => Find("Global UI/TaskListWindow").activeSelf);
+            var row = Find("Global UI/TaskListWindow").GetComponentsInChildren<TaskProgressView>().Single().Model;
+            Assert.Equal(("打三局", 1L, 3L), (row.Title, row.Finished, row.Target));
+        }
+
+        [Fact]
+        public void J09_the_receipt_of_a_report_event_the_server_pushes_reaches_its_client_events()
+        {
+            RunUntil(() => Server.AppStreamsOpened > streamsBefore);
+            Server.PushAppEvent("listener", "{:event/type :news :event/sync :report :event/statistic-id 9 :event/from \"mail\"}");
+            RunUntil(() => Server.ClientEvents.Any(e => e.user == "listener"));
+            Assert.True(Clj.Equiv(Clj.Read("{:type :action/receive-direct-event :event {:event/statistic-id 9 :event/from \"mail\"}}"),
+                Server.ClientEvents.Single(e => e.user == "listener").evt));
+        }
+
+        [Fact]
+        public void J09_an_ensure_event_the_server_pushes_opens_its_hyperlinks_once_their_data_is_synced()
+        {
+            RunUntil(() => Server.AppStreamsOpened > streamsBefore);
+            Server.Props["rose"] = (IPersistentMap)Clj.Read("{:seed/id \"rose\" :seed/name \"Rose\"}");
+            var seedThere = new List<bool>();
+            App.CljSystem.ListenEvent(Clj.Keyword("event-id", "open-hyperlink"), (ctx, e) => seedThere.Add(App.database.Seeds.ContainsKey("rose")));
+            Server.PushAppEvent("listener", "{:event/type :add-visible-fields :event/sync :ensure :fields [{:field/id 8}]" +
+                                            " :event/when-received [{:hyperlink/type :hyperlink.type/prop-buy :seed-id \"rose\"}]}");
+            RunUntil(() => seedThere.Count == 1);
+            Assert.True(seedThere[0]);
+            Assert.True(Clj.Equiv(Clj.Read("({:field/id 8})"), Fields()));
         }
 
         [Fact]
