@@ -38,6 +38,7 @@ namespace UnityHost
                 GuildGlobalViews(ui);
                 AccountsViews(ui);
                 HomeGlobalViews(ui);
+                UIContextAssets();
             });
             StandInScenes.Define("Home", () =>
             {

@@ -17,7 +17,8 @@ namespace AppIntegrated
     public static UISyncerRegistry Syncers { get; private set; }
 
     /// <summary>
-    /// Builds the syncers, each after those it uses: image, mask, scroll view, text, input, then entity photo.
+    /// Builds the syncers, each after those it uses: image, mask, scroll view, text, input, then entity photo; and
+    /// the props' views, with PropConfig's appearances.
     /// </summary>
     /// <param name="prefabs">The prefab of each UI type (the data's :type).</param>
     /// <param name="onEvent">Runs the events that input fields send.</param>
@@ -34,7 +35,7 @@ namespace AppIntegrated
       var text = new TextSyncer(defaultFont, resourceProvider);
       var input = new InputSyncer(text, SyncerImage, onEvent);
       var entityPhoto = new EntityPhotoSyncer(entityIndexer, entitySubIndexer, hyperlinkOpener);
-      Syncers = new UISyncerRegistry(prefabs, SyncerImage, mask, scrollView, text, input, entityPhoto);
+      Syncers = new UISyncerRegistry(prefabs, SyncerImage, mask, scrollView, text, input, entityPhoto, new UIBridge.PropUISyncer(PropConfig));
     }
   }
 }

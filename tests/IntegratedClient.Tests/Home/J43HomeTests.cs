@@ -41,7 +41,7 @@ namespace IntegratedClient.Tests.Home
                 .Select(t => t.GetComponent<EntranceBarItemView>().icon.GetComponentsInChildren<UnityEngine.UI.Text>(true).First().text).ToArray();
         }
 
-        static void SetSession(string homeEntrance)
+        internal static void SetSession(string homeEntrance)
         {
             var id = Clj.Keyword("event-id", "session-" + Guid.NewGuid().ToString("N"));
             App.CljSystem.ListenEvent(id, (ctx, e) => Clj.Read("{:db-tx [[:db/assoc-in [:user-session :home-entrance] " + homeEntrance + "]]}"));
