@@ -8,7 +8,7 @@ namespace AppIntegrated
 {
     /// <summary>
     /// Opens hyperlinks through the client system, and opens on the app's side the kinds that show the app's
-    /// views: bridge views (the game's panels, by :bridge-view-id) and entities.
+    /// views: bridge views (the game's panels and the guild, by :bridge-view-id) and entities.
     /// </summary>
     public static class HyperlinkContext
     {
@@ -16,7 +16,7 @@ namespace AppIntegrated
         static readonly Keyword KeyHyperlink = Clj.Keyword("hyperlink");
         static readonly Keyword KeyBridgeViewId = Clj.Keyword("bridge-view-id");
 
-        /// <summary>The panel each bridge view id shows.</summary>
+        /// <summary>The panel each bridge view id shows; the guild opens as Home's guild button opens it.</summary>
         static readonly Dictionary<Keyword, Action<object>> BridgeViews = new Dictionary<Keyword, Action<object>>
         {
             [Clj.Keyword("bridge-view-id", "game-intro")] = GameUI.PushGameIntro,
@@ -24,6 +24,7 @@ namespace AppIntegrated
             [Clj.Keyword("bridge-view-id", "game-balance")] = GameUI.PushBalance,
             [Clj.Keyword("bridge-view-id", "big-two-game-result")] = GameUI.PushCDDGameResult,
             [Clj.Keyword("bridge-view-id", "big-two-game-big-win")] = GameUI.PushCDDBigWin,
+            [Clj.Keyword("bridge-view-id", "consortia")] = _ => App.GlobalSceneCtrler.ConsortiaCtrler.OpenConsortiaView(),
         };
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using clojure.lang;
 using Components.Team;
+using Components.common;
 using Consortia.View;
 using Nornerio.ClojureTool;
 using UnityEngine;
@@ -80,6 +81,17 @@ namespace IntegratedClient.Tests.Guild
             Assert.True(Shown(Overview + "/ReviewObj") && Shown(Overview + "/InNoticeModifyObj"));
             Assert.False(Shown(Overview + "/QuitObj"));
             Assert.Equal(wuxing - Stand.CreateCost, App.database.UserData.UserInfo.wuxing);
+        }
+
+        [Fact]
+        public void J28_the_guild_entry_of_homes_entrance_bar_opens_the_guild_as_the_guild_button_does()
+        {
+            Stand.Add("Owls", "bob", User);
+            var entry = Find("Home UI/EntranceBar/root").GetComponentsInChildren<EntranceBarItemView>().Single(v => v.Style == "consortia");
+            Assert.Equal("公会", entry.icon.GetComponentInChildren<UnityEngine.UI.Text>().text);
+            entry.icon.btn.onClick.Invoke();
+            RunUntil(() => Shown(Overview));
+            Assert.Equal("Owls", Text(Overview + "/ConsortiaNameText"));
         }
 
         [Fact]
