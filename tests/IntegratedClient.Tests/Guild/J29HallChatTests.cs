@@ -10,6 +10,7 @@ using Components.Team;
 using Components.Topic;
 using GameBase;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 using static IntegratedClient.Tests.Guild.GuildWorld;
 using Stand = GameServer.Guild;
@@ -95,13 +96,22 @@ namespace IntegratedClient.Tests.Guild
             RunUntil(() => Shown(Panel) && !Shown(Panel + "/ChatInput/invalidViewRoot"));
         }
 
-        /// <summary>The guild channel's online list, as the input shows it when the pointer is on the channel.</summary>
-        static string[] OnlineList(ChatInputManager input)
+        /// <summary>The guild channel's online list, as the input shows it while the pointer is on the channel's toggle.</summary>
+        static string[] OnlineList()
         {
-            input.RequireShowUserSelectView(TChatType.ctConsortia);
+            Point(true);
             StandInPlayer.RunFrame(0.005f);
             return Find(Panel + "/ChatInput/UserSelectListView/UserListRoot").GetComponentsInChildren<OnlineUserItem>()
                 .Select(i => i.transform.Find("textUserName").GetComponent<UnityEngine.UI.Text>().text).ToArray();
+        }
+
+        /// <summary>The pointer enters (or leaves) the guild channel's toggle, as the event system tells it.</summary>
+        static void Point(bool enter)
+        {
+            var toggle = Find(Panel + "/ChatInput/ToggleConsortiaCapture");
+            var data = new PointerEventData(EventSystem.current);
+            if (enter) ExecuteEvents.Execute(toggle, data, ExecuteEvents.pointerEnterHandler);
+            else ExecuteEvents.Execute(toggle, data, ExecuteEvents.pointerExitHandler);
         }
 
         static void Say(string text)
@@ -132,22 +142,23 @@ namespace IntegratedClient.Tests.Guild
         }
 
         [Fact]
-        public void Members_coming_and_leaving_are_shown_and_keep_the_online_list_but_the_users_own_coming_is_not_shown()
+        public void Members_coming_and_leaving_are_shown_and_keep_the_online_list_the_guild_channels_hover_shows_but_the_users_own_coming_is_not_shown()
         {
             Stand.Add("Owls", "bob", User);
             OpenHall();
-            var input = Find(Panel + "/ChatInput").GetComponent<ChatInputManager>();
             var bob = new HallUser(world.ChatPort, "bob");
             RunUntil(() => Lines().Count == 1);
             Assert.Equal((null, "bob上线了"), Lines().Single());
 
             // The user's own notice is not shown, but lists the user online.
-            Assert.Equal(new[] { "bob", User }, OnlineList(input));
+            Assert.Equal(new[] { "bob", User }, OnlineList());
+            Point(false);
+            RunUntil(() => !Shown(Panel + "/ChatInput/UserSelectListView"));
 
             bob.Dispose();
             RunUntil(() => Lines().Count == 2);
             Assert.Equal((null, "bob离开了"), Lines()[1]);
-            Assert.Equal(new[] { User }, OnlineList(input));
+            Assert.Equal(new[] { User }, OnlineList());
         }
 
         [Fact]
