@@ -28,6 +28,8 @@ namespace IntegratedClient.Tests.Home
 
         static SettingPanelView.Model Panel => Find("Global UI/SettingPanel").GetComponent<SettingPanelView>().Shown;
 
+        static UnityEngine.UI.Slider Slider(string name) => Find("Global UI/SettingPanel/" + name).GetComponent<UnityEngine.UI.Slider>();
+
         static void Open()
         {
             Click("Global UI/SettingButton/button/btn");
@@ -46,7 +48,8 @@ namespace IntegratedClient.Tests.Home
             Click("Global UI/SettingPanel/musicBtn/btn");
             Click("Global UI/SettingPanel/vibrationBtn/btn");
             Click("Global UI/SettingPanel/antiAliasingBtn/btn");
-            Panel.onVolumeChange(AudioGroupType.Sound, 0.25f);
+            Slider("soundSlider").value = 0.25f;
+            Assert.Contains("sound:True 0.25", Text("Global UI/SettingPanel/stateText"));
             Click("Global UI/SettingPanel/closeBtn/btn");
             HomeApp.Frames(1);
             Assert.False(Find("Global UI/SettingPanel").activeSelf);
@@ -54,6 +57,7 @@ namespace IntegratedClient.Tests.Home
             Open();
             Assert.Equal((false, true, false, 0.25f, true), (Panel.isMusicOn, Panel.isSoundOn, Panel.isVibrationOn, Panel.soundVol, Panel.isAntiAliasingEnabled));
             Assert.False(App.audioPlayer.IsAudioGroupOn(AudioGroupType.Music));
+            Assert.Equal(0.25f, Slider("soundSlider").value);
         }
 
         [Fact]

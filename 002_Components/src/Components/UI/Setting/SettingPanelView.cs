@@ -8,8 +8,8 @@ namespace Components.UI.Setting
 {
     /// <summary>
     /// The settings panel: switches of music, sound, voice chat, vibration, anti-aliasing and the high frame rate
-    /// (each click switches it from what the panel shows), the volumes, and the buttons of the bind screen, the
-    /// address book, the privacy policy, the network diagnosis and closing.
+    /// (each click switches it from what the panel shows), the volumes' sliders, and the buttons of the bind screen,
+    /// the address book, the privacy policy, the network diagnosis and closing.
     /// </summary>
     public class SettingPanelView : ModelingView<SettingPanelView.Model>
     {
@@ -46,6 +46,9 @@ namespace Components.UI.Setting
         [SerializeField] private FlagView musicBtn;
         [SerializeField] private FlagView soundBtn;
         [SerializeField] private FlagView rtcBtn;
+        [SerializeField] private Slider musicSlider;
+        [SerializeField] private Slider soundSlider;
+        [SerializeField] private Slider rtcSlider;
         [SerializeField] private FlagView vibrationBtn;
         [SerializeField] private FlagView frameRateBtn;
         [SerializeField] private FlagView antiAliasingBtn;
@@ -68,6 +71,9 @@ namespace Components.UI.Setting
             musicBtn.SetSingleListener(() => Switch(model, () => model.isMusicOn = !model.isMusicOn, () => model.onSwitchMute(AudioGroupType.Music, model.isMusicOn)));
             soundBtn.SetSingleListener(() => Switch(model, () => model.isSoundOn = !model.isSoundOn, () => model.onSwitchMute(AudioGroupType.Sound, model.isSoundOn)));
             rtcBtn.SetSingleListener(() => Switch(model, () => model.isRtcOn = !model.isRtcOn, () => model.onSwitchMute(AudioGroupType.Rtc, model.isRtcOn)));
+            Volume(musicSlider, model, AudioGroupType.Music, model.musicVol, vol => model.musicVol = vol);
+            Volume(soundSlider, model, AudioGroupType.Sound, model.soundVol, vol => model.soundVol = vol);
+            Volume(rtcSlider, model, AudioGroupType.Rtc, model.rtcVol, vol => model.rtcVol = vol);
             vibrationBtn.SetSingleListener(() => Switch(model, () => model.isVibrationOn = !model.isVibrationOn, () => model.onSwitchVibration(model.isVibrationOn)));
             frameRateBtn.SetSingleListener(() => model.onSwitchFrameRate(model.frameRateLevel == 0 ? 1 : 0));
             antiAliasingBtn.Show(model.showAntiAliasing, -1).SetSingleListener(() =>
@@ -85,6 +91,14 @@ namespace Components.UI.Setting
             flip();
             ShowState(model);
             tell();
+        }
+
+        /// <summary>The slider shows the group's volume; moving it shows the new one and tells the handler.</summary>
+        private void Volume(Slider slider, Model model, AudioGroupType type, float vol, Action<float> keep)
+        {
+            slider.onValueChanged.RemoveAllListeners();
+            slider.value = vol;
+            slider.onValueChanged.AddListener(v => Switch(model, () => keep(v), () => model.onVolumeChange(type, v)));
         }
 
         private void ShowState(Model model) =>
