@@ -17,8 +17,8 @@ namespace IntegratedClient.Tests.Home
 {
     // J26, the game entrance and the queue: the entrance list of the user's fields (the design of
     // nornerio.integrated-client.design.game.entrance over the server's game-server list), a field's click queueing at
-    // the game server's multi queue, the start / queue button cancelling it, and the fields of a room's own server
-    // queueing through the room's controller (:effect/game-server-action).
+    // the game server's multi queue, the start / queue button cancelling it, the fields of a room's own server queueing
+    // through the room's controller (:effect/game-server-action), and the MultiChat hall left out of the games.
     public sealed class J26EntranceTests : IDisposable
     {
         readonly HomeClient client = new HomeClient();
@@ -28,6 +28,7 @@ namespace IntegratedClient.Tests.Home
             Server.Fields.Remove("big-two-pair");
             Server.Entrances.Remove("big-two-pair");
             Server.Fields.Remove("legacy-hall");
+            Server.Fields.Remove("hall");
             client.Dispose();
         }
 
@@ -100,6 +101,17 @@ namespace IntegratedClient.Tests.Home
             Assert.True(Find("Global UI/GameEntranceList").activeSelf);
             // The queue's field stays the one the start button queues at again.
             AssertEdn("[\"big-two-pair\"]", Design("queue-on-going"));
+        }
+
+        [Fact]
+        public void J26_the_multichat_hall_is_the_guild_chats_server_and_not_offered_as_a_game()
+        {
+            Server.ServeHall();
+            SyncFields();
+            Assert.NotNull(RT.get(RT.get(Design("safe-game-server"), Keyword.intern("MultiChat")), "hall"));
+            AssertEdn("[:big-two :gd]", RT.var("clojure.core", "mapv").invoke(Keyword.intern("game-type"), RT.get(Design("entrance-model"), Keyword.intern("entrances"))));
+            StandInPlayer.RunFrame(0.005f);
+            Assert.Null(Find("Global UI/GameEntranceList/root/hall"));
         }
 
         sealed class ServerRoom : RoomControllerAdapterBase

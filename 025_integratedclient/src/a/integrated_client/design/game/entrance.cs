@@ -197,8 +197,9 @@ public class LastQueueFieldOf : AFunction
 /// <summary>
 /// The entrance list's model: {:show :show-field :show-selection :top-game-type :only-global-game? :selection
 /// :on-going :entrances [{:game-type t :content [{:type :field :field f :on-click hyperlink} ..]} ..]}, a game
-/// for each of the user's servers, in their order, with its fields from the lowest bet up; a field's click
-/// queues at it. :show is nil unless a bridge view set it.
+/// for each of the user's servers but the MultiChat hall, in their order, with its fields from the lowest bet up; a
+/// field's click queues at it. :show is nil unless a bridge view set it. The hall is the guild chat's server
+/// (ConsortiaCtrler connects to its field), not a game, and the entrance list leaves out only NoneType and Type23ch.
 /// </summary>
 public class EntranceModelOf : AFunction
 {
@@ -210,6 +211,7 @@ public class EntranceModelOf : AFunction
         for (ISeq s = RT.seq(Entrance.Servers(ctx)); s != null; s = s.next())
         {
             object type = RT.get(s.first(), Entrance.GameTypeKey);
+            if (Util.equiv(type, Entrance.K("MultiChat"))) continue;
             object fields = Entrance.Call("sort-by", Entrance.BetCountKey, Entrance.Call("vals", RT.get(fieldsByType, type)));
             IPersistentVector content = PersistentVector.EMPTY;
             for (ISeq f = RT.seq(fields); f != null; f = f.next())
