@@ -1,6 +1,7 @@
 // Plays Unity's part: gives the build its scenes (Scenes), creates the program's start object as the first scene
 // would, runs frames and reads commands from standard input to look at and drive what is on screen.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Common;
@@ -12,7 +13,7 @@ namespace UnityHost
 {
     public static class Program
     {
-        const string Help = "commands: frames N | show [path] | click path | type path text | tap x y | drag x1 y1 x2 y2 | key name | hover path | leave path | quit";
+        const string Help = "commands: frames N | show [path] | click path | type path text | slide path value | tap x y | drag x1 y1 x2 y2 | key name | hover path | leave path | quit";
 
         public static int Main(string[] args)
         {
@@ -42,6 +43,10 @@ namespace UnityHost
                         case "type":
                             var (path, text) = PathAndText(Require(parts, 2));
                             Type(path, text);
+                            break;
+                        case "slide":
+                            var (slider, value) = PathAndText(Require(parts, 2));
+                            Slide(slider, float.Parse(value));
                             break;
                         case "tap": Drag(Numbers(line, 2)); break;
                         case "drag": Drag(Numbers(line, 4)); break;
@@ -73,13 +78,32 @@ namespace UnityHost
             for (var n = words.Length; n > 0; n--)
             {
                 var path = string.Join(" ", words.Take(n));
-                if (GameObject.Find("/" + path.Trim('/')) != null) return (path, string.Join(" ", words.Skip(n)));
+                if (Find(path) != null) return (path, string.Join(" ", words.Skip(n)));
             }
             return (words[0], string.Join(" ", words.Skip(1)));
         }
 
-        static Transform Resolve(string path) =>
-            GameObject.Find("/" + path.Trim('/'))?.transform ?? throw new ArgumentException("no active object at " + path);
+        static Transform Resolve(string path) => Find(path) ?? throw new ArgumentException("no active object at " + path);
+
+        /// <summary>The active object at the path; a name "name#n" is the n-th shown object of that name among its
+        /// siblings (from 1), a plain name the first of that name that leads on.</summary>
+        static Transform Find(string path) =>
+            Find(StandInPlayer.Roots.Select(r => r.transform), path.Trim('/').Split('/'), 0);
+
+        static Transform Find(IEnumerable<Transform> level, string[] names, int i)
+        {
+            var name = names[i];
+            var n = 0;
+            var hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
+            var named = level.Where(t => t.name == name && t.gameObject.activeSelf);
+            foreach (var t in n > 0 ? named.Skip(n - 1).Take(1) : named)
+            {
+                var found = i == names.Length - 1 ? t : Find(Enumerable.Range(0, t.childCount).Select(t.GetChild), names, i + 1);
+                if (found != null && found.gameObject.activeInHierarchy) return found;
+            }
+            return null;
+        }
 
         static void Show(string path)
         {
@@ -150,6 +174,15 @@ namespace UnityHost
             if (!handled) throw new ArgumentException("no pointer handler at " + path);
             StandInPlayer.RunFrame();
             Console.WriteLine((enter ? "hovered " : "left ") + path);
+        }
+
+        /// <summary>Moves the slider at path to the value, as a user's drag of its handle does.</summary>
+        static void Slide(string path, float value)
+        {
+            var slider = Resolve(path).GetComponent<Slider>() ?? throw new ArgumentException("no slider at " + path);
+            slider.value = value;
+            StandInPlayer.RunFrame();
+            Console.WriteLine("slid " + path + " to " + slider.value);
         }
 
         static void Type(string path, string text)
