@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Common;
 using Components;
 using Components.Audio;
 using Components.UI.Setting;
 using MoreMountains.NiceVibrations;
+using Nornerio.Bamboo.UniReport;
 using UnityEngine;
 using Xunit;
 using static IntegratedClient.Tests.Home.HomeClient;
@@ -12,7 +15,7 @@ namespace IntegratedClient.Tests.Home
 {
     // J32, the settings: the settings button each scene gets opens SettingPanelCtrler's panel of the audio, vibration,
     // frame rate and anti-aliasing choices, each switched from what the panel shows and read back when it opens again;
-    // the privacy policy and the bind screen it leads to.
+    // the privacy policy and the bind screen it leads to; its reports go to the analytics through the app's reporter.
     public sealed class J32SettingsTests : IDisposable
     {
         readonly HomeApp app = new HomeApp(SceneType.Home);
@@ -97,6 +100,27 @@ namespace IntegratedClient.Tests.Home
             HomeApp.Frames(1);
             Assert.False(Find("Global UI/SettingPanel").activeSelf);
             Assert.True(Find("Global UI/BindThird").activeSelf);
+        }
+
+        [Fact]
+        public void J32_the_panels_reports_and_the_apps_logs_reach_the_log_through_the_reporter_the_start_registers()
+        {
+            var log = new List<string>();
+            Action<string, string> onLog = (level, text) => log.Add(level + " " + text);
+            Debug.LogWritten += onLog;
+            try
+            {
+                Open();
+                Click("Global UI/SettingPanel/vibrationBtn/btn");
+                App.uniReport.Log("the event stream is down", Severity.Warning);
+            }
+            finally
+            {
+                Debug.LogWritten -= onLog;
+            }
+            Assert.Equal(new[] { "Log analytics: settings:show = 1", "Log analytics: settings:vibration:turnOff = 1" },
+                log.Where(l => l.StartsWith("Log analytics: settings")));
+            Assert.Contains("Warning the event stream is down", log);
         }
     }
 }

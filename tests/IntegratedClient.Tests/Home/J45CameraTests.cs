@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Components;
 using Components.Cam;
 using Components.DataCenter;
+using Components.InteractiveProp.Scripts;
 using UnityEngine;
 using Xunit;
 using static IntegratedClient.Tests.Home.HomeClient;
@@ -10,8 +11,8 @@ using static IntegratedClient.Tests.Home.HomeClient;
 namespace IntegratedClient.Tests.Home
 {
     // J45, the cameras: CameraManager puts the scene's camera at a preset while it is required and back when released;
-    // the theme avatar's touch layer (ThemeAvatarCamCtrler) switches the close-up and rotates its camera rig;
-    // TransformAnchorsAdapter anchors an element to a point of a viewport.
+    // the theme avatar's touch layer (ThemeAvatarCamCtrler), shown at Home (the hall), switches the close-up and
+    // rotates its camera rig; TransformAnchorsAdapter anchors an element to a point of a viewport.
     public sealed class J45CameraTests : IDisposable
     {
         readonly HomeApp app = new HomeApp(SceneType.Home);
@@ -44,11 +45,10 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J45_the_theme_avatar_switches_its_close_up_and_rotates_in_the_hall_only()
+        public void J45_the_theme_avatar_switches_its_close_up_and_rotates_at_home_only()
         {
-            Assert.False(Find("Global UI/ThemeAvatarTouch").activeSelf);
-            App.database.CurrentGameStatus = GameStatus.Hall;
-            HomeApp.Frames(1);
+            // Home is the hall, where the layer shows.
+            Assert.Equal(GameStatus.Hall, App.database.CurrentGameStatus);
             Assert.True(Find("Global UI/ThemeAvatarTouch").activeSelf);
 
             Click("Global UI/ThemeAvatarTouch/doubleClickBtn/btn");
@@ -61,11 +61,20 @@ namespace IntegratedClient.Tests.Home
             HomeApp.Frames(1);
             Assert.Equal(Home3D.Home3DAvatarShowView.ShowType.greeting, GameObject.Find("Home3D/ThemeAvatar").GetComponent<Home3D.Home3DAvatarShowView>().Showing);
 
-            // Out of the hall the layer hides, and its camera turns back.
-            App.database.CurrentGameStatus = GameStatus.PlayingGame;
-            HomeApp.Frames(1);
+            // In the room the layer hides; on the way back Home the props flown in the room are cleared, and at Home
+            // the layer shows again and its close-up is Home's.
+            var cleared = new List<bool>();
+            App.viewModelPubsub.Subscribe<InteractiveSendView.Model>(m => cleared.Add(m.clear));
+            App.SceneLoader.LoadScene(SceneType.RoomScene);
+            HomeApp.Frames();
             Assert.False(Find("Global UI/ThemeAvatarTouch").activeSelf);
-            Assert.Equal(0f, GameObject.Find("Home3D/ThemeCamRotate").GetComponent<ThemeCamRotateView>().Angle);
+            Assert.Empty(cleared);
+            App.SceneLoader.LoadScene(SceneType.Home);
+            HomeApp.Frames();
+            Assert.Equal(new[] { true }, cleared);
+            Assert.True(Find("Global UI/ThemeAvatarTouch").activeSelf);
+            Click("Global UI/ThemeAvatarTouch/doubleClickBtn/btn");
+            Assert.Equal(CameraPresetType.Home3DAvatarCloseup, Cameras.CurrentCameraPreset.type);
         }
 
         [Fact]
