@@ -46,7 +46,13 @@ namespace UnityHost
             var cards = View<CardManager>(table, "Cards", true);
             cards.gameObject.AddComponent<CardCmdsView>();
             cards.gameObject.AddComponent<OutCardActionView>();
-            View<GameSetView>(table, "GameSet", false);
+            // The set of each game: its rule's texture on the table.
+            var gameSet = View<GameSetView>(table, "GameSet", false);
+            Set(gameSet, "showSetInGameTypes", new[] { GameType.GuanDan3D, GameType.BigTwo3D });
+            var sets = ScriptableObject.CreateInstance<ServerGameResourceConfig>();
+            Set(sets, "res", new[] { (GameType.GuanDan3D, "rule-guandan"), (GameType.BigTwo3D, "rule-big-two") }
+                .Select(s => new ServerGameResourceConfig.ResourcesModel { gameType = s.Item1, texture = new Texture2D(512, 512) { name = s.Item2 } }).ToArray());
+            Set(gameSet, "config", sets);
             var entities = new GameObject("Entities").transform;
             entities.SetParent(table, false);
             RenderContext.Root = entities;

@@ -272,6 +272,7 @@ namespace GameServer
             {
                 var evt = Edn(body);
                 ClientEvents.Add((user, evt));
+                Console.WriteLine($"client event from {user}: {body}");
                 if (Equals(RT.get(evt, K("type")), Keyword.intern("action", "delete-account"))) AccountOf(user).DeletionRequested = true;
                 Json(ctx, 200, new { });
                 return;

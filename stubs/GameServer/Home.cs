@@ -48,14 +48,20 @@ namespace GameServer
         {
             ["big-two"] = new Entrance { Name = "新手区", BetCount = 1 },
             ["guandan"] = new Entrance { Name = "新手区", BetCount = 1 },
+            ["guandan-high"] = new Entrance { Name = "高手入门", BetCount = 10, MinWuxing = 2000 },
         };
 
-        /// <summary>The users' balances; a user without one gets the default one when first asked for.</summary>
+        /// <summary>
+        /// The users' balances; a user without one gets the default one when first asked for, a robot's holding a host
+        /// room.
+        /// </summary>
         public static readonly Dictionary<string, Wallet> Wallets = new Dictionary<string, Wallet>();
 
         static readonly Dictionary<string, List<string>> waiting = new Dictionary<string, List<string>>();
 
         const long WuxingPerCoin = 100;
+
+        const string RobotItems = "[{:item/id \"robot-host-room\" :item/seed {:seed/id \"host-room-garden\" :seed/type \"host-room\"}}]";
 
         static readonly Dictionary<string, (string name, int players)> GameNames = new Dictionary<string, (string, int)>
         {
@@ -77,7 +83,7 @@ namespace GameServer
 
         static Wallet WalletOf(string user)
         {
-            if (!Wallets.TryGetValue(user, out var wallet)) Wallets[user] = wallet = new Wallet();
+            if (!Wallets.TryGetValue(user, out var wallet)) Wallets[user] = wallet = new Wallet { Items = user.StartsWith("robot-") ? RobotItems : "[]" };
             return wallet;
         }
 

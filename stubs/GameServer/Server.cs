@@ -34,6 +34,7 @@ namespace GameServer
         {
             ["big-two"] = new Field { GameType = K("big-two"), Rules = "{:nb-players 4}" },
             ["guandan"] = new Field { GameType = K("gd"), Rules = "{:fast-robot? true}" },
+            ["guandan-high"] = new Field { GameType = K("gd"), Rules = "{:fast-robot? true}" },
         };
 
         /// <summary>Serves the legacy socket's hall as the MultiChat field "hall" at chat.example.</summary>

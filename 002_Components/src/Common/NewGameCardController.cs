@@ -26,6 +26,7 @@ using GameAction = Components.GameAction.GameAction;
 using Nornerio.ClojureTool;
 using Components.Card.Anim;
 using Components.Extend;
+using Components.Topic.Game;
 using UnityEngine;
 using DG.Tweening;
 using Nornerio.CoreData.User;
@@ -417,7 +418,10 @@ namespace Common
 
             // 理牌
             if (viewSeat == 0)
+            {
                 Push(HandPossiblesModel(ctx, state)); // 重计算可出牌
+                App.Topics.Publish(new OutCardTopic(OutCardContext(e), Now));
+            }
 
             // 发送出牌指令
             Push(new CardCmds(CardAreaType.Out, viewSeat, null, CardAction.DisCard, CardAreaType.Discard, 0, isInGameHistroy));
@@ -550,6 +554,7 @@ namespace Common
                                       .invoke(state, moves, cards)
                                       ?.CastEnumerable()
                                       .First();
+                    App.Topics.Publish(new UserReqOutCardTopic(OutCardContext(evt), Now));
                     // Sends our chosen move with the sequence number from this event. Both
                     // connection timeouts are 3000 ms.
                     App.CljSystem.Dispatch(Map(
@@ -572,6 +577,8 @@ namespace Common
                     return assistant;
                 }),
             });
+
+            App.Topics.Publish(new OutCardSelectTopic(OutCardContext(evt), Now));
 
             var inGameHistroy = InGameHistory(evt);
             // 清除玩家过牌状态
@@ -782,6 +789,13 @@ namespace Common
             // Events without the flag are treated as live play.
             return evt.Get(Keyword("in-game-history?")).CastBool(false);
         }
+
+        /// <summary>The joined game and its field as the out-card topics tell them, for the event.</summary>
+        GameContext OutCardContext(object evt) =>
+            new GameContext(AppController.GameSign.ToServerGameType(), App.database.NowUserScene.ServerGameName, InGameHistory(evt), AppController.Instance.IsReplay);
+
+        /// <summary>The out-card topics' time, in ms, as the app's frames keep it.</summary>
+        static long Now => (long)(Time.realtimeSinceStartup * 1000);
 
         static readonly clojure.lang.Keyword KeyCombiType= Keyword("combi-type");
 

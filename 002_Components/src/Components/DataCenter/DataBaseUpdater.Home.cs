@@ -43,8 +43,7 @@ namespace Components.DataCenter
         }
 
         /// <summary>
-        /// The user's properties: those the app has from the server, else the server's, which the app keeps and
-        /// tells (UserPropInfoUpdatedTopic).
+        /// The user's properties: those the app has from the server, else the server's (SyncUserInfo).
         /// </summary>
         public IObservable<UserPropInfo> GetOrSyncUserInfo(string username)
         {
@@ -60,23 +59,31 @@ namespace Components.DataCenter
                     UserPropInfo info;
                     try
                     {
-                        var executor = new RequestExecutor(RootTokenComm.Require, new JsonParser(), new EdnParser());
-                        info = await executor.Execute(new UserPropertyRequest(new Uri(PropServerUrl), username,
-                            (Robertluo.Edn.EMap)null, null, null, await GetUserTokenAsync(), AcceptType.Edn));
+                        info = await SyncUserInfo(username);
                     }
                     catch (Exception e)
                     {
                         observer.OnError(e);
                         return;
                     }
-                    var old = data.UserInfo;
-                    data.UserInfo = info;
-                    data.UserInfoVersion = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-                    await App.Topics.Publish(new UserPropInfoUpdatedTopic { OldUserInfo = old, NewUserInfo = info });
                     observer.OnNext(info);
                     observer.OnCompleted();
                 }
             });
+        }
+
+        /// <summary>The user's properties from the server, which the app keeps and tells (UserPropInfoUpdatedTopic).</summary>
+        private async Task<UserPropInfo> SyncUserInfo(string username)
+        {
+            var data = App.database.GetUserData(username);
+            var executor = new RequestExecutor(RootTokenComm.Require, new JsonParser(), new EdnParser());
+            var info = await executor.Execute(new UserPropertyRequest(new Uri(PropServerUrl), username,
+                (Robertluo.Edn.EMap)null, null, null, await GetUserTokenAsync(), AcceptType.Edn));
+            var old = data.UserInfo;
+            data.UserInfo = info;
+            data.UserInfoVersion = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            await App.Topics.Publish(new UserPropInfoUpdatedTopic { OldUserInfo = old, NewUserInfo = info });
+            return info;
         }
 
         /// <summary>Keeps the user's scene and tells it (UserSceneUpdatedTopic).</summary>

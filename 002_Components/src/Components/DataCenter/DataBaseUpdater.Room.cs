@@ -1,5 +1,4 @@
 using System.Linq;
-using Components.User;
 using System.Threading.Tasks;
 
 namespace Components.DataCenter
@@ -7,13 +6,9 @@ namespace Components.DataCenter
     public partial class DataBaseUpdater
     {
         /// <summary>
-        /// Makes the database know each of the users: one it lacks is known by name, with no info loaded, until
-        /// the user's info is synced.
+        /// Syncs the users' properties, their stored items among them, from the server (SyncUserInfo); each of them
+        /// is known to the database from then on, with no info loaded while its sync failed.
         /// </summary>
-        public Task SyncUsersStoredInfoAsync(string[] usernames)
-        {
-            foreach (var name in usernames.Where(n => App.database.UserInfos[n] == null)) App.database.PutUser(new UserData(name));
-            return Task.CompletedTask;
-        }
+        public Task SyncUsersStoredInfoAsync(string[] usernames) => Task.WhenAll(usernames.Select(SyncUserInfo));
     }
 }
