@@ -22,8 +22,6 @@ namespace AppIntegrated
     [SerializeField] TMP_FontAsset defaultFont;
     [SerializeField] PropAndRewardObjectConfig propConfig;
 
-    public static UIContextConfig Instance => FindInstance;
-
     public IReadOnlyDictionary<string, APrefabView> Prefabs => prefabs.ToDictionary(p => p.name);
 
     public TMP_FontAsset DefaultFont => defaultFont;

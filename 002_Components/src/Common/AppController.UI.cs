@@ -16,7 +16,7 @@ namespace Common
             try
             {
                 await _globalSceneLoaded;
-                var config = UIContextConfig.Instance;
+                var config = UIContextConfig.FindInstance;
                 UIContext.PropConfig = config.PropConfig;
                 UIContext.Init(config.Prefabs, config, config.DefaultFont, App.CljSystem.Dispatch, RenderContext.FindEntity, null,
                     HyperlinkContext.OpenHyperlinks);

@@ -420,7 +420,7 @@ namespace Common
             if (viewSeat == 0)
             {
                 Push(HandPossiblesModel(ctx, state)); // 重计算可出牌
-                App.Topics.Publish(new OutCardTopic(OutCardContext(e), Now));
+                App.Topics.Publish(new OutCardTopic(OutCardContext(e), AppIntegrated.TimerContext.RealTime));
             }
 
             // 发送出牌指令
@@ -554,7 +554,7 @@ namespace Common
                                       .invoke(state, moves, cards)
                                       ?.CastEnumerable()
                                       .First();
-                    App.Topics.Publish(new UserReqOutCardTopic(OutCardContext(evt), Now));
+                    App.Topics.Publish(new UserReqOutCardTopic(OutCardContext(evt), AppIntegrated.TimerContext.RealTime));
                     // Sends our chosen move with the sequence number from this event. Both
                     // connection timeouts are 3000 ms.
                     App.CljSystem.Dispatch(Map(
@@ -578,7 +578,7 @@ namespace Common
                 }),
             });
 
-            App.Topics.Publish(new OutCardSelectTopic(OutCardContext(evt), Now));
+            App.Topics.Publish(new OutCardSelectTopic(OutCardContext(evt), AppIntegrated.TimerContext.RealTime));
 
             var inGameHistroy = InGameHistory(evt);
             // 清除玩家过牌状态
@@ -793,9 +793,6 @@ namespace Common
         /// <summary>The joined game and its field as the out-card topics tell them, for the event.</summary>
         GameContext OutCardContext(object evt) =>
             new GameContext(AppController.GameSign.ToServerGameType(), App.database.NowUserScene.ServerGameName, InGameHistory(evt), AppController.Instance.IsReplay);
-
-        /// <summary>The out-card topics' time, in ms, as the app's frames keep it.</summary>
-        static long Now => (long)(Time.realtimeSinceStartup * 1000);
 
         static readonly clojure.lang.Keyword KeyCombiType= Keyword("combi-type");
 
