@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using BestHTTP;
+using clojure.lang;
 using Components;
 using Components.GlobalScene;
 using Components.Prop;
@@ -66,6 +69,24 @@ namespace IntegratedClient.Tests.Home
             Click("Global UI/RechargeWuxing/button/btn");
             RunUntil(() => store.Shown.option.rewardType == PropertyRewardType.Wuxing);
             Assert.False(Find("Global UI/UserMoneyTip").activeSelf);
+        }
+
+        [Fact]
+        public void J42_a_recharge_click_reaches_the_servers_client_events_as_an_action_click()
+        {
+            foreach (var (host, prefix) in Server.AccountHosts) Settings.Hosts[host] = Settings.Hosts["game.example"] + prefix;
+            try
+            {
+                Click("Global UI/RechargeWuxing/button/btn");
+                object Clicked() => Server.ClientEvents.Select(e => e.evt)
+                    .LastOrDefault(e => Keyword.intern("action", "click").Equals(RT.get(e, Keyword.intern("type"))));
+                RunUntil(() => Clicked() != null);
+                Assert.Equal(Keyword.intern("ClickWuxingPropStore"), RT.get(Clicked(), Keyword.intern("action", "id")));
+            }
+            finally
+            {
+                foreach (var host in Server.AccountHosts.Keys) Settings.Hosts.TryRemove(host, out _);
+            }
         }
 
         [Fact]

@@ -16,6 +16,7 @@ namespace Components.TopicModel
         {
             yield return new Components.TopicApp.BetLevelApp.BetLevelMonitor();
             yield return new Components.TopicApp.GameApp.OutCardCounterApp();
+            yield return new Components.TopicApp.ActionApp.ActionClickApp();
         }
 
         public void Subscribe(PubSub topics)
