@@ -92,9 +92,8 @@ namespace GameServer
         static object FieldData(string id, Field field)
         {
             var e = EntranceOf(id);
-            var name = GameNames.TryGetValue(field.GameType.Name, out var g) ? g.name : field.GameType.Name;
             return Map(Kns("field", "id"), id, Kns("game", "type"), field.GameType, Kns("field", "name"), e.Name,
-                Kns("field", "entrance-name"), name + " " + e.Name, Kns("field", "bet-count"), e.BetCount,
+                Kns("field", "entrance-name"), e.Name, Kns("field", "bet-count"), e.BetCount,
                 Kns("field", "min-wuxing"), e.MinWuxing, Kns("field", "global-queue?"), e.GlobalQueue,
                 Kns("field", "auto-queue?"), e.AutoQueue, Kns("server", "host"), field.Host, Kns("server", "port"), 443L);
         }

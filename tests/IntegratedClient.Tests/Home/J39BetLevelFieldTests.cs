@@ -22,7 +22,7 @@ namespace IntegratedClient.Tests.Home
         {
             Assert.Equal("掼蛋 高手入门", Text("Global UI/GameEntranceList/root/guandan-high/text"));
             Click("Global UI/GameEntranceList/root/guandan-high/btn");
-            Assert.EndsWith("高手入门需要2000悟性，去充值？", Text("Global UI/ConfirmationBox/messageText"));
+            Assert.Equal("掼蛋高手入门需要2000悟性，去充值？", Text("Global UI/ConfirmationBox/messageText"));
             Click("Global UI/ConfirmationBox/noButton");
             Assert.Equal(SceneType.Home, App.SceneLoader.NowSceneName);
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using AppIntegrated;
+using Common;
 using Components.UI;
 using Home;
 using Nornerio.ClojureTool;
@@ -9,9 +10,9 @@ using UnityEngine;
 
 namespace Components.GameEntrance {
 /// <summary>
-/// The entrance list: a button for each field of each game, named after the field's id. A click opens the
-/// field's :on-click hyperlink, unless the player lacks the wuxing the field asks, when the recharge guide
-/// shows instead.
+/// The entrance list: a button for each field of each game, named after the field's id and showing the game's and the
+/// field's names. A click opens the field's :on-click hyperlink, unless the player lacks the wuxing the field asks,
+/// when the recharge guide shows instead.
 /// </summary>
 public class GameEntranceListView : ModelingView<GameEntranceListViewModel> {
     [SerializeField] private FlagView itemPrefab;
@@ -29,7 +30,7 @@ public class GameEntranceListView : ModelingView<GameEntranceListViewModel> {
             var item = _items[i];
             item.name = server.FieldId ?? server.EntranceType;
             item.Show(true, -1)
-                .Show(DataConverter.GetFieldEntranceName(server.ServerData))
+                .Show(server.GameType.ToFriendlyName() + " " + DataConverter.GetFieldEntranceName(server.ServerData))
                 .SetSingleListener(() => OnClick(server));
         }
         for (var i = servers.Length; i < _items.Count; i++) _items[i].Show(false, -1);
