@@ -41,7 +41,7 @@ namespace UnityHost
             var entrances = View<GameEntranceListView>(ui, "GameEntranceList", false);
             Get<FlagView>(entrances, "itemPrefab").gameObject.SetActive(false);
             View<StartOrQueueView>(ui, "StartOrQueue", false);
-            View<MyInfoView>(ui, "MyInfo", true);
+            View<MyInfoView>(ui, "MyInfo", true).gameObject.AddComponent<MyInfoPlayerView>();
             View<CoinToMoneyView>(ui, "CoinToMoney", true);
             View<RechargeWuxingView>(ui, "RechargeWuxing", true);
             View<RechargeGemView>(ui, "RechargeGem", true);

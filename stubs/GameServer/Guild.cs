@@ -1,7 +1,8 @@
 // Stand-in for the guild service (https://guild-service.example/api/, which settings.json maps to this server's
 // /guild/ path): the EDN pulls of the client's TeamComm (:op/name :team/...) answered in JSON by the names the
 // client binds. It keeps the guilds, their members, logs and join requests; a user is in one guild at most, only
-// the leader reviews requests, kicks and edits the notices, and the leader cannot leave.
+// the leader reviews requests, kicks and edits the notices, and the leader cannot leave. A creation costs its creator
+// CreateCost wuxing, taken from the wallet (Server.Wallets); one the wallet cannot pay is refused.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,8 +46,8 @@ namespace GameServer
             public readonly List<(int id, string text, long time)> Logs = new List<(int, string, long)>();
         }
 
-        /// <summary>The creation cost, as team/config gives it.</summary>
-        public const int CreateCost = 500000;
+        /// <summary>The creation cost, as team/config gives it; more than a new wallet's 1000 wuxing.</summary>
+        public const int CreateCost = 1500;
 
         static readonly object gate = new object();
         static readonly List<Team> teams = new List<Team>();
@@ -162,6 +163,7 @@ namespace GameServer
             if (string.IsNullOrEmpty(name)) return "公会名不能为空";
             if (Of(user) != null) return "你已加入公会";
             if (Find(name) != null) return "公会名已存在";
+            if (!Server.Charge(user, CreateCost)) return "悟性不足，创建公会需要" + CreateCost + "悟性";
             Create(name, user, description ?? "");
             return null;
         }

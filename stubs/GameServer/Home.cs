@@ -53,7 +53,7 @@ namespace GameServer
 
         /// <summary>
         /// The users' balances; a user without one gets the default one when first asked for, a robot's holding a host
-        /// room.
+        /// room, the sample user's (player1) a few coins.
         /// </summary>
         public static readonly Dictionary<string, Wallet> Wallets = new Dictionary<string, Wallet>();
 
@@ -83,8 +83,21 @@ namespace GameServer
 
         static Wallet WalletOf(string user)
         {
-            if (!Wallets.TryGetValue(user, out var wallet)) Wallets[user] = wallet = new Wallet { Items = user.StartsWith("robot-") ? RobotItems : "[]" };
+            if (!Wallets.TryGetValue(user, out var wallet))
+                Wallets[user] = wallet = new Wallet { Items = user.StartsWith("robot-") ? RobotItems : "[]", Coins = user == "player1" ? 8 : 0 };
             return wallet;
+        }
+
+        /// <summary>Takes the cost off the user's wuxing; false, taking nothing, when the wallet holds less.</summary>
+        internal static bool Charge(string user, long cost)
+        {
+            lock (gate)
+            {
+                var wallet = WalletOf(user);
+                if (wallet.Wuxing < cost) return false;
+                wallet.Wuxing -= cost;
+                return true;
+            }
         }
 
         static Entrance EntranceOf(string fieldId) => Entrances.TryGetValue(fieldId, out var e) ? e : new Entrance { Name = fieldId };

@@ -20,7 +20,7 @@ namespace IntegratedClient.Tests.Guild
 {
     // The app under the host's scenes (example/UnityHost), signed in as the settings' user (player1) at the game
     // server stand-in, which is started in-process on free ports: its pull API, the guild service on its /guild/ path
-    // and its legacy socket, the hall. Each test starts its own, with no guilds.
+    // and its legacy socket, the hall. Each test starts its own, with no guilds and new wallets.
     public sealed class GuildWorld : IDisposable
     {
         public const string User = "player1";
@@ -33,6 +33,7 @@ namespace IntegratedClient.Tests.Guild
             ChatPort = FreePort();
             LegacySocket.Start(ChatPort);
             GameServer.Guild.Clear();
+            Server.ResetHome();
             Settings.Hosts["guild-service.example"] = "http://127.0.0.1:" + port + "/guild";
             Settings.Hosts["chat.example"] = "tcp://127.0.0.1:" + ChatPort;
             // The hall's controller is the app's one for good: it follows the AppController of its first use.
@@ -49,6 +50,7 @@ namespace IntegratedClient.Tests.Guild
             TeamChatController.Instance.ModelQueue.Update();
             StopGameServer();
             LegacySocket.Stop();
+            Server.ResetHome();
             foreach (var host in new[] { "guild-service.example", "chat.example" })
                 Settings.Hosts.TryRemove(host, out _);
         }

@@ -4,6 +4,7 @@ using clojure.lang;
 using Components.Team;
 using Components.common;
 using Consortia.View;
+using GameServer;
 using Nornerio.ClojureTool;
 using UnityEngine;
 using Xunit;
@@ -58,8 +59,12 @@ namespace IntegratedClient.Tests.Guild
         }
 
         [Fact]
-        public void J28_creating_a_guild_charges_its_cost_and_opens_its_overview_with_the_leaders_tools()
+        public void J28_creating_a_guild_charges_its_cost_shows_the_balance_in_the_info_bar_and_opens_its_overview_with_the_leaders_tools()
         {
+            // The sample user's 8 coins, exchanged, cover the cost; the sign-in's answers of the balance come first.
+            Idle(500);
+            Click("Global UI/CoinToMoney/button/btn");
+            RunUntil(() => Text("Global UI/MyInfo/wuxingText") == "1800");
             OpenGuild();
             RunUntil(() => Shown(None));
             var wuxing = App.database.UserData.UserInfo.wuxing;
@@ -81,6 +86,26 @@ namespace IntegratedClient.Tests.Guild
             Assert.True(Shown(Overview + "/ReviewObj") && Shown(Overview + "/InNoticeModifyObj"));
             Assert.False(Shown(Overview + "/QuitObj"));
             Assert.Equal(wuxing - Stand.CreateCost, App.database.UserData.UserInfo.wuxing);
+            Assert.Equal(300, Server.Wallets[User].Wuxing);
+            Assert.Equal("300", Text("Global UI/MyInfo/wuxingText"));
+        }
+
+        [Fact]
+        public void A_creation_the_wallet_cannot_pay_is_refused_with_the_services_words_and_charges_nothing()
+        {
+            OpenGuild();
+            RunUntil(() => Shown(None));
+            Click(None + "/OnClickCreate");
+            RunUntil(() => Shown(Create));
+            Click(Create + "/OnClickAgree");
+            Type(Create + "/NameInput", "owls");
+            Type(Create + "/NoticeInput", "hi");
+            Click(Create + "/OnClickConfirm");
+            RunUntil(() => Question() != null);
+            Assert.Equal("悟性不足，创建公会需要" + Stand.CreateCost + "悟性", Question());
+            Assert.True(Shown(Create));
+            Assert.Null(Stand.TeamOf(User));
+            Assert.Equal((1000L, 1000L, "1000"), (Server.Wallets[User].Wuxing, App.database.UserData.UserInfo.wuxing, Text("Global UI/MyInfo/wuxingText")));
         }
 
         [Fact]
@@ -123,6 +148,7 @@ namespace IntegratedClient.Tests.Guild
             Stand.Add("taken", "bob");
             OpenGuild();
             RunUntil(() => Shown(None));
+            Server.Wallets[User] = new Wallet { Wuxing = Stand.CreateCost };
             Click(None + "/OnClickCreate");
             RunUntil(() => Shown(Create));
 
