@@ -66,7 +66,7 @@ namespace AppIntegrated.EntityBridge
       if (items != null)
         foreach (var item in items)
         {
-          if (item.category == AvatarCategory.Unknown)
+          if (item == null || item.category == AvatarCategory.Unknown)
             continue;
           set.SetItem(item);
         }
