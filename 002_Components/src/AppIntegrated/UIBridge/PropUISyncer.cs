@@ -34,6 +34,9 @@ namespace AppIntegrated.UIBridge {
       // Yielding one frame lets the Destroy above take effect before the new prop is built under
       // the same transform.
       await Task.Yield();
+      var previous = ui.CurrentObj;
+      if (previous != null && previous.gameObject != null)
+        UnityEngine.Object.Destroy(previous.gameObject);
       // The view's own config overrides the default table from the constructor.
       propObj = CreateProp(ui.config ? ui.config : _defaultCfg, transform, data);
       ui.CurrentObj = propObj;
