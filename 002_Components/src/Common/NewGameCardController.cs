@@ -144,7 +144,7 @@ namespace Common
                 dlVM.Add(new DeclareLevelViewModel.Item()
                 {
                     Level = item.val(),
-                    IsActive = (camp == currCamp),
+                    IsActive = clojure.lang.Util.equiv(camp, currCamp),
                     IsSelf = showingIsSelf
                 });
             }

@@ -43,7 +43,7 @@ namespace IntegratedClient.Tests.Room
             // The level declared, the hand dealt to the player's seat, the tribute paid and repaid by the robots.
             RunUntil(() => Area("Hand_0").Length == 27);
             Assert.Equal(Ids(Game("-cards", Ctx("showed-game-state"), RT.mapUniqueKeys(K("type"), K("hand"), K("pos"), 0L))), Area("Hand_0").OrderBy(s => s));
-            Assert.StartsWith("级牌 5 我方 5 对方 3", Text("Room UI/DeclareLevel/text"));
+            Assert.StartsWith("级牌 5 我方 5* 对方 3", Text("Room UI/DeclareLevel/text"));
             RunUntil(() => client.HeardOf("game-move", "repay-tribute").Any());
 
             // Seat 3 paid the tribute and leads; the player, next, has the turn's countdown and passes.
