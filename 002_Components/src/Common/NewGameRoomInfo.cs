@@ -272,10 +272,13 @@ namespace Common
 			// The count is kept so that finishing the game can clear exactly the seats that were
 			// filled.
 			_lastPlayerCount = players.Length;
-			// Seating runs asynchronously and is added to the disposables so that it is tied to
-			// this controller's lifetime.
+			// Seating runs asynchronously; disposing this controller sets the status to Idle,
+			// which stops it at its status check. The task itself is only disposed once finished.
 			var syncPlayersAndHostRoom = SyncPlayersAndHostRoom(players, gameIntroTask, gameTypeVal, gameId.ToString(), changeField);
-			_dispose.Add(syncPlayersAndHostRoom);
+			_dispose.Add(Disposable.Create(() =>
+			{
+				if (syncPlayersAndHostRoom.IsCompleted) syncPlayersAndHostRoom.Dispose();
+			}));
 			GameEntranceCtrler.HideFieldViews();
 
 			return null;
