@@ -214,16 +214,20 @@ namespace Components.GlobalScene
         /// </summary>
         private ThemeCamRotateContext GetThemeCamRotateContext()
         {
-            if (!CameraManager.FindInstance.IsMainCameraActive)
+            var cameraManager = CameraManager.FindInstance;
+            if (cameraManager != null)
             {
-                return ThemeCamRotateContext.Pip;
-            }
+                if (!cameraManager.IsMainCameraActive)
+                {
+                    return ThemeCamRotateContext.Pip;
+                }
 
-            var currentPreset = CameraManager.FindInstance.CurrentCameraPreset.type;
-            if (currentPreset == CameraPresetType.FriendHome
-                || currentPreset == CameraPresetType.FriendHomeClose)
-            {
-                return ThemeCamRotateContext.Friend;
+                var currentPreset = cameraManager.CurrentCameraPreset.type;
+                if (currentPreset == CameraPresetType.FriendHome
+                    || currentPreset == CameraPresetType.FriendHomeClose)
+                {
+                    return ThemeCamRotateContext.Friend;
+                }
             }
 
             if (App.database.NowUserScene.IsInGame)
