@@ -131,6 +131,11 @@ namespace IntegratedClient.Tests.GameRecords
             RunUntil(() => Find(input).GetComponent<InputField>().text == "口令码有误，请输入正确的口令码");
             Assert.Equal(Color.red, Find(input).GetComponent<InputField>().textComponent.color);
 
+            // A code that the service holds no record for is refused the same way.
+            Type(input, "#NORNERIO#home.replay.play#" + shared.ID + "0#");
+            Click(Manager + "/RecordCodeInputObj/SearchAndPlayBtn");
+            RunUntil(() => Find(input).GetComponent<InputField>().text == "口令码有误，请输入正确的口令码");
+
             Type(input, "#NORNERIO#home.replay.play#" + shared.ID + "#");
             Click(Manager + "/RecordCodeInputObj/SearchAndPlayBtn");
             RunReplay();

@@ -488,12 +488,12 @@ namespace Components.HomeScene {
         }
 
         /// <summary>
-        /// A default header counts as "not found". On success the replay opens and the callback is
-        /// not called.
+        /// A header without a file path counts as "not found". On success the replay opens and the
+        /// callback is not called.
         /// </summary>
         void PlayByRecordCode(string recordCode, Action<bool> callback) {
             var downloader = DownloadRecord(recordCode).Subscribe(header => {
-                if (header.Equals(default(GameRecordHeader))) {
+                if (string.IsNullOrEmpty(header.FilePath)) {
                     callback(false);
                 } else {
                     GA.Report(GADesigns.GameRecord_SearchThenPlay);
@@ -613,8 +613,11 @@ namespace Components.HomeScene {
                 if (!System.IO.File.Exists(path)) {
                     //下载文件
                     var downloader = Home.GameRecordComm.DownloadRecord(rep_id).Subscribe(ret => {
-                        // Only a null path from the save fails here; the download result is not
-                        // checked for validity.
+                        // An invalid download result or a null path from the save fails here.
+                        if (!ret.IsValid()) {
+                            status = Common.TaskPool.Status.Terminal;
+                            return;
+                        }
                         path = SaveDownloadRecord(user, ret.id, ret.data, false);
                         if (path == null) {
                             status = Common.TaskPool.Status.Terminal;
