@@ -40,7 +40,7 @@ namespace Components.Network {
                 TypeUtility.ForEach(cookies, kv => result.Cookies.Add(new BestHTTP.Cookies.Cookie(kv.Key, kv.Value)));
             }
 
-            result.IsCookiesEnabled = cookies == null;
+            result.IsCookiesEnabled = cookies != null;
 
             var op = req.TimeoutOption ?? defaultTimeOutOption;
             result.ConnectTimeout = op.connectTimeout;
