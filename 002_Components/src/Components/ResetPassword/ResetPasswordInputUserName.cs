@@ -100,7 +100,7 @@ namespace Components.ResetPassword
             gameObject.SetActive(model.isShow);
             if (!model.isShow) return;
             
-            // Applied first; the field resets below fire onValueChanged and hide this tip again.
+            // Applied first, and again after the field writes below, which fire onValueChanged and hide the tip.
             ShowErrorTip(model.ErrorTipStr);
             btnClose.SetSingleListener(() =>
             {
@@ -154,6 +154,7 @@ namespace Components.ResetPassword
             // Runs after the reset, so the user name is always taken from the model even when
             // isRefresh is false.
             inputFieldUserInfo.text = model.UserName;
+            ShowErrorTip(model.ErrorTipStr);
         }
         
         private void ShowErrorTip(string errorTip = null)
