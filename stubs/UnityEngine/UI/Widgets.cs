@@ -57,6 +57,9 @@ namespace UnityEngine.UI
         /// <summary>Starts editing: the host types into the field with its type command.</summary>
         public void ActivateInputField() { }
 
+        /// <summary>Sets the text without invoking onValueChanged.</summary>
+        public void SetTextWithoutNotify(string input) => value = input ?? "";
+
         public string text
         {
             get => value;

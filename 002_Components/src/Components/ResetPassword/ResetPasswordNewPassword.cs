@@ -61,8 +61,8 @@ namespace Components.ResetPassword
                 txtTitle.Show(model.Title);
             }
             
-            inputNewPassword.text = string.Empty;
-            inputConfirmPassword.text = string.Empty;
+            inputNewPassword.SetTextWithoutNotify(string.Empty);
+            inputConfirmPassword.SetTextWithoutNotify(string.Empty);
             
             // Listeners are removed first so repeated updates don't pile up handlers.
             inputNewPassword.onValueChanged.RemoveAllListeners();
