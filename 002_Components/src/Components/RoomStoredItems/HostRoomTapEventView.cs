@@ -57,9 +57,15 @@ namespace Components.RoomStoredItems
 
         private void Reset()
         {
-            // Reset only assigns to a copy, because HostTapSetting is a struct. Changes made
-            // inside InitAnimatorParam are not written back to the list.
-            _settings?.ForEach(s => s.InitAnimatorParam());
+            // HostTapSetting is a struct, so each entry is copied, initialised and then
+            // written back to the list.
+            if (_settings != null)
+                for (var i = 0; i < _settings.Count; i++)
+                {
+                    var s = _settings[i];
+                    s.InitAnimatorParam();
+                    _settings[i] = s;
+                }
         }
     }
 }
