@@ -25,12 +25,14 @@ namespace Components.Table.Scripts.BetLevelTool
         }
 
         /// <summary>
-        /// Also refreshed on disable, so ActiveByBetLevel can switch itself back on, or leave
+        /// Also refreshed just after disable, so ActiveByBetLevel can switch itself back on, or leave
         /// itself off, to match the level.
         /// </summary>
-        private void OnDisable()
+        private async void OnDisable()
         {
-            RefreshView(BetLevelMonitor.CurrentLevel);
+            await Task.Yield();
+            if (this != null)
+                RefreshView(BetLevelMonitor.CurrentLevel);
         }
         
         protected abstract void RefreshView(BetLevel target);
