@@ -55,7 +55,7 @@ namespace Components.TaskList {
             // them.
             model.OnShow();
             _closeBtn.SetSingleListener(() => model.OnClose());
-            // If the task list is empty, len is 0 and _windowHeights[-1] is read.
+            // If the task list is empty, the first height is used.
             SetWindowHeight(model.taskModels.Count);
             SetMoreTaskBtn(model);
 
@@ -89,7 +89,7 @@ namespace Components.TaskList {
         void SetWindowHeight(int itemCount) {
             // The item count is capped at the number of set heights. For example, 7 items with 4
             // heights gives _windowHeights[3].
-            var len = Math.Min(itemCount, _windowHeights.Length);
+            var len = Math.Max(1, Math.Min(itemCount, _windowHeights.Length));
             var rect = transform as RectTransform;
             rect.sizeDelta = new Vector2(rect.sizeDelta.x, _windowHeights[len - 1]);
         }
