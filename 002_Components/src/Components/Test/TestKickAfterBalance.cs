@@ -73,7 +73,7 @@ namespace Components.Test
 
                 // Select is lazy, so each TestGameServer call starts only when Sequence enumerates
                 // it, making the games run one after another rather than all at once. This call is
-                // not awaited, so exceptions inside it are not caught by the catch below.
+                // not awaited; Sequence logs the exceptions inside it itself.
                 Sequence(tasks, PrintResult);
             }
             catch (Exception ex)
@@ -84,8 +84,24 @@ namespace Components.Test
 
         async Task Sequence(IEnumerable<Task> tasks, Action callback)
         {
-            foreach (var task in tasks)
-                await task;
+            try
+            {
+                foreach (var task in tasks)
+                {
+                    try
+                    {
+                        await task;
+                    }
+                    catch (Exception ex)
+                    {
+                        logView.Log($"[Error]{ex}");
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                logView.Log($"[Error]{ex}");
+            }
             callback?.Invoke();
         }
 
