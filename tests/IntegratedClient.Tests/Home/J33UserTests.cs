@@ -50,8 +50,7 @@ namespace IntegratedClient.Tests.Home
             RunUntil(() => Find("Global UI/MessageBox").activeSelf);
             Assert.Equal("没有可兑换的金币", Text("Global UI/MessageBox/messageText"));
             Assert.Equal("1000", Text("Global UI/MyInfo/wuxingText"));
-            // The refusal leaves the waiting indicator up, as the controller does.
-            Assert.True(Find("Global UI/Waiting").activeSelf);
+            Assert.False(Find("Global UI/Waiting").activeSelf);
         }
 
         [Fact]

@@ -159,10 +159,11 @@ namespace Components.User
                     
                     App.dataUpdater.ExchangeCoins(-1, resp =>
                     {
-                        // On failure the waiting indicator is not cleared here, and no refresh or
+                        // On failure the waiting indicator is cleared, and no refresh or
                         // report happens.
                         if (!resp.IsSuccess)
                         {
+                            Waiting.ClearInstance();
                             MessageBox.BadServerRespTips(resp.errorMsg);
                             return;
                         }
