@@ -241,7 +241,7 @@ namespace Components.WorldInput
                     var pressOnUIFlag = isOverUI || pressOnUI;
                     if (_clickListeners.TryGetValue(layer, out List<IClickListener> listeners))
                     {
-                        foreach (var listener in listeners)
+                        foreach (var listener in listeners.ToArray())
                         {
                             try
                             {
@@ -275,7 +275,8 @@ namespace Components.WorldInput
                 // drop their selection.
                 foreach (var listener in _clickListeners.Values
                     .SelectMany(list => list)
-                    .Where(l => l != hitListener))
+                    .Where(l => l != hitListener)
+                    .ToArray())
                 {
                     listener.OnClick(false, default, isOverUI);
                 }
