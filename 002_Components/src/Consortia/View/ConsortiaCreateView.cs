@@ -68,7 +68,8 @@ namespace Consortia.View
             if (model.isRecoverShow)
             {
                 gameObject.SetActive(true);
-                ShowAgreeImage(model.isAgree);
+                m_Agree = model.isAgree;
+                ShowAgreeImage(m_Agree);
                 return;
             }
             if (model.isNormalShow)
