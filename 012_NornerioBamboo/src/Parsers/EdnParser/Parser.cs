@@ -102,8 +102,8 @@ namespace Nornerio.Bamboo.Parsers.EdnParser
 		}
 
 		/// <summary>
-		/// Integers are only handled as Int64, so int, float and similar types fall through to the
-		/// object-map branch.
+		/// Integers are handled as Int64 and int, and floats as double and float; other numeric types
+		/// fall through to the object-map branch.
 		/// </summary>
 		internal Edn ExtractValueToEdn(object o)
 		{
@@ -128,6 +128,10 @@ namespace Nornerio.Bamboo.Parsers.EdnParser
 					return Edn.NewEBigInt(bigInteger);
 				case Int64 i64:
 					return Edn.NewEInteger(i64);
+				case int i32:
+					return Edn.NewEInteger(i32);
+				case float f32:
+					return Edn.NewEFloat(f32);
 				case string s:
 					return Edn.NewEString(s);
 				case bool b:
@@ -161,12 +165,12 @@ namespace Nornerio.Bamboo.Parsers.EdnParser
 					if (objType.IsEnum)
 					{
 						var enumType = o.GetType();
-						int intValue = Convert.ToInt32(o);
+						long intValue = Convert.ToInt64(o);
 						// A value with no matching field throws instead of returning null.
 						foreach (var (updater, info) in _bindInfoCache.GetBindInfos(enumType, false,
 							System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
 						{
-							if (intValue == (int) updater.GetRawConstantValue())
+							if (intValue == Convert.ToInt64(updater.GetRawConstantValue()))
 							{
 								return BindNameToEKeyword(info.GetBindName());
 							}
