@@ -114,18 +114,18 @@ namespace Nornerio.Bamboo.Parsers.JsonParser
 		}
 
 		/// <summary>
-		/// Matches by int value, so enums whose values don't fit in int fall into the catch and
-		/// return false.
+		/// Matches by value widened to long, so an enum of any underlying type is found; a ulong
+		/// value beyond the long range falls into the catch and returns false.
 		/// </summary>
 		public bool TryGetBindNameFromEnum<T>(T e, out string str) where T : System.Enum
 		{
 			try
 			{
-				int intValue = Convert.ToInt32(e);
+				long intValue = Convert.ToInt64(e);
 				foreach (var (updater, info) in _bindInfoCache.GetBindInfos(typeof(T), true,
 					System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
 				{
-					if ((int) updater.GetValue(e) == intValue)
+					if (Convert.ToInt64(updater.GetValue(e)) == intValue)
 					{
 						str = info.GetBindName();
 						return true;
@@ -472,7 +472,7 @@ namespace Nornerio.Bamboo.Parsers.JsonParser
 				foreach (var (updater, info) in _bindInfoCache.GetBindInfos(t, true,
 					System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
 				{
-					if (updater.ValueType == t && (int) updater.GetRawConstantValue() == (int) obj)
+					if (updater.ValueType == t && Convert.ToInt64(updater.GetRawConstantValue()) == Convert.ToInt64(obj))
 					{
 						return info.GetBindName();
 					}
@@ -480,6 +480,18 @@ namespace Nornerio.Bamboo.Parsers.JsonParser
 
 				Logger?.Warning?.Log($"[ToJson][Fail] can not found enum bind name: {t} - {obj}");
 				return null;
+			}
+
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>) && t.GenericTypeArguments[0] == typeof(string))
+			{
+				JsonData dict = new JsonData();
+				dict.SetJsonType(JsonType.Object);
+				foreach (DictionaryEntry entry in (IDictionary) obj)
+				{
+					dict[(string) entry.Key] = entry.Value == null ? null : ExtractJsonDataFromObj(entry.Value, entry.Value.GetType());
+				}
+
+				return dict;
 			}
 
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(HashSet<>) || t.IsArray)
