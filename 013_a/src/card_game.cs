@@ -382,7 +382,7 @@ public class GameByIdFunction : clojure.lang.AFunction, Magic.Function<IObj, obj
 /// Gives the dependency vector for the cached game lookup: only :db-kv is pulled from the system.
 /// So the cache key changes only when :db-kv changes.
 /// </summary>
-public class DbKvSource : clojure.lang.AFunction
+public class DbKvSource : clojure.lang.AFunction, Magic.Function<APersistentVector, object>
 {
     internal static Keyword DbKvKey;
     internal static Var SeqVar;
