@@ -47,9 +47,9 @@ namespace Nornerio.UI.Unity.BasicViews {
             if (isNameSpaceKeyword) {
                 // add tmp entity id
                 if (entityId == null) {
-                    // Tick-based id so each photo of an unnamed entity gets its own hyperlink and
+                    // Guid-based id so each photo of an unnamed entity gets its own hyperlink and
                     // its own reference count.
-                    entityId = Clj.Keyword("tmp-entity-id", $"entity-photo-{DateTime.UtcNow.Ticks}");
+                    entityId = Clj.Keyword("tmp-entity-id", $"entity-photo-{Guid.NewGuid():N}");
                     photoData = photoData.CastMap().assoc(KwEntityId, entityId);
                 }
 
@@ -70,8 +70,8 @@ namespace Nornerio.UI.Unity.BasicViews {
             }
 
             try {
-                // A null entity makes Track return early, leaving the camera object created here
-                // unparented and not stored on the view.
+                // A null entity makes Track destroy the camera object created here and return
+                // early.
                 Track(entity, CreateCamera(), data.Get(UIField.Camera), ui);
                 SyncGraphic(ui, data);
             } catch (Exception e) {
@@ -107,6 +107,7 @@ namespace Nornerio.UI.Unity.BasicViews {
         /// </summary>
         private void Track(Transform entity, Camera camera, object cameraConfig, EntityPhotoView ui) {
             if (entity == null) {
+                UnityEngine.Object.Destroy(camera.gameObject);
                 return;
             }
 
