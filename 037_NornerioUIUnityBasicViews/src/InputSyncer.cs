@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using Nornerio.ClojureTool;
 using Nornerio.UI.Unity.Components;
 using UnityEngine.Events;
@@ -8,6 +9,8 @@ namespace Nornerio.UI.Unity.BasicViews {
         private readonly TextSyncer _textSyncer;
         private readonly ImageSyncer _imageSyncer;
         private readonly Action<object> _onEvent;
+        private readonly ConditionalWeakTable<InputView, UnityAction<string>> _editListeners =
+            new ConditionalWeakTable<InputView, UnityAction<string>>();
 
         public InputSyncer(TextSyncer textSyncer, ImageSyncer imageSyncer, Action<object> onEvent) {
             _textSyncer = textSyncer;
@@ -18,7 +21,7 @@ namespace Nornerio.UI.Unity.BasicViews {
         public override string SupportType => "input";
 
         /// <summary>
-        /// Listeners are added on every Sync and never removed, so they pile up over repeated
+        /// Edit listeners are added once per view, so they do not pile up over repeated
         /// syncs.
         /// </summary>
         public override void Sync(object data, InputView ui) {
@@ -31,12 +34,14 @@ namespace Nornerio.UI.Unity.BasicViews {
                 _textSyncer.Sync(data.Get(UIField.InputText), ui.text);
             }
 
-            ui.inputField.onValueChanged.AddListener(_ => {
-                ui.HasEdited = true;
-            });
-            ui.inputField.onEndEdit.AddListener(_ => {
-                ui.HasEdited = true;
-            });
+            if (!_editListeners.TryGetValue(ui, out _)) {
+                UnityAction<string> onEdit = _ => {
+                    ui.HasEdited = true;
+                };
+                _editListeners.Add(ui, onEdit);
+                ui.inputField.onValueChanged.AddListener(onEdit);
+                ui.inputField.onEndEdit.AddListener(onEdit);
+            }
         }
     }
 }
