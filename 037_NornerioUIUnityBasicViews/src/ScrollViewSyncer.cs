@@ -66,7 +66,7 @@ namespace Nornerio.UI.Unity.BasicViews {
             var id = data.Get(UIField.ID);
             // Without an ID the content is the viewport's first child, so the viewport must have
             // at least one child.
-            var content = (id != null
+            var content = (ui.scrollRect.viewport == null ? null : id != null
                 ? ui.scrollRect.viewport.GetComponentsInChildren<APrefabView>()
                 .FirstOrDefault(v => Clj.Equiv(id, v.ID))?.transform
                 : ui.scrollRect.viewport.transform.GetChild(0)
