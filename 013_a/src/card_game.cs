@@ -33,38 +33,28 @@ public class OnManagedFunction : clojure.lang.AFunction
     /// Takes the context plus a map, or a key/value seq, carrying :sync-data and :from-effect. It
     /// returns whatever update-effect returns.
     /// </summary>
-    public override object invoke(object ctx, object p__4354)
+    public override object invoke(object ctx, object payload)
     {
-        object f;
-        object a;
-        object obj;
-        object obj2;
-        object obj3;
-        object obj4;
-        object obj5;
-        object obj7;
-        f = p__4354;
-        a = ((IFn) SeqPredicateVar.getRawRoot()).invoke((object) f);
+        object payloadIsSeq = ((IFn) SeqPredicateVar.getRawRoot()).invoke(payload);
         // A seq argument (keyword arguments passed as key/value pairs) is turned into a hash map
         // so the lookups below work the same as for a map argument. Any other value, including
         // null, passes through unchanged, and RT.get on null yields null.
-        obj = ((a is bool) ? ((bool) a) : (a != null)) ? (object) PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke((object) (ISeq) f)) : f;
-        obj2 = RT.get(obj, (object) SyncDataKey);
-        obj3 = RT.get(obj, (object) FromEffectKey);
+        object payloadMap = ((payloadIsSeq is bool) ? ((bool) payloadIsSeq) : (payloadIsSeq != null)) ? (object) PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke((object) (ISeq) payload)) : payload;
+        object syncData = RT.get(payloadMap, (object) SyncDataKey);
+        object fromEffect = RT.get(payloadMap, (object) FromEffectKey);
         // The path starts with the symbol &? and then :managed. get-in treats &? as an ordinary
         // key, so the payload must hold that symbol as a key for a value to come back. Otherwise
-        // obj4 is null.
-        obj4 = ((IFn) GetInVar.getRawRoot()).invoke(obj2, (object) RT.vector(new object[] {
+        // managed is null.
+        object managed = ((IFn) GetInVar.getRawRoot()).invoke(syncData, (object) RT.vector(new object[] {
             Symbol.intern((string) null, "&?"),
             ManagedKey
         }));
         // The keyword is called as a function, so a missing or null from-effect yields a null game
         // id rather than throwing.
-        obj5 = ((IFn) GameIdKey).invoke(obj3);
+        object gameId = ((IFn) GameIdKey).invoke(fromEffect);
         // Passes :managed, the game id and the managed data through to update-effect. The return
         // value of update-effect is returned unchanged.
-        obj7 = ((IFn) UpdateEffectVar.getRawRoot()).invoke(ctx, (object) ManagedKey, obj5, obj4);
-        return obj7;
+        return ((IFn) UpdateEffectVar.getRawRoot()).invoke(ctx, (object) ManagedKey, gameId, managed);
     }
 
     public override bool HasArity(int f)
