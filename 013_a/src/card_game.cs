@@ -136,23 +136,14 @@ public class SyncResultHandler : clojure.lang.AFunction
     /// Calls Callback with the same ctx and the normalised payload only when :sync-result is
     /// truthy. When it is absent, null or false, the callback is skipped and null is returned.
     /// </summary>
-    public override object invoke(object ctx, object p__4373)
+    public override object invoke(object ctx, object payload)
     {
-        object obj;
-        object a;
-        object obj2;
-        object obj3;
-        object @if;
-        object aS;
-        obj = p__4373;
-        a = ((IFn) SeqPredicateVar.getRawRoot()).invoke((object) obj);
+        object payloadIsSeq = ((IFn) SeqPredicateVar.getRawRoot()).invoke(payload);
         // Seq payloads are normalised to a hash map the same way as in OnManagedFunction, and it
         // is that map, not the raw seq, that is passed to Callback.
-        obj2 = ((a is bool) ? ((bool) a) : (a != null)) ? (object) PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke((object) (ISeq) obj)) : obj;
-        obj3 = obj2;
-        @if = RT.get(obj2, (object) SyncResultKey);
-        aS = @if;
-        return ((aS is bool) ? ((bool) aS) : (aS != null)) ? (object) ((IFn) Callback).invoke(ctx, obj3) : null;
+        object payloadMap = ((payloadIsSeq is bool) ? ((bool) payloadIsSeq) : (payloadIsSeq != null)) ? (object) PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke((object) (ISeq) payload)) : payload;
+        object syncResult = RT.get(payloadMap, (object) SyncResultKey);
+        return ((syncResult is bool) ? ((bool) syncResult) : (syncResult != null)) ? ((IFn) Callback).invoke(ctx, payloadMap) : null;
     }
 
     public override bool HasArity(int obj)
@@ -195,15 +186,15 @@ public class WrapSyncSuccFunction : clojure.lang.AFunction, Magic.Function<IObj,
     }
 
     /// <summary>
-    /// Wraps f in a fresh SyncResultHandler on every call. Handlers produced from different
+    /// Wraps callback in a fresh SyncResultHandler on every call. Handlers produced from different
     /// functions never share state.
     /// </summary>
-    public IObj invokeTyped(object f)
+    public IObj invokeTyped(object callback)
     {
-        SyncResultHandler f2;
-        (f2 = new SyncResultHandler()).Callback = f;
+        SyncResultHandler handler;
+        (handler = new SyncResultHandler()).Callback = callback;
         // withMeta returns a copy carrying this metadata, and that copy keeps the Callback field.
-        return ((IObj) f2).withMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+        return ((IObj) handler).withMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
             LineKey,
             273,
             ColumnKey,
@@ -222,9 +213,9 @@ public class WrapSyncSuccFunction : clojure.lang.AFunction, Magic.Function<IObj,
         }));
     }
 
-    public override object invoke(object f)
+    public override object invoke(object callback)
     {
-        return invokeTyped(f);
+        return invokeTyped(callback);
     }
 
     public override bool HasArity(int obj)
