@@ -284,7 +284,7 @@ public class GameLookup : clojure.lang.AFunction
     /// The :game value is fetched from GameSource on each call and then indexed by the given id. An
     /// unknown id, or a null :game, yields null.
     /// </summary>
-    public override object invoke(object f) { return (RT.get(((IFn) GameSource).invoke((object) GameKey), f)); }
+    public override object invoke(object gameId) { return (RT.get(((IFn) GameSource).invoke((object) GameKey), gameId)); }
 
     public override bool HasArity(int obj) { if (obj != 1){ return false; } return true; }
 }
@@ -317,16 +317,15 @@ public class GameByIdFunction : clojure.lang.AFunction, Magic.Function<IObj, obj
     }
 
     /// <summary>
-    /// Builds a lookup over the :db-kv entry of fmk4397. The second argument is accepted to satisfy
+    /// Builds a lookup over the :db-kv entry of system. The second argument is accepted to satisfy
     /// the two-argument arity but is never read.
     /// </summary>
-    public IObj invokeTyped(object fmk4397, object f)
+    public IObj invokeTyped(object system, object key)
     {
-        object obj;
-        GameLookup f2;
-        obj = RT.get(fmk4397, (object) DbKvKey);
-        (f2 = new GameLookup()).GameSource = obj;
-        return ((IObj) f2).withMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+        object dbKv = RT.get(system, (object) DbKvKey);
+        GameLookup lookup;
+        (lookup = new GameLookup()).GameSource = dbKv;
+        return ((IObj) lookup).withMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
             LineKey,
             280,
             ColumnKey,
@@ -345,9 +344,9 @@ public class GameByIdFunction : clojure.lang.AFunction, Magic.Function<IObj, obj
         }));
     }
 
-    public override object invoke (object fmk4397, object f)
+    public override object invoke (object system, object key)
     {
-        return invokeTyped(fmk4397, f);
+        return invokeTyped(system, key);
     }
 
     public override bool HasArity(int obj)
@@ -379,26 +378,21 @@ public class DbKvSource : clojure.lang.AFunction, Magic.Function<APersistentVect
     {
     }
 
-    public APersistentVector invokeTyped(object p__4400)
+    public APersistentVector invokeTyped(object system)
     {
-        object f;
-        object a;
-        object obj;
-        object obj2;
-        f = p__4400;
-        a = ((IFn) SeqPredicateVar.getRawRoot()).invoke((object) f);
-        obj = ((a is bool) ? ((bool) a) : (a != null)) ? (object) PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke((object) (ISeq) f)) : f;
-        obj2 = RT.get(obj, (object) DbKvKey);
+        object systemIsSeq = ((IFn) SeqPredicateVar.getRawRoot()).invoke(system);
+        object systemMap = ((systemIsSeq is bool) ? ((bool) systemIsSeq) : (systemIsSeq != null)) ? (object) PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke((object) (ISeq) system)) : system;
+        object dbKv = RT.get(systemMap, (object) DbKvKey);
         // The one-element vector lines up positionally with what the cache wrapper compares to
         // decide whether to rebuild.
         return (APersistentVector) RT.vector(new object[] {
-            obj2
+            dbKv
         });
     }
 
-    public override object invoke(object p__4400)
+    public override object invoke(object system)
     {
-        return invokeTyped(p__4400);
+        return invokeTyped(system);
     }
 
     public override bool HasArity(int obj)
