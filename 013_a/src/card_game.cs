@@ -430,22 +430,18 @@ public class ServerUrlResolver : clojure.lang.AFunction
     /// </summary>
     public override object invoke(object game)
     {
-        object f;
-        object mda;
-        f = ((IFn) ServerUrlKey).invoke((object) ((IFn) GameStartKey).invoke(game));
-        object obj3;
-        object obj2;
-        if (!((obj2 = (f)) is bool ? (bool) obj2 : !(obj2 == null)))
+        object gameStartServerUrl = ((IFn) ServerUrlKey).invoke(((IFn) GameStartKey).invoke(game));
+        object serverUrl;
+        if (!(gameStartServerUrl is bool ? (bool) gameStartServerUrl : !(gameStartServerUrl == null)))
         {
-            mda = ((IFn) ServerUrlKey).invoke((object) ((IFn) QueueSuccKey).invoke(game));
-            object obj;
-            obj3 = ((obj = (mda)) is bool ? (bool) obj : !(obj == null)) ? (object) mda : (object) ((IFn) ServerUrlKey).invoke((object) ((IFn) InGameKey).invoke(game));
+            object queueSuccServerUrl = ((IFn) ServerUrlKey).invoke(((IFn) QueueSuccKey).invoke(game));
+            serverUrl = (queueSuccServerUrl is bool ? (bool) queueSuccServerUrl : !(queueSuccServerUrl == null)) ? queueSuccServerUrl : ((IFn) ServerUrlKey).invoke(((IFn) InGameKey).invoke(game));
         }
         else
         {
-            obj3 = f;
+            serverUrl = gameStartServerUrl;
         }
-        return obj3;
+        return serverUrl;
     }
 
     public override bool HasArity(int obj)
@@ -481,22 +477,18 @@ public class UsernamesResolver : clojure.lang.AFunction
     /// </summary>
     public override object invoke(object game)
     {
-        object f;
-        object mda;
-        f = ((IFn) UsernamesKey).invoke((object) ((IFn) GameStartKey).invoke(game));
-        object obj3;
-        object obj2;
-        if (!((obj2 = (f)) is bool ? (bool) obj2 : !(obj2 == null)))
+        object gameStartUsernames = ((IFn) UsernamesKey).invoke(((IFn) GameStartKey).invoke(game));
+        object usernames;
+        if (!(gameStartUsernames is bool ? (bool) gameStartUsernames : !(gameStartUsernames == null)))
         {
-            mda = ((IFn) UsernamesKey).invoke((object) ((IFn) QueueSuccKey).invoke(game));
-            object obj;
-            obj3 = ((obj = (mda)) is bool ? (bool) obj : !(obj == null)) ? (object) mda : (object) ((IFn) UsernamesKey).invoke((object) ((IFn) InGameKey).invoke(game));
+            object queueSuccUsernames = ((IFn) UsernamesKey).invoke(((IFn) QueueSuccKey).invoke(game));
+            usernames = (queueSuccUsernames is bool ? (bool) queueSuccUsernames : !(queueSuccUsernames == null)) ? queueSuccUsernames : ((IFn) UsernamesKey).invoke(((IFn) InGameKey).invoke(game));
         }
         else
         {
-            obj3 = f;
+            usernames = gameStartUsernames;
         }
-        return obj3;
+        return usernames;
     }
 
     public override bool HasArity(int obj)
@@ -532,22 +524,18 @@ public class FieldIdResolver : clojure.lang.AFunction
     /// </summary>
     public override object invoke(object game)
     {
-        object f;
-        object mda;
-        f = ((IFn) FieldIdKey).invoke((object) ((IFn) GameStartKey).invoke(game));
-        object obj3;
-        object obj2;
-        if (!((obj2 = (f)) is bool ? (bool) obj2 : !(obj2 == null)))
+        object gameStartFieldId = ((IFn) FieldIdKey).invoke(((IFn) GameStartKey).invoke(game));
+        object fieldId;
+        if (!(gameStartFieldId is bool ? (bool) gameStartFieldId : !(gameStartFieldId == null)))
         {
-            mda = ((IFn) FieldIdKey).invoke((object) ((IFn) QueueSuccKey).invoke(game));
-            object obj;
-            obj3 = ((obj = (mda)) is bool ? (bool) obj : !(obj == null)) ? (object) mda : (object) ((IFn) FieldIdKey).invoke((object) ((IFn) InGameKey).invoke(game));
+            object queueSuccFieldId = ((IFn) FieldIdKey).invoke(((IFn) QueueSuccKey).invoke(game));
+            fieldId = (queueSuccFieldId is bool ? (bool) queueSuccFieldId : !(queueSuccFieldId == null)) ? queueSuccFieldId : ((IFn) FieldIdKey).invoke(((IFn) InGameKey).invoke(game));
         }
         else
         {
-            obj3 = f;
+            fieldId = gameStartFieldId;
         }
-        return obj3;
+        return fieldId;
     }
 
     public override bool HasArity(int obj)
@@ -582,22 +570,18 @@ public class GameTypeResolver : clojure.lang.AFunction
     /// </summary>
     public override object invoke(object game)
     {
-        object f;
-        object mda;
-        f = ((IFn) GameTypeKey).invoke((object) ((IFn) GameStartKey).invoke(game));
-        object obj3;
-        object obj2;
-        if (!((obj2 = (f)) is bool ? (bool) obj2 : !(obj2 == null)))
+        object gameStartGameType = ((IFn) GameTypeKey).invoke(((IFn) GameStartKey).invoke(game));
+        object gameType;
+        if (!(gameStartGameType is bool ? (bool) gameStartGameType : !(gameStartGameType == null)))
         {
-            mda = ((IFn) GameTypeKey).invoke((object) ((IFn) QueueSuccKey).invoke(game));
-            object obj;
-            obj3 = ((obj = (mda)) is bool ? (bool) obj : !(obj == null)) ? (object) mda : (object) ((IFn) GameTypeKey).invoke((object) ((IFn) InGameKey).invoke(game));
+            object queueSuccGameType = ((IFn) GameTypeKey).invoke(((IFn) QueueSuccKey).invoke(game));
+            gameType = (queueSuccGameType is bool ? (bool) queueSuccGameType : !(queueSuccGameType == null)) ? queueSuccGameType : ((IFn) GameTypeKey).invoke(((IFn) InGameKey).invoke(game));
         }
         else
         {
-            obj3 = f;
+            gameType = gameStartGameType;
         }
-        return obj3;
+        return gameType;
     }
 
     public override bool HasArity(int obj)
