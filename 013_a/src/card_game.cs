@@ -57,10 +57,10 @@ public class OnManagedFunction : clojure.lang.AFunction
         return ((IFn) UpdateEffectVar.getRawRoot()).invoke(ctx, (object) ManagedKey, gameId, managed);
     }
 
-    public override bool HasArity(int f)
+    public override bool HasArity(int arity)
     {
         // Only the two-argument form (ctx, payload) is supported.
-        if (f != 2)
+        if (arity != 2)
         {
             return false;
         }
@@ -146,9 +146,9 @@ public class SyncResultHandler : clojure.lang.AFunction
         return ((syncResult is bool) ? ((bool) syncResult) : (syncResult != null)) ? ((IFn) Callback).invoke(ctx, payloadMap) : null;
     }
 
-    public override bool HasArity(int obj)
+    public override bool HasArity(int arity)
     {
-        if (obj != 2)
+        if (arity != 2)
         {
             return false;
         }
@@ -218,9 +218,9 @@ public class WrapSyncSuccFunction : clojure.lang.AFunction, Magic.Function<IObj,
         return invokeTyped(callback);
     }
 
-    public override bool HasArity(int obj)
+    public override bool HasArity(int arity)
     {
-        if (obj != 1)
+        if (arity != 1)
         {
             return false;
         }
@@ -286,7 +286,7 @@ public class GameLookup : clojure.lang.AFunction
     /// </summary>
     public override object invoke(object gameId) { return (RT.get(((IFn) GameSource).invoke((object) GameKey), gameId)); }
 
-    public override bool HasArity(int obj) { if (obj != 1){ return false; } return true; }
+    public override bool HasArity(int arity) { if (arity != 1){ return false; } return true; }
 }
 public class GameByIdFunction : clojure.lang.AFunction, Magic.Function<IObj, object, object>
 {
@@ -349,9 +349,9 @@ public class GameByIdFunction : clojure.lang.AFunction, Magic.Function<IObj, obj
         return invokeTyped(system, key);
     }
 
-    public override bool HasArity(int obj)
+    public override bool HasArity(int arity)
     {
-        if (obj != 2)
+        if (arity != 2)
         {
             return false;
         }
@@ -395,9 +395,9 @@ public class DbKvSource : clojure.lang.AFunction, Magic.Function<APersistentVect
         return invokeTyped(system);
     }
 
-    public override bool HasArity(int obj)
+    public override bool HasArity(int arity)
     {
-        if (obj != 1)
+        if (arity != 1)
         {
             return false;
         }
@@ -444,9 +444,9 @@ public class ServerUrlResolver : clojure.lang.AFunction
         return serverUrl;
     }
 
-    public override bool HasArity(int obj)
+    public override bool HasArity(int arity)
     {
-        if (obj != 1)
+        if (arity != 1)
         {
             return false;
         }
@@ -491,9 +491,9 @@ public class UsernamesResolver : clojure.lang.AFunction
         return usernames;
     }
 
-    public override bool HasArity(int obj)
+    public override bool HasArity(int arity)
     {
-        if (obj != 1)
+        if (arity != 1)
         {
             return false;
         }
@@ -538,9 +538,9 @@ public class FieldIdResolver : clojure.lang.AFunction
         return fieldId;
     }
 
-    public override bool HasArity(int obj)
+    public override bool HasArity(int arity)
     {
-        if (obj != 1)
+        if (arity != 1)
         {
             return false;
         }
@@ -584,9 +584,9 @@ public class GameTypeResolver : clojure.lang.AFunction
         return gameType;
     }
 
-    public override bool HasArity(int obj)
+    public override bool HasArity(int arity)
     {
-        if (obj != 1)
+        if (arity != 1)
         {
             return false;
         }
