@@ -73,9 +73,9 @@ namespace a
     {
         public static void eval()
         {
-            Var var10000;
-            (var10000 = RT.var("nornerio.card-game", "on-managed")).bindRoot((object) new OnManagedFunction());
-            var10000.setMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+            Var onManagedVar;
+            (onManagedVar = RT.var("nornerio.card-game", "on-managed")).bindRoot((object) new OnManagedFunction());
+            onManagedVar.setMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
                 Keyword.intern((string) null, "arglists"),
                 PersistentList.create((IList) new object[] {
                     RT.vector(new object[] {
@@ -233,9 +233,9 @@ namespace a
     {
         public static void eval()
         {
-            Var var10000;
-            (var10000 = RT.var("nornerio.card-game", "wrap-sync-succ")).bindRoot((object) new WrapSyncSuccFunction());
-            var10000.setMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+            Var wrapSyncSuccVar;
+            (wrapSyncSuccVar = RT.var("nornerio.card-game", "wrap-sync-succ")).bindRoot((object) new WrapSyncSuccFunction());
+            wrapSyncSuccVar.setMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
                 Keyword.intern((string) null, "arglists"),
                 PersistentList.create((IList) new object[] {
                     RT.vector(new object[]
@@ -599,8 +599,8 @@ namespace a
     {
         public static void eval()
         {
-            Var var10000;
-            (var10000 = RT.var("nornerio.card-game", "system-map")).bindRoot((object) RT.mapUniqueKeys(new object[] {
+            Var systemMapVar;
+            (systemMapVar = RT.var("nornerio.card-game", "system-map")).bindRoot((object) RT.mapUniqueKeys(new object[] {
                 Keyword.intern("card-game", "f-game-by-id"),
                 ((IFn) RT.var("robertluo.fun-map.wrapper", "cache-wrapper").getRawRoot()).invoke(
                     (object) ((IFn) RT.var("robertluo.fun-map.wrapper", "trace-wrapper").getRawRoot()).invoke(
@@ -703,7 +703,7 @@ namespace a
                     RT.var("nornerio.card-game", "on-game-latest").getRawRoot()
                 })
             }));
-            var10000.setMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
+            systemMapVar.setMeta((IPersistentMap) RT.mapUniqueKeys(new object[] {
                 Keyword.intern((string) null, "source-span"),
                 RT.mapUniqueKeys(new object[] {
                     Keyword.intern((string) null, "start-line"),
