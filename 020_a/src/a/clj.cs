@@ -45,31 +45,31 @@ public class PlayStrengthFunction : AFunction
     /// The sort key for one move. It must return a comparable value for every move, because sort-by
     /// compares keys across all moves.
     /// </summary>
-    public override object invoke(object p__33244)
+    public override object invoke(object move)
     {
-        object obj = p__33244;
-        object obj1 = ((IFn)IsSeqVar.getRawRoot()).invoke(obj);
-        object obj2;
-        if (!RT.booleanCast(obj1))
+        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(move);
+        object moveMap;
+        if (!RT.booleanCast(isSeq))
         {
-            obj2 = obj;
+            moveMap = move;
         }
         else
         {
             // A move given as a seq of alternating keys and values is turned into a map, as
             // keyword-argument destructuring does. A move that is already a map is used as it is.
-            obj2 = PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)obj));
+            moveMap = PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)move));
         }
-        object obj3 = RT.get(obj2, (object)ActKey);
-        object obj4 = RT.get(obj2, (object)CombiTypeKey);
-        object obj5 = RT.get(obj2, (object)CardsKey);
-        object obj6 = RT.get(obj2, (object)ReplaceKey);
-        object obj7 = ((IFn)EqualVar.getRawRoot()).invoke(obj3, (object)PlayKey);
-        if (!RT.booleanCast(obj7))
+        object act = RT.get(moveMap, (object)ActKey);
+        object combiType = RT.get(moveMap, (object)CombiTypeKey);
+        object cards = RT.get(moveMap, (object)CardsKey);
+        object replace = RT.get(moveMap, (object)ReplaceKey);
+        object isPlay = ((IFn)EqualVar.getRawRoot()).invoke(act, (object)PlayKey);
+        object sortKey;
+        if (!RT.booleanCast(isPlay))
         {
             // Every non-play move gets the same key of 0, whatever its cards, so sort-by can
             // compare it with the strengths of play moves.
-            obj7 = (object)0L;
+            sortKey = (object)0L;
         }
         else
         {
@@ -78,9 +78,9 @@ public class PlayStrengthFunction : AFunction
             // several combis of that type, the order cards->combis returns decides the strength.
             // If cards->combis returns nothing, first gives nil and that nil is passed on to
             // -strength.
-            obj7 = ((IFn)StrengthOrderPointVar.getRawRoot()).invoke(((IFn)StrengthVar.getRawRoot()).invoke(((IFn)FirstVar.getRawRoot()).invoke(((IFn)CardsToCombisVar.getRawRoot()).invoke(this.rules, obj5, (object)RT.vector(new object[] { obj4 }), obj6))));
+            sortKey = ((IFn)StrengthOrderPointVar.getRawRoot()).invoke(((IFn)StrengthVar.getRawRoot()).invoke(((IFn)FirstVar.getRawRoot()).invoke(((IFn)CardsToCombisVar.getRawRoot()).invoke(this.rules, cards, (object)RT.vector(new object[] { combiType }), replace))));
         }
-        return obj7;
+        return sortKey;
     }
 
     public override bool HasArity(int i)
@@ -203,13 +203,12 @@ public class CombiGrouper : AFunction
     /// Reducing step for LargerMoveRetainer. It returns a new accumulator and never changes the one
     /// passed in.
     /// </summary>
-    public APersistentVector invokeTyped(object obj, object obj1)
+    public APersistentVector invokeTyped(object accumulator, object move)
     {
         // The accumulator is a vector of the pairs seen so far and the moves kept so far. nth with
         // a nil default yields nil for a missing slot instead of throwing.
-        object seen = ((IFn)NthVar.getRawRoot()).invoke(obj, (object)0L, (object)null);
-        object kept = ((IFn)NthVar.getRawRoot()).invoke(obj, (object)1L, (object)null);
-        object move = obj1;
+        object seen = ((IFn)NthVar.getRawRoot()).invoke(accumulator, (object)0L, (object)null);
+        object kept = ((IFn)NthVar.getRawRoot()).invoke(accumulator, (object)1L, (object)null);
         object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(move);
         object moveMap = RT.booleanCast(isSeq) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)move)) : move;
         object act = RT.get(moveMap, (object)ActKey);
@@ -234,9 +233,9 @@ public class CombiGrouper : AFunction
         return (APersistentVector)RT.vector(new object[] { seen, kept });
     }
 
-    public override object invoke(object obj, object obj1)
+    public override object invoke(object accumulator, object move)
     {
-        return this.invokeTyped(obj, obj1);
+        return this.invokeTyped(accumulator, move);
     }
 
     public override bool HasArity(int i)
@@ -381,11 +380,11 @@ public class CardsTypeMatcher : AFunction
     {
     }
 
-    public override object invoke(object obj)
+    public override object invoke(object possibleMove)
     {
         object result;
-        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(obj);
-        object move = RT.booleanCast(isSeq) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)obj)) : obj;
+        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(possibleMove);
+        object move = RT.booleanCast(isSeq) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)possibleMove)) : possibleMove;
         object cardsType = RT.get(move, (object)CardsTypeKey);
         object isMatch = ((IFn)EqualVar.getRawRoot()).invoke(cardsType, (object)MatchKey);
         if (!RT.booleanCast(isMatch))
