@@ -278,12 +278,12 @@ namespace norsavel.big_two.combination
 		public static BTCombination create(IPersistentMap map)
 		{
 			Keyword keyword = Keyword.intern(null, "types-def");
-			object obj = ((ILookup)map).valAt(keyword);
+			object typesDef = ((ILookup)map).valAt(keyword);
 			map = map.without(keyword);
 			keyword = Keyword.intern(null, "cards");
-			object obj2 = ((ILookup)map).valAt(keyword);
+			object cards = ((ILookup)map).valAt(keyword);
 			map = map.without(keyword);
-			return new BTCombination(obj, obj2, null, RT.seqOrElse(map));
+			return new BTCombination(typesDef, cards, null, RT.seqOrElse(map));
 		}
 
 		/// <summary>
@@ -292,8 +292,8 @@ namespace norsavel.big_two.combination
 		/// </summary>
 		public object _strength()
 		{
-			object obj = ((IFn)TypeFn.getRawRoot()).invoke(this);
-			return ((IFn)StrengthFn.getRawRoot()).invoke(this, obj);
+			object type = ((IFn)TypeFn.getRawRoot()).invoke(this);
+			return ((IFn)StrengthFn.getRawRoot()).invoke(this, type);
 		}
 
 		public object this[object key]
@@ -486,8 +486,8 @@ namespace norsavel.big_two.combination
 		/// </summary>
 		public object _rank()
 		{
-			object obj = ((IFn)TypeFn.getRawRoot()).invoke(this);
-			return ((IFn)RankFn.getRawRoot()).invoke(this, obj);
+			object type = ((IFn)TypeFn.getRawRoot()).invoke(this);
+			return ((IFn)RankFn.getRawRoot()).invoke(this, type);
 		}
 
 		/// <summary>
@@ -521,19 +521,19 @@ namespace norsavel.big_two.combination
 
 		public override int GetHashCode()
 		{
-			int num = this.__hash;
-			int num2;
-			if (!Numbers.isZero(num))
+			int cached = this.__hash;
+			int result;
+			if (!Numbers.isZero(cached))
 			{
-				num2 = num;
+				result = cached;
 			}
 			else
 			{
 				// The computed hash is cached in place on the instance. Because it is a pure
 				// function of the contents, a race between threads only repeats the work.
-				num2 = (this.__hash = APersistentMap.mapHash(this));
+				result = (this.__hash = APersistentMap.mapHash(this));
 			}
-			return num2;
+			return result;
 		}
 
 		/// <summary>
@@ -542,55 +542,55 @@ namespace norsavel.big_two.combination
 		/// </summary>
 		public bool equiv(object o)
 		{
-			bool flag = Util.identical(this, o);
-			object obj;
-			if (flag)
+			bool same = Util.identical(this, o);
+			object result;
+			if (same)
 			{
-				obj = flag;
+				result = same;
 			}
 			else if (!Util.identical(((IFn)ClassFn.getRawRoot()).invoke(this), ((IFn)ClassFn.getRawRoot()).invoke(o)))
 			{
-				obj = null;
+				result = null;
 			}
 			else
 			{
 				BTCombination other = (BTCombination)o;
-				object obj2 = ((IFn)EqualsFn.getRawRoot()).invoke(this.TypesDef, other.TypesDef);
-				if (!RT.booleanCast(obj2))
+				object typesDefEqual = ((IFn)EqualsFn.getRawRoot()).invoke(this.TypesDef, other.TypesDef);
+				if (!RT.booleanCast(typesDefEqual))
 				{
-					obj = obj2;
+					result = typesDefEqual;
 				}
 				else
 				{
-					object obj3 = ((IFn)EqualsFn.getRawRoot()).invoke(this.cards, other.cards);
-					if (!RT.booleanCast(obj3))
+					object cardsEqual = ((IFn)EqualsFn.getRawRoot()).invoke(this.cards, other.cards);
+					if (!RT.booleanCast(cardsEqual))
 					{
-						obj = obj3;
+						result = cardsEqual;
 					}
 					else
 					{
-						obj = ((IFn)EqualsFn.getRawRoot()).invoke(this.__extmap, other.__extmap);
+						result = ((IFn)EqualsFn.getRawRoot()).invoke(this.__extmap, other.__extmap);
 					}
 				}
 			}
-			return RT.booleanCast(obj);
+			return RT.booleanCast(result);
 		}
 
 		public int hasheq()
 		{
-			int num = this.__hasheq;
-			int num2;
-			if (!Numbers.isZero(num))
+			int cached = this.__hasheq;
+			int result;
+			if (!Numbers.isZero(cached))
 			{
-				num2 = num;
+				result = cached;
 			}
 			else
 			{
 				// The map hash is XORed with a constant so that this record's hasheq differs from
 				// a plain map holding the same entries.
-				num2 = (this.__hasheq = (int)Numbers.xor(803483074L, APersistentMap.mapHasheq(this)));
+				result = (this.__hasheq = (int)Numbers.xor(803483074L, APersistentMap.mapHasheq(this)));
 			}
-			return num2;
+			return result;
 		}
 
 		int IPersistentCollection.count()
@@ -605,13 +605,12 @@ namespace norsavel.big_two.combination
 		Associative Associative.assoc(object k, object v)
 		{
 			object identical = IdenticalFn.getRawRoot();
-			object obj = k;
-			object obj2 = ((IFn)identical).invoke(TypesDefKey, obj);
+			object isTypesDef = ((IFn)identical).invoke(TypesDefKey, k);
 			object result;
-			if (!RT.booleanCast(obj2))
+			if (!RT.booleanCast(isTypesDef))
 			{
-				object obj3 = ((IFn)identical).invoke(CardsKey, obj);
-				if (!RT.booleanCast(obj3))
+				object isCards = ((IFn)identical).invoke(CardsKey, k);
+				if (!RT.booleanCast(isCards))
 				{
 					result = new BTCombination(this.TypesDef, this.cards, this.__meta, ((IFn)AssocFn.getRawRoot()).invoke(this.__extmap, k, v));
 				}
@@ -645,13 +644,12 @@ namespace norsavel.big_two.combination
 		IPersistentMap IPersistentMap.assoc(object k, object v)
 		{
 			object identical = IdenticalFn.getRawRoot();
-			object obj = k;
-			object obj2 = ((IFn)identical).invoke(TypesDefKey, obj);
+			object isTypesDef = ((IFn)identical).invoke(TypesDefKey, k);
 			object result;
-			if (!RT.booleanCast(obj2))
+			if (!RT.booleanCast(isTypesDef))
 			{
-				object obj3 = ((IFn)identical).invoke(CardsKey, obj);
-				if (!RT.booleanCast(obj3))
+				object isCards = ((IFn)identical).invoke(CardsKey, k);
+				if (!RT.booleanCast(isCards))
 				{
 					result = new BTCombination(this.TypesDef, this.cards, this.__meta, ((IFn)AssocFn.getRawRoot()).invoke(this.__extmap, k, v));
 				}
