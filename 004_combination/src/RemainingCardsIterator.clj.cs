@@ -72,54 +72,53 @@ public class RemainingCardsIterator : AFunction
 
 	public override object invoke()
 	{
-		object obj = this.SourceSeq;
+		object remaining = this.SourceSeq;
 		while (true)
 		{
 			// Re-seq the remaining input on each pass; a null seq means nothing is left, so the
 			// lazy result ends here.
-			ISeq arg = (ISeq)((IFn)RemainingCardsIterator.SeqFn.getRawRoot()).invoke(obj);
-			if (arg == null)
+			ISeq seq = (ISeq)((IFn)RemainingCardsIterator.SeqFn.getRawRoot()).invoke(remaining);
+			if (seq == null)
 			{
 				return null;
 			}
-			ISeq iseq = arg;
-			object obj2 = ((IFn)RemainingCardsIterator.IsChunkedSeqFn.getRawRoot()).invoke(iseq);
-			if (!RT.booleanCast(obj2))
+			object isChunked = ((IFn)RemainingCardsIterator.IsChunkedSeqFn.getRawRoot()).invoke(seq);
+			if (!RT.booleanCast(isChunked))
 			{
-				object x = ((IFn)RemainingCardsIterator.FirstFn.getRawRoot()).invoke(iseq);
+				object card = ((IFn)RemainingCardsIterator.FirstFn.getRawRoot()).invoke(seq);
 				// A card is dropped when the id set, called as a function, returns a truthy value
 				// for the card's :id. A card with no :id looks up nil, so it is kept unless nil is
 				// in the set.
-				object obj3 = ((IFn)this.IdSet).invoke(((IFn)RemainingCardsIterator.IdKeyword).invoke(x));
-				if (RT.booleanCast(obj3))
+				object excluded = ((IFn)this.IdSet).invoke(((IFn)RemainingCardsIterator.IdKeyword).invoke(card));
+				if (RT.booleanCast(excluded))
 				{
 					// Skip excluded cards in place rather than recursing, so a long run of removed
 					// cards does not deepen the stack.
-					obj = (ISeq)((IFn)RemainingCardsIterator.RestFn.getRawRoot()).invoke(iseq);
+					remaining = (ISeq)((IFn)RemainingCardsIterator.RestFn.getRawRoot()).invoke(seq);
 					continue;
 				}
 				// The first kept card is consed onto a lazy tail; IterFn builds the next LazySeq,
 				// so the rest is only filtered when it is consumed.
-				return ((IFn)RemainingCardsIterator.ConsFn.getRawRoot()).invoke(x, ((IFn)this.IterFn).invoke((ISeq)((IFn)RemainingCardsIterator.RestFn.getRawRoot()).invoke(iseq)));
+				return ((IFn)RemainingCardsIterator.ConsFn.getRawRoot()).invoke(card, ((IFn)this.IterFn).invoke((ISeq)((IFn)RemainingCardsIterator.RestFn.getRawRoot()).invoke(seq)));
 			}
 			// Chunked input is filtered a whole chunk at a time. The buffer is sized to the full
 			// chunk, and appending only the kept cards leaves it shorter, e.g. 32 cards with 3
 			// excluded yields a 29-card chunk.
-			IChunk chunk = (IChunk)((IFn)RemainingCardsIterator.ChunkFirstFn.getRawRoot()).invoke(iseq);
-			int num = RT.count(chunk);
-			ChunkBuffer chunkBuffer = (ChunkBuffer)((IFn)RemainingCardsIterator.ChunkBufferFn.getRawRoot()).invoke(num);
-			for (int i = 0; i < num; i++)
+			IChunk chunk = (IChunk)((IFn)RemainingCardsIterator.ChunkFirstFn.getRawRoot()).invoke(seq);
+			int chunkSize = RT.count(chunk);
+			ChunkBuffer chunkBuffer = (ChunkBuffer)((IFn)RemainingCardsIterator.ChunkBufferFn.getRawRoot()).invoke(chunkSize);
+			for (int i = 0; i < chunkSize; i++)
 			{
-				object obj5 = ((Indexed)chunk).nth(i);
-				object obj6 = ((IFn)this.IdSet).invoke(((IFn)RemainingCardsIterator.IdKeyword).invoke(obj5));
-				if (!RT.booleanCast(obj6))
+				object card = ((Indexed)chunk).nth(i);
+				object excluded = ((IFn)this.IdSet).invoke(((IFn)RemainingCardsIterator.IdKeyword).invoke(card));
+				if (!RT.booleanCast(excluded))
 				{
-					((IFn)RemainingCardsIterator.ChunkAppendFn.getRawRoot()).invoke(chunkBuffer, obj5);
+					((IFn)RemainingCardsIterator.ChunkAppendFn.getRawRoot()).invoke(chunkBuffer, card);
 				}
 			}
 			// An empty chunk can still be consed here; the lazy tail continues with the chunks
 			// after this one.
-			return ((IFn)RemainingCardsIterator.ChunkConsFn.getRawRoot()).invoke((IChunk)((IFn)RemainingCardsIterator.ChunkFn.getRawRoot()).invoke(chunkBuffer), ((IFn)this.IterFn).invoke((ISeq)((IFn)RemainingCardsIterator.ChunkRestFn.getRawRoot()).invoke(iseq)));
+			return ((IFn)RemainingCardsIterator.ChunkConsFn.getRawRoot()).invoke((IChunk)((IFn)RemainingCardsIterator.ChunkFn.getRawRoot()).invoke(chunkBuffer), ((IFn)this.IterFn).invoke((ISeq)((IFn)RemainingCardsIterator.ChunkRestFn.getRawRoot()).invoke(seq)));
 		}
 	}
 
