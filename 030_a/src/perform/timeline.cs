@@ -17,31 +17,30 @@ public class TimelinesSelector : clojure.lang.AFunction
 	{
 	}
 
-	public clojure.lang.APersistentVector invokeTyped(object p__14397)
+	public clojure.lang.APersistentVector invokeTyped(object deps)
 	{
-		object arg = p__14397;
 		// Clojure truthiness: only nil and false count as false, so a non-bool result is tested
 		// against null.
-		object obj = ((clojure.lang.IFn)TimelinesSelector.SeqPredicate.getRawRoot()).invoke(arg);
+		object isSeq = ((clojure.lang.IFn)TimelinesSelector.SeqPredicate.getRawRoot()).invoke(deps);
 		// A seq argument (keyword-args style, e.g. (:timelines t)) is turned into a hash map
 		// first; anything else is looked up as is, so a map or nil passes straight through and nil
 		// yields [nil].
-		object obj1 = ((obj is bool) ? (bool)obj : obj != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)TimelinesSelector.SeqFn.getRawRoot()).invoke((clojure.lang.ISeq)arg)) : arg;
-		object obj2 = clojure.lang.RT.get(obj1, TimelinesSelector.TimelinesKey);
+		object depsMap = ((isSeq is bool) ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)TimelinesSelector.SeqFn.getRawRoot()).invoke((clojure.lang.ISeq)deps)) : deps;
+		object timelines = clojure.lang.RT.get(depsMap, TimelinesSelector.TimelinesKey);
 		// The result is always a one-element vector, the argument list handed to the wrapped
 		// function; a missing :timelines key gives [nil].
-		return (clojure.lang.APersistentVector)clojure.lang.RT.vector(new object[] { obj2 });
+		return (clojure.lang.APersistentVector)clojure.lang.RT.vector(new object[] { timelines });
 	}
 
-	public override object invoke(object p__14397)
+	public override object invoke(object deps)
 	{
-		return this.invokeTyped(p__14397);
+		return this.invokeTyped(deps);
 	}
 
-	public override bool HasArity(int a0)
+	public override bool HasArity(int arity)
 	{
 		// Only the single-argument arity is supported.
-		if (a0 != 1)
+		if (arity != 1)
 		{
 			return false;
 		}
