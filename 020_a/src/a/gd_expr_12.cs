@@ -111,19 +111,18 @@ public class BiggestHandCards : clojure.lang.AFunction {
     /// Rules may arrive as a map or as a seq of key/value pairs; a seq is turned into a hash map
     /// first, so both forms yield the same level-card-num.
     /// </summary>
-    public override object invoke(object p__32301, object players, object pos){
-        object rules = p__32301;
-        object truthyAs = ((IFn)IsSeqVar.getRawRoot()).invoke(rules);
-        object m32302 = (truthyAs is bool ? (bool)truthyAs : (truthyAs != null)) ?
+    public override object invoke(object rules, object players, object pos){
+        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(rules);
+        object rulesMap = (isSeq is bool ? (bool)isSeq : (isSeq != null)) ?
             PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)rules)) :
             rules;
-        object level_card_num = RT.get(m32302, LevelCardNumKey);
+        object level_card_num = RT.get(rulesMap, LevelCardNumKey);
         // Hand is read from the player map at index pos; an out-of-range pos throws from nth,
         // since no default is given.
         object cards = ((IFn)CardsKey).invoke(((IFn)NthVar.getRawRoot()).invoke(players, pos));
         // The universal-card collection is itself invoked as a predicate by NegatedPredicate2, so
         // it must be callable on a card, as a set is.
-        object universal_cards = ((IFn)FindUniversalCardsVar.getRawRoot()).invoke(m32302, cards);
+        object universal_cards = ((IFn)FindUniversalCardsVar.getRawRoot()).invoke(rulesMap, cards);
         CardWithStrength withStrength = new CardWithStrength();
         withStrength.Level = level_card_num;
         // This metadata only records the source position for the function object; it has no effect
@@ -232,13 +231,12 @@ public class RepayableCards : clojure.lang.AFunction {
     }
     public RepayableCards() {
     }
-    public override object invoke(object p__32338, object players, object pos){
-        object rules = p__32338;
-        object truthyAs = ((IFn)IsSeqVar.getRawRoot()).invoke(rules);
-        object m32339 = (truthyAs is bool ? (bool)truthyAs : (truthyAs != null)) ?
+    public override object invoke(object rules, object players, object pos){
+        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(rules);
+        object rulesMap = (isSeq is bool ? (bool)isSeq : (isSeq != null)) ?
             PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)rules)) :
             rules;
-        object level_card_num = RT.get(m32339, LevelCardNumKey);
+        object level_card_num = RT.get(rulesMap, LevelCardNumKey);
         // The cap is the point of the :t rank, looked up once per call rather than per card, so
         // every card is compared against the same threshold.
         object repay_point = ((IFn)NumToPointVar.getRawRoot()).invoke(TKey);
@@ -294,13 +292,12 @@ public class MarkNonInteract : clojure.lang.AFunction {
     }
     public MarkNonInteract() {
     }
-    public override object invoke(object p__32376){
-        object move = p__32376;
-        object truthyAs = ((IFn)IsSeqVar.getRawRoot()).invoke(move);
-        object m32377 = (truthyAs is bool ? (bool)truthyAs : (truthyAs != null)) ?
+    public override object invoke(object move){
+        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(move);
+        object moveMap = (isSeq is bool ? (bool)isSeq : (isSeq != null)) ?
             PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)move)) :
             move;
-        object _act = RT.get(m32377, ActKey);
+        object _act = RT.get(moveMap, ActKey);
         // An act counts as non-interactive when looking it up in the rules' :non-interact-acts
         // gives any truthy value, so that entry can be a set of acts or a map whose values are
         // truthy. A missing entry or nil rules leaves the move unchanged.
@@ -308,8 +305,8 @@ public class MarkNonInteract : clojure.lang.AFunction {
         // Only moves needing no player input gain [:act-type :non-interact]; other moves come back
         // as they were, apart from a seq-form move, which is always returned as a hash map.
         return ((without_user_interact is bool ? (bool)without_user_interact : (without_user_interact != null)))
-            ? ((IFn)AssocVar.getRawRoot()).invoke(m32377, ActTypeKey, NonInteractKey)
-            : m32377;
+            ? ((IFn)AssocVar.getRawRoot()).invoke(moveMap, ActTypeKey, NonInteractKey)
+            : moveMap;
     }
     public override bool HasArity(int i){
         if(i != 1)return false;
@@ -482,21 +479,21 @@ public class GameStateBuilder : clojure.lang.AFunction {
     }
     public GameStateBuilder() {
     }
-    public override object invoke(object p__32440){
+    public override object invoke(object rules){
         // The rules are extended before anything else, so every default that extend-rules supplies
         // is already in place when the keys below are read.
-        object _state = ((IFn)ExtendRulesVar.getRawRoot()).invoke(p__32440);
-        object truthyAs = ((IFn)IsSeqVar.getRawRoot()).invoke(_state);
-        object m32441 = (truthyAs is bool ? (bool)truthyAs : (truthyAs != null)) ?
-            PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)_state)) :
-            _state;
-        object deck = RT.get(m32441, DeckKey);
-        object player_count = RT.get(m32441, PlayerCountKey);
-        object shuffle_ = RT.get(m32441, ShuffleKey);
-        object cards_str = RT.get(m32441, AssignStrCardsKey);
-        object admin_pos = RT.get(m32441, AdminPosKey);
-        object flop_ = RT.get(m32441, FlopKey);
-        object level_number = RT.get(m32441, LevelCardNumKey);
+        object extendedRules = ((IFn)ExtendRulesVar.getRawRoot()).invoke(rules);
+        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(extendedRules);
+        object rulesMap = (isSeq is bool ? (bool)isSeq : (isSeq != null)) ?
+            PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)extendedRules)) :
+            extendedRules;
+        object deck = RT.get(rulesMap, DeckKey);
+        object player_count = RT.get(rulesMap, PlayerCountKey);
+        object shuffle_ = RT.get(rulesMap, ShuffleKey);
+        object cards_str = RT.get(rulesMap, AssignStrCardsKey);
+        object admin_pos = RT.get(rulesMap, AdminPosKey);
+        object flop_ = RT.get(rulesMap, FlopKey);
+        object level_number = RT.get(rulesMap, LevelCardNumKey);
         // When shuffling, the deck is shuffled and dealt with assign-cards, which also gets
         // :assign-str-cards. Without shuffling, the deck is used in its given order, and the
         // assigned string cards are not applied.
@@ -505,7 +502,7 @@ public class GameStateBuilder : clojure.lang.AFunction {
             : deck;
         // Wild cards are found on the dealt cards, not on the hands, because flop-card below needs
         // them and the hands are not yet sorted at that point.
-        object universal_cards = ((IFn)FindUniversalCardsVar.getRawRoot()).invoke(m32441, cards);
+        object universal_cards = ((IFn)FindUniversalCardsVar.getRawRoot()).invoke(rulesMap, cards);
         object hands = ((IFn)SetupHandsVar.getRawRoot()).invoke(cards, player_count);
         SortCardsWith sortCards = new SortCardsWith();
         sortCards.Act = level_number;
@@ -521,8 +518,7 @@ public class GameStateBuilder : clojure.lang.AFunction {
         // The deck and the two custom-card keys are removed from the stored rules, so the game
         // state does not carry the card lists used to deal. The first expected act is
         // :declare-level by the admin position. :on-turn starts empty and :end? starts false.
-        object next_state = ((IFn)MakeGameStateVar.getRawRoot()).invoke((IPersistentMap)RT.map(RulesKey,((IFn)DissocVar.getRawRoot()).invoke(m32441,DeckKey,CustomStrCardsKey,AssignStrCardsKey),PlayersKey,players_state,NextActsKey,RT.map(admin_pos,RT.vector(new Object[]{DeclareLevelKey})),OnTurnKey,PersistentVector.EMPTY,EndKey,Magic.Constants.False));
-        return next_state;
+        return ((IFn)MakeGameStateVar.getRawRoot()).invoke((IPersistentMap)RT.map(RulesKey,((IFn)DissocVar.getRawRoot()).invoke(rulesMap,DeckKey,CustomStrCardsKey,AssignStrCardsKey),PlayersKey,players_state,NextActsKey,RT.map(admin_pos,RT.vector(new Object[]{DeclareLevelKey})),OnTurnKey,PersistentVector.EMPTY,EndKey,Magic.Constants.False));
     }
     public override bool HasArity(int i){
         if(i != 1)return false;
