@@ -22,9 +22,9 @@ public partial class DefaultTransform : clojure.lang.AFunction
     /// <summary>
     /// All four arguments pass through unchanged to invokeTyped.
     /// </summary>
-    public override object invoke(object k, object v, object m, object p__39161)
+    public override object invoke(object k, object v, object context, object user)
     {
-        return invokeTyped(k, v, m, p__39161);
+        return invokeTyped(k, v, context, user);
     }
 
     public override bool HasArity(int args)
