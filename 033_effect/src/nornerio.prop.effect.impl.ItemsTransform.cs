@@ -23,46 +23,36 @@ public class ItemsTransform : clojure.lang.AFunction
     internal static Var SeqVar;
     internal static Var SeqPredicateVar;
 
-    public APersistentMap invokeTyped(object k, object v, object p__39124, object p__39125)
+    public APersistentMap invokeTyped(object k, object v, object context, object user)
     {
-        object m = p__39124;
-        
         // A seq argument is destructured by turning its key/value pairs into a hash map, so
         // callers may pass either a map or a flat key/value seq.
-        object contextIsSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(m);
+        object contextIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(context);
         // Clojure truthiness: only false and nil count as false, so any non-bool result is true
         // when non-null.
         bool contextIsSeqTruthy = contextIsSeq is bool ? (bool)contextIsSeq : contextIsSeq != null;
-        object contextMap = contextIsSeqTruthy ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)m)) : m;
-        
-        object context = contextMap;
+        object contextMap = contextIsSeqTruthy ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)context)) : context;
         
         object userItems = RT.get(contextMap, (object)UserItemsKey);
         
-        object fs = p__39125;
+        object userIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(user);
+        bool userIsSeqTruthy = userIsSeq is bool ? (bool)userIsSeq : userIsSeq != null;
+        object userMap = userIsSeqTruthy ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)user)) : user;
         
-        object fsIsSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(fs);
-        bool fsIsSeqTruthy = fsIsSeq is bool ? (bool)fsIsSeq : fsIsSeq != null;
-        object fsMap = fsIsSeqTruthy ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)fs)) : fs;
-        
-        object db = fsMap;
-        
-        object userName = RT.get(fsMap, (object)UserNameKey);
-        
-        object name = userName;
+        object userName = RT.get(userMap, (object)UserNameKey);
         
         // user-items is called as a function of the name, so it must be callable (a map or fn); a
         // null value throws here.
-        object existingItems = ((IFn)userItems).invoke(name);
+        object existingItems = ((IFn)userItems).invoke(userName);
         
         // The result always has exactly one key, :db, so combining per-user effects can rely on
         // that shape.
-        return (APersistentMap)RT.mapUniqueKeys(new object[] { DbKey, ((IFn)(object)MergeItemsVar.getRawRoot()).invoke(context, db, existingItems, v) });
+        return (APersistentMap)RT.mapUniqueKeys(new object[] { DbKey, ((IFn)MergeItemsVar.getRawRoot()).invoke(contextMap, userMap, existingItems, v) });
     }
 
-    public override object invoke(object k, object v, object p__39124, object p__39125)
+    public override object invoke(object k, object v, object context, object user)
     {
-        return invokeTyped(k, v, p__39124, p__39125);
+        return invokeTyped(k, v, context, user);
     }
 
     public override bool HasArity(int args)
