@@ -18,18 +18,16 @@ public class TransformPair : clojure.lang.AFunction
     internal object context;
     internal object user;
 
-    public override object invoke(object p__39204)
+    public override object invoke(object pair)
     {
-        object pair = p__39204;
-        
         // nth with a default of null, so a short or null pair gives null key or value rather than
         // throwing.
-        object m = ((IFn)(object)NthVar.getRawRoot()).invoke(pair, 0L, null);
+        object k = ((IFn)NthVar.getRawRoot()).invoke(pair, 0L, null);
         
-        object v = ((IFn)(object)NthVar.getRawRoot()).invoke(pair, 1L, null);
+        object v = ((IFn)NthVar.getRawRoot()).invoke(pair, 1L, null);
         
         // The key is the multimethod's first argument, and chooses the handler.
-        return ((IFn)(object)TransformVar.getRawRoot()).invoke(m, v, context, user);
+        return ((IFn)TransformVar.getRawRoot()).invoke(k, v, context, user);
     }
 
     public override bool HasArity(int args)
