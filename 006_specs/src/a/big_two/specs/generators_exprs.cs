@@ -62,7 +62,7 @@ public class DeckPartGenerator : AFunction
     public override object invoke(object k) =>
         ((IFn)RT.var("clojure.test.check.generators", "return").getRawRoot()).invoke(PersistentVector.create(ShuffledDeck.Cards().GetRange(0, RT.intCast(k))));
 
-    public override bool HasArity(int n) => n == 1;
+    public override bool HasArity(int arity) => arity == 1;
 }
 
 /// <summary>
@@ -84,7 +84,7 @@ public class CombisDealer : AFunction
         return ((IFn)RT.var("clojure.test.check.generators", "return").getRawRoot()).invoke(combis.cons(combi.invoke(typesDef, RT.vector(cards[0]))));
     }
 
-    public override bool HasArity(int n) => n == 1;
+    public override bool HasArity(int arity) => arity == 1;
 }
 
 /// <summary>
@@ -99,7 +99,7 @@ public class PlayersGenerator : AFunction
         return ((IFn)RT.var("clojure.test.check.generators", "return").getRawRoot()).invoke(players);
     }
 
-    public override bool HasArity(int n) => n == 1;
+    public override bool HasArity(int arity) => arity == 1;
 }
 
 /// <summary>
@@ -117,7 +117,7 @@ public class OnTableRepeater : AFunction
         return ((IFn)RT.var("clojure.test.check.generators", "return").getRawRoot()).invoke(PersistentList.create(table));
     }
 
-    public override bool HasArity(int n) => n == 1;
+    public override bool HasArity(int arity) => arity == 1;
 }
 
 /// <summary>
@@ -129,7 +129,7 @@ public class OnTableGenerator : AFunction
         ((IFn)RT.var("clojure.test.check.generators", "bind").getRawRoot()).invoke(
             ((IFn)RT.var("clojure.spec.gen.alpha", "choose").getRawRoot()).invoke(0L, RT.longCast(n) - 1), new OnTableRepeater { combi = combi });
 
-    public override bool HasArity(int n) => n == 2;
+    public override bool HasArity(int arity) => arity == 2;
 }
 
 /// <summary>
@@ -140,7 +140,7 @@ public class OnTurnGenerator : AFunction
     public override object invoke(object onTable, object nextPos) =>
         ((IFn)RT.var("clojure.test.check.generators", "return").getRawRoot()).invoke(RT.seq(onTable) == null ? (object)PersistentList.EMPTY : RT.list(RT.first(onTable)));
 
-    public override bool HasArity(int n) => n == 2;
+    public override bool HasArity(int arity) => arity == 2;
 }
 
 /// <summary>
@@ -150,7 +150,7 @@ public class n : AFunction
 {
     public override object invoke(object players) => ((IFn)RT.var("clojure.spec.gen.alpha", "choose").getRawRoot()).invoke(0L, (long)RT.count(players) - 1);
 
-    public override bool HasArity(int a) => a == 1;
+    public override bool HasArity(int arity) => arity == 1;
 }
 
 namespace a.big_two.specs
