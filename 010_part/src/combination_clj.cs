@@ -31,8 +31,8 @@ public class NoFullHouseOrFourOfAKind : clojure.lang.AFunction {
     /// </summary>
     public override object invoke(object f) => ((IFn)IsEmpty.getRawRoot()).invoke(((IFn)Concat.getRawRoot()).invoke(((IFn)FullHouses.getRawRoot()).invoke(f), ((IFn)FourOfAKind.getRawRoot()).invoke(f)));
 
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
@@ -55,8 +55,8 @@ public class TwoTwoOneOnmapPattern : clojure.lang.AFunction {
     /// </summary>
     public override object invoke(object f) => ((IFn)NMAnyP.getRawRoot()).invoke(f, 2L, 2L, 1L);
 
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
@@ -96,8 +96,8 @@ public class TwoPairCandidates : clojure.lang.AFunction {
     /// </summary>
     public override object invoke(object cards) => ((IFn)Filter.getRawRoot()).invoke(new NoFullHouseOrFourOfAKind(), ((IFn)InvokeOnmaps.getRawRoot()).invoke(new TwoTwoOneOnmapPattern(), cards));
 
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
@@ -125,8 +125,8 @@ public class NoFourOfAKindOrFullHouse : clojure.lang.AFunction {
 
     public override object invoke(object f) => ((IFn)IsEmpty.getRawRoot()).invoke(((IFn)Concat.getRawRoot()).invoke(((IFn)FullHouses.getRawRoot()).invoke(f), ((IFn)FourOfAKind.getRawRoot()).invoke(f)));
 
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
@@ -148,8 +148,8 @@ public class ThreeTwoOnmapPattern : clojure.lang.AFunction {
     /// </summary>
     public override object invoke(object f) => ((IFn)NAnyM.getRawRoot()).invoke(f, 3L, 2L);
 
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
@@ -183,8 +183,8 @@ public class FullHouseCandidates : clojure.lang.AFunction {
 
     public override object invoke(object cards) => ((IFn)Filter.getRawRoot()).invoke(new NoFourOfAKindOrFullHouse(), ((IFn)InvokeOnmaps.getRawRoot()).invoke(new ThreeTwoOnmapPattern(), cards));
 
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
@@ -217,8 +217,8 @@ public class NoMadeHandRank : clojure.lang.AFunction {
     /// </summary>
     public override object invoke(object f) => ((IFn)IsEmpty.getRawRoot()).invoke(((IFn)Concat.getRawRoot()).invoke(((IFn)FullHouses.getRawRoot()).invoke(f), ((IFn)TwoPairs.getRawRoot()).invoke(f), ((IFn)ThreeOfAKind.getRawRoot()).invoke(f), ((IFn)FourOfAKind.getRawRoot()).invoke(f)));
 
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
@@ -236,8 +236,8 @@ public class TwoThreeOnmapPattern : clojure.lang.AFunction {
 
     public override object invoke(object f) => ((IFn)NAnyM.getRawRoot()).invoke(f, 2L, 3L);
 
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
@@ -275,8 +275,8 @@ public class FullHouseCandidatesStrict : clojure.lang.AFunction {
 
     public override object invoke(object cards) => ((IFn)Filter.getRawRoot()).invoke(new NoMadeHandRank(), ((IFn)InvokeOnmaps.getRawRoot()).invoke(new TwoThreeOnmapPattern(), cards));
 
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
@@ -304,8 +304,8 @@ public class NoStraightOrFlush : clojure.lang.AFunction {
     /// </summary>
     public override object invoke(object f) => ((IFn)IsEmpty.getRawRoot()).invoke(((IFn)Concat.getRawRoot()).invoke(((IFn)Straights.getRawRoot()).invoke(f), ((IFn)Flushes.getRawRoot()).invoke(f)));
 
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
@@ -333,8 +333,8 @@ public class AllSameNumberCheck : clojure.lang.AFunction {
     /// </summary>
     public override object invoke(object om) => ((IFn)Equal.getRawRoot()).invoke(((IFn)CountOm.getRawRoot()).invoke(om), RT.count(((IFn)NumsEqual.getRawRoot()).invoke(om, 1L)));
 
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
@@ -387,8 +387,8 @@ public class OnmapMetadataKeys : clojure.lang.AFunction {
     /// <summary>
     /// Like every function in this file, this reports only the one-argument arity as supported.
     /// </summary>
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
@@ -444,8 +444,8 @@ public class FlushOrStraightCandidates : clojure.lang.AFunction {
     /// </summary>
     public override object invoke(object cards) => ((IFn)Filter.getRawRoot()).invoke(new NoStraightOrFlush(), ((IFn)InvokeOnmaps.getRawRoot()).invoke(new OnmapMetadataKeys(), cards));
 
-    public override bool HasArity(int f) {
-        if (f != 1) return false;
+    public override bool HasArity(int arity) {
+        if (arity != 1) return false;
         return true;
     }
 }
