@@ -34,9 +34,9 @@ public class SortedOnmapFactory : AFunction, Function<OnmapDefault, object>
 		return invokeTyped(om);
 	}
 
-	public override bool HasArity(int a)
+	public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -67,9 +67,9 @@ public class BuildOnmapFromNums : AFunction
 		return ((IFn)ReduceFn.getRawRoot()).invoke(AddFn.getRawRoot(), ((IFn)EmptyFn.getRawRoot()).invoke(), nums);
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -114,9 +114,9 @@ public class SumCounts : AFunction
 		return reduce.invoke(rawRoot, arg, vals.invoke(RmCallSite.Invoke(om)));
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -146,9 +146,9 @@ public class RemoveOnmapEntries : AFunction
 		return ((IFn)ReduceFn.getRawRoot()).invoke(RemoveFn.getRawRoot(), om1, ((IFn)ToVecFn.getRawRoot()).invoke(om2));
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 2)
+			if (arity != 2)
 			{
 				return false;
 			}
@@ -178,9 +178,9 @@ public class AddOnmapEntries : AFunction
 		return ((IFn)ReduceFn.getRawRoot()).invoke(AddFn.getRawRoot(), om1, ((IFn)ToVecFn.getRawRoot()).invoke(om2));
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 2)
+			if (arity != 2)
 			{
 				return false;
 			}
@@ -206,9 +206,9 @@ public class OnmapNumsEqualPredicate : AFunction
 		return ((IFn)NumsEqualFn.getRawRoot()).invoke(OnmapValue, a);
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -234,9 +234,9 @@ public class AtLeastPredicate : AFunction, Function<bool, object>
 		return invokeTyped(a) ? Constants.True : Constants.False;
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -290,9 +290,9 @@ public class FilterOccurrencesAtLeast : AFunction
 		return reduce.invoke(rawRoot, null, mapcat.invoke(numsEqual, filter.invoke(atLeast, ((IFn)OccurrencesFn.getRawRoot()).invoke(om))));
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 2)
+			if (arity != 2)
 			{
 				return false;
 			}
@@ -340,9 +340,9 @@ public class SplitOnmapByCount : AFunction, Function<APersistentVector, object>
 		return invokeTyped(num);
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -406,9 +406,9 @@ public class ExpandNumsCombiner : AFunction
 		return ((IFn)MapFn.getRawRoot()).invoke(new SplitOnmapByCount { Onmap = om, Count = n }, ((IFn)NumsMoreFn.getRawRoot()).invoke(om, n));
 	}
 
-	public override bool HasArity(int a)
+	public override bool HasArity(int arity)
 	{
-			if (a != 2)
+			if (arity != 2)
 			{
 				return false;
 			}
@@ -444,9 +444,9 @@ public class LazyStepSequence : AFunction
 		return ((IFn)ConsFn.getRawRoot()).invoke(RT.vector(((IFn)ConjFn.getRawRoot()).invoke(Acc, Item), Rest), ((IFn)step).invoke(RT.vector(Acc, Rest)));
 	}
 
-		public override bool HasArity(int m)
+		public override bool HasArity(int arity)
 	{
-			if (m != 0)
+			if (arity != 0)
 			{
 				return false;
 			}
@@ -492,9 +492,9 @@ public class SeqStepFunction : AFunction
 		return new LazySeq(new LazyStepSequence { Acc = ((IFn)NthFn.getRawRoot()).invoke(state, 0L), Item = ((IFn)FirstFn.getRawRoot()).invoke(coll), Rest = (ISeq)((IFn)NextFn.getRawRoot()).invoke(coll), step = this });
 	}
 
-	public override bool HasArity(int a)
+	public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -520,9 +520,9 @@ public class MapcatStep : AFunction
 		return ((IFn)MapcatFn.getRawRoot()).invoke(step, a);
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -572,9 +572,9 @@ public class IterateCombinations : AFunction
 		return iterate.invoke(mapcatStep, RT.vector(RT.vector(PersistentVector.EMPTY, coll)));
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -616,9 +616,9 @@ public class AnyOfFirstOrEmpty : AFunction
 		return ((IFn)MapFn.getRawRoot()).invoke(FirstFn.getRawRoot(), ((IFn)NthFn.getRawRoot()).invoke(((IFn)AnyOfFn.getRawRoot()).invoke(v), n));
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 2)
+			if (arity != 2)
 			{
 				return false;
 			}
@@ -650,9 +650,9 @@ public class AddToEmptyOnmap : AFunction
 		return ((IFn)ReduceFn.getRawRoot()).invoke(AddFn.getRawRoot(), ((IFn)EmptyOfFn.getRawRoot()).invoke(Onmap), a);
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -698,9 +698,9 @@ public class DistinctAnyNCombinations : AFunction
 		return map.invoke(addToEmpty, ((IFn)SetFn.getRawRoot()).invoke(((IFn)VecAnyNFn.getRawRoot()).invoke(((IFn)ToVecFn.getRawRoot()).invoke(om), n)));
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 2)
+			if (arity != 2)
 			{
 				return false;
 			}
@@ -724,9 +724,9 @@ public class PlusMajorFn : AFunction
 		return ((IFn)PlusFn.getRawRoot()).invoke(major, a);
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -769,9 +769,9 @@ public class PlusAnyNSequences : AFunction
 		return map.invoke(plusMajor, ((IFn)AnyNFn.getRawRoot()).invoke(remainder, Onmap));
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -832,9 +832,9 @@ public class SplitAndCombine : AFunction
 		return ((IFn)MapcatFn.getRawRoot()).invoke(new PlusAnyNSequences { Onmap = m }, ((IFn)SplitOnFn.getRawRoot()).invoke(om, n));
 	}
 
-	public override bool HasArity(int a)
+	public override bool HasArity(int arity)
 	{
-			if (a != 3)
+			if (arity != 3)
 			{
 				return false;
 			}
@@ -863,9 +863,9 @@ public class PlusFirstFn : AFunction
 		return ((IFn)PlusFn.getRawRoot()).invoke(major, ((IFn)FirstFn.getRawRoot()).invoke(a));
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -907,9 +907,9 @@ public class PlusSplitOnSequences : AFunction
 		return map.invoke(plusFirst, ((IFn)SplitOnFn.getRawRoot()).invoke(remainder, Onmap));
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -976,9 +976,9 @@ public class SetCombineSplit : AFunction
 		return ((IFn)VecFn.getRawRoot()).invoke(((IFn)SetFn.getRawRoot()).invoke(((IFn)MapcatFn.getRawRoot()).invoke(new PlusSplitOnSequences { Onmap = m }, ((IFn)SplitOnFn.getRawRoot()).invoke(om, n))));
 	}
 
-	public override bool HasArity(int a)
+	public override bool HasArity(int arity)
 	{
-			if (a != 3)
+			if (arity != 3)
 			{
 				return false;
 			}
@@ -1002,9 +1002,9 @@ public class PlusMajorValueFn : AFunction
 		return ((IFn)PlusFn.getRawRoot()).invoke(major, a);
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -1047,9 +1047,9 @@ public class NAnyMPlusSequences : AFunction
 		return map.invoke(plusMajor, ((IFn)NAnyMFn.getRawRoot()).invoke(remainder, Onmap, Pool));
 	}
 
-		public override bool HasArity(int a)
+		public override bool HasArity(int arity)
 	{
-			if (a != 1)
+			if (arity != 1)
 			{
 				return false;
 			}
@@ -1110,9 +1110,9 @@ public class NAnyMSplitCombine : AFunction
 		return ((IFn)MapcatFn.getRawRoot()).invoke(new NAnyMPlusSequences { Onmap = m, Pool = p }, ((IFn)SplitOnFn.getRawRoot()).invoke(om, n));
 	}
 
-	public override bool HasArity(int a)
+	public override bool HasArity(int arity)
 	{
-			if (a != 4)
+			if (arity != 4)
 			{
 				return false;
 			}

@@ -56,7 +56,7 @@ public class SortedNumInserter : AFunction
 		return result;
 	}
 
-	public override bool HasArity(int a) => a == 2;
+	public override bool HasArity(int arity) => arity == 2;
 }
 
 /// <summary>
@@ -70,7 +70,7 @@ public class EmptyOnmapFactory : AFunction
 
 	public override object invoke(object comparator) => new OnmapDefault(new SortedNumInserter { Comparator = comparator }, ((IFn)SortedMapFn.getRawRoot()).invoke(), PersistentArrayMap.EMPTY);
 
-	public override bool HasArity(int a) => a == 0 || a == 1;
+	public override bool HasArity(int arity) => arity == 0 || arity == 1;
 }
 
 /// <summary>
@@ -79,37 +79,37 @@ public class EmptyOnmapFactory : AFunction
 public class OnmapAddFn : AFunction
 {
 	public override object invoke(object om, object num) => ((Onmap)om)._add(num);
-	public override bool HasArity(int a) => a == 2;
+	public override bool HasArity(int arity) => arity == 2;
 }
 public class OnmapRemoveFn : AFunction
 {
 	public override object invoke(object om, object num) => ((Onmap)om)._remove(num);
-	public override bool HasArity(int a) => a == 2;
+	public override bool HasArity(int arity) => arity == 2;
 }
 public class OnmapToVecFn : AFunction
 {
 	public override object invoke(object om) => ((Onmap)om)._to_vec();
-	public override bool HasArity(int a) => a == 1;
+	public override bool HasArity(int arity) => arity == 1;
 }
 public class OnmapOccurrencesFn : AFunction
 {
 	public override object invoke(object om) => ((Onmap)om)._occurrences();
-	public override bool HasArity(int a) => a == 1;
+	public override bool HasArity(int arity) => arity == 1;
 }
 public class OnmapNumsEqualFn : AFunction
 {
 	public override object invoke(object om, object n) => ((Onmap)om)._nums_equal(n);
-	public override bool HasArity(int a) => a == 2;
+	public override bool HasArity(int arity) => arity == 2;
 }
 public class OnmapSortedFn : AFunction
 {
 	public override object invoke(object om, object acc, object num) => ((Onmap)om)._sorted(acc, num);
-	public override bool HasArity(int a) => a == 3;
+	public override bool HasArity(int arity) => arity == 3;
 }
 public class OnmapHighestNumFn : AFunction
 {
 	public override object invoke(object om) => ((Onmap)om)._highest_num();
-	public override bool HasArity(int a) => a == 1;
+	public override bool HasArity(int arity) => arity == 1;
 }
 
 namespace a.poker_utils.combination
