@@ -59,9 +59,9 @@ public partial class AddVisibleFieldsFn : AFunction
   {
     return invokeTyped(context, ev);
   }
-  public override bool HasArity(int f)
+  public override bool HasArity(int arity)
   {
-    if (f != 2)
+    if (arity != 2)
     {
       return false;
     }

@@ -22,9 +22,9 @@ public class AssocFieldIdFn : AFunction
     // A field without :field/id is stored under the nil key.
     return ((IFn)(object)AssocVar.getRawRoot()).invoke((object)acc, (object)((IFn)(object)(Keyword)FieldIdKey).invoke((object)hs), (object)hs);
   }
-  public override bool HasArity(int f)
+  public override bool HasArity(int arity)
   {
-    if (f != 2)
+    if (arity != 2)
     {
       return false;
     }

@@ -14,9 +14,9 @@ public class DefaultEffectFn : AFunction
   {
     return null;
   }
-  public override bool HasArity(int f)
+  public override bool HasArity(int arity)
   {
-    if (f != 2)
+    if (arity != 2)
     {
       return false;
     }

@@ -45,9 +45,9 @@ public partial class DeleteVisibleFieldsFn : AFunction
   {
     return invokeTyped(context, ev);
   }
-  public override bool HasArity(int f)
+  public override bool HasArity(int arity)
   {
-    if (f != 2)
+    if (arity != 2)
     {
       return false;
     }

@@ -21,9 +21,9 @@ public class EventTypeDispatchFn : AFunction
     // :default method.
     return ((IFn)(object)(Keyword)EventTypeKey).invoke((object)evt);
   }
-  public override bool HasArity(int f)
+  public override bool HasArity(int arity)
   {
-    if (f != 2)
+    if (arity != 2)
     {
       return false;
     }

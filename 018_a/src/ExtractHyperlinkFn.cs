@@ -41,9 +41,9 @@ public class ExtractHyperlinkFn : AFunction
     ) : null;
     return result;
   }
-  public override bool HasArity(int f)
+  public override bool HasArity(int arity)
   {
-    if (f != 1)
+    if (arity != 1)
     {
       return false;
     }

@@ -27,9 +27,9 @@ public class FilterNonEmptyFn : AFunction
     object v = ((IFn)(object)NthVar.getRawRoot()).invoke((object)entry, (object)1, (object)null);
     return ((IFn)(object)SomePredicateVar.getRawRoot()).invoke((object)v);
   }
-  public override bool HasArity(int f)
+  public override bool HasArity(int arity)
   {
-    if (f != 1)
+    if (arity != 1)
     {
       return false;
     }

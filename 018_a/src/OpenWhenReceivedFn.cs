@@ -30,9 +30,9 @@ public class OpenWhenReceivedFn : AFunction
     object raw_event = RT.get((object)options, (object)RawEventKey);
     return ((IFn)(object)OpenWhenReceivedVar.getRawRoot()).invoke((object)raw_event);
   }
-  public override bool HasArity(int f)
+  public override bool HasArity(int arity)
   {
-    if (f != 2)
+    if (arity != 2)
     {
       return false;
     }

@@ -119,9 +119,9 @@ public class ReceiveDirectEventFn : AFunction
     StatisticIdKey, RT.get(raw_event, StatisticIdKey), FromKey, RT.get(raw_event, FromKey), VersionKey, RT.get(raw_event, VersionKey), LocationKey, RT.get(raw_event, LocationKey)}))))})}) : null;
     return ((IFn)(object)MergeVar.getRawRoot()).invoke(data_sync, hyperlinks, report);
   }
-  public override bool HasArity(int f)
+  public override bool HasArity(int arity)
   {
-    if (f != 2)
+    if (arity != 2)
     {
       return false;
     }

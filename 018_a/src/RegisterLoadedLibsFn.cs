@@ -22,9 +22,9 @@ public class RegisterLoadedLibsFn : AFunction
     withMeta((IPersistentMap)(object)(APersistentMap)(object)RT.mapUniqueKeys(new object[]{
     Keyword.intern((string)null, "doc"), "与game-sse不同，是早期接收直送事件的sse通道。目前是在C#接入，Clojure域部分桥接。"})));
   }
-  public override bool HasArity(int f)
+  public override bool HasArity(int arity)
   {
-    if (f != 0)
+    if (arity != 0)
     {
       return false;
     }

@@ -28,9 +28,9 @@ public class RequireReferFn : AFunction
       Var.popThreadBindings();
     }
   }
-  public override bool HasArity(int f)
+  public override bool HasArity(int arity)
   {
-    if (f != 0)
+    if (arity != 0)
     {
       return false;
     }
