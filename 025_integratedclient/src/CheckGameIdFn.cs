@@ -57,9 +57,9 @@ public class CheckGameIdFn : AFunction
                    : RT.mapUniqueKeys(new Object[]{DataSyncKeyword, RT.vector(new Object[]{RT.mapUniqueKeys(new Object[]{OpIdKeyword, InGamesKeyword})})});
     }
     
-    public override bool HasArity(int f)
+    public override bool HasArity(int arity)
     {
-        switch(f)
+        switch(arity)
         {
             case 2: return true;
         }

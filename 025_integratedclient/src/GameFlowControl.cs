@@ -211,9 +211,9 @@ public class GameFlowControl : AFunction
     /// <summary>
     /// Only arity 3 is accepted, to match the call sites in OnGameUpdatedFn and CheckGameIdFn.
     /// </summary>
-    public override bool HasArity(int f)
+    public override bool HasArity(int arity)
     {
-        switch(f)
+        switch(arity)
         {
             case 3: return true;
         }

@@ -42,9 +42,9 @@ public class OnGameUpdatedFn : AFunction
                  .invoke(ctx, gameId, eventMap);
     }
     
-    public override bool HasArity(int f)
+    public override bool HasArity(int arity)
     {
-        switch(f)
+        switch(arity)
         {
             case 2: return true;
         }

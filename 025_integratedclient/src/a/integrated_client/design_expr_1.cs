@@ -41,9 +41,9 @@ public class RequireGameFinish : AFunction
         }
     }
     
-    public override bool HasArity(int f)
+    public override bool HasArity(int arity)
     {
-        switch(f)
+        switch(arity)
         {
             case 0: return true;
         }
@@ -82,9 +82,9 @@ public class RegisterLoadedLib : AFunction
                   a.integrated_client.design_expr_1.NamespaceSymbol());
     }
     
-    public override bool HasArity(int f)
+    public override bool HasArity(int arity)
     {
-        switch(f)
+        switch(arity)
         {
             case 0: return true;
         }
