@@ -23,7 +23,7 @@ public class ItemsTransform : clojure.lang.AFunction
     internal static Var SeqVar;
     internal static Var SeqPredicateVar;
 
-    public APersistentMap invokeTyped(object k, object v, object context, object user)
+    public APersistentMap invokeTyped(object k, object v, object context, object db)
     {
         // A seq argument is destructured by turning its key/value pairs into a hash map, so
         // callers may pass either a map or a flat key/value seq.
@@ -35,11 +35,11 @@ public class ItemsTransform : clojure.lang.AFunction
         
         object userItems = RT.get(contextMap, (object)UserItemsKey);
         
-        object userIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(user);
-        bool userIsSeqTruthy = userIsSeq is bool ? (bool)userIsSeq : userIsSeq != null;
-        object userMap = userIsSeqTruthy ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)user)) : user;
+        object dbIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(db);
+        bool dbIsSeqTruthy = dbIsSeq is bool ? (bool)dbIsSeq : dbIsSeq != null;
+        object dbMap = dbIsSeqTruthy ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)db)) : db;
         
-        object userName = RT.get(userMap, (object)UserNameKey);
+        object userName = RT.get(dbMap, (object)UserNameKey);
         
         // user-items is called as a function of the name, so it must be callable (a map or fn); a
         // null value throws here.
@@ -47,12 +47,12 @@ public class ItemsTransform : clojure.lang.AFunction
         
         // The result always has exactly one key, :db, so combining per-user effects can rely on
         // that shape.
-        return (APersistentMap)RT.mapUniqueKeys(new object[] { DbKey, ((IFn)MergeItemsVar.getRawRoot()).invoke(contextMap, userMap, existingItems, v) });
+        return (APersistentMap)RT.mapUniqueKeys(new object[] { DbKey, ((IFn)MergeItemsVar.getRawRoot()).invoke(contextMap, dbMap, existingItems, v) });
     }
 
-    public override object invoke(object k, object v, object context, object user)
+    public override object invoke(object k, object v, object context, object db)
     {
-        return invokeTyped(k, v, context, user);
+        return invokeTyped(k, v, context, db);
     }
 
     public override bool HasArity(int args)
