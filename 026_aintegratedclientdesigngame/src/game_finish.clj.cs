@@ -112,7 +112,6 @@ namespace a.integrated_client.design.game
 
       ((IFn)new CoreReferFunction())
         .invoke();
-      object obj;
       // clojure.core is never recorded in *loaded-libs* here. For this namespace the test is
       // always true.
       if (!Symbol.intern(null, "nornerio.integrated-client.design.game.game-flow.game-finish")
@@ -121,12 +120,6 @@ namespace a.integrated_client.design.game
         // commute is only allowed inside a transaction, hence runInTransaction. Adding this
         // namespace to *loaded-libs* marks it as loaded for later requires.
         LockingTransaction.runInTransaction((IFn)new GameFinishLoadedLibsRegistrar());
-
-        obj = null;
-      }
-      else
-      {
-        obj = null;
       }
     }
   }
