@@ -41,7 +41,7 @@ namespace IntegratedClient.Tests.Accounts
         }
 
         [Fact]
-        public void J31_a_WeChat_account_is_bound_then_unbound()
+        public void A_WeChat_account_is_bound_then_unbound()
         {
             OpenPopup();
             Assert.NotNull(Find(Popup + "/chooseBindChannelPage"));
@@ -79,7 +79,7 @@ namespace IntegratedClient.Tests.Accounts
         }
 
         [Fact]
-        public void J31_the_deletion_request_goes_to_the_server_once_the_reason_is_long_enough()
+        public void The_deletion_request_goes_to_the_server_once_the_reason_is_long_enough()
         {
             OpenPopup();
             Click(Popup + "/deleteAccountBtn/btn");

@@ -42,7 +42,7 @@ namespace IntegratedClient.Tests.Accounts
         static void ShowReset() => App.GlobalSceneCtrler.ResetPasswordCtrler.Show("forgetful");
 
         [Fact]
-        public void J30_a_password_is_reset_by_the_SMS_code_sent_to_the_accounts_phone()
+        public void A_password_is_reset_by_the_SMS_code_sent_to_the_accounts_phone()
         {
             var code = ImageCode(ShowReset);
             var page = Pages + "/InputUserName";
@@ -79,7 +79,7 @@ namespace IntegratedClient.Tests.Accounts
         }
 
         [Fact]
-        public void J30_a_wrong_or_empty_code_is_refused_where_it_was_typed()
+        public void A_wrong_or_empty_code_is_refused_where_it_was_typed()
         {
             var code = ImageCode(ShowReset);
             var page = Pages + "/InputUserName";
@@ -116,7 +116,7 @@ namespace IntegratedClient.Tests.Accounts
         }
 
         [Fact]
-        public void J30_the_mail_route_sends_the_reset_mail_and_says_where_it_went()
+        public void The_mail_route_sends_the_reset_mail_and_says_where_it_went()
         {
             ImageCode(ShowReset);
             var page = Pages + "/InputMail";

@@ -120,7 +120,7 @@ namespace IntegratedClient.Tests.DataSync
             Assert.True(Clj.Equiv(Edn(expected), actual), "got " + RT.printString(actual));
 
         [Fact]
-        public void J07_a_data_sync_effect_reaches_the_server_and_its_result_lands_in_the_db()
+        public void A_data_sync_effect_reaches_the_server_and_its_result_lands_in_the_db()
         {
             var queued = Listen("op-id", "start-multi-queue");
             Sync("[{:op-id :op-id/start-multi-queue :field-ids [\"big-two\"]}]");
@@ -143,7 +143,7 @@ namespace IntegratedClient.Tests.DataSync
         }
 
         [Fact]
-        public void J08_a_queued_game_arrives_by_events_and_the_users_moves_are_judged_by_the_server()
+        public void A_queued_game_arrives_by_events_and_the_users_moves_are_judged_by_the_server()
         {
             var events = Listen("op-id", "register-game-events");
             Sync("[{:op-id :op-id/start-multi-queue :field-ids [\"big-two-fixed\"]}]");

@@ -35,7 +35,7 @@ namespace IntegratedClient.Tests.Diagnosis
             Find(View + "/contentRoot").transform.GetChild(i).Find(field).GetComponent<Text>().text;
 
         [Fact]
-        public void J37_a_reachable_and_an_unreachable_address_are_shown_and_reported()
+        public void A_reachable_and_an_unreachable_address_are_shown_and_reported()
         {
             StandInPlayer.RunFrame();
             DiagnoseReport report = null;

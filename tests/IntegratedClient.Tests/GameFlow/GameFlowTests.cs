@@ -53,7 +53,7 @@ namespace IntegratedClient.Tests.GameFlow
             Sync("{:op-id :op-id/managed :game-id \"" + game + "\" :managed true :server-url \"https://game.example/api\"}");
 
         [Fact]
-        public void J10_a_big_two_game_is_joined_played_by_its_moves_and_ended()
+        public void A_big_two_game_is_joined_played_by_its_moves_and_ended()
         {
             var game = Join("big-two-fixed");
             var ids = HeardIds();
@@ -78,7 +78,7 @@ namespace IntegratedClient.Tests.GameFlow
         }
 
         [Fact]
-        public void J10_after_a_reconnect_the_moves_missed_are_synced()
+        public void After_a_reconnect_the_moves_missed_are_synced()
         {
             var game = Join("big-two-fixed");
             Server.DropStreams();
@@ -88,7 +88,7 @@ namespace IntegratedClient.Tests.GameFlow
         }
 
         [Fact]
-        public void J10_the_moves_that_came_while_the_room_scene_loaded_are_shown_once_it_has_loaded()
+        public void The_moves_that_came_while_the_room_scene_loaded_are_shown_once_it_has_loaded()
         {
             var game = Join("big-two-fixed");
             App.CljSystem.Dispatch(Clj.Read("{:event-id :event-id/scene-unloaded :scene-name :scene-name/RoomScene}"));
@@ -104,7 +104,7 @@ namespace IntegratedClient.Tests.GameFlow
         }
 
         [Fact]
-        public void J10_a_game_the_server_no_longer_has_expires()
+        public void A_game_the_server_no_longer_has_expires()
         {
             var game = Join("guandan");
             Server.Forget(game);
@@ -114,7 +114,7 @@ namespace IntegratedClient.Tests.GameFlow
         }
 
         [Fact]
-        public void J11_the_settlement_show_runs_to_the_end_of_the_show_for_both_games()
+        public void The_settlement_show_runs_to_the_end_of_the_show_for_both_games()
         {
             foreach (var field in new[] { "big-two", "guandan" })
             {

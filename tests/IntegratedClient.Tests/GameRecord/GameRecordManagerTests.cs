@@ -45,7 +45,7 @@ namespace IntegratedClient.Tests.GameRecords
         }
 
         [Fact]
-        public void J27_a_record_played_from_the_manager_plays_to_its_end_and_a_damaged_one_is_refused()
+        public void A_record_played_from_the_manager_plays_to_its_end_and_a_damaged_one_is_refused()
         {
             var header = SaveRecord();
             OpenManager(1);
@@ -73,7 +73,7 @@ namespace IntegratedClient.Tests.GameRecords
         }
 
         [Fact]
-        public void J27_the_manager_collects_a_record_lists_the_cloud_ones_with_their_likes_shares_one_and_drops_those_the_cloud_lost()
+        public void The_manager_collects_a_record_lists_the_cloud_ones_with_their_likes_shares_one_and_drops_those_the_cloud_lost()
         {
             SaveRecord();
             // A record collected on another device: the service has it, liked by the user; this device has not.
@@ -117,7 +117,7 @@ namespace IntegratedClient.Tests.GameRecords
         }
 
         [Fact]
-        public void J27_a_share_code_pasted_in_the_manager_downloads_and_plays_its_record_and_one_outside_the_share_folder_is_refused()
+        public void A_share_code_pasted_in_the_manager_downloads_and_plays_its_record_and_one_outside_the_share_folder_is_refused()
         {
             var shared = Await(GameRecordComm.UploadRecord(SaveRecord()));
             File.Delete(shared.FilePath);
@@ -150,7 +150,7 @@ namespace IntegratedClient.Tests.GameRecords
         }
 
         [Fact]
-        public void J27_the_record_manager_link_opens_a_tab_or_closes_and_the_record_link_collects_or_plays_a_record()
+        public void The_record_manager_link_opens_a_tab_or_closes_and_the_record_link_collects_or_plays_a_record()
         {
             RunUntil(() => App.openerHub.Opens(typeof(Nornerio.CoreData.Hyperlink.Extends.Types.RecordHyperlink)));
             Open("{:hyperlink/type :hyperlink.type/record-manager :view-id :view-id/player-share}");
@@ -171,7 +171,7 @@ namespace IntegratedClient.Tests.GameRecords
         }
 
         [Fact]
-        public void J27_a_record_sent_to_support_is_uploaded_a_failed_send_is_told_and_the_customer_service_chat_opens()
+        public void A_record_sent_to_support_is_uploaded_a_failed_send_is_told_and_the_customer_service_chat_opens()
         {
             var header = SaveRecord();
             OpenManager(1);

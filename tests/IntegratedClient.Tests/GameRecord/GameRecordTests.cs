@@ -152,7 +152,7 @@ namespace IntegratedClient.Tests.GameRecords
         static GameRecordPlayerView PlayerView => GameObject.Find("Global UI/GameRecordPlayerView").GetComponent<GameRecordPlayerView>();
 
         [Fact]
-        public void J27_a_round_is_recorded_saved_listed_and_replayed_to_its_end()
+        public void A_round_is_recorded_saved_listed_and_replayed_to_its_end()
         {
             var saved = PlayRound();
 
@@ -401,7 +401,7 @@ namespace IntegratedClient.Tests.GameRecords
         }
 
         [Fact]
-        public void J27_a_record_uploaded_is_listed_liked_downloaded_by_its_share_code_and_removed()
+        public void A_record_uploaded_is_listed_liked_downloaded_by_its_share_code_and_removed()
         {
             var header = SaveRecord();
             var uploaded = Await(GameRecordComm.UploadRecord(header));

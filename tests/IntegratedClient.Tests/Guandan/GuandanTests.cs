@@ -52,7 +52,7 @@ namespace IntegratedClient.Tests.Guandan
         static object Rejection(Action advance) => RT.get(RT.var("clojure.core", "ex-data").invoke(Assert.ThrowsAny<Exception>(advance)), K("reason"));
 
         [Fact]
-        public void J02_a_rigged_hand_runs_from_the_start_to_its_result()
+        public void A_rigged_hand_runs_from_the_start_to_its_result()
         {
             var game = Setup("{:shuffle? true :fast-robot? true :assign-str-cards {0 \"jr jr jb jb h2 s3\" 3 \"sa ha ca\"}}");
             Assert.Equal(2, RT.seqToArray(RT.seq(Hand(game, 0))).Count(c => RT.get(c, K("num")) == (object)K("r")));

@@ -30,7 +30,7 @@ namespace IntegratedClient.Tests.Guild
         /// Sent back to Home before the wait is over, the game counts as kicked.
         /// </summary>
         [Fact]
-        public void J48_the_kick_after_balance_check_enters_each_ranked_game_and_passes_the_one_that_sends_the_player_home()
+        public void The_kick_after_balance_check_enters_each_ranked_game_and_passes_the_one_that_sends_the_player_home()
         {
             world.ServeTheHall(("ranked-1", "Type23ch"));
             Click(Tool + "/StartTest");

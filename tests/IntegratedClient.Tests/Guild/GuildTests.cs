@@ -34,7 +34,7 @@ namespace IntegratedClient.Tests.Guild
         static string Requests(string leader, string team) => Stand.Api(leader, Clj.Read("{:op/name :team/ask-join-team-list :ask-join/rows 10 :team/name \"" + team + "\"}")).Item2;
 
         [Fact]
-        public void J28_a_user_without_a_guild_sees_the_ranking_finds_a_guild_by_name_and_asks_to_join()
+        public void A_user_without_a_guild_sees_the_ranking_finds_a_guild_by_name_and_asks_to_join()
         {
             Stand.Add("Owls", "bob", "carol");
             Stand.Add("Larks", "dave");
@@ -59,7 +59,7 @@ namespace IntegratedClient.Tests.Guild
         }
 
         [Fact]
-        public void J28_creating_a_guild_charges_its_cost_shows_the_balance_in_the_info_bar_and_opens_its_overview_with_the_leaders_tools()
+        public void Creating_a_guild_charges_its_cost_shows_the_balance_in_the_info_bar_and_opens_its_overview_with_the_leaders_tools()
         {
             // The sample user's 8 coins, exchanged, cover the cost; the sign-in's answers of the balance come first.
             Idle(500);
@@ -109,7 +109,7 @@ namespace IntegratedClient.Tests.Guild
         }
 
         [Fact]
-        public void J28_the_guild_entry_of_homes_entrance_bar_opens_the_guild_as_the_guild_button_does()
+        public void The_guild_entry_of_homes_entrance_bar_opens_the_guild_as_the_guild_button_does()
         {
             Stand.Add("Owls", "bob", User);
             var entry = Find("Home UI/EntranceBar/root").GetComponentsInChildren<EntranceBarItemView>().Single(v => v.Style == "consortia");
@@ -120,7 +120,7 @@ namespace IntegratedClient.Tests.Guild
         }
 
         [Fact]
-        public void J28_a_member_quits_after_confirming_and_is_back_at_the_ranking()
+        public void A_member_quits_after_confirming_and_is_back_at_the_ranking()
         {
             Stand.Add("Owls", "bob", User);
             OpenGuild();

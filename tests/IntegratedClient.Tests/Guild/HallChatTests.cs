@@ -121,7 +121,7 @@ namespace IntegratedClient.Tests.Guild
         }
 
         [Fact]
-        public void J29_a_line_typed_in_the_guild_chat_reaches_the_hall_and_a_members_line_shows_with_the_unread_badge()
+        public void A_line_typed_in_the_guild_chat_reaches_the_hall_and_a_members_line_shows_with_the_unread_badge()
         {
             Stand.Add("Owls", "bob", User);
             using var bob = new HallUser(world.ChatPort, "bob");

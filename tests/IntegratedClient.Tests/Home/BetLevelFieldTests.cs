@@ -18,7 +18,7 @@ namespace IntegratedClient.Tests.Home
         public void Dispose() => client.Dispose();
 
         [Fact]
-        public void J39_a_field_above_the_users_wuxing_is_refused_at_the_entrance_and_its_table_shows_its_level()
+        public void A_field_above_the_users_wuxing_is_refused_at_the_entrance_and_its_table_shows_its_level()
         {
             Assert.Equal("掼蛋 高手入门", Text("Global UI/GameEntranceList/root/guandan-high/text"));
             Click("Global UI/GameEntranceList/root/guandan-high/btn");

@@ -32,7 +32,7 @@ namespace IntegratedClient.Tests.Home
         const string Url = "https://gamesite.example/help";
 
         [Fact]
-        public void J44_the_url_is_opened_by_the_browser_of_the_platform()
+        public void The_url_is_opened_by_the_browser_of_the_platform()
         {
             BrowserHelper.OpenURL(Url, "帮助");
             Assert.Contains("OpenURL: " + Url, logged);
@@ -60,7 +60,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J44_an_empty_url_opens_nothing()
+        public void An_empty_url_opens_nothing()
         {
             Application.platform = RuntimePlatform.Android;
             BrowserHelper.OpenURL("");

@@ -25,7 +25,7 @@ namespace IntegratedClient.Tests.Home
         static CameraManager Cameras => CameraManager.FindInstance;
 
         [Fact]
-        public void J45_a_camera_preset_required_holds_until_released()
+        public void A_camera_preset_required_holds_until_released()
         {
             Assert.Equal(CameraPresetType.Home3D, Cameras.CurrentCameraPreset.type);
             var closeup = Cameras.Require(new CameraWithId(CameraPresetHelper.Home3DAvatarCloseup, Camera.main));
@@ -45,7 +45,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J45_the_theme_avatar_switches_its_close_up_and_rotates_at_home_only()
+        public void The_theme_avatar_switches_its_close_up_and_rotates_at_home_only()
         {
             // Home is the hall, where the layer shows.
             Assert.Equal(GameStatus.Hall, App.database.CurrentGameStatus);
@@ -78,7 +78,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J45_an_element_is_anchored_to_a_point_of_the_viewport_and_scaled_with_it()
+        public void An_element_is_anchored_to_a_point_of_the_viewport_and_scaled_with_it()
         {
             var go = new GameObject("Anchored", typeof(RectTransform));
             go.SetActive(false);

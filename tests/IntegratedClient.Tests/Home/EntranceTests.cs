@@ -49,7 +49,7 @@ namespace IntegratedClient.Tests.Home
         static StartOrQueueView QueueButton => Find("Global UI/StartOrQueue").GetComponent<StartOrQueueView>();
 
         [Fact]
-        public void J26_a_field_of_the_entrance_list_queues_and_the_game_found_opens_in_the_room()
+        public void A_field_of_the_entrance_list_queues_and_the_game_found_opens_in_the_room()
         {
             Assert.True(Find("Global UI/GameEntranceList").activeSelf);
             Assert.Equal("锄大地 新手区", Text("Global UI/GameEntranceList/root/big-two/text"));
@@ -71,7 +71,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J26_a_queue_that_waits_for_players_is_cancelled_with_the_queue_button()
+        public void A_queue_that_waits_for_players_is_cancelled_with_the_queue_button()
         {
             Server.Fields["big-two-pair"] = new Field { GameType = Keyword.intern("big-two"), Rules = "{:nb-players 4}" };
             Server.Entrances["big-two-pair"] = new GameServer.Entrance { Name = "双人区", BetCount = 2, Players = 2 };
@@ -104,7 +104,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J26_the_multichat_hall_is_the_guild_chats_server_and_not_offered_as_a_game()
+        public void The_multichat_hall_is_the_guild_chats_server_and_not_offered_as_a_game()
         {
             Server.ServeHall();
             SyncFields();
@@ -124,7 +124,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J26_a_field_of_a_room_server_queues_through_the_rooms_controller()
+        public void A_field_of_a_room_server_queues_through_the_rooms_controller()
         {
             Server.Fields["legacy-hall"] = new Field { GameType = Keyword.intern("hall"), Rules = "{}" };
             SyncFields();

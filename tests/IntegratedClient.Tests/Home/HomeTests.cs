@@ -50,7 +50,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J43_the_entrance_bar_comes_from_the_session_and_else_from_its_built_in_list()
+        public void The_entrance_bar_comes_from_the_session_and_else_from_its_built_in_list()
         {
             Assert.True(Find("Home UI/EntranceBar").activeSelf);
             // The built-in list, from the highest sort index; the windows-only entry is left out on this platform.
@@ -77,7 +77,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J43_the_help_button_opens_the_help_and_the_entrance_group_hides_the_entrance_list()
+        public void The_help_button_opens_the_help_and_the_entrance_group_hides_the_entrance_list()
         {
             Click("Home UI/GameHelpButton/btn/btn");
             Assert.Contains("OpenURL: " + HomeViewsCtrler.HelpUrl, logged);
@@ -96,7 +96,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J43_the_toolbar_button_shows_its_background_on_hover_but_not_while_its_tips_play()
+        public void The_toolbar_button_shows_its_background_on_hover_but_not_while_its_tips_play()
         {
             var button = Find("Home UI/ToolBarRecord").GetComponent<ToolBarButtonEvent>();
             var background = Find("Home UI/ToolBarRecord/Background");
@@ -125,7 +125,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J43_the_customer_service_opens_its_chat_and_the_home_config_comes_from_the_server()
+        public void The_customer_service_opens_its_chat_and_the_home_config_comes_from_the_server()
         {
             Home2.TopBar.OnCustomerService().Wait();
             Assert.Contains("OpenURL: https://service.platform-host.example/customer-service", logged);

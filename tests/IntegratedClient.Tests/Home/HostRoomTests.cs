@@ -40,7 +40,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J38_the_host_picked_for_a_game_id_is_the_same_on_each_call()
+        public void The_host_picked_for_a_game_id_is_the_same_on_each_call()
         {
             var pushed = SetHostView(Players, "game-7");
             var host = App.database.CurrentHostUserName;
@@ -59,7 +59,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J38_only_players_with_valid_items_host_and_without_any_nothing_is_shown()
+        public void Only_players_with_valid_items_host_and_without_any_nothing_is_shown()
         {
             var (alone, info, items) = HostRoomViewController.GetHostUser(new[] { Players[2], User("eve", Item("frame", expireAt: 1)), Players[1] }, App.database, 3);
             Assert.Equal("bob", alone);
@@ -73,7 +73,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J38_each_weighted_player_hosts_some_game()
+        public void Each_weighted_player_hosts_some_game()
         {
             var hosts = Enumerable.Range(0, 60).Select(i => HostRoomViewController.GetHostUser(Players, App.database, i).Item1).Distinct();
             Assert.Equal(new[] { "ann", "bob", "dan" }, hosts.OrderBy(h => h));

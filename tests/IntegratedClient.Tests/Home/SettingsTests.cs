@@ -41,7 +41,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J32_a_setting_changed_is_read_back_when_the_panel_opens_again()
+        public void A_setting_changed_is_read_back_when_the_panel_opens_again()
         {
             Open();
             Assert.False(Find("Global UI/SettingRedPoint").activeSelf);
@@ -64,7 +64,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J32_a_higher_frame_rate_waits_for_the_player_and_an_unknown_level_is_taken_as_the_highest()
+        public void A_higher_frame_rate_waits_for_the_player_and_an_unknown_level_is_taken_as_the_highest()
         {
             Open();
             Panel.onSwitchFrameRate(5);
@@ -88,7 +88,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J32_the_privacy_policy_and_the_bind_screen_close_the_panel_and_the_policy_comes_back_to_it()
+        public void The_privacy_policy_and_the_bind_screen_close_the_panel_and_the_policy_comes_back_to_it()
         {
             Open();
             Click("Global UI/SettingPanel/privacyBtn/btn");
@@ -107,7 +107,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J32_the_panels_reports_and_the_apps_logs_reach_the_log_through_the_reporter_the_start_registers()
+        public void The_panels_reports_and_the_apps_logs_reach_the_log_through_the_reporter_the_start_registers()
         {
             var log = new List<string>();
             Action<string, string> onLog = (level, text) => log.Add(level + " " + text);

@@ -27,7 +27,7 @@ namespace IntegratedClient.Tests.Home
         static string Cloth => GameObject.Find("Table/TableCloth").GetComponent<MeshRenderer>().materials[0].name;
 
         [Fact]
-        public void J39_the_bet_level_of_the_rooms_field_switches_the_tables_objects()
+        public void The_bet_level_of_the_rooms_field_switches_the_tables_objects()
         {
             Assert.Equal(BetLevel.Undefined, BetLevelMonitor.CurrentLevel);
             Assert.False(HighBet.activeSelf);

@@ -34,7 +34,7 @@ namespace IntegratedClient.Tests.Home
             .Select(v => v.GetComponentsInChildren<Text>().Last().text).ToArray();
 
         [Fact]
-        public void J40_the_task_list_shows_the_tasks_pushed()
+        public void The_task_list_shows_the_tasks_pushed()
         {
             Push(Task("p1", "打三局", 1));
             Push(Task("p2", "赢一局", 0, 1));
@@ -57,7 +57,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J40_a_sync_replaces_the_tasks_and_the_closed_window_counts_the_new_ones()
+        public void A_sync_replaces_the_tasks_and_the_closed_window_counts_the_new_ones()
         {
             Push(Task("p1", "打三局", 1));
             Click("Global UI/TaskListEntrance/listBtn/btn");

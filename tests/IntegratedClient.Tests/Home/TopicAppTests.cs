@@ -51,7 +51,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J42_the_out_card_counter_reports_a_select_to_play_delay()
+        public void The_out_card_counter_reports_a_select_to_play_delay()
         {
             Publish(new OutCardSelectTopic(Live, 1200));
             Publish(new UserReqOutCardTopic(Live, 1500));
@@ -65,7 +65,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J42_a_play_of_another_game_waits_and_a_replay_is_not_timed()
+        public void A_play_of_another_game_waits_and_a_replay_is_not_timed()
         {
             Publish(new OutCardSelectTopic(Live, 100));
             Publish(new OutCardTopic(new GameContext(ServerGameType.bigtwo, "高手入门", false, false), 150));

@@ -28,7 +28,7 @@ namespace IntegratedClient.Tests.Home
         static UserCtrler User => App.GlobalSceneCtrler.userCtrler;
 
         [Fact]
-        public void J33_a_coin_exchange_turns_the_coins_into_wuxing_and_the_info_bar_shows_it()
+        public void A_coin_exchange_turns_the_coins_into_wuxing_and_the_info_bar_shows_it()
         {
             Assert.Equal("1000", Text("Global UI/MyInfo/wuxingText"));
             Assert.Equal("player1", Text("Global UI/MyInfo/nameView/nameText"));
@@ -43,7 +43,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J33_an_exchange_the_server_refuses_shows_its_message_and_changes_nothing()
+        public void An_exchange_the_server_refuses_shows_its_message_and_changes_nothing()
         {
             Server.Wallets["player1"].Coins = 0;
             Click("Global UI/CoinToMoney/button/btn");
@@ -54,7 +54,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J33_a_recharge_button_reports_the_click_and_opens_the_store_at_its_reward()
+        public void A_recharge_button_reports_the_click_and_opens_the_store_at_its_reward()
         {
             var clicks = new List<ClickId>();
             App.Topics.Subscribe<ActionClickTopic>(t => clicks.Add(t.ClickId));
@@ -71,7 +71,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J42_a_recharge_click_reaches_the_servers_client_events_as_an_action_click()
+        public void A_recharge_click_reaches_the_servers_client_events_as_an_action_click()
         {
             foreach (var (host, prefix) in Server.AccountHosts) Settings.Hosts[host] = Settings.Hosts["game.example"] + prefix;
             try
@@ -89,7 +89,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J33_rewards_count_up_from_the_balances_without_them()
+        public void Rewards_count_up_from_the_balances_without_them()
         {
             // At the sign-in two of the app's parts ask for the user's properties; the later answer replaces UserInfo and
             // refreshes the info bar, so it is let come first.
@@ -119,7 +119,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J33_the_alias_lookup_names_a_user_by_nick_and_name_only_when_a_nick_is_set()
+        public void The_alias_lookup_names_a_user_by_nick_and_name_only_when_a_nick_is_set()
         {
             Server.Wallets["bob"] = new Wallet { NickName = "Bobby" };
             Server.Wallets["eve"] = new Wallet();

@@ -50,7 +50,7 @@ namespace IntegratedClient.Tests.Home
         static DragLineHitListener Cards => GameObject.Find("Table/CardsArea").GetComponent<DragLineHitListener>();
 
         [Fact]
-        public void J41_a_click_and_a_drag_reach_their_listeners()
+        public void A_click_and_a_drag_reach_their_listeners()
         {
             Drag(960, 540);
             Assert.Equal(new[] { "HostDecoration" }, taps);
@@ -67,7 +67,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J41_a_click_on_no_layer_reaches_no_listener_and_a_press_not_moved_is_a_click()
+        public void A_click_on_no_layer_reaches_no_listener_and_a_press_not_moved_is_a_click()
         {
             var listener = new Listener();
             App.WorldInputManager.RegisterLayer("Cards", listener);
@@ -84,7 +84,7 @@ namespace IntegratedClient.Tests.Home
         }
 
         [Fact]
-        public void J41_escape_is_told_on_the_topics()
+        public void Escape_is_told_on_the_topics()
         {
             var keys = new List<KeyCode>();
             App.Topics.Subscribe<PressKeyTopic>(t => keys.Add(t.KeyCode));

@@ -69,7 +69,7 @@ namespace IntegratedClient.Tests.Hyperlinks
         }
 
         [Fact]
-        public void J34_each_kind_of_hyperlink_reaches_its_openers_target()
+        public void Each_kind_of_hyperlink_reaches_its_openers_target()
         {
             Open("{:hyperlink/type :hyperlink.type/rank-board :rank-id \"weekly\"}");
             Assert.Equal("weekly", Shown<RankBoardCtrler.PIPModel>().rankId);

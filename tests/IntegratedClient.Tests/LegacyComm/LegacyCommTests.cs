@@ -93,7 +93,7 @@ namespace IntegratedClient.Tests.LegacyComm
         }
 
         [Fact]
-        public void J47_a_room_comm_chats_through_the_server_and_its_heartbeat_is_answered()
+        public void A_room_comm_chats_through_the_server_and_its_heartbeat_is_answered()
         {
             using var server = new SocketServer();
             var listener = new Listener();

@@ -65,7 +65,7 @@ namespace IntegratedClient.Tests.MetaGame
         const string BigTwo = "{:type :big-two :game-ns norsavel.big-two-api :rules {:nb-players 4 :shuffle? false}}";
 
         [Fact]
-        public void J03_a_counted_match_of_big_two_rounds_is_played_by_robots_and_totals_the_rounds()
+        public void A_counted_match_of_big_two_rounds_is_played_by_robots_and_totals_the_rounds()
         {
             var game = Match("{:type :count :target 3}", "{:type :winner-first}", BigTwo);
             var points = new List<long[]>();

@@ -21,7 +21,7 @@ namespace IntegratedClient.Tests.Room
         public void Dispose() => client.Dispose();
 
         [Fact]
-        public void J25_the_dealt_cards_are_entities_with_their_faces_and_the_played_ones_move_to_the_table()
+        public void The_dealt_cards_are_entities_with_their_faces_and_the_played_ones_move_to_the_table()
         {
             client.Join("guandan-tribute");
             RunUntil(() => Area("Hand_0").Length == 27);
@@ -51,7 +51,7 @@ namespace IntegratedClient.Tests.Room
         }
 
         [Fact]
-        public void J25_entity_hyperlinks_render_an_entity_by_its_components_move_and_follow_it_and_close_it()
+        public void Entity_hyperlinks_render_an_entity_by_its_components_move_and_follow_it_and_close_it()
         {
             Open("{:hyperlink/type :hyperlink.type/entity :entity {:id :card-a :components [{:type :poker-card :card {:suit :h :num :5}}" +
                  " {:type :move :position [2 0 0] :move {:start-at :debug-time-id/now :duration 400 :from {:position [0 0 0]}}}]}}");
@@ -73,7 +73,7 @@ namespace IntegratedClient.Tests.Room
         }
 
         [Fact]
-        public void J25_the_start_sends_the_resource_index_to_the_client_system()
+        public void The_start_sends_the_resource_index_to_the_client_system()
         {
             RunUntil(() => DbKv(K("inner-index")) != null);
             Assert.True(Clj.Equiv(PersistentArrayMap.EMPTY, DbKv(K("inner-index"))));

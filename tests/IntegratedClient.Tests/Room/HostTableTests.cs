@@ -33,7 +33,7 @@ namespace IntegratedClient.Tests.Room
         }
 
         [Fact]
-        public void J38_the_tables_host_is_drawn_from_the_players_stored_items_and_its_room_takes_a_tap()
+        public void The_tables_host_is_drawn_from_the_players_stored_items_and_its_room_takes_a_tap()
         {
             client.Join("guandan");
             RunUntil(() => App.database.CurrentHostUserName?.StartsWith("robot-") == true);

@@ -21,7 +21,7 @@ namespace IntegratedClient.Tests.Room
         public void Dispose() => client.Dispose();
 
         [Fact]
-        public void J46_a_prop_sent_from_a_seat_flies_its_path_to_the_target_seat_and_a_clear_takes_it_away()
+        public void A_prop_sent_from_a_seat_flies_its_path_to_the_target_seat_and_a_clear_takes_it_away()
         {
             StandInPlayer.RunFrame(0f);
             App.SceneLoader.LoadScene(SceneType.RoomScene);

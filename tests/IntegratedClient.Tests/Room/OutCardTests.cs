@@ -38,7 +38,7 @@ namespace IntegratedClient.Tests.Room
             .LastOrDefault(e => Keyword.intern("action", "out-card").Equals(RT.get(e, K("type"))));
 
         [Fact]
-        public void J42_the_players_delay_from_the_turn_to_the_play_is_reported_and_sent()
+        public void The_players_delay_from_the_turn_to_the_play_is_reported_and_sent()
         {
             var before = OutCardEvent();
             client.Join("guandan-tribute");

@@ -19,7 +19,7 @@ namespace IntegratedClient.Tests.Room
         public void Dispose() => client.Dispose();
 
         [Fact]
-        public void J24_a_big_two_hands_result_and_balance_show_and_the_exit_button_ends_the_show_without_a_next_game_and_returns_home()
+        public void A_big_two_hands_result_and_balance_show_and_the_exit_button_ends_the_show_without_a_next_game_and_returns_home()
         {
             var game = client.Join("room-big-two");
             RunUntil(() => Find("Room UI/Score_0").activeSelf);
@@ -53,7 +53,7 @@ namespace IntegratedClient.Tests.Room
         }
 
         [Fact]
-        public void J24_the_exit_click_wins_over_the_next_game_click_and_both_are_cleared_once_used()
+        public void The_exit_click_wins_over_the_next_game_click_and_both_are_cleared_once_used()
         {
             string Taken(string context)
             {

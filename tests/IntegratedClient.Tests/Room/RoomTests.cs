@@ -37,7 +37,7 @@ namespace IntegratedClient.Tests.Room
         bool Ended() => client.HeardOf("game-flow", "game-end").Any();
 
         [Fact]
-        public void J23_a_guandan_hand_is_played_from_the_room_to_its_end_and_the_next_game_starts()
+        public void A_guandan_hand_is_played_from_the_room_to_its_end_and_the_next_game_starts()
         {
             var first = client.Join("guandan-tribute");
             // The level declared, the hand dealt to the player's seat, the tribute paid and repaid by the robots.
@@ -91,7 +91,7 @@ namespace IntegratedClient.Tests.Room
         }
 
         [Fact]
-        public void J23_a_big_two_hand_is_dealt_and_played_from_the_room_by_its_buttons_to_its_scores_and_ranks()
+        public void A_big_two_hand_is_dealt_and_played_from_the_room_by_its_buttons_to_its_scores_and_ranks()
         {
             client.Join("big-two-hand");
             RunUntil(() => Area("Hand_0").Length == 13);
@@ -119,7 +119,7 @@ namespace IntegratedClient.Tests.Room
         }
 
         [Fact]
-        public void J23_a_seat_whose_countdown_ran_out_shows_the_managed_mark_whose_cancel_hands_the_turns_back()
+        public void A_seat_whose_countdown_ran_out_shows_the_managed_mark_whose_cancel_hands_the_turns_back()
         {
             client.Join("room-big-two");
             // The player lets the turn's countdown run out: the server plays the seat from then on, and the room marks it.

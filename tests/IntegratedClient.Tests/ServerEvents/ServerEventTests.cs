@@ -45,7 +45,7 @@ namespace IntegratedClient.Tests.ServerEvents
         static object Fields() => DbKv(Clj.Keyword("game-field-source"), "listener", Clj.Keyword("game-field"));
 
         [Fact]
-        public void J35_an_event_the_server_pushes_reaches_the_client_system_and_a_dropped_stream_reopens()
+        public void An_event_the_server_pushes_reaches_the_client_system_and_a_dropped_stream_reopens()
         {
             RunUntil(() => Server.AppStreamsOpened > streamsBefore && File.Exists(ConfigCache));
             var opened = Server.AppStreamsOpened;
@@ -66,7 +66,7 @@ namespace IntegratedClient.Tests.ServerEvents
         }
 
         [Fact]
-        public void J40_a_task_progress_the_server_pushes_is_counted_on_the_task_list_and_listed_in_its_window()
+        public void A_task_progress_the_server_pushes_is_counted_on_the_task_list_and_listed_in_its_window()
         {
             RunUntil(() => Server.AppStreamsOpened > streamsBefore);
             Server.PushAppEvent("listener", "{:event/app-name \"app.mini-games-duiju-task\" :task/prop-id \"p1\" :task/finished 1 :task/target 3" +
@@ -81,7 +81,7 @@ namespace IntegratedClient.Tests.ServerEvents
         }
 
         [Fact]
-        public void J09_the_receipt_of_a_report_event_the_server_pushes_reaches_its_client_events()
+        public void The_receipt_of_a_report_event_the_server_pushes_reaches_its_client_events()
         {
             RunUntil(() => Server.AppStreamsOpened > streamsBefore);
             Server.PushAppEvent("listener", "{:event/type :news :event/sync :report :event/statistic-id 9 :event/from \"mail\"}");
@@ -91,7 +91,7 @@ namespace IntegratedClient.Tests.ServerEvents
         }
 
         [Fact]
-        public void J09_an_ensure_event_the_server_pushes_opens_its_hyperlinks_once_their_data_is_synced()
+        public void An_ensure_event_the_server_pushes_opens_its_hyperlinks_once_their_data_is_synced()
         {
             RunUntil(() => Server.AppStreamsOpened > streamsBefore);
             Server.Props["rose"] = (IPersistentMap)Clj.Read("{:seed/id \"rose\" :seed/name \"Rose\"}");

@@ -40,7 +40,7 @@ namespace IntegratedClient.Tests.SyncGame
         static object BigTwoMidHand() => Robot(Game("setup-game", Edn(BigTwo)), 5, false);
 
         [Fact]
-        public void J14_games_go_to_compressed_and_plain_text_and_back_equal()
+        public void Games_go_to_compressed_and_plain_text_and_back_equal()
         {
             var meta = Game("setup-game", Edn("{:type :meta :end-strategy {:type :count :target 3} :next-strategy {:type :winner-first} :sub-properties " + BigTwo + "}"));
             while (!RT.booleanCast(Game("-sub-game-end?", meta))) meta = Robot(meta, 1, false);

@@ -23,7 +23,7 @@ namespace IntegratedClient.Tests.UI
         public void Dispose() => app.Dispose();
 
         [Fact]
-        public void J21_the_started_ui_context_shows_an_icon_entry_and_syncs_a_ui_map_whose_input_reaches_the_client_system()
+        public void The_started_ui_context_shows_an_icon_entry_and_syncs_a_ui_map_whose_input_reaches_the_client_system()
         {
             HomeTests.SetSession("{:entrances [{:type :entrance :entrance-style :entrance-style/icon :name \"活动\" :icon {:image \"gift\" :size [64 64]}}]}");
             EntranceBarView.Refresh();
