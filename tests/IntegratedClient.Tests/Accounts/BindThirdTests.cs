@@ -10,7 +10,7 @@ using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
 namespace IntegratedClient.Tests.Accounts
 {
-    // J31: the account settings popup (BindThirdCtrler, BindThirdView, DeleteAccountView) on a phone, where the WeChat
+    // The account settings popup (BindThirdCtrler, BindThirdView, DeleteAccountView) on a phone, where the WeChat
     // binding shows, against the account server stand-in: bind, unbind, refusals, the deletion request.
     public sealed class BindThirdTests : IDisposable
     {

@@ -9,7 +9,7 @@ using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
 namespace IntegratedClient.Tests.Accounts
 {
-    // J30: a forgotten password reset through the ResetPassword pages (ResetPasswordCtrler) against the account
+    // A forgotten password reset through the ResetPassword pages (ResetPasswordCtrler) against the account
     // server stand-in, which writes the codes it sends to its console and keeps them.
     public sealed class ResetPasswordTests : IDisposable
     {

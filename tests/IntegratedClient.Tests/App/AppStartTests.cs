@@ -17,7 +17,7 @@ using static IntegratedClient.Tests.Home.HomeApp;
 
 namespace IntegratedClient.Tests.AppStart
 {
-    // J22 (folder App/), the program's start: AppController wakes under the host's scenes (example/UnityHost), builds App's
+    // The program's start: AppController wakes under the host's scenes (example/UnityHost), builds App's
     // services, loads GlobalDefault, goes on to Home when the client system signs in, and to RoomScene when it
     // opens a game.
     public class AppStartTests : IDisposable

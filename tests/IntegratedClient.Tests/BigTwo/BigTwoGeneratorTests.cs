@@ -3,7 +3,7 @@ using Xunit;
 
 namespace IntegratedClient.Tests.BigTwo
 {
-    // J04: the Big Two generators make valid setups, states and moves.
+    // The Big Two generators make valid setups, states and moves.
     public class BigTwoGeneratorTests
     {
         static IFn Fn(string ns, string name) => (IFn)RT.var(ns, name).getRawRoot();

@@ -11,7 +11,7 @@ using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
 namespace IntegratedClient.Tests.Diagnosis
 {
-    // J37: the network diagnosis a NetworkDiagnoseTopic asks for (NetworkDiagnoseCtrler), shown in NetworkDiagnoseView
+    // The network diagnosis a NetworkDiagnoseTopic asks for (NetworkDiagnoseCtrler), shown in NetworkDiagnoseView
     // and reported to the report server, which the settings map to the stand-in.
     public sealed class NetworkDiagnosisTests : IDisposable
     {

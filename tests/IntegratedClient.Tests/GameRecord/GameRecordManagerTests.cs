@@ -18,7 +18,7 @@ using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
 namespace IntegratedClient.Tests.GameRecords
 {
-    // J27, the record manager in Home (GameRecordWidget -> GameRecordCtrler -> GameRecordManageView and its rows):
+    // The record manager in Home (GameRecordWidget -> GameRecordCtrler -> GameRecordManageView and its rows):
     // replay from a row, collect, the cloud list with its likes, the share code search, the record and record manager
     // hyperlinks, the send-to-support dialog and the customer service chat.
     public sealed partial class GameRecordTests

@@ -26,7 +26,7 @@ using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
 namespace IntegratedClient.Tests.GameRecords
 {
-    // J27, game records: a legacy room's round recorded at its game start and saved at its balance, the local
+    // Game records: a legacy room's round recorded at its game start and saved at its balance, the local
     // store, the replay in the room (GameRecordPlayerView -> GameRecordPlayer -> GameRecordReplayRoom), the
     // record files' versions and checks, and the records service (GameRecordComm) on the game server stand-in.
     // The app runs under the host's scenes, signed in to the stand-in; the legacy socket takes the room's sends.

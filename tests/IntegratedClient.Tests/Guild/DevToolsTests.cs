@@ -9,7 +9,7 @@ using static IntegratedClient.Tests.Guild.GuildWorld;
 
 namespace IntegratedClient.Tests.Guild
 {
-    // J48, the dev test tools of GlobalDefault: the kick-after-balance check (TestKickAfterBalance.StartTest), which
+    // The dev test tools of GlobalDefault: the kick-after-balance check (TestKickAfterBalance.StartTest), which
     // enters each legacy ranked game of the entrance's servers, hands it to the auto-player and waits to be sent
     // back to Home; and the player list's placement (TestPlayerList.OnClickTest).
     public class DevToolsTests : IDisposable

@@ -13,7 +13,7 @@ using Stand = GameServer.Guild;
 
 namespace IntegratedClient.Tests.Guild
 {
-    // J28, the guild: HomeScene's ConsortiaCtrler, opened by Home's guild button, over TeamComm and the Consortia
+    // The guild: HomeScene's ConsortiaCtrler, opened by Home's guild button, over TeamComm and the Consortia
     // views, against the guild service of the game server stand-in.
     public class GuildTests : IDisposable
     {

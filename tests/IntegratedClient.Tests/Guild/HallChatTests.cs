@@ -17,7 +17,7 @@ using Stand = GameServer.Guild;
 
 namespace IntegratedClient.Tests.Guild
 {
-    // J29, hall chat: the guild overview's chat panel connects TeamChatController to the hall (the stand-in's legacy
+    // Hall chat: the guild overview's chat panel connects TeamChatController to the hall (the stand-in's legacy
     // socket, at the address the entrance's game servers give); ChatModelController turns what the hall sends into
     // the chat list's lines, the online list and the unread badge, and sends what the user types.
     public class HallChatTests : IDisposable

@@ -9,7 +9,7 @@ using static IntegratedClient.Tests.Home.HomeClient;
 
 namespace IntegratedClient.Tests.Home
 {
-    // J39 against the game server stand-in: its field at a higher bet level asks for more wuxing than the user has,
+    // Against the game server stand-in: its field at a higher bet level asks for more wuxing than the user has,
     // which the entrance tells instead of queueing; a game there shows the table of that level, with its game's rule.
     public sealed class BetLevelFieldTests : IDisposable
     {

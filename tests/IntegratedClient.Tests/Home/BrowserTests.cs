@@ -7,7 +7,7 @@ using Xunit;
 
 namespace IntegratedClient.Tests.Home
 {
-    // J44, opening a web page: BrowserHelper.OpenURL picks the phones' in-app browser, the desktop's browser popup
+    // Opening a web page: BrowserHelper.OpenURL picks the phones' in-app browser, the desktop's browser popup
     // (InnerBrowser, made from GlobalDefault's popup prefabs) on Windows, or the system's browser elsewhere.
     public sealed class BrowserTests : IDisposable
     {

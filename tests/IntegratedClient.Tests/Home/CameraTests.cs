@@ -10,7 +10,7 @@ using static IntegratedClient.Tests.Home.HomeClient;
 
 namespace IntegratedClient.Tests.Home
 {
-    // J45, the cameras: CameraManager puts the scene's camera at a preset while it is required and back when released;
+    // The cameras: CameraManager puts the scene's camera at a preset while it is required and back when released;
     // the theme avatar's touch layer (ThemeAvatarCamCtrler), shown at Home (the hall), switches the close-up and
     // rotates its camera rig; TransformAnchorsAdapter anchors an element to a point of a viewport.
     public sealed class CameraTests : IDisposable

@@ -15,7 +15,7 @@ using static IntegratedClient.Tests.Home.HomeClient;
 
 namespace IntegratedClient.Tests.Home
 {
-    // J26, the game entrance and the queue: the entrance list of the user's fields (the design of
+    // The game entrance and the queue: the entrance list of the user's fields (the design of
     // nornerio.integrated-client.design.game.entrance over the server's game-server list), a field's click queueing at
     // the game server's multi queue, the start / queue button cancelling it, the fields of a room's own server queueing
     // through the room's controller (:effect/game-server-action), and the MultiChat hall left out of the games.

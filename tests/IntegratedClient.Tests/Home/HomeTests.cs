@@ -16,7 +16,7 @@ using static IntegratedClient.Tests.Home.HomeClient;
 
 namespace IntegratedClient.Tests.Home
 {
-    // J43, the home: the entrance bar (the session's :home-entrance, else its built-in list), the help button, the
+    // The home: the entrance bar (the session's :home-entrance, else its built-in list), the help button, the
     // entrance group hiding the entrance list, the toolbar button's hover, the customer service and the home config.
     public sealed class HomeTests : IDisposable
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace IntegratedClient.Tests.Home
 {
-    // J38, the host room at a table: HostRoomViewController picks the host among the players by a draw weighted by
+    // The host room at a table: HostRoomViewController picks the host among the players by a draw weighted by
     // their valid stored items, seeded by the game id, and pushes the host's room and its tap handler.
     public sealed class HostRoomTests : IDisposable
     {

@@ -13,7 +13,7 @@ using static IntegratedClient.Tests.Home.HomeClient;
 
 namespace IntegratedClient.Tests.Home
 {
-    // J32, the settings: the settings button each scene gets opens SettingPanelCtrler's panel of the audio, vibration,
+    // The settings: the settings button each scene gets opens SettingPanelCtrler's panel of the audio, vibration,
     // frame rate and anti-aliasing choices, each switched from what the panel shows and read back when it opens again;
     // the privacy policy and the bind screen it leads to; its reports go to the analytics through the app's reporter.
     public sealed class SettingsTests : IDisposable

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace IntegratedClient.Tests.Home
 {
-    // J39, the table's bet-level objects: BetLevelMonitor tells the level of the room's field (the user's scene) and
+    // The table's bet-level objects: BetLevelMonitor tells the level of the room's field (the user's scene) and
     // the switchers of RoomScene show their objects and materials for it.
     public sealed class TableTests : IDisposable
     {

@@ -10,7 +10,7 @@ using static IntegratedClient.Tests.Home.HomeClient;
 
 namespace IntegratedClient.Tests.Home
 {
-    // J40, the task list: the progresses of the user's tasks as the event server pushes them (TaskProgressUpdateTopic)
+    // The task list: the progresses of the user's tasks as the event server pushes them (TaskProgressUpdateTopic)
     // go to TaskListCtrler, whose entrance button counts those not seen and opens the window of their rows.
     public sealed class TaskListTests : IDisposable
     {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace IntegratedClient.Tests.Home
 {
-    // J42, the analytics topic apps AppController runs from the start: OutCardCounterApp times a card select to the
+    // The analytics topic apps AppController runs from the start: OutCardCounterApp times a card select to the
     // play that follows it in the same game and server, reports the delay and sends it to the event server.
     public sealed class TopicAppTests : IDisposable, IReporter
     {

@@ -16,7 +16,7 @@ using static IntegratedClient.Tests.Home.HomeClient;
 
 namespace IntegratedClient.Tests.Home
 {
-    // J33, the user's info: UserCtrler's balances in the info bar (the user's properties from the server), the
+    // The user's info: UserCtrler's balances in the info bar (the user's properties from the server), the
     // exchange of coins for wuxing at the server, the recharge buttons opening the store, rewards counting up, and the
     // alias lookup.
     public sealed class UserTests : IDisposable

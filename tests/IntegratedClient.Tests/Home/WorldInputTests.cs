@@ -8,7 +8,7 @@ using Xunit;
 
 namespace IntegratedClient.Tests.Home
 {
-    // J41, the world input: AppController ticks WorldInputManager each frame, which raycasts the pointer's presses
+    // The world input: AppController ticks WorldInputManager each frame, which raycasts the pointer's presses
     // from the room's camera and hands clicks and drags to the listeners of the layers hit (RoomScene's host room
     // tap target on the Room layer, its cards' area on the Cards layer); Escape goes out as a PressKeyTopic.
     public sealed class WorldInputTests : IDisposable

@@ -20,7 +20,7 @@ using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
 namespace IntegratedClient.Tests.Hyperlinks
 {
-    // J34: the hyperlinks the client system opens reach the opener of their typed hyperlink (App.openerHub), and each
+    // The hyperlinks the client system opens reach the opener of their typed hyperlink (App.openerHub), and each
     // opener its target, against the account, event and property servers of the stand-in.
     public sealed class HyperlinkOpenerTests : IDisposable
     {

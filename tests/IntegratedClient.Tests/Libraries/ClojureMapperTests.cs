@@ -7,7 +7,7 @@ using Xunit;
 
 namespace IntegratedClient.Tests.Libraries
 {
-    // J19: Clojure data into C# classes with ClojureMapper.
+    // Clojure data into C# classes with ClojureMapper.
     public class ClojureMapperTests
     {
         public enum Rank

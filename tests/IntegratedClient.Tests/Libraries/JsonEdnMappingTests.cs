@@ -8,7 +8,7 @@ using JsonParser = Nornerio.Bamboo.Parsers.JsonParser.Parser;
 
 namespace IntegratedClient.Tests.Libraries
 {
-    // J17: JSON and EDN text into typed objects by bind names, and back.
+    // JSON and EDN text into typed objects by bind names, and back.
     public class JsonEdnMappingTests
     {
         public enum Suit

@@ -18,7 +18,7 @@ using JsonParser = Nornerio.Bamboo.Parsers.JsonParser.Parser;
 
 namespace IntegratedClient.Tests.Libraries
 {
-    // J20: protocol requests built from their request classes and sent through a fake transport.
+    // Protocol requests built from their request classes and sent through a fake transport.
     public class ProtocolRequestTests
     {
         private readonly List<IHttpRequest> sent = new List<IHttpRequest>();

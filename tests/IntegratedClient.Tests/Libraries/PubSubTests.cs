@@ -6,7 +6,7 @@ using Xunit;
 
 namespace IntegratedClient.Tests.Libraries
 {
-    // J18: in-process publish/subscribe.
+    // In-process publish/subscribe.
     public class PubSubTests
     {
         private class Topic { public int N; }

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace IntegratedClient.Tests.Room
 {
-    // J23's rules: the :design/* game fns the room reads, over Big Two's plays and Guandan's moves alike, and the
+    // The rules: the :design/* game fns the room reads, over Big Two's plays and Guandan's moves alike, and the
     // move advisor the room's turns rest on (hints, what picked cards make, what no move takes, the wild card).
     public sealed class AdvisorTests : IDisposable
     {

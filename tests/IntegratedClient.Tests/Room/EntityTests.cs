@@ -12,7 +12,7 @@ using static IntegratedClient.Tests.Room.RoomClient;
 
 namespace IntegratedClient.Tests.Room
 {
-    // J25: the entities the room renders through RenderContext's syncers (card faces, moves, follows), the entity
+    // The entities the room renders through RenderContext's syncers (card faces, moves, follows), the entity
     // hyperlinks, and the resource index the start sends to the client system.
     public sealed class EntityTests : IDisposable
     {

@@ -9,7 +9,7 @@ using static IntegratedClient.Tests.DataSync.DataSyncTests;
 
 namespace IntegratedClient.Tests.Room
 {
-    // J38 at a table of the game server stand-in: the players' stored items, synced as the game starts, draw the
+    // At a table of the game server stand-in: the players' stored items, synced as the game starts, draw the
     // table's host (the stand-in's robots hold a host room), whose room takes the taps on it through WorldInputManager.
     public sealed class HostTableTests : IDisposable, IReporter
     {

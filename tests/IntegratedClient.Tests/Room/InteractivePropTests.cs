@@ -12,7 +12,7 @@ using static IntegratedClient.Tests.Room.RoomClient;
 
 namespace IntegratedClient.Tests.Room
 {
-    // J46: a prop sent from one seat to another: InteractiveSendView plays the send timeline, the sender's avatar
+    // A prop sent from one seat to another: InteractiveSendView plays the send timeline, the sender's avatar
     // animating while the prop flies the Bezier path to its target.
     public sealed class InteractivePropTests : IDisposable
     {

@@ -11,7 +11,7 @@ using static IntegratedClient.Tests.Room.RoomClient;
 
 namespace IntegratedClient.Tests.Room
 {
-    // J42 at a table of the game server stand-in: the room tells the player's turn to pick cards and the play, which
+    // At a table of the game server stand-in: the room tells the player's turn to pick cards and the play, which
     // OutCardCounterApp reports as the player's delay and sends to the stand-in's client events.
     public sealed class OutCardTests : IDisposable, IReporter
     {

@@ -10,7 +10,7 @@ using static IntegratedClient.Tests.Room.RoomClient;
 
 namespace IntegratedClient.Tests.Room
 {
-    // J24: the panels after a hand's end (GameUI's bridge views opened by the settlement's hyperlinks): the result,
+    // The panels after a hand's end (GameUI's bridge views opened by the settlement's hyperlinks): the result,
     // the intro's balance state and the balance panel, whose buttons decide what follows the show.
     public sealed class PanelsTests : IDisposable
     {

@@ -11,7 +11,7 @@ using static IntegratedClient.Tests.Room.RoomClient;
 
 namespace IntegratedClient.Tests.Room
 {
-    // J23: hands played in the room (Common's controllers, the card layer, the advisor), from the program's start,
+    // Hands played in the room (Common's controllers, the card layer, the advisor), from the program's start,
     // against the game server stand-in, by clicking the room's views as the host does.
     public sealed class RoomTests : IDisposable
     {

@@ -18,9 +18,9 @@ using static IntegratedClient.Tests.Home.HomeClient;
 
 namespace IntegratedClient.Tests.ServerEvents
 {
-    // J35: the app's event stream (ServerEventCommNew), opened at the first login against the stand-in's app events
+    // The app's event stream (ServerEventCommNew), opened at the first login against the stand-in's app events
     // service, its events handed to the client system's basic-sse source; the comm settings it caches; the reopen
-    // after a drop; the server-event queries (ServerEventComm). J09, J40: the effects of its events taken by the app
+    // after a drop; the server-event queries (ServerEventComm). The effects of its events taken by the app
     // and the report source (a legacy task progress, a report's receipt, an ensure event's hyperlinks).
     public sealed class ServerEventTests : IDisposable
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace IntegratedClient.Tests.SyncGame
 {
-    // J14: games and records to text and back through nornerio.sync-game, loaded by require from the
+    // Games and records to text and back through nornerio.sync-game, loaded by require from the
     // program's initializer table, on the games the program's start sets up.
     public class SyncGameTests
     {

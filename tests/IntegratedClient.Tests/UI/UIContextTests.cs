@@ -13,7 +13,7 @@ using static IntegratedClient.Tests.Home.HomeClient;
 
 namespace IntegratedClient.Tests.UI
 {
-    // J21 in the program: the UI context the start builds from GlobalDefault's UIContextConfig (the host's prefabs and
+    // In the program: the UI context the start builds from GlobalDefault's UIContextConfig (the host's prefabs and
     // blank assets), through which Home's entrance bar shows an icon entry's image and the client system's UI data is
     // shown and sends its events back.
     public sealed class UIContextTests : IDisposable
