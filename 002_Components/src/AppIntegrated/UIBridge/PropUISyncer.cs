@@ -17,12 +17,11 @@ namespace AppIntegrated.UIBridge {
 
     /// <summary>
     /// async void: exceptions after the yield are not seen by callers. The previous prop is
-    /// destroyed first so repeated syncs do not stack objects.
+    /// destroyed first, and a prop that another sync made during the yield is destroyed after it,
+    /// so repeated syncs do not stack objects.
     /// </summary>
     public override async void Sync(object data, PropUIView ui) {
-      var propObj = ui.CurrentObj;
-      if (propObj != null && propObj.gameObject != null)
-        UnityEngine.Object.Destroy(propObj.gameObject);
+      DestroyCurrentProp(ui);
 
       var transform = ui.transform;
       // Defaults are a 90-degree Y rotation and scale 1400, applied to the view transform rather
@@ -34,12 +33,15 @@ namespace AppIntegrated.UIBridge {
       // Yielding one frame lets the Destroy above take effect before the new prop is built under
       // the same transform.
       await Task.Yield();
-      var previous = ui.CurrentObj;
-      if (previous != null && previous.gameObject != null)
-        UnityEngine.Object.Destroy(previous.gameObject);
+      DestroyCurrentProp(ui);
       // The view's own config overrides the default table from the constructor.
-      propObj = CreateProp(ui.config ? ui.config : _defaultCfg, transform, data);
-      ui.CurrentObj = propObj;
+      ui.CurrentObj = CreateProp(ui.config ? ui.config : _defaultCfg, transform, data);
+    }
+
+    private static void DestroyCurrentProp(PropUIView ui) {
+      var propObj = ui.CurrentObj;
+      if (propObj != null && propObj.gameObject != null)
+        UnityEngine.Object.Destroy(propObj.gameObject);
     }
 
     /// <summary>
