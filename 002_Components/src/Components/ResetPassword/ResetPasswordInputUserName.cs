@@ -100,8 +100,6 @@ namespace Components.ResetPassword
             gameObject.SetActive(model.isShow);
             if (!model.isShow) return;
             
-            // Applied first, and again after the field writes below, which fire onValueChanged and hide the tip.
-            ShowErrorTip(model.ErrorTipStr);
             btnClose.SetSingleListener(() =>
             {
                 model.OnClose();
@@ -154,6 +152,7 @@ namespace Components.ResetPassword
             // Runs after the reset, so the user name is always taken from the model even when
             // isRefresh is false.
             inputFieldUserInfo.text = model.UserName;
+            // Set after the field writes, which fire onValueChanged and would hide this tip.
             ShowErrorTip(model.ErrorTipStr);
         }
         
