@@ -111,11 +111,8 @@ namespace IntegratedClient.Tests.Home
             Assert.True(button.GetComponent<Animator>().IsTriggerSet("PointerEnter"));
             ExecuteEvents.Execute(button.gameObject, data, ExecuteEvents.pointerExitHandler);
             Assert.True(background.activeSelf);
-            // Stopping the tips leaves the background to the pointer, whose next leaving hides it.
             button.StopTipsAni();
             Assert.True(button.GetComponent<Animator>().IsTriggerSet("PointerExit"));
-            Assert.True(background.activeSelf);
-            ExecuteEvents.Execute(button.gameObject, data, ExecuteEvents.pointerExitHandler);
             Assert.False(background.activeSelf);
 
             var clicked = 0;

@@ -46,17 +46,16 @@ namespace Home.ToolBar
         }
 
         /// <summary>
-        /// Hides the background while the flag is still set, then clears it. Hover handling then
-        /// resumes.
+        /// Clears the flag first, so the background can be hidden. Hover handling then resumes.
         /// </summary>
         public void StopTipsAni()
         {
             if (m_TipsAni == null)
                 return;
 
-            OnPointerExit(null);
-
             m_PlayingTipsAni = false;
+
+            OnPointerExit(null);
             m_TipsAni.SetTrigger("PointerExit");
         }
 
