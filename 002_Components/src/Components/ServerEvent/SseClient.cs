@@ -149,7 +149,10 @@ namespace Components.ServerEvent {
                 logger?.Error?.Log(BuildLog(e.Message));
             } catch (Exception e) {
                 logger?.Error?.Log(BuildLog(e.Message));
-                ReOpen();
+                // The next attempt waits the delay too, so an error that repeats at once does not
+                // recurse; a dispose in the meantime ends the attempts.
+                await Task.Delay((int)(reconnectDelaySeconds * 1000));
+                if (!cts.IsCancellationRequested) ReOpen();
             }
         }
 
