@@ -39,11 +39,15 @@ namespace IntegratedClient.Tests.Diagnosis
         {
             StandInPlayer.RunFrame();
             DiagnoseReport report = null;
+            (string, bool)? first = null;
+            using var shown = App.viewModelPubsub.Subscribe<NetworkDiagnoseView.Model>(m => first ??= (m.Tasks[0].status.ToString(), m.OnClickReport != null));
             App.Topics.Publish(new NetworkDiagnoseTopic { Tasks = Tasks(), AdditionInfos = new[] { ("user", "diagnosed") }, Handler = r => report = r });
-            Assert.Equal(("stand-in", "Running"), (Row(0, "txtName"), Row(0, "txtStatus")));
-            Assert.Null(Find(View + "/btnReport"));
             RunUntil(() => report != null);
 
+            // The rows are shown running, with no report to send, before a probe's result; a probe of this
+            // machine may finish at once, before any frame.
+            Assert.Equal(("Running", false), first);
+            Assert.Equal("stand-in", Row(0, "txtName"));
             Assert.Equal(new[] { true, false }, report.Results.Select(r => r.Succeed));
             Assert.Equal(("Succeed", "Failed"), (Row(0, "txtStatus"), Row(1, "txtStatus")));
             Assert.StartsWith($"connect 127.0.0.1:{client.Port}: ", Row(0, "txtContent"));
