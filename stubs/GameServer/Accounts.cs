@@ -4,6 +4,7 @@
 // and the network reports. Codes that would go out by SMS, image or mail, and the client's events, are written to the
 // console.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
@@ -49,7 +50,7 @@ namespace GameServer
         public static readonly Dictionary<string, string> SmsCodes = new Dictionary<string, string>();
 
         /// <summary>The events clients sent: the user and the event (EDN).</summary>
-        public static readonly List<(string user, object evt)> ClientEvents = new List<(string, object)>();
+        public static readonly ConcurrentQueue<(string user, object evt)> ClientEvents = new ConcurrentQueue<(string, object)>();
 
         /// <summary>The state each event query answers, by query name and user (JSON); none is an empty reply.</summary>
         public static readonly Dictionary<(string query, string user), string> EventQueries = new Dictionary<(string, string), string>();
@@ -272,7 +273,7 @@ namespace GameServer
             if (op == "client-events")
             {
                 var evt = Edn(body);
-                ClientEvents.Add((user, evt));
+                ClientEvents.Enqueue((user, evt));
                 Console.WriteLine($"client event from {user}: {body}");
                 if (Equals(RT.get(evt, K("type")), Keyword.intern("action", "delete-account"))) AccountOf(user).DeletionRequested = true;
                 Json(ctx, 200, new { });
